@@ -1,0 +1,141 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+using TMPro;
+using UnityEngine.SceneManagement;
+
+
+
+public class AudioContent : PanelContent, IEditable, ISaveable
+{
+
+    [SerializeField]
+    private int _editPanelOrder;
+
+    [Header("Video Options")]
+    [SerializeField]
+    protected AudioClip audioFile;
+    [SerializeField]
+    private string audioUrl;
+
+    private AudioSource audioSource;
+
+    public override bool IsPlaying
+    {
+        // audioSource is created only when audioFile is set, so this and Play, Pause and Stop
+        // throw without a clip asset.
+        get { return audioSource.isPlaying; }
+    }
+
+    public int GetOrder { get { return _editPanelOrder; } }
+
+
+    private void Start()
+    {
+
+        if (audioFile != null)
+        {
+            audioSource = gameObject.AddComponent<AudioSource>();
+            audioSource.clip = audioFile;
+            audioSource.loop = Loop;
+        }
+        editableFields = new List<EntityField>()
+        {
+            new EntityStringField("AudioUrl", UpdateUrlFiledTarget,false, audioUrl,
+            false, StringFieldType.Text)
+        };
+
+        // Loading from a URL runs after the local clip is set, so a loaded clip replaces the
+        // inspector clip.
+        if (!audioUrl.IsNullOrEmpty())
+        {
+            LoadContentFromUrl();
+        }
+    }
+
+
+    private void UpdateUrlFiledTarget()
+    {
+        // Field 0 is the AudioUrl field built in Start.
+        audioUrl = (editableFields[0] as EntityStringField).FieldString;
+        if (!audioUrl.IsNullOrEmpty())
+        {
+            LoadContentFromUrl();
+        }
+    }
+
+    public List<EntityField> GetFields()
+    {
+        return editableFields;
+    }
+
+    private void LoadContentFromUrl()
+    {
+        StartCoroutine(LoadAudioFromUrl());
+    }
+
+    public override void Pause()
+    {
+        audioSource.Pause();
+    }
+
+    public override void Play()
+    {
+        audioSource.Play();
+    }
+
+    public override void Stop()
+    {
+        audioSource.Stop();
+    }
+
+    public override void UpdateContent()
+    {
+
+    }
+
+    private IEnumerator LoadAudioFromUrl()
+    {
+        WWW www = new WWW(audioUrl);
+        yield return www;
+        // Assigns to audioSource, which is null when no audioFile was set.
+        audioSource.clip = www.GetAudioClip();
+    }
+
+    public override void Initialize()
+    {
+
+    }
+
+    public DataModel SaveToDataModel()
+    {
+        var dataModel = new AudioContentDataModel(this);
+        return dataModel;
+    }
+
+    public void LoadFromDataModel(string data)
+    {
+        AudioContentDataModel dataModel = JsonUtility.FromJson<AudioContentDataModel>(data);
+        dataModel.LoadFromDataModel(this);
+    }
+
+
+    private class AudioContentDataModel : DataModel
+    {
+        [SerializeField]
+        public string AudioUrl;
+
+        public AudioContentDataModel(AudioContent obj)
+        {
+            AudioUrl = obj.audioUrl;
+        }
+
+        public void LoadFromDataModel(AudioContent obj)
+        {
+            // This only sets the URL; nothing loads until UpdateUrlFiledTarget or Start runs.
+            obj.audioUrl = AudioUrl;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class BlotNavigationManager : NavigationManager {
+    
+    public override void ChangeScene(string sceneName) {
+        // During a running Bolt session the network loads the scene; otherwise the load is local.
+        if (BoltNetwork.isRunning)
+        {
+            BoltNetwork.LoadScene(sceneName);
+        }else {
+            SceneManager.LoadScene(sceneName);
+        }
+    }
+}

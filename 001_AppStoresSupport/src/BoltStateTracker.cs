@@ -1,0 +1,7 @@
+using UnityEngine;
+using Bolt;
+
+public class BoltStateTracker : BoltInternal.GlobalEventListenerBase {
+    public override void BoltStartDone() {
+    }
+}

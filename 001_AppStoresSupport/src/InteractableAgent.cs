@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Attaches interactions to a sibling Interactable without subclassing it.
+/// </summary>
+[RequireComponent(typeof(Interactable))]
+public abstract class InteractableAgent : MonoBehaviour
+{
+    protected Interaction interaction1;
+    protected Interaction interaction2;
+    protected Interaction interaction3;
+
+    protected OnLookInteraction OnLook;
+    protected OnLookInteraction OnLookAway;
+
+    private Interactable usedInteractable;
+
+    public abstract void InitializeInteractions();
+
+    /// <summary>
+    /// Interactions must exist before registering; null OnLook or OnLookAway values are skipped.
+    /// </summary>
+    private void Awake()
+    {
+        usedInteractable = GetComponent<Interactable>();
+        InitializeInteractions();
+        RegisterInteractions();
+    }
+    protected void RegisterInteractions()
+    {
+        if(OnLook != null)
+        {
+            usedInteractable.OnLookInteractions.Add(OnLook);
+        }        
+
+        if(OnLookAway != null)
+        {
+            usedInteractable.OnLookAwayInteractions.Add(OnLookAway);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class InteractionTipShower : MonoBehaviour
+{
+    [SerializeField]
+    private InteractionTipUi FirstTipField;
+    [SerializeField]
+    private InteractionTipUi SecondTipField;
+    [SerializeField]
+    private InteractionTipUi ThirdTipField;
+
+    private void OnEnable()
+    {
+        EventManager.StartListening(Events.RefreshInteractableTips, RefreshTips);
+        EventManager.StartListening(Events.LookedAtInteractable, ShowTip);
+        EventManager.StartListening(Events.LookedAwayFromInteractables, HideTip);
+    }
+
+    private void OnDisable()
+    {
+        EventManager.StopListening(Events.RefreshInteractableTips, RefreshTips);
+        EventManager.StopListening(Events.LookedAtInteractable, ShowTip);
+        EventManager.StopListening(Events.LookedAwayFromInteractables, HideTip);
+    }
+
+    /// <summary>
+    /// Redrawn every frame while something is looked at, so computed tips and activity changes show
+    /// at once.
+    /// </summary>
+    private void Update()
+    {
+        if (InteractablesSystem.CurrentlyLookedAtInteractable == null)
+        {
+            return;
+        }
+
+        ShowTip();
+    }
+
+    private void RefreshTips()
+    {
+        HideTip();
+        ShowTip();
+    }
+
+    private void ShowTip()
+    {
+        if(InteractablesSystem.CurrentlyLookedAtInteractable == null)
+        {
+            return;
+        }
+
+        string ft = InteractablesSystem.CurrentlyLookedAtInteractable.FirstInteractTip;
+        FirstTipField.Show(ft, InteractablesSystem.CurrentlyLookedAtInteractable.FirstInteractIcon);
+
+        string st = InteractablesSystem.CurrentlyLookedAtInteractable.SecondInteractTip;
+        SecondTipField.Show(st, InteractablesSystem.CurrentlyLookedAtInteractable.SecondInteractIcon);
+
+        string tt = InteractablesSystem.CurrentlyLookedAtInteractable.ThirdInteractTip;
+        ThirdTipField.Show(tt, InteractablesSystem.CurrentlyLookedAtInteractable.ThirdInteractIcon);
+    }
+
+    private void HideTip()
+    {
+        FirstTipField.Hide();
+        SecondTipField.Hide();
+        ThirdTipField.Hide();
+    }
+}

@@ -1,0 +1,39 @@
+using I2.Loc;
+using UnityEngine;
+using UnityEngine.Serialization;
+using UnityEngine.UI;
+
+public class InteractionTipUi : MonoBehaviour
+{
+	[SerializeField]
+	protected Text tipTextField;
+	[SerializeField]
+	protected Image icon;
+
+	public virtual void Show(string tip, Sprite interactionIcon = null)
+	{
+		// An empty tip leaves the panel shown or hidden as it was.
+		if (StringUtilities.IsNullOrEmpty(tip))
+		{
+			return;
+		}
+
+		// Otherwise the sprite from an earlier call stays in place.
+		if (GameManager.IsMobilePlatform && interactionIcon != null)
+		{
+			icon.sprite = interactionIcon;
+		}
+
+		tipTextField.text = tip;
+		var localise = tipTextField.GetComponent<Localize>();
+		// The tip string doubles as the localisation term.
+		localise.SetTerm(tip);
+
+		gameObject.SetActive(true);
+	}
+
+	public virtual void Hide()
+	{
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members of its own.
+/// </summary>
+public class MultiplayerPanel : MenuScenePanel {
+}

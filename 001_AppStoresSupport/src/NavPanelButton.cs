@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+
+public class NavPanelButton : MonoBehaviour
+{
+
+    [SerializeField]
+    protected Text buttonText;
+    Button mySelf;
+    NavPanelButtonProperties navProperties;
+
+    void Start()
+    {
+        mySelf = GetComponent<Button>();
+        // Wired in Start, so SetNavProperties, called right after Instantiate, has already run
+        // before any click.
+        mySelf.onClick.AddListener(() => ButtonClicked());
+    }
+
+    public virtual void SetNavProperties(NavPanelButtonProperties props)
+    {
+        buttonText.text = props.Title;
+        GetComponent<Image>().sprite = props.cover;
+        navProperties = props;
+    }
+
+    private void ButtonClicked()
+    {
+        NavigationPanel.Instance.ButtonPressed(navProperties);
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+
+public class PointProjector : MonoBehaviour
+{
+
+    Vector3 projectedPoint;
+    GameObject teleportedObject;
+    /// <summary>
+    /// Only stores the point; nothing moves until CommitTeleport is called.
+    /// </summary>
+    public void ProjectOn(Vector3 point)
+    {
+        projectedPoint = point;
+    }
+
+    public void CommitTeleport()
+    {
+        LocalTeleporter.Instance.Teleport(teleportedObject, projectedPoint);
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using UnityEngine;
+using I2.Loc;
+using TMPro;
+
+public class PopulateCountryDropdown : MonoBehaviour
+{
+    /// <summary>
+    /// Fills the signup dropdown once; the option index is the country code.
+    /// </summary>
+    void Start()
+    {
+        TMP_Dropdown dropdown = GetComponent<TMP_Dropdown>();
+        dropdown.ClearOptions();
+
+        string[] cArr;
+
+        if (LocalizationManager.CurrentLanguage == "English")
+        {
+            cArr = GameManager.EnglishCountries;
+        }
+        else
+        {
+            cArr = GameManager.ArabicCountries;
+        }
+
+        dropdown.AddOptions(new List<string>(cArr));
+    }
+
+}

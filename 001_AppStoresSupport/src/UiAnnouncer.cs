@@ -1,0 +1,6 @@
+/// <summary>
+/// Inherits the empty hooks, so enabling it subscribes to no events.
+/// </summary>
+public class UiAnnouncer : Announcer
+{
+}

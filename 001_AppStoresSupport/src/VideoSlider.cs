@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class VideoSlider : MonoBehaviour {
+
+	private UniversalMediaPlayer _ump;
+  
+}

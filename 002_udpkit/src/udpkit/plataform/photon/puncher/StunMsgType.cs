@@ -1,0 +1,58 @@
+using System.Net.Sockets;
+
+namespace udpkit.plataform.photon.puncher
+{
+	/// <summary>
+	/// Values are the wire codes of the message types, so renumbering any member breaks parsing of
+	/// real packets.
+	/// </summary>
+	internal enum StunMsgType
+	{
+		STUN_BINDING_REQUEST = 0x0001,
+		/// <summary>
+		/// Each response is its request code plus 0x0100, e.g. 0x0001 becomes 0x0101; error
+		/// responses add 0x0110 and indications add 0x0010.
+		/// </summary>
+		STUN_BINDING_RESPONSE = 0x0101,
+		STUN_BINDING_ERROR_RESPONSE = 0x0111,
+		STUN_BINDING_INDICATION = 0x0011,
+
+		STUN_SHARED_SECRET_REQUEST = 0x0002,
+		STUN_SHARED_SECRET_RESPONSE = 0x0102,
+		STUN_SHARED_SECRET_ERROR_RESPONSE = 0x0112,
+
+		STUN_ALLOCATE_REQUEST = 0x03,
+		STUN_ALLOCATE_RESPONSE = 0x103,
+		STUN_ALLOCATE_ERROR_RESPONSE = 0x0113,
+
+		STUN_REFRESH_REQUEST = 0x0004,
+		STUN_REFRESH_RESPONSE = 0x0104,
+		STUN_REFRESH_ERROR_RESPONSE = 0x0114,
+
+		/// <summary>
+		/// The send indication 0x0016 is method 6 with the 0x0010 indication bit.
+		/// </summary>
+		STUN_SEND_INDICATION = 0x0016,
+		STUN_DATA_INDICATION = 0x0017,
+
+		STUN_CREATE_PERM_REQUEST = 0x0008,
+		STUN_CREATE_PERM_RESPONSE = 0x0108,
+		STUN_CREATE_PERM_ERROR_RESPONSE = 0x0118,
+
+		STUN_CHANNEL_BIND_REQUEST = 0x0009,
+		STUN_CHANNEL_BIND_RESPONSE = 0x0109,
+		STUN_CHANNEL_BIND_ERROR_RESPONSE = 0x0119,
+
+		STUN_CONNECT_REQUEST = 0x000a,
+		STUN_CONNECT_RESPONSE = 0x010a,
+		STUN_CONNECT_ERROR_RESPONSE = 0x011a,
+
+		STUN_CONNECTION_BIND_REQUEST = 0x000b,
+		STUN_CONNECTION_BIND_RESPONSE = 0x010b,
+		STUN_CONNECTION_BIND_ERROR_RESPONSE = 0x011b,
+
+		STUN_CONNECTION_ATTEMPT_REQUEST = 0x000c,
+		STUN_CONNECTION_ATTEMPT_RESPONSE = 0x010c,
+		STUN_CONNECTION_ATTEMPT_ERROR_RESPONSE = 0x011c
+	}
+}

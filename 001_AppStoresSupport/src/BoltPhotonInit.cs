@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Bolt;
+using udpkit.platform.photon;
 
 [BoltGlobalBehaviour]
 public class BoltPhotonInit : GlobalEventListener {

@@ -1,15 +1,17 @@
 using udpkit.plataform.photon.puncher;
 
-/// <summary>
-/// Photon's platform as the game starts it: the punch platform with its settings. In the global
-/// namespace, since the game names these classes without a using.
-/// </summary>
-internal class PhotonPlatform : PunchPlatform
+namespace udpkit.platform.photon
 {
-    public readonly PhotonPlatformConfig Config;
-
-    public PhotonPlatform(PhotonPlatformConfig config)
+    /// <summary>
+    /// Photon's platform as the game starts it: the punch platform with its settings.
+    /// </summary>
+    internal class PhotonPlatform : PunchPlatform
     {
-        Config = config;
+        public readonly PhotonPlatformConfig Config;
+
+        public PhotonPlatform(PhotonPlatformConfig config)
+        {
+            Config = config;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using CustomInput = RewiredConsts.Action;
 
 public class ChatUiController : VirtualController
 {

@@ -27,7 +27,8 @@ public enum InteractionIconName {
 
 public enum InteractionMode {
     Material,
-    Normal
+    Normal,
+    MaterialEdit
 }
 
 public enum GameLanguages {

@@ -2,12 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum StringFieldType
-{
-   Text,
-   VideoURL 
-}
-
 
 public class EntityStringField : EntityField
 {

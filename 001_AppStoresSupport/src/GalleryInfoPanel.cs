@@ -7,7 +7,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using static ParseManager;
 
 /// <summary>
 /// Detail page for a room or an artist; optional serialized elements decide which controls appear.

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Braredex.Utils;
 using UnityEngine.SocialPlatforms;
 
 public class InputManager : MonoBehaviour

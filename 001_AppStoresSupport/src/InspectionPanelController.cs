@@ -1,3 +1,5 @@
+using ButtonNames = RewiredConsts.Action;
+
 public class InspectionPanelController : VirtualController
 {
     public bool Grab;

@@ -1,3 +1,5 @@
+using ButtonNames = RewiredConsts.Action;
+
 public class InteractablesController : VirtualController
 {
     public bool FirstInteractPressed;

@@ -38,8 +38,8 @@ public class NameTag : MonoBehaviour
         SetFont(name);
         if (nametag != null)
         {
-            // Arabic.Parse reshapes the text with a 60 limit passed in.
-            nametag.text = Arabic.Parse(name, 60);
+            // ArabicFixer.Fix shapes Arabic text for display.
+            nametag.text = ArabicFixer.Fix(name);
         }
         else
         {

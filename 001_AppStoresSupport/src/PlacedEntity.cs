@@ -296,7 +296,7 @@ public class PlacedEntity : MonoBehaviour, ISaveable
     /// </summary>
     public void BuildEntity()
     {
-        AudioManager.Instance.PlayAudioClip(GameManager.ProjectSettings.BuildingSettings.PlacementAudioClip, transform.position, AudioManager.Instance.SFX_Group);
+        AudioManager.Instance.PlayAudioClip(GameManager.ProjectSettings.BuildingSettings.PlacementAudioClip, transform.position, mixerGroup: AudioManager.Instance.SFX_Group);
         EntityPlaced = true;
         EntityBuilt = true;
         SetEntityToLayer("Default");

@@ -1,5 +1,4 @@
 using UnityEngine;
-using static GameplayInteraction;
 using UnityEngine.UI;
 using ArabicSupport;
 using I2.Loc;

@@ -45,7 +45,7 @@ public class SpawnManager : MonoBehaviour
         // When connected through Bolt, the avatar is created as a networked entity. Otherwise it
         // is a plain local copy of the same Resources prefab.
         if (BoltNetwork.isConnected)
-            avatar = (GameObject)BoltNetwork.Instantiate(Resources.Load<GameObject>(GameManager.CurrentSelectedCharacter));
+            avatar = BoltNetwork.Instantiate(Resources.Load<GameObject>(GameManager.CurrentSelectedCharacter)).gameObject;
         else
             avatar = Instantiate(Resources.Load<GameObject>(GameManager.CurrentSelectedCharacter));
         return avatar;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using PlayerInput = RewiredConsts.Action;
 
 public class TitleScreenPanel : UiPanel {
     bool buttonPressed = false;

@@ -5,6 +5,8 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Linq;
 using System;
+using Language = GameLanguages;
+using PlayerInput = RewiredConsts.Action;
 
 public class UIManager : MonoBehaviour {
     private static UIManager _instance;

@@ -20,8 +20,8 @@ public class VisualOptionSwitcher : MonoBehaviour
     public void Initialize()
     {
         input = GetComponent<PlayersSelectionController>();
-        // Keyboard players join immediately; other controllers wait for a submit press.
-        if (input.Controller == PlayersSelectionController.ControllerType.Keyboard)
+        // Player 1, who has the keyboard, joins immediately; other players wait for a submit press.
+        if (input.Controller == VirtualController.PlayerController.Player1)
         {
             Join();
         }

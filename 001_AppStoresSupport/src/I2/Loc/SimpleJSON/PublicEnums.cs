@@ -240,7 +240,8 @@ public enum UI_Panels
     PressAnyKeyToPlayPanel = 41,
     InspectionPanel,
     SceneUnlockPaymentPanel,
-    SharePanel
+    SharePanel,
+    NONE
 }
 
 public enum SortMethod
@@ -348,7 +349,8 @@ public enum MessageTerms
 public enum SessionType
 {
     SinglePlayer,
-    MultiPlayer
+    MultiPlayer,
+    Visitor
 }
 
 public enum ValueChangeType

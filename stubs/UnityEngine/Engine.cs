@@ -322,6 +322,10 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == c);
         }
 
+        /// <summary>Every live object of a type in the loaded scenes, inactive ones included.</summary>
+        public static IEnumerable<Object> FindAll(Type type) => Find(type, true);
+        public static IEnumerable<GameObject> Roots() => objects.Where(g => g.transform.parent == null).ToArray();
+
         internal static IEnumerable<Object> Find(Type type, bool includeInactive)
         {
             foreach (var go in objects.ToArray())

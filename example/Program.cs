@@ -1,0 +1,152 @@
+// The start: plays the engine's part. It builds each scene's objects when SceneManager loads it
+// (Scenes.cs), loads the first scene, runs frames and reads typed commands from standard input:
+//   call Type.Method [args]   what a button wired in a scene would call
+//   set Type.field value      an input field's text, a dropdown's or slider's value, a toggle
+//   key KeyCode               a key pressed for one frame
+//   action RewiredActionName  a Rewired action pressed for one frame
+//   wait seconds              runs frames for that long
+//   show                      prints the active objects and their texts
+//   quit
+// Options: --user <uid>[:<email>] signs that user in (there is no login screen in the code),
+//          --db <file> names the database's JSON file, --data <dir> the folder of PlayerPrefs and files.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            var value = args[i + 1];
+            switch (args[i])
+            {
+                case "--user":
+                    var parts = value.Split(':');
+                    Firebase.Auth.FirebaseAuth.DefaultInstance.SignInAs(parts[0], parts.Length > 1 ? parts[1] : null);
+                    break;
+                case "--db": Firebase.Database.FirebaseDatabase.StorePath = value; break;
+                case "--data": Application.persistentDataPath = value; break;
+            }
+        }
+        Scenes.Register();
+        Engine.Start(Engine.Scenes[0]);
+        Engine.Frame();
+        string line;
+        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            try { Run(line); }
+            catch (Exception e) { Console.WriteLine("error: " + (e is TargetInvocationException t ? t.InnerException : e).Message); }
+        }
+        return 0;
+    }
+
+    static void Run(string line)
+    {
+        var words = line.Split(' ', 2);
+        var rest = words.Length > 1 ? words[1].Trim() : "";
+        switch (words[0])
+        {
+            case "call": Engine.Run(() => Call(rest)); Engine.Frame(); break;
+            case "set": Engine.Run(() => Set(rest)); Engine.Frame(); break;
+            case "key": Input.Press(Enum.Parse<KeyCode>(rest)); Engine.Frame(); break;
+            case "action": Rewired.ReInput.Press(ActionId(rest)); Engine.Frame(); break;
+            case "wait":
+                for (float t = 0; t < float.Parse(rest, CultureInfo.InvariantCulture) && !Engine.QuitRequested; t += Engine.FrameTime)
+                    Engine.Frame();
+                break;
+            case "show": Show(); break;
+            case "quit": Engine.QuitRequested = true; break;
+            default: Console.WriteLine("error: unknown command " + words[0]); break;
+        }
+    }
+
+    static int ActionId(string name)
+    {
+        var field = typeof(RewiredConsts.Action).GetField(name, BindingFlags.Public | BindingFlags.Static)
+            ?? throw new ArgumentException("no Rewired action " + name);
+        return Convert.ToInt32(field.GetValue(null));
+    }
+
+    static Type FindType(string name)
+        => new[] { typeof(GameManager).Assembly, typeof(Engine).Assembly }.SelectMany(a => a.GetTypes())
+            .FirstOrDefault(t => t.FullName == name || t.Name == name) ?? throw new ArgumentException("no type " + name);
+
+    /// <summary>The scene's instance of a component type: the active one first, else an inactive one.</summary>
+    static object Instance(Type type)
+        => Object.FindObjectOfType(type) ?? Engine.FindAll(type).FirstOrDefault() ?? throw new ArgumentException("no " + type.Name + " in the scene");
+
+    static void Call(string text)
+    {
+        var parts = text.Split(' ', 2);
+        int dot = parts[0].LastIndexOf('.');
+        var type = FindType(parts[0].Substring(0, dot));
+        var name = parts[0].Substring(dot + 1);
+        var args = parts.Length > 1 ? Words(parts[1]) : new string[0];
+        var method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
+            .FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length)
+            ?? throw new ArgumentException("no method " + parts[0] + " taking " + args.Length + " arguments");
+        var values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
+        var result = method.Invoke(method.IsStatic ? null : Instance(type), values);
+        if (result is System.Collections.IEnumerator routine && !method.IsStatic) ((MonoBehaviour)Instance(type)).StartCoroutine(routine);
+        else if (method.ReturnType != typeof(void)) Console.WriteLine(result);
+    }
+
+    /// <summary>Splits arguments at spaces; "quoted words" stay one argument.</summary>
+    static string[] Words(string text)
+        => System.Text.RegularExpressions.Regex.Matches(text, "\"([^\"]*)\"|(\\S+)")
+            .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToArray();
+
+    static object Convert(string text, Type type)
+    {
+        if (type == typeof(string)) return text;
+        if (type.IsEnum) return Enum.Parse(type, text);
+        return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Sets a field as the player would: the text of an input field, the value of a dropdown or
+    /// slider, the state of a toggle; a plain field gets the value itself.</summary>
+    static void Set(string text)
+    {
+        var parts = text.Split(' ', 2);
+        int dot = parts[0].LastIndexOf('.');
+        var type = FindType(parts[0].Substring(0, dot));
+        var name = parts[0].Substring(dot + 1);
+        var value = parts.Length > 1 ? parts[1] : "";
+        const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        var field = type.GetField(name, all);
+        var property = field == null ? type.GetProperty(name, all) : null;
+        var memberType = field?.FieldType ?? property?.PropertyType ?? throw new ArgumentException("no field " + parts[0]);
+        bool isStatic = field?.IsStatic ?? property.GetGetMethod(true).IsStatic;
+        var owner = isStatic ? null : Instance(type);
+        var current = field != null ? field.GetValue(owner) : property.GetValue(owner);
+        var inner = current == null ? null : memberType.GetProperty(
+            current is UnityEngine.UI.Toggle ? "isOn" : current is UnityEngine.UI.Slider || current is TMPro.TMP_Dropdown || current is UnityEngine.UI.Dropdown ? "value" : "text");
+        if (current is Component && inner != null) inner.SetValue(current, Convert(value, inner.PropertyType));
+        else if (field != null) field.SetValue(owner, Convert(value, memberType));
+        else property.SetValue(owner, Convert(value, memberType));
+    }
+
+    /// <summary>Prints the active objects, indented by depth, with the texts that they show.</summary>
+    public static void Show()
+    {
+        void Walk(Transform t, int depth)
+        {
+            if (!t.gameObject.activeInHierarchy) return;
+            var texts = t.GetComponents<Component>().Select(c => c is UnityEngine.UI.Text ui ? ui.text : c is TMPro.TMP_Text tmp ? tmp.text
+                : c is UnityEngine.UI.InputField input ? input.text : c is TMPro.TMP_InputField tin ? tin.text : null)
+                .Where(s => !string.IsNullOrEmpty(s));
+            Console.WriteLine(new string(' ', depth * 2) + t.name + string.Concat(texts.Select(s => " \"" + s + "\"")));
+            foreach (Transform child in t) Walk(child, depth + 1);
+        }
+        foreach (var root in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects()
+                     .Concat(Engine.Roots().Where(g => g.scene.name == "DontDestroyOnLoad")))
+            Walk(root.transform, 0);
+    }
+}

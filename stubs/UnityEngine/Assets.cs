@@ -94,10 +94,12 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => props[name] = value;
         public float GetFloat(string name) => props.TryGetValue(name, out var v) ? (float)v : 0f;
         public bool HasProperty(string name) => props.ContainsKey(name);
+        public Vector2 mainTextureScale { get => props.TryGetValue("_MainTex_ST", out var v) ? (Vector2)v : Vector2.one; set => SetTextureScale("_MainTex", value); }
+        public void SetTextureScale(string name, Vector2 value) => props[name + "_ST"] = value;
     }
 
     public class Mesh : Object { }
-    public class Font : Object { }
+    public class Font : Object { public Material material { get; set; } }
 
     public class TextAsset : Object
     {

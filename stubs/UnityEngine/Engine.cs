@@ -120,6 +120,7 @@ namespace UnityEngine
                 if (c.destroyed) pendingStart.Remove(c);
                 else if (IsLive(c)) { pendingStart.Remove(c); c.started = true; StartRoutineIfAny(c, Call(c, "Start")); }
             ForLive("FixedUpdate");
+            Physics.Step();
             ForLive("Update");
             DrainTasks();
             foreach (var inv in invokes.ToArray())

@@ -1,0 +1,113 @@
+// Stand-in for Unity UI's controls (Selectable, Button, Toggle, ToggleGroup, Slider, InputField,
+// ScrollRect): their values and events, as the example's commands and the code set them. Setting a
+// value through its property raises onValueChanged when the value changes, as in Unity.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour, ISelectHandler, IDeselectHandler
+    {
+        public bool interactable { get; set; } = true;
+
+        /// <summary>Interactable, and so are the canvas groups above it.</summary>
+        public virtual bool IsInteractable() => interactable && GetComponentsInParent<CanvasGroup>().All(g => g.interactable);
+        public virtual void Select()
+        {
+            var es = EventSystem.current;
+            if (es != null && !es.alreadySelecting) es.SetSelectedGameObject(gameObject);
+        }
+        public virtual void OnSelect(BaseEventData eventData) { }
+        public virtual void OnDeselect(BaseEventData eventData) { }
+    }
+
+    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+
+        void Press() { if (IsActive() && IsInteractable()) onClick.Invoke(); }
+        public virtual void OnPointerClick(PointerEventData eventData) => Press();
+        public virtual void OnSubmit(BaseEventData eventData) => Press();
+    }
+
+    public class Toggle : Selectable
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        public ToggleGroup group;
+        bool on;
+
+        /// <summary>Turning a toggle on turns the others of its group off; the last one on in a
+        /// group that does not allow switching off stays on.</summary>
+        public bool isOn
+        {
+            get => on;
+            set
+            {
+                var g = group != null && group.isActiveAndEnabled && IsActive() ? group : null;
+                if (!value && g != null && !g.allowSwitchOff && on && !g.ActiveToggles().Any(t => t != this)) return;
+                if (on == value) return;
+                on = value;
+                if (on && g != null) foreach (var t in g.ActiveToggles().Where(t => t != this).ToList()) t.isOn = false;
+                onValueChanged.Invoke(on);
+            }
+        }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        public bool allowSwitchOff;
+
+        /// <summary>The active toggles of this group that are on.</summary>
+        public IEnumerable<Toggle> ActiveToggles() => FindObjectsOfType<Toggle>().Where(t => t.group == this && t.isOn && t.IsActive());
+        public bool AnyTogglesOn() => ActiveToggles().Any();
+    }
+
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float> { }
+        public SliderEvent onValueChanged = new SliderEvent();
+        float min, max = 1, current;
+        bool whole;
+
+        public float minValue { get => min; set { min = value; this.value = current; } }
+        public float maxValue { get => max; set { max = value; this.value = current; } }
+        public bool wholeNumbers { get => whole; set { whole = value; this.value = current; } }
+        /// <summary>Kept between minValue and maxValue, rounded when wholeNumbers.</summary>
+        public float value
+        {
+            get => current;
+            set
+            {
+                var v = Mathf.Clamp(value, min, max);
+                if (whole) v = Mathf.Round(v);
+                if (v == current) return;
+                current = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public class SubmitEvent : UnityEvent<string> { }
+        public SubmitEvent onEndEdit = new SubmitEvent();
+        Graphic ph;
+
+        public string text { get; set; } = "";
+        public Graphic placeholder { get => ph ? ph : ph = Graphic.Child<Text>(this, "Placeholder"); set => ph = value; }
+        public bool isFocused { get; private set; }
+        public void ActivateInputField() => isFocused = true;
+        public override void OnDeselect(BaseEventData eventData) => isFocused = false;
+    }
+
+    public class ScrollRect : UIBehaviour
+    {
+        public bool horizontal { get; set; } = true;
+        public bool vertical { get; set; } = true;
+        public Vector2 normalizedPosition { get; set; }
+    }
+}

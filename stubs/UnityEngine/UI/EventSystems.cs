@@ -14,8 +14,7 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData
     {
-        internal readonly EventSystem eventSystem;
-        public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
     public class PointerEventData : BaseEventData { public PointerEventData(EventSystem eventSystem) : base(eventSystem) { } }
 
@@ -35,11 +34,7 @@ namespace UnityEngine.EventSystems
         bool selecting;
 
         /// <summary>The first enabled EventSystem.</summary>
-        public static EventSystem current
-        {
-            get => systems.FirstOrDefault();
-            set { if (systems.Remove(value)) systems.Insert(0, value); }
-        }
+        public static EventSystem current => systems.FirstOrDefault();
         public GameObject currentSelectedGameObject { get; private set; }
         public bool alreadySelecting => selecting;
 

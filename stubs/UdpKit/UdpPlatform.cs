@@ -73,5 +73,7 @@ namespace UdpKit
 
         internal override int SendTo(byte[] buffer, int bytesToSend, UdpEndPoint endpoint) =>
             socket.SendTo(buffer, bytesToSend, SocketFlags.None, DotNetEndPoint.ToIP(endpoint));
+
+        internal void Close() => socket.Close();
     }
 }

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using System.IO;
-using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The scenes that Bolt can load, as Bolt generates them from the build settings.
+/// The scenes that Bolt can load. Bolt generates this list from the build settings; here it is
+/// read from the project's scenes: the game scene, then each scene or each of its variations.
 /// </summary>
 public static class BoltScenes
 {
@@ -11,9 +10,19 @@ public static class BoltScenes
     {
         get
         {
-            for (int i = 0; i < SceneManager.sceneCountInBuildSettings; i++)
+            var projectScenes = GameManager.ProjectSettings.projectScenes;
+            yield return projectScenes.GameScene;
+            for (int i = 0; i < projectScenes.scenes.Length; i++)
             {
-                yield return Path.GetFileNameWithoutExtension(SceneUtility.GetScenePathByBuildIndex(i));
+                if (!projectScenes.scenes[i].hasVariations)
+                {
+                    yield return projectScenes.scenes[i].sceneName;
+                    continue;
+                }
+                for (int j = 0; j < projectScenes.scenes[i].sceneVariations.Length; j++)
+                {
+                    yield return RoomUtils.GetSceneName(i.ToString(), j.ToString());
+                }
             }
         }
     }

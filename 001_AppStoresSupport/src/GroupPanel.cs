@@ -12,7 +12,6 @@ public class GroupPanel : UiPanel
         var group = GetComponent<CanvasGroup>();
         group.alpha = appearance ? 1 : 0;
         group.interactable = appearance;
-        group.blocksRaycasts = appearance;
         base.Appear(appearance);
     }
 }

@@ -170,7 +170,14 @@ namespace UnityEngine
             if (t.IsEnum) return Enum.ToObject(t, n.GetValueKind() == JsonValueKind.String ? Enum.Parse(t, n.GetValue<string>()) : n.GetValue<long>());
             if (t == typeof(bool)) return n.GetValueKind() == JsonValueKind.True;
             if (t.IsPrimitive) return Convert.ChangeType(n.GetValue<JsonElement>().GetDouble(), t);
-            if (typeof(Object).IsAssignableFrom(t)) return null;
+            // Project data names an asset by its Resources path, or writes a nested asset inline.
+            if (typeof(Object).IsAssignableFrom(t))
+            {
+                if (n.GetValueKind() == JsonValueKind.String) return Resources.Load(n.GetValue<string>());
+                if (!typeof(ScriptableObject).IsAssignableFrom(t) || !(n is JsonObject)) return null;
+                var asset = ScriptableObject.CreateInstance(t);
+                return FromNode(n, t, asset);
+            }
             if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
             {
                 var et = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
@@ -182,7 +189,7 @@ namespace UnityEngine
                 list.CopyTo(arr, 0);
                 return arr;
             }
-            var obj = into ?? Activator.CreateInstance(t, true);
+            var obj = into ?? (typeof(ScriptableObject).IsAssignableFrom(t) ? ScriptableObject.CreateInstance(t) : Activator.CreateInstance(t, true));
             if (n is JsonObject jo)
                 foreach (var f in JsonFields(t))
                     if (jo.TryGetPropertyValue(f.Name, out var fn)) f.SetValue(obj, FromNode(fn, f.FieldType));
@@ -197,7 +204,7 @@ namespace UnityEngine
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
         public static object FromJson(string json, Type type)
         {
-            if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + "'.");
+            if (typeof(Object).IsAssignableFrom(type) && !typeof(ScriptableObject).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + "'.");
             return string.IsNullOrEmpty(json) ? null : Serializer.FromNode(JsonNode.Parse(json), type);
         }
         public static void FromJsonOverwrite(string json, object objectToOverwrite)

@@ -46,3 +46,6 @@ public class UniversalMediaPlayer : MonoBehaviour
         Position = 0f;
     }
 }
+
+/// <summary>Universal Media Player's description of a video found on a hosting site (parsers fill it).</summary>
+public class VideoHostingInfo { }

@@ -20,7 +20,7 @@ public class MaterialSlotsHandler : SlotsHandler
                  (button as MaterialSlot).SetMaterialId(GameManager.BuildingSettings.MaterialLibraries[i].materialElements[j].materialID);
                  // Locks are decided from the user type at build time; ReInitialize rebuilds after
                  // it changes.
-                 if(GameManager.BuildingSettings.MaterialLibraries[i].materialElements[j].isPremiumContent && GameManager.UserType == Gui2.ACCOUNT_TYPE.FREEUSER)
+                 if(GameManager.BuildingSettings.MaterialLibraries[i].materialElements[j].isPremiumContent && GameManager.UserType == DatabaseManager.USER_TYPE.FREEUSER)
                  {
                      button.SetLocked(true);
                  } 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Gui2;
 /// <summary>
 /// Slots belonging to one category, keyed by the library's Index rather than list position.
 /// </summary>

@@ -120,6 +120,7 @@ namespace UnityEngine
                 if (c.destroyed) pendingStart.Remove(c);
                 else if (IsLive(c)) { pendingStart.Remove(c); c.started = true; StartRoutineIfAny(c, Call(c, "Start")); }
             ForLive("FixedUpdate");
+            Physics.Step();
             ForLive("Update");
             DrainTasks();
             foreach (var inv in invokes.ToArray())
@@ -321,6 +322,10 @@ namespace UnityEngine
             routines.RemoveAll(r => r.owner == c);
             invokes.RemoveAll(i => i.owner == c);
         }
+
+        /// <summary>Every live object of a type in the loaded scenes, inactive ones included.</summary>
+        public static IEnumerable<Object> FindAll(Type type) => Find(type, true);
+        public static IEnumerable<GameObject> Roots() => objects.Where(g => g.transform.parent == null).ToArray();
 
         internal static IEnumerable<Object> Find(Type type, bool includeInactive)
         {

@@ -6,20 +6,26 @@ using UnityEngine;
 /// </summary>
 public class ScreenOverlay : MonoBehaviour
 {
-    private Canvas canvas;
+    private CanvasGroup canvasGroup;
 
     private void Awake()
     {
-        canvas = GetComponent<Canvas>();
+        canvasGroup = GetComponent<CanvasGroup>();
+        if (canvasGroup == null)
+        {
+            canvasGroup = gameObject.AddComponent<CanvasGroup>();
+        }
     }
 
     public void Show()
     {
-        canvas.enabled = true;
+        canvasGroup.alpha = 1f;
+        canvasGroup.interactable = true;
     }
 
     public void Hide()
     {
-        canvas.enabled = false;
+        canvasGroup.alpha = 0f;
+        canvasGroup.interactable = false;
     }
 }

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// One component of type T for the whole game: Instance finds it in the loaded objects, or adds it
-/// to a new object that is kept across scene loads.
+/// A component of which one instance serves the whole app: the one in the scene, or else one made
+/// on first use, which lives across scene loads.
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
-    static T instance;
+    private static T instance;
 
     public static T Instance
     {
@@ -15,11 +15,11 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
             if (instance == null)
             {
                 instance = FindObjectOfType<T>();
-            }
-            if (instance == null)
-            {
-                instance = new GameObject(typeof(T).Name).AddComponent<T>();
-                DontDestroyOnLoad(instance.gameObject);
+                if (instance == null)
+                {
+                    instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                    DontDestroyOnLoad(instance.gameObject);
+                }
             }
             return instance;
         }

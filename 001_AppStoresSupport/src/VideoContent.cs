@@ -172,7 +172,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
     }
 
     void CreateMediaPlayerPlugin() {
-        mediaPlayer.Path = videoUrl;
+        this.mediaPlayer.Path = videoUrl;
         
         // The local array shadows the mediaPlayer field; the field is reached through this.
         GameObject[] mediaPlayer = new GameObject[] { _playbackGameObject };

@@ -355,7 +355,9 @@ public enum ValueChangeType
 {
     Continuous,
     Increments,
-    Action
+    Action,
+    Float,
+    Int
 }
 
 namespace I2.Loc.SimpleJSON

@@ -189,7 +189,9 @@ namespace UnityEngine
                 list.CopyTo(arr, 0);
                 return arr;
             }
-            var obj = into ?? (typeof(ScriptableObject).IsAssignableFrom(t) ? ScriptableObject.CreateInstance(t) : Activator.CreateInstance(t, true));
+            var obj = into ?? (typeof(ScriptableObject).IsAssignableFrom(t) ? ScriptableObject.CreateInstance(t)
+                : t.IsValueType || t.GetConstructor(All, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(t, true)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t));
             if (n is JsonObject jo)
                 foreach (var f in JsonFields(t))
                     if (jo.TryGetPropertyValue(f.Name, out var fn)) f.SetValue(obj, FromNode(fn, f.FieldType));

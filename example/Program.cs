@@ -71,7 +71,7 @@ public static class Program
     {
         var field = typeof(RewiredConsts.Action).GetField(name, BindingFlags.Public | BindingFlags.Static)
             ?? throw new ArgumentException("no Rewired action " + name);
-        return Convert.ToInt32(field.GetValue(null));
+        return System.Convert.ToInt32(field.GetValue(null));
     }
 
     static Type FindType(string name)
@@ -80,7 +80,7 @@ public static class Program
 
     /// <summary>The scene's instance of a component type: the active one first, else an inactive one.</summary>
     static object Instance(Type type)
-        => Object.FindObjectOfType(type) ?? Engine.FindAll(type).FirstOrDefault() ?? throw new ArgumentException("no " + type.Name + " in the scene");
+        => UnityEngine.Object.FindObjectOfType(type) ?? Engine.FindAll(type).FirstOrDefault() ?? throw new ArgumentException("no " + type.Name + " in the scene");
 
     static void Call(string text)
     {
@@ -95,6 +95,8 @@ public static class Program
         var values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
         var result = method.Invoke(method.IsStatic ? null : Instance(type), values);
         if (result is System.Collections.IEnumerator routine && !method.IsStatic) ((MonoBehaviour)Instance(type)).StartCoroutine(routine);
+        else if (result is System.Collections.IEnumerable list && !(result is string))
+            Console.WriteLine(string.Join(", ", list.Cast<object>()));
         else if (method.ReturnType != typeof(void)) Console.WriteLine(result);
     }
 
@@ -127,7 +129,7 @@ public static class Program
         var owner = isStatic ? null : Instance(type);
         var current = field != null ? field.GetValue(owner) : property.GetValue(owner);
         var inner = current == null ? null : memberType.GetProperty(
-            current is UnityEngine.UI.Toggle ? "isOn" : current is UnityEngine.UI.Slider || current is TMPro.TMP_Dropdown || current is UnityEngine.UI.Dropdown ? "value" : "text");
+            current is UnityEngine.UI.Toggle ? "isOn" : current is UnityEngine.UI.Slider || current is TMPro.TMP_Dropdown ? "value" : "text");
         if (current is Component && inner != null) inner.SetValue(current, Convert(value, inner.PropertyType));
         else if (field != null) field.SetValue(owner, Convert(value, memberType));
         else property.SetValue(owner, Convert(value, memberType));

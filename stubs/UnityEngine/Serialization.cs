@@ -171,7 +171,7 @@ namespace UnityEngine
             if (t == typeof(bool)) return n.GetValueKind() == JsonValueKind.True;
             if (t.IsPrimitive) return Convert.ChangeType(n.GetValue<JsonElement>().GetDouble(), t);
             // Project data names an asset by its Resources path, or writes a nested asset inline.
-            if (typeof(Object).IsAssignableFrom(t))
+            if (typeof(Object).IsAssignableFrom(t) && into == null)
             {
                 if (n.GetValueKind() == JsonValueKind.String) return Resources.Load(n.GetValue<string>());
                 if (!typeof(ScriptableObject).IsAssignableFrom(t) || !(n is JsonObject)) return null;

@@ -22,6 +22,7 @@ namespace UnityEngine.SceneManagement
         public static bool operator !=(Scene a, Scene b) => a.name != b.name;
         public override bool Equals(object o) => o is Scene s && s == this;
         public override int GetHashCode() => name?.GetHashCode() ?? 0;
+        public override string ToString() => name;
     }
 
     public static class SceneManager

@@ -3,6 +3,7 @@ using System.Net;
 using System.Threading;
 using UdpKit;
 using udpkit.plataform.photon.puncher;
+using udpkit.platform.photon;
 using udpkit.plataform.photon.puncher.coroutine;
 using Xunit;
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's WWW and the download behind it (UnityEngine.Networking): a fetch with
-// HttpClient started at once on a pool thread; file:// URLs and paths read the file. The game
+// HttpClient started at once on a pool thread; file:// URLs and paths read the file at once. The game
 // polls the finished task (isDone, keepWaiting) from the loop's thread; no game object is touched
 // off it. There is no network here, so a web fetch fails with an error as in Unity.
 using System;
@@ -17,12 +17,19 @@ namespace UnityEngine.Networking
         static readonly HttpClient client = new HttpClient();
 
         /// <summary>The body and, when the fetch failed, Unity's error text.</summary>
-        internal static Task<(byte[] data, string error)> Start(string url, CancellationToken token = default) => Task.Run(async () =>
+        internal static Task<(byte[] data, string error)> Start(string url, CancellationToken token = default)
+        {
+            // A file is read at once, so that a run does not depend on a pool thread's timing.
+            try { if (new Uri(url).IsFile) return Task.FromResult((File.ReadAllBytes(new Uri(url).LocalPath), (string)null)); }
+            catch (Exception e) { return Task.FromResult((Array.Empty<byte>(), e.Message)); }
+            return Task.Run(() => Web(url, token));
+        }
+
+        static async Task<(byte[] data, string error)> Web(string url, CancellationToken token)
         {
             try
             {
                 var uri = new Uri(url);
-                if (uri.IsFile) return (await File.ReadAllBytesAsync(uri.LocalPath, token), null);
                 using var response = await client.GetAsync(uri, token);
                 var data = await response.Content.ReadAsByteArrayAsync(token);
                 return (data, response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase);
@@ -33,7 +40,7 @@ namespace UnityEngine.Networking
                 return (Array.Empty<byte>(), "Cannot resolve destination host");
             }
             catch (Exception e) { return (Array.Empty<byte>(), e.Message); }
-        });
+        }
     }
 }
 

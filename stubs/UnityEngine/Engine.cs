@@ -377,10 +377,8 @@ namespace UnityEngine
             {
                 var copy = (Component)Activator.CreateInstance(c.GetType(), true);
                 copy.gameObject = go;
-                copy.awoken = true; // fields come from the original, not from a fill; Awake runs below
                 go.components.Add(copy);
                 map[c] = copy;
-                copy.awoken = false;
                 deferred.Add(copy);
             }
             foreach (var child in src.transform.children)

@@ -47,6 +47,8 @@ public class ShooterGameCamera : CamMode
 
     public override void UpdateMode()
     {
+        // Runs from the first frame, before the player spawns and Enable sets the target.
+        if (target == null) return;
         yaw += input.CamHorizontalAxis * thirdPersonProperties.thirdPersonXSensitivity * Time.deltaTime;
         pitch -= input.CamVerticalAxis * thirdPersonProperties.thirdPersonYSensitivity * Time.deltaTime;
         pitch = Mathf.Clamp(pitch, MinimumY, MaximumY);

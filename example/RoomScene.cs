@@ -83,7 +83,7 @@ public static partial class Scenes
         var t = canvas.transform;
         Panel<PausePanel>(t, UI_Panels.Pause);
         var hud = Panel<UiPanel>(t, UI_Panels.Interactions, "InteractionsHUD");
-        hud.OpenOnStart = true;
+        hud.gameObject.SetActive(true);
         hud.gameObject.AddComponent<InteractionTipShower>();
         canvas.AddComponent<UIManager>();
     }

@@ -1,12 +1,25 @@
 // The game scenes that the project scenes name (a room with its spawn point and content), and the
 // prefabs that the code loads by name: the player characters and what the room instantiates.
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using I2.Loc;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
 
 public static partial class Scenes
 {
+    public const string ShopDomain = "gallery-shop.example.org";
+    static GameObject textLog, navButton, questionButton, variantImage, checkoutItem, info3D, multiInfo3D, studio;
+    static CategoryButton categoryButton;
+    static BuildSlot buildSlot;
+    static MaterialSlot materialSlot;
+    static EntityFieldGroup[] fieldGroups;
+
+    static string FileUrl(string file) => new Uri(Path.Combine(DataFolder, file)).AbsoluteUri;
+
     static void MakeRoomPrefabs()
     {
         foreach (var name in new[] { "Male01-Player", "Male02-Player", "Female01-Player" })
@@ -19,15 +32,82 @@ public static partial class Scenes
                 var body = go.AddComponent<BoxCollider>();
                 body.size = new Vector3(0.5f, 1.8f, 0.5f);
                 body.center = new Vector3(0, 0.9f, 0);
+                go.AddComponent<SphereCollider>().isTrigger = true;
                 go.AddComponent<RootMotion.FinalIK.LookAtIK>();
                 go.AddComponent<RootMotion.FinalIK.FullBodyBipedIK>();
                 go.AddComponent<OnFootController>();
                 go.AddComponent<OnFootUiController>();
-                Set(go.AddComponent<PlayerManager>(), "_cameraPivot", Make("CameraPivot", go.transform).transform);
+                var pivot = Make("CameraPivot", go.transform).transform;
+                pivot.localPosition = new Vector3(0, 1.6f, 0);
+                Set(go.AddComponent<PlayerManager>(), "_cameraPivot", pivot);
                 go.AddComponent<BoltEntity>();
                 go.AddComponent<PlayerBehaviour>();
+                go.AddComponent<ChatEnabler>();
             }));
-        Resources.Add("NameTag", Engine.Prefab("NameTag", go => Set(go.AddComponent<NameTag>(), "nametag", Make<TextMeshPro>("Name", go.transform))));
+        Resources.Add("NameTag", Engine.Prefab("NameTag", go => Set(go.AddComponent<NameTag>(), "nametag", Make<TextMeshPro>("Name", go.transform))).GetComponent<NameTag>());
+        Resources.Add("PlacementObject", Engine.Prefab("PlacementObject", go =>
+        {
+            var po = go.AddComponent<PlacementObject>();
+            Set(po, "_rootTrasform", Make("Root", go.transform).transform);
+            var box = Make<BoxCollider>("PlacementCollider", go.transform);
+            box.gameObject.layer = 2;
+            Set(po, "_placementCollider", box);
+        }).GetComponent<PlacementObject>());
+        Entity("Frame", go => { go.AddComponent<EditableScale>(); go.AddComponent<EditableImageFrame>(); go.AddComponent<ImagesContent>(); go.AddComponent<EditableInfo>(); go.AddComponent<Buyable>(); });
+        Entity("Screen", go => { go.AddComponent<VideoContent>(); go.AddComponent<AudioContent>(); });
+        Entity("Lamp", go => { Set(go.AddComponent<EditableLight>(), "_lights", new[] { Make<Light>("Light", go.transform) }); go.AddComponent<EditableScale>(); });
+        foreach (var (name, color) in new[] { ("Brick", Color.red), ("Wood", Color.yellow) })
+            Resources.Add("Materials/" + name, new Material((Shader)null) { name = name, color = color });
+
+        textLog = Engine.Prefab("TextLog", go => go.AddComponent<Text>());
+        navButton = Engine.Prefab("NavButton", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); Set(go.AddComponent<NavPanelButton>(), "buttonText", Make<Text>("Text", go.transform)); });
+        questionButton = Engine.Prefab("QuestionButton", go => { go.AddComponent<Button>(); go.AddComponent<QuestionButton>(); });
+        variantImage = Engine.Prefab("VariantImage", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); go.AddComponent<VariantImage>(); });
+        checkoutItem = Engine.Prefab("CheckoutItem", go => go.AddComponent<CheckoutItem>());
+        info3D = Engine.Prefab("InfoPanel3D", go => go.AddComponent<InfoPanel3D>());
+        multiInfo3D = Engine.Prefab("MultiInfoPanel3D", go => go.AddComponent<MultiInfoPanel>());
+        studio = Engine.Prefab("InspectionStudio", go => go.AddComponent<InspectionStudio>());
+        categoryButton = Engine.Prefab("CategoryButton", go => go.AddComponent<CategoryButton>()).GetComponent<CategoryButton>();
+        buildSlot = Engine.Prefab("BuildSlot", go => go.AddComponent<BuildSlot>()).GetComponent<BuildSlot>();
+        materialSlot = Engine.Prefab("MaterialSlot", go => go.AddComponent<MaterialSlot>()).GetComponent<MaterialSlot>();
+        fieldGroups = new EntityFieldGroup[]
+        {
+            Engine.Prefab("StringGroup", go => go.AddComponent<EntityStringFieldGroup>()).GetComponent<EntityStringFieldGroup>(),
+            Engine.Prefab("VideoUrlGroup", go => Set(go.AddComponent<EntityStringFieldGroup>(), "_uploadButton", Make<UploadButton>("Upload", go.transform))).GetComponent<EntityStringFieldGroup>(),
+            Engine.Prefab("SliderGroup", go => go.AddComponent<EntitySliderFieldGroup>()).GetComponent<EntitySliderFieldGroup>(),
+            Engine.Prefab("ColorGroup", go => Set(go.AddComponent<EntityColorFieldGroup>(), "_colorButtonPrefab", Engine.Prefab("ColorButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>())).GetComponent<EntityColorFieldGroup>(),
+            Engine.Prefab("BoolGroup", go => go.AddComponent<EntityBoolFieldGroup>()).GetComponent<EntityBoolFieldGroup>(),
+            Engine.Prefab("MultiStringGroup", go => Set(go.AddComponent<EntityMultiStringFieldGroup>(), "_stringRowPrefab", Engine.Prefab("Row", r => { Make<UploadButton>("Upload", r.transform); r.AddComponent<TMP_InputField>(); }).GetComponent<TMP_InputField>())).GetComponent<EntityMultiStringFieldGroup>(),
+            Engine.Prefab("NumberGroup", go => go.AddComponent<EntityNumberFieldGroup>()).GetComponent<EntityNumberFieldGroup>(),
+            Engine.Prefab("SelectionGroup", go => Set(go.AddComponent<SelectionFieldGroup>(), "_selectionButtonPrefab", Engine.Prefab("SelectionButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>())).GetComponent<SelectionFieldGroup>(),
+        };
+        var product = new Shopify.Unity.Product { Id = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("gid://shopify/Product/1001")), Title = "Print of the red study", DescriptionHtml = "<p>A <b>signed</b> print.</p>", Vendor = "Gallery", ProductType = "Print" };
+        product.Images.Add(new Shopify.Unity.Image(FileUrl("artwork1.png")));
+        product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v1", Title = "Small", Price = 20, Image = product.Images[0] });
+        product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v2", Title = "Large", Price = 45, Image = product.Images[0] });
+        Shopify.Unity.ShopifyBuy.AddProduct(ShopDomain, product);
+    }
+
+    /// <summary>A buildable entity of the catalogue (Resources "Entities/name").</summary>
+    static void Entity(string name, Action<GameObject> build)
+        => Resources.Add("Entities/" + name, Engine.Prefab(name, go =>
+        {
+            go.AddComponent<MeshRenderer>();
+            go.AddComponent<BoxCollider>();
+            var entity = go.AddComponent<PlacedEntity>();
+            Set(entity, "_entityName", name);
+            Set(entity, "_placementTags", new[] { "Floor", "Wall" });
+            go.AddComponent<InteractableBuildable>();
+            build(go);
+        }).GetComponent<PlacedEntity>());
+
+    static T Thing<T>(string name, Vector3 position, float yaw = 180, float width = 1) where T : Component
+    {
+        var go = Make(name);
+        go.transform.position = position;
+        go.transform.rotation = Quaternion.Euler(0, yaw, 0);
+        go.AddComponent<BoxCollider>().size = new Vector3(width, 2, 0.2f);
+        return go.AddComponent<T>();
     }
 
     static void BuildRoom(string name)
@@ -38,17 +118,24 @@ public static partial class Scenes
         floor.size = new Vector3(size, 0.2f, size);
         floor.transform.position = new Vector3(0, -0.1f, 0);
         floor.tag = "Floor";
-        foreach (var (wall, pos, rot) in new[] { ("WallN", Vector3.forward, 0f), ("WallS", Vector3.back, 180f), ("WallE", Vector3.right, 90f), ("WallW", Vector3.left, 270f) })
+        foreach (var (wall, dir, yaw) in new[] { ("WallN", Vector3.forward, 180f), ("WallS", Vector3.back, 0f), ("WallE", Vector3.right, 270f), ("WallW", Vector3.left, 90f) })
         {
-            var box = Make<BoxCollider>(wall);
+            var box = Thing<MeshRenderer>(wall, dir * size / 2 + Vector3.up * 2, yaw, size).GetComponent<BoxCollider>();
             box.size = new Vector3(size, 4, 0.2f);
-            box.transform.position = pos * size / 2 + Vector3.up * 2;
-            box.transform.rotation = Quaternion.Euler(0, rot + 180, 0);
             box.tag = "Wall";
+            var material = box.gameObject.AddComponent<EditableMaterial>();
+            Set(material, "_targetRenderers", new[] { new MaterialChangeTarget { targetRenderer = box.GetComponent<MeshRenderer>(), defaultMat = new Material((Shader)null) } });
+            box.gameObject.AddComponent<SaveableMonoBehaviour>();
         }
         Make<HashIDs>("GameController").tag = "GameController";
         Make<SpawnManager>("SpawnManager");
         Make<SpawnPoint>("SpawnPoint");
+        Make<BlotNavigationManager>("NavigationManager");
+        Make<HotspotPosition>("Entrance").Name = "Entrance";
+        var gallery = Make<HotspotPosition>("GalleryHotspot");
+        gallery.Name = "Gallery";
+        gallery.transform.position = new Vector3(5, 0, 5);
+        Make<UserInfoManager>("UserInfoManager");
 
         var cam = Make<Camera>("Main Camera");
         cam.tag = "MainCamera";
@@ -60,13 +147,76 @@ public static partial class Scenes
         cam.gameObject.AddComponent<DroneCam>();
         cam.gameObject.AddComponent<CamManager>();
         var interactables = cam.gameObject.AddComponent<InteractablesSystem>();
-        Set(interactables, "normalHitLayers", (LayerMask)(-1 & ~(1 << 9)));
-        Set(interactables, "materialEditingHitLayers", (LayerMask)(-1 & ~(1 << 9)));
+        Set(interactables, "normalHitLayers", (LayerMask)~(1 << 9));
+        Set(interactables, "materialEditingHitLayers", (LayerMask)~(1 << 9));
         Set(interactables, "minimumRangeToUseInteractables", 4f);
 
         Make<RoomManager>("RoomManager");
         Make<ImageContentLoader>("ImageContentLoader");
-        InGameCanvas();
+        RoomContent();
+        InGameCanvas(name);
+    }
+
+    /// <summary>What a visitor looks at and uses; the stands face the spawn point (south).</summary>
+    static void RoomContent()
+    {
+        // An artwork: a slideshow with its info, for sale.
+        var art = Thing<MultiMediaPanel>("Artwork", new Vector3(0, 1.5f, 4), 180, 3.2f);
+        var images = art.gameObject.AddComponent<ImagesContent>();
+        Set(images, "_renderer", art.gameObject.AddComponent<MeshRenderer>());
+        images.ImagesUrls = new List<string> { FileUrl("artwork1.png"), FileUrl("artwork2.png") };
+        images.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
+        var info = art.gameObject.AddComponent<EditableInfo>();
+        Set(info, "_title", "Red study");
+        Set(info, "_date", "2019");
+        Set(info, "_description", "Oil on canvas");
+        Set(info, "_dimensions", "60 x 40 cm");
+        Set(art.gameObject.AddComponent<Buyable>(), "productID", "1001");
+
+        // Media: audio, video, a 3D info panel and a scale effect, played by walking up to the stand.
+        var media = Thing<MultiMediaPanel>("MediaStand", new Vector3(5, 1.5f, 4), 180, 3.2f);
+        var screen = media.gameObject.AddComponent<MeshRenderer>();
+        var play = new ContentControlsOptions { PlayByEnteringCollider = true, StopByExitingCollider = true };
+        var audio = media.gameObject.AddComponent<AudioContent>();
+        audio.controlOptions = play;
+        Set(audio, "audioUrl", FileUrl("chime.wav"));
+        var video = media.gameObject.AddComponent<VideoContent>();
+        video.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
+        Set(video, "_renderer", screen);
+        Set(video, "videoUrl", new Uri(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "intro.mp4")).AbsoluteUri);
+        var text = media.gameObject.AddComponent<InfoPanelContent>();
+        text.controlOptions = play;
+        text.InfoPanel3D_prefab = info3D;
+        text.DisplayedText = "About this room";
+        text.innerTextUrl = FileUrl("info.txt");
+        media.gameObject.AddComponent<ScaleContent>().controlOptions = play;
+        var trigger = Make<BoxCollider>("Trigger", media.transform);
+        trigger.isTrigger = true;
+        trigger.size = new Vector3(4, 3, 4);
+        trigger.center = new Vector3(0, 0, 2);
+        Set(media, "multiMediaTrigger", trigger.gameObject.AddComponent<MultiMediaTrigger>());
+
+        // An info hotspot: paged sentences, and an image to inspect.
+        var spot = Thing<MultiMediaPanel>("InfoHotspot", new Vector3(-5, 1.5f, 4), 180, 3.2f);
+        var multi = spot.gameObject.AddComponent<MultiInfoTrigger>();
+        multi.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
+        multi.PanelTitleTerm = "About";
+        multi.sentences = new List<Sentence> { new Sentence { sentenceTextTerm = "The hall opened in 2019." }, new Sentence { sentenceTextTerm = "It shows young painters." } };
+        Set(multi, "multiInfo3DPrefab", multiInfo3D);
+
+        // A guide that answers questions, a door to the gallery hotspot, and the movement triggers.
+        var guide = Thing<Questionable>("Guide", new Vector3(-5, 1, -4), 90, 3.2f);
+        guide.gameObject.AddComponent<AudioSource>();
+        guide.gameObject.AddComponent<Localize>();
+        Set(guide, "questions", new[]
+        {
+            new Question { questionTextTerm = "Who painted these?", answers = new[] { new Sentence { sentenceTextTerm = "Students of the academy." } } },
+            new Question { questionTextTerm = "When does it close?", answers = new[] { new Sentence { sentenceTextTerm = "At six." }, new Sentence { sentenceTextTerm = "On Fridays at nine." } } },
+        });
+        Set(Thing<TeleportDoor>("Door", new Vector3(5, 1, -4), 270, 3.2f), "HotSpotToTeleport", "Gallery");
+        Thing<SlideUnderTrigger>("SlideUnder", new Vector3(0, 0.9f, -3), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;
+        Thing<WalkLedgeStopTrigger>("WalkLedgeStop", new Vector3(0, 0.9f, -5.5f), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;
+        Thing<RunLedgeStopTrigger>("RunLedgeStop", new Vector3(0, 0.9f, -8), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;
     }
 
     static T Panel<T>(Transform canvas, UI_Panels type, string name = null) where T : UiPanel
@@ -76,15 +226,52 @@ public static partial class Scenes
         return panel;
     }
 
-    static void InGameCanvas()
+    static void Category<THandler, TSlots>(Transform canvas, UI_Panels type, UiSlot slot) where THandler : CategoriesHandler where TSlots : SlotsHandler
     {
-        var canvas = Make("InGameCanvas");
+        var panel = Panel<CategoryPanel>(canvas, type);
+        var handler = Make<THandler>("Categories", panel.transform);
+        Set(handler, "_categoryButtonPrefab", categoryButton);
+        var slots = Make<TSlots>("Slots", panel.transform);
+        Set(slots, "_slotPrefab", slot);
+        Set(panel, "_categoriesHandler", handler);
+        Set(panel, "_slotHandler", slots);
+    }
+
+    /// <summary>The in-game UIManager canvas (the code finds it as "MainMenu") with the in-game panels.</summary>
+    static void InGameCanvas(string scene)
+    {
+        var canvas = Make("MainMenu");
         canvas.AddComponent<CanvasScaler>();
         var t = canvas.transform;
         Panel<PausePanel>(t, UI_Panels.Pause);
         var hud = Panel<UiPanel>(t, UI_Panels.Interactions, "InteractionsHUD");
         hud.gameObject.SetActive(true);
         hud.gameObject.AddComponent<InteractionTipShower>();
+        var crosshair = hud.gameObject.AddComponent<CrosshairManager>();
+        Set(crosshair, "walkingCross", Make<Image>("WalkingCross", hud.transform).gameObject.AddComponent<SpriteSwitcherCross>());
+        Set(crosshair, "droneCross", Make<Image>("DroneCross", hud.transform).gameObject.AddComponent<SpriteSwitcherCross>());
+        var nav = Panel<NavigationPanel>(t, UI_Panels.NavigationPanel);
+        Set(nav, "buttonPrefab", navButton);
+        Set(nav, "panels", new List<NavScreen> { new NavScreen { screenName = "Main", sceneName = scene, buttons = new List<NavPanelButtonProperties> {
+            new NavPanelButtonProperties { Title = "Entrance", Action = NavPanelButtonProperties.Actions.Teleport, TeleportHotspotName = "Entrance" },
+            new NavPanelButtonProperties { Title = "Gallery", Action = NavPanelButtonProperties.Actions.Teleport, TeleportHotspotName = "Gallery" },
+            new NavPanelButtonProperties { Title = "Large hall", Action = NavPanelButtonProperties.Actions.SwitchScene, SceneToLoad = "Gallery_Hall_Large" } } } });
+        Panel<ShowImagePanel>(t, UI_Panels.ShowImage);
+        Set(Panel<QuestionsPanel>(t, UI_Panels.QuestionsPanel), "questionButtonPrefab", questionButton);
+        Set(Panel<BuyPanel>(t, UI_Panels.BuyPanel), "variantImagePrefab", variantImage);
+        Set(Panel<ShoppingCartPanel>(t, UI_Panels.ShoppingCartPanel), "checkoutItemPrefab", checkoutItem);
+        Category<BuildCategoriesHandler, BuildSlotsHandler>(t, UI_Panels.BuildingPanel, buildSlot);
+        Category<MaterialCategoriesHandler, MaterialSlotsHandler>(t, UI_Panels.MaterialsPanel, materialSlot);
+        var edit = Panel<EditEntityPanel>(t, UI_Panels.EditBuiltEntityPanel);
+        foreach (var (field, group) in new[] { "_entityStringFieldGroupPrefab", "_entityVideoURLFieldGroupPrefab", "_entitySliderFieldGroupPrefab", "_entityColorFieldGroupPrefab",
+            "_entityBoolFieldGroupPrefab", "_entityMultiStringFieldGroupPrefab", "_entityNumberFieldGroupPrefab", "_selectionFieldGroupPrefab" }.Zip(fieldGroups))
+            Set(edit, field, group);
+        Set(edit, "_loadingPanel", Make("Loading", edit.transform, false));
+        Panel<VideoPlayerPanel>(t, UI_Panels.VideoPlayePanel);
+        Set(Panel<ChatUiPanel>(t, UI_Panels.ChatWindow), "_textLogPrefab", textLog);
+        Set(Panel<ControlledInspectionPanel>(t, UI_Panels.InspectionPanel), "blackBoxPrefab", studio);
+        Panel<PlusSubscriptionPanel>(t, UI_Panels.PlusSubscribeDialogPanel);
+        Make<InteractableInfoPanel>("ImageDescriptionPanel", t);
         canvas.AddComponent<UIManager>();
     }
 }

@@ -171,7 +171,8 @@ public static partial class Scenes
         Set(info, "_date", "2019");
         Set(info, "_description", "Oil on canvas");
         Set(info, "_dimensions", "60 x 40 cm");
-        Set(art.gameObject.AddComponent<Buyable>(), "productID", "1001");
+        var print = Thing<Interactable>("PrintForSale", new Vector3(-5, 1, 0), 90, 3.2f);
+        Set(print.gameObject.AddComponent<Buyable>(), "productID", "1001");
 
         // Media: audio, video, a 3D info panel and a scale effect, played by walking up to the stand.
         var media = Thing<MultiMediaPanel>("MediaStand", new Vector3(5, 1.5f, 4), 180, 3.2f);
@@ -246,7 +247,15 @@ public static partial class Scenes
         Panel<PausePanel>(t, UI_Panels.Pause);
         var hud = Panel<UiPanel>(t, UI_Panels.Interactions, "InteractionsHUD");
         hud.gameObject.SetActive(true);
-        hud.gameObject.AddComponent<InteractionTipShower>();
+        var tips = hud.gameObject.AddComponent<InteractionTipShower>();
+        foreach (var field in new[] { "FirstTipField", "SecondTipField", "ThirdTipField" })
+        {
+            var tip = Make<InteractionTipUi>(field, hud.transform, false);
+            var tipText = Make<Text>("Text", tip.transform);
+            tipText.gameObject.AddComponent<Localize>();
+            Set(tip, "tipTextField", tipText);
+            Set(tips, field, tip);
+        }
         var crosshair = hud.gameObject.AddComponent<CrosshairManager>();
         Set(crosshair, "walkingCross", Make<Image>("WalkingCross", hud.transform).gameObject.AddComponent<SpriteSwitcherCross>());
         Set(crosshair, "droneCross", Make<Image>("DroneCross", hud.transform).gameObject.AddComponent<SpriteSwitcherCross>());

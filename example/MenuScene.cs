@@ -1,23 +1,239 @@
 // The main menu scene (03_MainMenu): the UIManager's canvas with the menu panels, and the
 // prefabs that the menu panels instantiate.
+using System.Linq;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
+    static GameObject sceneButtonPrefab, sessionStripPrefab, galleryCellPrefab, gridPrefab, roomStripPrefab, messagePrefab;
+    static GameObject allTogglePrefab, categoryPrefab, countryPrefab, socialIconPrefab;
+
     static void MakeMenuPrefabs()
     {
+        sceneButtonPrefab = Engine.Prefab("SceneSelectionButton", go => go.AddComponent<SceneSelectionButton>());
+        sessionStripPrefab = Engine.Prefab("SessionStrip", go => go.AddComponent<SessionStrip>());
+        galleryCellPrefab = Engine.Prefab("GalleryCell", go => { go.AddComponent<Button>(); go.AddComponent<GalleryCell>(); });
+        gridPrefab = Engine.Prefab("Grid", go => { });
+        roomStripPrefab = Engine.Prefab("MyRoomStrip", go => go.AddComponent<MyRoomStrip>());
+        messagePrefab = Engine.Prefab("AnnouncedMsg", go => Set(go.AddComponent<AnnouncedMsg>(), "textMsg", Make<Text>("Text", go.transform).gameObject.AddComponent<I2.Loc.Localize>()));
+        socialIconPrefab = Engine.Prefab("SocialIcon", go => { go.AddComponent<Image>(); go.AddComponent<SocialIcon>(); });
+        GameObject Toggle<T>(string name) where T : Component => Engine.Prefab(name, go =>
+        {
+            go.AddComponent<Toggle>();
+            Make<TextMeshProUGUI>("Label", go.transform);
+            go.AddComponent<T>();
+        });
+        allTogglePrefab = Toggle<AllSelector>("All");
+        categoryPrefab = Toggle<Category>("Category");
+        countryPrefab = Toggle<Country>("Country");
+    }
+
+    static T Panel<T>(Transform parent, string name, UI_Panels type, int channel = 0) where T : UiPanel
+    {
+        var panel = Make<T>(name, parent, false);
+        panel.PanelType = type;
+        panel.Channel = channel;
+        return panel;
+    }
+
+    /// <summary>A button inside its own group object, for code that shows or hides the button's parent.</summary>
+    static T Grouped<T>(string name, Transform parent) where T : Component => Make<T>(name, Make(name + "Group", parent).transform);
+
+    /// <summary>A reference that the scene leaves empty (an optional element that this panel lacks).</summary>
+    static T Missing<T>(T missing) where T : Object
+    {
+        Object.DestroyImmediate(missing is Component c ? c.gameObject : missing);
+        return missing;
     }
 
     static void BuildMainMenu()
     {
         FrameworkLoader();
-        var canvas = Make("Canvas", null, true);
-        canvas.AddComponent<CanvasScaler>();
-        canvas.AddComponent<PanelsWizard>();
-        var main = Make<UiPanelMainMenu>("MainMenuPanel", canvas.transform, false);
-        main.PanelType = UI_Panels.MainMenu;
+        var canvas = Make("MainMenu").transform;
+        canvas.gameObject.AddComponent<CanvasScaler>();
+        canvas.gameObject.AddComponent<PanelsWizard>();
+        Make<ErrorPopup>("ErrorPopup", canvas);
+        var announce = Make<AnnouncePanel>("AnnouncePanel", canvas);
+        announce.MsgPrefab = messagePrefab;
+        Make<NetworkingAnnouncer>("NetworkingAnnouncer", canvas).announcePanel = announce;
+        Make<AudioSource>("ProjectMusicPlayer", canvas).gameObject.AddComponent<ProjectMusicPlayer>();
+
+        // the wizard: main menu, session type, avatar, sessions, scenes, public rooms, artists
+        var main = Panel<UiPanelMainMenu>(canvas, "MainMenuPanel", UI_Panels.MainMenu);
         main.OpenOnStart = true;
-        canvas.AddComponent<UIManager>();
+        var start = Make<FButton>("StartMenuButton", main.transform);
+        start.gameObject.AddComponent<StartMenuButton>();
+        main.firstSelectedUiElement = start;
+        Set(main, "exitButton", Make<Button>("ExitButton", main.transform).gameObject);
+        Make<CloseApp>("CloseApp", main.transform);
+        Make<MusicToggleButton>("MusicToggleButton", main.transform);
+        Make<Button>("SignOut", main.transform).gameObject.AddComponent<SignOut>();
+        Make<UpdateUserData>("UpdateUserData", main.transform);
+        Make<ProjectVersionLocalized>("ProjectVersionLocalized", main.transform).gameObject.AddComponent<CustomLocalizer>().term = "Version";
+        foreach (var panel in new[] { UI_Panels.Options, UI_Panels.Help, UI_Panels.ExitConfirmation })
+            Make<Button>(panel + "Button", main.transform).gameObject.AddComponent<MenuSwitchButton>().panel = panel;
+        Make<ShowHelpPanelIfNeeded>("HelpNotice", main.transform);
+
+        var session = Panel<UiPanelSessionType>(canvas, "SessionPlayers", UI_Panels.SessionPlayers);
+        Make<SessionTypeMenuButton>("SinglePlayerButton", session.transform).sessionType = SessionType.SinglePlayer;
+        Make<SessionTypeMenuButton>("MultiPlayerButton", session.transform).sessionType = SessionType.MultiPlayer;
+
+        var avatar = Panel<UiPanelAvatarSelection>(canvas, "CharacterSelection", UI_Panels.CharacterSelection);
+        Make<CharacterSelector>("CharacterSelector", avatar.transform);
+        var playerName = Make<Text>("PlayerName", avatar.transform);
+        Set(avatar, "playerName", playerName);
+        var next = Make<AvatarNextMenuButton>("NextButton", avatar.transform);
+        Set(next, "playerName", playerName);
+        Set(avatar, "nextButton", next.gameObject);
+        Set(avatar, "backButton", Make<AvatarBackMenuButton>("BackButton", avatar.transform).gameObject);
+
+        var multiplayer = Panel<MultiplayerPanel>(canvas, "MultiplayerSession", UI_Panels.MultiplayerSession);
+        Make<MultiplayerSessionBackButton>("BackButton", multiplayer.transform);
+        Panel<CreateSessionPanel>(multiplayer.transform, "CreateSession", UI_Panels.CreateSession, 1);
+        Set(Panel<JoinSessionPanel>(multiplayer.transform, "JoinSession", UI_Panels.JoinSession, 1), "sessionStripPrefab", sessionStripPrefab);
+
+        var scenes = Panel<UiScenesPanel>(canvas, "SceneSelectionMainPanel", UI_Panels.SceneSelectionMainPanel);
+        Make<LevelSelectionBackButton>("BackButton", scenes.transform);
+        var sub = Panel<UiScenesSubPanel>(scenes.transform, "SceneSelectionSubPanel", UI_Panels.SceneSelectionSubPanel, 1);
+        sub.gameObject.AddComponent<CanvasGroup>();
+        sub.sceneSelectionButton = sceneButtonPrefab.GetComponent<SceneSelectionButton>();
+
+        var search = Make<TMP_InputField>("SearchField", canvas);
+        var rooms = Panel<PublicRoomsPanel>(canvas, "PublicRoomsPanel", UI_Panels.PublicRoomsPanel);
+        var enter = Grouped<Button>("EnterButton", rooms.transform);
+        var authorRooms = Grouped<Button>("ArtistGalleriesButton", rooms.transform);
+        var report = Grouped<Button>("ReportButton", rooms.transform);
+        var profile = Grouped<Button>("ArtistProfileButton", rooms.transform);
+        var share = Grouped<Button>("ShareButton", rooms.transform);
+        foreach (var (field, value) in new (string, object)[] { ("enterButton", enter), ("artistGalleriesButton", authorRooms), ("reportButton", report),
+                     ("artistProfileButton", profile), ("shareButton", share), ("backButton", Make<FButton>("BackButton", rooms.transform)), ("searchField", search) })
+            Set(rooms, field, value);
+        var roomBrowse = Browse(rooms.transform, UI_Panels.PublicRoomsPanel, search);
+        Set(rooms, "browsePanel", roomBrowse.gameObject);
+        Set(rooms, "featuredPanel", Featured(rooms.transform, UI_Panels.PublicRoomsPanel));
+        Set(rooms, "filterTab", Filters(rooms.transform, UI_Panels.PublicRoomsPanel, roomBrowse, true));
+        var roomInfo = Make<GalleryInfoPanel>("GalleryInfoPanel", rooms.transform, false);
+        foreach (var (field, value) in new (string, object)[] { ("enterButton", enter), ("artistGalleriesButton", authorRooms), ("reportButton", report),
+                     ("artistProfileButton", profile), ("shareButton", share), ("parentPanel", UI_Panels.PublicRoomsPanel), ("defaultArtistThumbnail", Missing(Blank("None"))) })
+            Set(roomInfo, field, value);
+        Set(rooms, "galleryInfoPanel", roomInfo.gameObject);
+
+        var artists = Panel<ArtistsPanel>(canvas, "ArtistsPanel", UI_Panels.ArtistsPanel);
+        var artistRooms = Grouped<Button>("ArtistGalleriesButton", artists.transform);
+        Set(artists, "artistGalleriesButton", artistRooms);
+        Set(artists, "enterButton", Missing(Make<Button>("Missing")));
+        Set(artists, "backButton", Make<FButton>("BackButton", artists.transform));
+        Set(artists, "searchField", search);
+        var artistBrowse = Browse(artists.transform, UI_Panels.ArtistsPanel, search);
+        Set(artists, "browsePanel", artistBrowse.gameObject);
+        Set(artists, "featuredPanel", Featured(artists.transform, UI_Panels.ArtistsPanel));
+        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, false));
+        var artistInfo = Make<GalleryInfoPanel>("ArtistInfoPanel", artists.transform, false);
+        foreach (var field in new[] { "enterButton", "reportButton", "artistProfileButton", "shareButton" }) Set(artistInfo, field, Missing(Make<Button>("Missing")));
+        Set(artistInfo, "artistGalleriesButton", artistRooms);
+        Set(artistInfo, "parentPanel", UI_Panels.ArtistsPanel);
+        Set(artistInfo, "socialIconTemplate", socialIconPrefab);
+        Set(artistInfo, "socialMediaSprites", Enumerable.Range(0, 6).Select(i => Blank("Social" + i)).ToArray());
+        Set(artists, "artistInfoPanel", artistInfo.gameObject);
+
+        // panels beside the wizard
+        var myRooms = Panel<MyRoomsPanel>(canvas, "MyRoomsPanel", UI_Panels.MyRoomsPanel, 1);
+        Set(myRooms, "roomStripPrefab", roomStripPrefab);
+        Filters(myRooms.transform, UI_Panels.MyRoomsPanel, myRooms, false);
+        Panel<CreateRoomPanel>(canvas, "CreateRoomPanel", UI_Panels.CreateRoomPanel, 1).gameObject.AddComponent<CanvasGroup>();
+        var edit = Panel<EditRoomPanel>(canvas, "EditRoomPanel", UI_Panels.EditRoomPanel, 1);
+        edit.gameObject.AddComponent<CanvasGroup>();
+        foreach (var field in new[] { "roomName", "description" })
+            Make<TextMeshProUGUI>("Display", Make<TMP_InputField>(field, edit.transform).transform);
+        Set(Panel<DeleteRoomConfirmation>(canvas, "DeleteConfirmationPanel", UI_Panels.DeleteConfirmationPanel, 2), "myRoomsPanel", myRooms.gameObject.AddComponent<CanvasGroup>());
+        var account = Panel<EditAccountPanel>(canvas, "EditAccountPanel", UI_Panels.EditAccountPanel, 1);
+        account.gameObject.AddComponent<CanvasGroup>();
+        var fields = Make("InputFields", account.transform).transform;
+        Set(account, "inputFields", fields);
+        foreach (var field in new[] { "FullName", "Email", "Password", "ConfirmPassword", "Title", "Bio", "PhotoURL", "Website", "Facebook", "Twitter", "Instagram", "YouTube", "Snapchat", "StoreURL", "AccessToken" })
+            Make<TMP_InputField>("Input", Make(field, fields).transform);
+        foreach (var field in new[] { "Country", "Gender" }) Make<TMP_Dropdown>("Dropdown", Make(field, fields).transform);
+        var reportPanel = Panel<ReportPanel>(canvas, "ReportPanel", UI_Panels.ReportPanel, 2);
+        var reasons = Make<ToggleGroup>("Reasons", reportPanel.transform);
+        foreach (var reason in new[] { "Offensive content", "Copyright", "Spam" })
+        {
+            var toggle = Make<Toggle>(reason, reasons.transform);
+            toggle.group = reasons;
+            Make<TextMeshProUGUI>("Label", toggle.transform).text = reason;
+        }
+        Set(reportPanel, "reportOptions", reasons);
+        Panel<SharePanel>(canvas, "SharePanel", UI_Panels.SharePanel, 2);
+        Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2).gameObject.AddComponent<CanvasGroup>();
+        Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
+
+        var options = Panel<UiPanelOptions>(canvas, "Options", UI_Panels.Options, 2);
+        foreach (var (field, set) in new (string, UnityEngine.Events.UnityAction<float>)[] { ("_masterVolumeSlider", options.SetMasterVolume),
+                     ("_musicVolumeSlider", options.SetMusicVolume), ("_speechVolumeSlider", options.SetSpeechVolume), ("_sfxVolumeSlider", options.SetSfxVolume),
+                     ("_ambientVolumeSlider", options.SetAmbientVolume), ("_mouseSensitivitySlider", options.SetMouseSensitivity) })
+        {
+            var slider = Make<Slider>(field.Trim('_'), options.transform);
+            slider.onValueChanged.AddListener(set);
+            Set(options, field, slider);
+        }
+        var language = Make<Selectable>("Language", options.transform).gameObject.AddComponent<ButtonGroup>();
+        (language.prevButton = Make<Button>("Prev", language.transform)).onClick.AddListener(options.SelectPrevLanguage);
+        (language.nextButton = Make<Button>("Next", language.transform)).onClick.AddListener(options.SelectNextLanguage);
+        options.firstSelectedUiElement = language.GetComponent<Selectable>();
+        Panel<HelpPanel>(canvas, "Help", UI_Panels.Help, 2);
+        Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2);
+        Panel<UiPanelConfirmations>(canvas, "BackToMainMenuConfirmation", UI_Panels.BackToMainMenuConfirmation, 2);
+        if (settings.enableTitleScreen) Panel<TitleScreenPanel>(canvas, "TitleScreenPanel", UI_Panels.PressAnyKeyToPlayPanel).OpenOnStart = true;
+        canvas.gameObject.AddComponent<UIManager>();
+    }
+
+    static BrowsePanel Browse(Transform parent, UI_Panels owner, TMP_InputField search)
+    {
+        var browse = Make<BrowsePanel>("BrowsePanel", parent, false);
+        Set(browse, "parentPanel", owner);
+        Set(browse, "gridCellTemplate", galleryCellPrefab);
+        Set(browse, "gridTemplate", gridPrefab);
+        Set(browse, "searchField", search);
+        return browse;
+    }
+
+    /// <summary>The featured cells are the panel's children; its loading sign sits beside it.</summary>
+    static GameObject Featured(Transform parent, UI_Panels owner)
+    {
+        var featured = Make<FeaturedPanel>("FeaturedPanel", parent, false);
+        Set(featured, "parentPanel", owner);
+        Set(featured, "browserLoading", Make("FeaturedLoading", parent, false));
+        for (int i = 0; i < 8; i++) Make<Button>("Cell", featured.transform, false).gameObject.AddComponent<GalleryCell>();
+        return featured.gameObject;
+    }
+
+    static GameObject Filters(Transform parent, UI_Panels owner, MonoBehaviour list, bool countries)
+    {
+        var bar = Make<FilterBar>("FilterBar", parent);
+        var categories = Make<PopulateCategories>("Categories", Make("CategoryFilterMenu", bar.transform).transform);
+        Set(categories, "categorizable", list);
+        Set(categories, "allTemplate", allTogglePrefab);
+        Set(categories, "categoryTemplate", categoryPrefab);
+        Set(bar, "categoryFilterMenu", categories.transform.parent.gameObject);
+        var sort = Make<SortByMenu>("SortByMenu", bar.transform);
+        Set(sort, "parentPanel", owner);
+        Set(sort, "sortable", list);
+        foreach (SortMethod method in System.Enum.GetValues(typeof(SortMethod)))
+        {
+            var option = Make<Toggle>(method.ToString(), sort.transform);
+            Set(option.gameObject.AddComponent<SortingOption>(), "sortMethod", method);
+        }
+        Set(bar, "sortByMenu", sort.gameObject);
+        if (countries)
+        {
+            var list2 = Make<PopulateCountriesList>("Countries", Make("CountryFilterMenu", bar.transform).transform);
+            Set(list2, "browsePanel", list);
+            Set(list2, "allTemplate", allTogglePrefab);
+            Set(list2, "countryTemplate", countryPrefab);
+            Set(bar, "countryFilterMenu", list2.transform.parent.gameObject);
+        }
+        else Set(bar, "countryFilterMenu", Missing(Make("Missing")));
+        return bar.gameObject;
     }
 }

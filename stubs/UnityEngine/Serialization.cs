@@ -49,7 +49,7 @@ namespace UnityEngine
             foreach (var f in Fields(target.GetType()))
             {
                 var value = f.GetValue(target);
-                if (value is Object uo ? (bool)uo : value != null)
+                if (value != null) // a destroyed object stays: a missing reference, null to the code
                 {
                     if (Plain(f.FieldType) && !(value is Object)) Fill(value, root, depth + 1);
                     continue;

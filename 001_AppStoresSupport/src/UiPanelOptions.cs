@@ -117,6 +117,7 @@ public class UiPanelOptions : UiPanel {
             return;
 
         LocalizeHandler.Instance.SetNextLanguage();
+        GameSettings.Language = LocalizeHandler.Instance.CurrentLanguage;
 
         // A language change is saved at once rather than waiting for AfterClose.
         GameSettings.SaveSettings();
@@ -127,6 +128,7 @@ public class UiPanelOptions : UiPanel {
             return;
 
         LocalizeHandler.Instance.SetPrevLanguage();
+        GameSettings.Language = LocalizeHandler.Instance.CurrentLanguage;
 
         GameSettings.SaveSettings();
     }

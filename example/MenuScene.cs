@@ -168,7 +168,7 @@ public static partial class Scenes
         Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2).gameObject.AddComponent<CanvasGroup>();
         Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
 
-        var options = Panel<UiPanelOptions>(canvas, "Options", UI_Panels.Options, 2);
+        var options = Panel<UiPanelOptions>(canvas, "Options", UI_Panels.Options);
         foreach (var (field, set) in new (string, UnityEngine.Events.UnityAction<float>)[] { ("_masterVolumeSlider", options.SetMasterVolume),
                      ("_musicVolumeSlider", options.SetMusicVolume), ("_speechVolumeSlider", options.SetSpeechVolume), ("_sfxVolumeSlider", options.SetSfxVolume),
                      ("_ambientVolumeSlider", options.SetAmbientVolume), ("_mouseSensitivitySlider", options.SetMouseSensitivity) })
@@ -181,7 +181,7 @@ public static partial class Scenes
         (language.prevButton = Make<Button>("Prev", language.transform)).onClick.AddListener(options.SelectPrevLanguage);
         (language.nextButton = Make<Button>("Next", language.transform)).onClick.AddListener(options.SelectNextLanguage);
         options.firstSelectedUiElement = language.GetComponent<Selectable>();
-        Panel<HelpPanel>(canvas, "Help", UI_Panels.Help, 2);
+        Panel<HelpPanel>(canvas, "Help", UI_Panels.Help);
         Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2);
         Panel<UiPanelConfirmations>(canvas, "BackToMainMenuConfirmation", UI_Panels.BackToMainMenuConfirmation, 2);
         if (settings.enableTitleScreen) Panel<TitleScreenPanel>(canvas, "TitleScreenPanel", UI_Panels.PressAnyKeyToPlayPanel).OpenOnStart = true;

@@ -142,9 +142,12 @@ public static partial class Scenes
         var myRooms = Panel<MyRoomsPanel>(canvas, "MyRoomsPanel", UI_Panels.MyRoomsPanel, 1);
         Set(myRooms, "roomStripPrefab", roomStripPrefab);
         Filters(myRooms.transform, UI_Panels.MyRoomsPanel, myRooms, false);
-        Panel<CreateRoomPanel>(canvas, "CreateRoomPanel", UI_Panels.CreateRoomPanel, 1).gameObject.AddComponent<CanvasGroup>();
+        var create = Panel<CreateRoomPanel>(canvas, "CreateRoomPanel", UI_Panels.CreateRoomPanel, 1);
+        create.gameObject.AddComponent<CanvasGroup>();
+        Set(create, "size", Grouped<TMP_Dropdown>("size", create.transform));
         var edit = Panel<EditRoomPanel>(canvas, "EditRoomPanel", UI_Panels.EditRoomPanel, 1);
         edit.gameObject.AddComponent<CanvasGroup>();
+        Set(edit, "size", Grouped<TMP_Dropdown>("size", edit.transform));
         foreach (var field in new[] { "roomName", "description" })
             Make<TextMeshProUGUI>("Display", Make<TMP_InputField>(field, edit.transform).transform);
         Set(Panel<DeleteRoomConfirmation>(canvas, "DeleteConfirmationPanel", UI_Panels.DeleteConfirmationPanel, 2), "myRoomsPanel", myRooms.gameObject.AddComponent<CanvasGroup>());

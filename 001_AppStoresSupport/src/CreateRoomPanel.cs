@@ -154,10 +154,8 @@ public class CreateRoomPanel : UiPanel
         roomData.Add("thumbnailURL", thumbnailURL.text.Trim());
         roomData.Add("description", description.text);
         roomData.Add("category", category.value + string.Empty);
-        // Size is left out entirely when the chosen theme has no variations, so readers must
-        // handle a missing "size" key.
-        if (size.gameObject.activeSelf)
-            roomData.Add("size", size.value + string.Empty);
+        // A theme without variations gets size "0", which RoomUtils.GetSceneName passes over.
+        roomData.Add("size", size.gameObject.activeSelf ? size.value + string.Empty : "0");
         roomData.Add("theme", theme.value + string.Empty);
         roomData.Add("status", status.value + string.Empty);
         string[] tags = GetTagsList();

@@ -244,12 +244,7 @@ public class GalleryInfoPanel : MonoBehaviour
     private string GetSceneName()
     {
         // Since we recieved the rooms from database we use the theme and size indices to get the scene name
-        int gSceneIndex = int.Parse((string)result["theme"]);
-        int gVariationIndex = int.Parse((string)result["size"]);
-        string sceneName = GameManager.ProjectSettings.projectScenes.scenes[gSceneIndex].sceneName;
-        string variationName = GameManager.ProjectSettings.projectScenes.scenes[gSceneIndex].sceneVariations[gVariationIndex].variationName;
-
-        return GameManager.ProjectSettings.projectScenes.ProjectNamePrefix + "_" + sceneName + "_" + variationName;
+        return RoomUtils.GetSceneName((string)result["theme"], (string)result["size"]);
     }
 
     private void SetupSocialGrid(Dictionary<string, System.Object> result)

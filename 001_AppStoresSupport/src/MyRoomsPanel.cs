@@ -29,6 +29,7 @@ public class MyRoomsPanel : UiPanel, ISortable, ICategorizable
     {
         DatabaseReference dbRef = FirebaseDatabase.DefaultInstance.GetReference("Rooms");
 
+        dbRef.ChildAdded += ChildUpdated;
         dbRef.ChildChanged += ChildUpdated;
         dbRef.ChildRemoved += ChildUpdated;
 
@@ -42,7 +43,7 @@ public class MyRoomsPanel : UiPanel, ISortable, ICategorizable
     }
 
     /// <summary>
-    /// Any change or removal under the Rooms node reloads the whole list, not just the affected
+    /// Any addition, change or removal under the Rooms node reloads the whole list, not just the affected
     /// room.
     /// </summary>
     private void ChildUpdated(object obj, ChildChangedEventArgs args)
@@ -54,6 +55,7 @@ public class MyRoomsPanel : UiPanel, ISortable, ICategorizable
     public override void AfterClose()
     {
         DatabaseReference dbRef = FirebaseDatabase.DefaultInstance.GetReference("Rooms");
+        dbRef.ChildAdded -= ChildUpdated;
         dbRef.ChildChanged -= ChildUpdated;
         dbRef.ChildRemoved -= ChildUpdated;
     }

@@ -23,6 +23,7 @@ public class RoomUtils {
         int sizeInt = int.Parse(size);
 
         string sizeName = GameManager.ProjectSettings.projectScenes.scenes[themeInt].sceneName;
+        if (!GameManager.ProjectSettings.projectScenes.scenes[themeInt].hasVariations) return sizeName;
         string varName = GameManager.ProjectSettings.projectScenes.scenes[themeInt].sceneVariations[sizeInt].variationName;
 
         // The theme index picks the scene and the size index picks its variation; prefix "P",

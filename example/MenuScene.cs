@@ -149,7 +149,11 @@ public static partial class Scenes
         edit.gameObject.AddComponent<CanvasGroup>();
         Set(edit, "size", Grouped<TMP_Dropdown>("size", edit.transform));
         foreach (var field in new[] { "roomName", "description" })
-            Make<TextMeshProUGUI>("Display", Make<TMP_InputField>(field, edit.transform).transform);
+        {
+            var input = Make<TMP_InputField>(field, edit.transform);
+            Make<TextMeshProUGUI>("Display", input.transform);
+            Set(edit, field, input);
+        }
         Set(Panel<DeleteRoomConfirmation>(canvas, "DeleteConfirmationPanel", UI_Panels.DeleteConfirmationPanel, 2), "myRoomsPanel", myRooms.gameObject.AddComponent<CanvasGroup>());
         var account = Panel<EditAccountPanel>(canvas, "EditAccountPanel", UI_Panels.EditAccountPanel, 1);
         account.gameObject.AddComponent<CanvasGroup>();
@@ -157,7 +161,8 @@ public static partial class Scenes
         Set(account, "inputFields", fields);
         foreach (var field in new[] { "FullName", "Email", "Password", "ConfirmPassword", "Title", "Bio", "PhotoURL", "Website", "Facebook", "Twitter", "Instagram", "YouTube", "Snapchat", "StoreURL", "AccessToken" })
             Make<TMP_InputField>("Input", Make(field, fields).transform);
-        foreach (var field in new[] { "Country", "Gender" }) Make<TMP_Dropdown>("Dropdown", Make(field, fields).transform);
+        foreach (var (field, names) in new[] { ("Country", GameManager.EnglishCountries), ("Gender", settings.englishGenders) })
+            Make<TMP_Dropdown>("Dropdown", Make(field, fields).transform).AddOptions(names.ToList());
         var reportPanel = Panel<ReportPanel>(canvas, "ReportPanel", UI_Panels.ReportPanel, 2);
         var reasons = Make<ToggleGroup>("Reasons", reportPanel.transform);
         foreach (var reason in new[] { "Offensive content", "Copyright", "Spam" })

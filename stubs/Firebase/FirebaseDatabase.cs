@@ -70,7 +70,7 @@ public class FirebaseDatabase
             case null or string or bool: return v;
             case double or float or decimal:
                 var x = Convert.ToDouble(v);
-                return x == Math.Floor(x) && Math.Abs(x) < 9e15 ? (long)x : x;
+                return x == Math.Floor(x) && Math.Abs(x) < 9e15 ? (object)(long)x : x;
             case sbyte or byte or short or ushort or int or uint or long or ulong: return Convert.ToInt64(v);
             case IDictionary m: return Map(m.Keys.Cast<object>().Select(k => (k.ToString(), m[k])).OrderBy(e => e.Item1, Keys));
             case IEnumerable l: return Map(l.Cast<object>().Select((e, i) => (i.ToString(), e)));

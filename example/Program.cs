@@ -2,8 +2,11 @@
 // (Scenes.cs), loads the first scene, runs frames and reads typed commands from standard input:
 //   call Type.Method [args]   what a button wired in a scene would call
 //   set Type.field value      an input field's text, a dropdown's or slider's value, a toggle
+//   click Type[.field]        a pointer click on that button (or toggle)
 //   key KeyCode               a key pressed for one frame
 //   action RewiredActionName  a Rewired action pressed for one frame
+//   axis RewiredActionName v  a Rewired axis held at v until set again
+// Type[n] names the n-th instance (from 0) where a scene holds several.
 //   wait seconds              runs frames for that long
 //   show                      prints the active objects and their texts
 //   quit
@@ -55,8 +58,14 @@ public static class Program
         {
             case "call": Engine.Run(() => Call(rest)); Engine.Frame(); break;
             case "set": Engine.Run(() => Set(rest)); Engine.Frame(); break;
+            case "click": Engine.Run(() => Click(rest)); Engine.Frame(); break;
             case "key": Input.Press(Enum.Parse<KeyCode>(rest)); Engine.Frame(); break;
             case "action": Rewired.ReInput.Press(ActionId(rest)); Engine.Frame(); break;
+            case "axis":
+                var axis = rest.Split(' ');
+                Rewired.ReInput.SetAxis(ActionId(axis[0]), float.Parse(axis[1], CultureInfo.InvariantCulture));
+                Engine.Frame();
+                break;
             case "wait":
                 for (float t = 0; t < float.Parse(rest, CultureInfo.InvariantCulture) && !Engine.QuitRequested; t += Engine.FrameTime)
                     Engine.Frame();
@@ -79,22 +88,44 @@ public static class Program
             .FirstOrDefault(t => t.FullName == name || t.Name == name) ?? throw new ArgumentException("no type " + name);
 
     /// <summary>The scene's instance of a component type: the active one first, else an inactive one.</summary>
-    static object Instance(Type type)
-        => UnityEngine.Object.FindObjectOfType(type) ?? Engine.FindAll(type).FirstOrDefault() ?? throw new ArgumentException("no " + type.Name + " in the scene");
+    static object Instance(Type type, int n = 0)
+        => UnityEngine.Object.FindObjectsOfType(type).Skip(n).FirstOrDefault() ?? Engine.FindAll(type).Skip(n).FirstOrDefault() ?? throw new ArgumentException("no " + type.Name + " in the scene");
+
+    /// <summary>The instance that "Type" or "Type[n]" (the n-th, from 0) names.</summary>
+    static Func<object> Instance(string name, out Type type)
+    {
+        var m = System.Text.RegularExpressions.Regex.Match(name, @"^(.*?)(?:\[(\d+)\])?$");
+        var t = type = FindType(m.Groups[1].Value);
+        return () => Instance(t, m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : 0);
+    }
+
+    /// <summary>Selects and clicks the button (or flips the toggle) in a field of an instance, or on the instance's object.</summary>
+    static void Click(string text)
+    {
+        int dot = text.LastIndexOf('.');
+        var owner = Instance(dot < 0 ? text : text.Substring(0, dot), out var type)();
+        var target = (Component)(dot < 0 ? owner : type.GetField(text.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner));
+        if (target.GetComponent<UnityEngine.UI.Toggle>() is UnityEngine.UI.Toggle toggle) toggle.isOn = !toggle.isOn;
+        else
+        {
+            UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(target.gameObject); // the press selects it, as a pointer does
+            target.GetComponent<UnityEngine.UI.Button>().OnPointerClick(null);
+        }
+    }
 
     static void Call(string text)
     {
         var parts = text.Split(' ', 2);
         int dot = parts[0].LastIndexOf('.');
-        var type = FindType(parts[0].Substring(0, dot));
+        var target = Instance(parts[0].Substring(0, dot), out var type);
         var name = parts[0].Substring(dot + 1);
         var args = parts.Length > 1 ? Words(parts[1]) : new string[0];
         var method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
             .FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length)
             ?? throw new ArgumentException("no method " + parts[0] + " taking " + args.Length + " arguments");
         var values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
-        var result = method.Invoke(method.IsStatic ? null : Instance(type), values);
-        if (result is System.Collections.IEnumerator routine && !method.IsStatic) ((MonoBehaviour)Instance(type)).StartCoroutine(routine);
+        var result = method.Invoke(method.IsStatic ? null : target(), values);
+        if (result is System.Collections.IEnumerator routine && !method.IsStatic) ((MonoBehaviour)target()).StartCoroutine(routine);
         else if (result is System.Collections.IEnumerable list && !(result is string))
             Console.WriteLine(string.Join(", ", list.Cast<object>()));
         else if (method.ReturnType != typeof(void)) Console.WriteLine(result);
@@ -118,7 +149,7 @@ public static class Program
     {
         var parts = text.Split(' ', 2);
         int dot = parts[0].LastIndexOf('.');
-        var type = FindType(parts[0].Substring(0, dot));
+        var target = Instance(parts[0].Substring(0, dot), out var type);
         var name = parts[0].Substring(dot + 1);
         var value = parts.Length > 1 ? parts[1] : "";
         const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -126,7 +157,7 @@ public static class Program
         var property = field == null ? type.GetProperty(name, all) : null;
         var memberType = field?.FieldType ?? property?.PropertyType ?? throw new ArgumentException("no field " + parts[0]);
         bool isStatic = field?.IsStatic ?? property.GetGetMethod(true).IsStatic;
-        var owner = isStatic ? null : Instance(type);
+        var owner = isStatic ? null : target();
         var current = field != null ? field.GetValue(owner) : property.GetValue(owner);
         var inner = current == null ? null : memberType.GetProperty(
             current is UnityEngine.UI.Toggle ? "isOn" : current is UnityEngine.UI.Slider || current is TMPro.TMP_Dropdown ? "value" : "text");

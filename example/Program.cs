@@ -56,9 +56,9 @@ public static class Program
         var rest = words.Length > 1 ? words[1].Trim() : "";
         switch (words[0])
         {
-            case "call": Engine.Run(() => Call(rest)); Engine.Frame(); break;
-            case "set": Engine.Run(() => Set(rest)); Engine.Frame(); break;
-            case "click": Engine.Run(() => Click(rest)); Engine.Frame(); break;
+            case "call": Engine.Frame(() => Call(rest)); break;
+            case "set": Engine.Frame(() => Set(rest)); break;
+            case "click": Engine.Frame(() => Click(rest)); break;
             case "key": Input.Press(Enum.Parse<KeyCode>(rest)); Engine.Frame(); break;
             case "action": Rewired.ReInput.Press(ActionId(rest)); Engine.Frame(); break;
             case "axis":

@@ -108,10 +108,16 @@ namespace UnityEngine
         /// <summary>Loads the first scene.</summary>
         public static void Start(string firstScene) => Run(() => LoadNow(firstScene, SceneManagement.LoadSceneMode.Single));
 
-        /// <summary>Runs one frame.</summary>
-        public static void Frame() => Run(FrameBody);
+        /// <summary>Runs one frame; input, if given, runs in its update phase, as the event system
+        /// delivers a click or a key.</summary>
+        public static void Frame(Action input = null)
+        {
+            Exception error = null;
+            Run(() => FrameBody(() => { try { input?.Invoke(); } catch (Exception e) { error = e; } }));
+            if (error != null) throw error;
+        }
 
-        static void FrameBody()
+        static void FrameBody(Action input)
         {
             Time.frameCount++;
             Time.time += Time.deltaTime;
@@ -122,6 +128,7 @@ namespace UnityEngine
             ForLive("FixedUpdate");
             Physics.Step();
             ForLive("Update");
+            input();
             DrainTasks();
             foreach (var inv in invokes.ToArray())
             {

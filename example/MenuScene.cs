@@ -16,7 +16,7 @@ public static partial class Scenes
         sessionStripPrefab = Engine.Prefab("SessionStrip", go => go.AddComponent<SessionStrip>());
         galleryCellPrefab = Engine.Prefab("GalleryCell", go => { go.AddComponent<Button>(); go.AddComponent<GalleryCell>(); });
         gridPrefab = Engine.Prefab("Grid", go => { });
-        roomStripPrefab = Engine.Prefab("MyRoomStrip", go => go.AddComponent<MyRoomStrip>());
+        roomStripPrefab = Engine.Prefab("MyRoomStrip", go => Set(go.AddComponent<MyRoomStrip>(), "toggleText", Make<Text>("Status", go.transform).gameObject.AddComponent<I2.Loc.Localize>()));
         messagePrefab = Engine.Prefab("AnnouncedMsg", go => Set(go.AddComponent<AnnouncedMsg>(), "textMsg", Make<Text>("Text", go.transform).gameObject.AddComponent<I2.Loc.Localize>()));
         socialIconPrefab = Engine.Prefab("SocialIcon", go => { go.AddComponent<Image>(); go.AddComponent<SocialIcon>(); });
         GameObject Toggle<T>(string name) where T : Component => Engine.Prefab(name, go =>
@@ -54,7 +54,12 @@ public static partial class Scenes
         var canvas = Make("MainMenu").transform;
         canvas.gameObject.AddComponent<CanvasScaler>();
         canvas.gameObject.AddComponent<PanelsWizard>();
-        Make<ErrorPopup>("ErrorPopup", canvas);
+        var error = Make<ErrorPopup>("ErrorPopup", canvas, false);
+        var popup = Make("popup", error.transform);
+        Set(error, "popup", popup);
+        Set(error, "titleText", Make<TextMeshProUGUI>("Title", popup.transform));
+        Set(error, "messageText", Make<TextMeshProUGUI>("Message", popup.transform));
+        error.gameObject.SetActive(true);
         var announce = Make<AnnouncePanel>("AnnouncePanel", canvas);
         announce.MsgPrefab = messagePrefab;
         Make<NetworkingAnnouncer>("NetworkingAnnouncer", canvas).announcePanel = announce;
@@ -75,6 +80,12 @@ public static partial class Scenes
         foreach (var panel in new[] { UI_Panels.Options, UI_Panels.Help, UI_Panels.ExitConfirmation })
             Make<Button>(panel + "Button", main.transform).gameObject.AddComponent<MenuSwitchButton>().panel = panel;
         Make<ShowHelpPanelIfNeeded>("HelpNotice", main.transform);
+        Make<TextMeshProUGUI>("FpsCounter", canvas).gameObject.AddComponent<FpsCounter>();
+        // the no-connection notice that FrameworkLoader adds when a connection is required, here
+        // also without, so that its events can be raised (the example runs offline)
+        if (Object.FindObjectOfType<NotificationsPanelHandler>() == null) Object.Instantiate(notificationsPrefab);
+        // TMPro's Benchmark03, left disabled: enabling it spawns its text objects
+        Make<TMPro.Examples.Benchmark03>("Benchmark03").enabled = false;
 
         var session = Panel<UiPanelSessionType>(canvas, "SessionPlayers", UI_Panels.SessionPlayers);
         Make<SessionTypeMenuButton>("SinglePlayerButton", session.transform).sessionType = SessionType.SinglePlayer;
@@ -189,7 +200,8 @@ public static partial class Scenes
         (language.prevButton = Make<Button>("Prev", language.transform)).onClick.AddListener(options.SelectPrevLanguage);
         (language.nextButton = Make<Button>("Next", language.transform)).onClick.AddListener(options.SelectNextLanguage);
         options.firstSelectedUiElement = language.GetComponent<Selectable>();
-        Panel<HelpPanel>(canvas, "Help", UI_Panels.Help);
+        var help = Panel<HelpPanel>(canvas, "Help", UI_Panels.Help);
+        Set(help, "bodyTextLocalize", Make<Text>("Body", help.transform).gameObject.AddComponent<I2.Loc.Localize>());
         Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2);
         Panel<UiPanelConfirmations>(canvas, "BackToMainMenuConfirmation", UI_Panels.BackToMainMenuConfirmation, 2);
         if (settings.enableTitleScreen) Panel<TitleScreenPanel>(canvas, "TitleScreenPanel", UI_Panels.PressAnyKeyToPlayPanel).OpenOnStart = true;

@@ -1,0 +1,241 @@
+using System.IO;
+using Xunit;
+
+/// <summary>S4-S10, A1-A12, M1-M2: the main menu's jobs, run through the start on a seeded database.</summary>
+public class MenuTests
+{
+    const string Menu = "call LanguageSelectionScene.SelectLanguage;wait 4;";
+    const string Seed = "{\"users\":{\"u1\":{\"fullName\":\"Me Author\",\"email\":\"me@example.org\",\"title\":\"Painter\",\"bio\":\"I paint\",\"photoURL\":\"\",\"country\":\"3\",\"gender\":\"0\",\"website\":\"\",\"facebook\":\"\",\"twitter\":\"\",\"instagram\":\"\",\"youtube\":\"\",\"snapchat\":\"\",\"shopDomain\":\"%SHOP%\",\"accessToken\":\"%SHOP%\",\"userType\":\"%TYPE%\",\"creationDate\":1500000000000},"
+        + "\"u2\":{\"fullName\":\"Other Artist\",\"email\":\"o@example.org\",\"title\":\"Sculptor\",\"bio\":\"Stone works\",\"photoURL\":\"\",\"country\":\"5\",\"gender\":\"1\",\"website\":\"https://example.org\",\"facebook\":\"\",\"twitter\":\"\",\"instagram\":\"\",\"youtube\":\"\",\"snapchat\":\"\",\"creationDate\":1510000000000}},"
+        + "\"Rooms\":{\"r1\":{\"roomID\":\"r1\",\"roomName\":\"stone garden\",\"authorID\":\"u2\",\"authorName\":\"Other Artist\",\"description\":\"Sculptures\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"0\",\"category\":\"2\",\"country\":\"5\",\"tags\":[\"stone\"],\"creationDate\":1700000000000},"
+        + "\"r3\":{\"roomID\":\"r3\",\"roomName\":\"my hall\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"description\":\"Mine\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"0\",\"status\":\"1\",\"category\":\"0\",\"country\":\"3\",\"tags\":[],\"creationDate\":1650000000000},"
+        + "\"r4\":{\"roomID\":\"r4\",\"roomName\":\"my other\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"description\":\"Mine2\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"1\",\"category\":\"0\",\"country\":\"3\",\"tags\":[],\"creationDate\":1660000000000}},"
+        + "\"featured\":{\"rooms\":[\"r1\"],\"users\":[\"u2\"]}}";
+
+    /// <summary>Runs the commands from the main menu as u1 on a fresh copy of the seed; db gets the database file.</summary>
+    static string Run(string commands, out string db, bool plus = false)
+    {
+        var data = Start.NewFolder();
+        db = Path.Combine(data, "db.json");
+        File.WriteAllText(db, Seed.Replace("%SHOP%", plus ? "shop.example.org" : "").Replace("%TYPE%", plus ? "PLUS" : "FREE"));
+        var output = Start.Run(Menu + commands, data, "--db", db, "--user", "u1:me@example.org");
+        Assert.DoesNotContain("Exception", output);
+        return output;
+    }
+
+    static string Run(string commands) => Run(commands, out _);
+
+    static string Json(string db, params string[] path)
+    {
+        var e = System.Text.Json.JsonDocument.Parse(File.ReadAllText(db)).RootElement;
+        foreach (var p in path) e = e.GetProperty(p);
+        return e.ToString();
+    }
+
+    const string ToScenes = "call StartMenuButton.ShowPanel;call SessionTypeMenuButton.ShowPanel;call UIManager.OpenPanel CharacterSelection;";
+
+    [Fact]
+    public void S4_AvatarThenSceneStartsTheGame()
+    {
+        var output = Run(ToScenes + "call CharacterSelector.NextCharacter;call CharacterSelector.SetCharacterName Ann;call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;show;"
+            + "click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 1;show;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_CurrentCharacterName");
+        Assert.Contains("target \"Studio\"", Start.After(output, "show"));
+        Assert.Contains("ProgressText \"", Start.After(output, "wait 1"));
+        Assert.Contains("Lobby", Start.After(output, "call UnityEngine.SceneManagement"));
+        Assert.Contains("Ann", Start.After(output, "call GameManager.get_CurrentCharacterName"));
+    }
+
+    [Fact]
+    public void S5_PaidSceneStaysLockedWhenTheStoreAnswersUnpaid()
+    {
+        var output = Run(ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;click SceneSelectionButton[1];show;click SceneUnlockPaymentPanel.buyButton;wait 0.5;show");
+        Assert.Contains("SceneUnlockPaymentPanel", Start.After(output, "click SceneSelectionButton[1]"));
+        Assert.Contains("lockGO", Start.After(output, "wait 0.5"));
+    }
+
+    [Fact]
+    public void S6_OptionsSetVolumesLanguageAndAreSaved()
+    {
+        var data = Start.NewFolder();
+        var output = Start.Run(Menu + "call UIManager.OpenPanel Options;set UiPanelOptions._musicVolumeSlider 0.3;set UiPanelOptions._mouseSensitivitySlider 0.7;"
+            + "call UiPanelOptions.SelectNextLanguage;call LocalizeHandler.get_CurrentLanguage;call UIManager.BackPressed;call MusicToggleButton.HandleSubmit", data);
+        Assert.Contains("Arabic", Start.After(output, "call LocalizeHandler"));
+        Assert.DoesNotContain("Exception", output);
+        var prefs = File.ReadAllText(Path.Combine(data, "playerprefs.json"));
+        Assert.Contains("0.7", prefs);
+        Assert.Contains("\"_language\":1", prefs);
+    }
+
+    [Fact]
+    public void S7_BackPauseAndQuit()
+    {
+        var output = Run("click MenuSwitchButton[2];wait 0.1;show;" + ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.1;call UIManager.BackPressed;call UIManager.BackPressed;wait 0.2;show;call UiPanelConfirmations.ExitGame");
+        Assert.Contains("ExitConfirmation", Start.After(output, "click MenuSwitchButton[2]"));
+        Assert.Contains("CharacterSelection", Start.After(output, "call UIManager.BackPressed"));
+        Assert.Contains("Application.Quit", Start.After(output, "call UiPanelConfirmations.ExitGame"));
+    }
+
+    [Fact]
+    public void S8_GamepadMovesFocusAndChangesValues()
+    {
+        var output = Run("action MoveY;wait 0.1;call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;call UIManager.OpenPanel Options;action MoveY;wait 0.1;"
+            + "call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;action MoveX;wait 0.1;call LocalizeHandler.get_CurrentLanguage");
+        Assert.Contains("StartMenuButton (GameObject)", output);
+        Assert.Contains("Language (GameObject)", Start.After(output, "call UIManager.OpenPanel Options"));
+        Assert.Contains("Arabic", Start.After(output, "call LocalizeHandler"));
+    }
+
+    [Fact]
+    public void S9_NoticesToastsHelpAndFps()
+    {
+        var output = Run("call UIManager.OpenPanel CharacterSelection;set UiPanelAvatarSelection.playerName;call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.1;show;"
+            + "set GameManager.internetConnectionEstablished False;call EventManager.Trigger InternetConnectionLost;show;"
+            + "set GameManager.internetConnectionEstablished True;call EventManager.Trigger InternetConnectionEstablished;call UIManager.OpenPanel Help;wait 0.1;show");
+        Assert.Contains("Text \"Please enter your name\"", Start.After(output, "show"));
+        Assert.Contains("FPS\"", output);
+        Assert.Contains("Text \"No internet connection\"", Start.After(output, "call EventManager.Trigger InternetConnectionLost"));
+        var last = Start.After(output, "call UIManager.OpenPanel Help");
+        Assert.DoesNotContain("No internet connection", last);
+        Assert.Contains("Body \"Walk with the arrows", last);
+    }
+
+    [Fact]
+    public void S10_Benchmark03SpawnsItsTexts()
+    {
+        var output = Run("set TMPro.Examples.Benchmark03.enabled True;wait 0.1;show");
+        Assert.Equal(12, System.Text.RegularExpressions.Regex.Matches(output, "New Game Object \"@\"").Count);
+    }
+
+    [Fact]
+    public void A1_EditAccountValidatesAndSaves()
+    {
+        var output = Run("call UIManager.OpenPanel EditAccountPanel;wait 0.2;show;set TMPro.TMP_InputField[3].text abc;call EditAccountPanel.EditData;show;call ErrorPopup.Close;"
+            + "set TMPro.TMP_InputField[3].text;set TMPro.TMP_InputField[1].text Me Painter;call EditAccountPanel.EditData;wait 0.2", out var db);
+        Assert.Contains("Input \"Painter\"", output);
+        Assert.Contains("Message \"Please enter matching passwords\"", Start.After(output, "set TMPro.TMP_InputField[3].text abc"));
+        Assert.Equal("Me Painter", Json(db, "users", "u1", "fullName"));
+    }
+
+    [Fact]
+    public void A2_SignOutLeavesForTheLogin()
+    {
+        var output = Run("call DatabaseManager.get_UserID;call SignOut.OnSignOut;wait 0.2;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call DatabaseManager.get_UserID");
+        Assert.Contains("get_UserID\nu1", output.Replace("\r", ""));
+        var after = Start.After(output, "call UnityEngine.SceneManagement");
+        Assert.Contains("02_Login", after);
+        Assert.DoesNotContain("u1", after);
+    }
+
+    [Fact]
+    public void A3_AccessDataFollowsTheUserRecord()
+    {
+        const string create = "call GameManager.get_UserType;call GameManager.get_CanUseShopify;call UIManager.OpenPanel CreateRoomPanel;set CreateRoomPanel.roomName Studio room;set CreateRoomPanel.theme 2;call CreateRoomPanel.Create;wait 0.5";
+        var plus = Run(create, out var plusDb, plus: true);
+        Assert.Contains("PLUS\n> call GameManager.get_CanUseShopify\nTrue", plus.Replace("\r", ""));
+        Assert.Contains("\"theme\": \"2\"", File.ReadAllText(plusDb));
+        var free = Run(create, out var freeDb);
+        Assert.Contains("FREEUSER\n> call GameManager.get_CanUseShopify\nFalse", free.Replace("\r", ""));
+        var rooms = File.ReadAllText(freeDb);
+        Assert.Contains("\"theme\": \"1\"", rooms);
+        Assert.Contains("\"userType\": \"FREEUSER\"", rooms);
+    }
+
+    [Fact]
+    public void A4_ActivationCodeIsRefusedAndShown()
+    {
+        var output = Run("call UIManager.OpenPanel PlusSubscribeDialogPanel;set PlusSubscriptionPanel.activationCodeInput ABC-123;click PlusSubscriptionPanel.activateButton;wait 0.2;show");
+        Assert.Contains("Message \"ERROR: Invalid activation code\"", output);
+    }
+
+    [Fact]
+    public void A5_CreateRoomRefusesBadNamesThenCreates()
+    {
+        var output = Run("call UIManager.OpenPanel CreateRoomPanel;call CreateRoomPanel.Create;show;call ErrorPopup.Close;set CreateRoomPanel.roomName my hall قاعة;call CreateRoomPanel.Create;show;call ErrorPopup.Close;"
+            + "set CreateRoomPanel.roomName New Hall;set CreateRoomPanel.tags Oil, Canvas;call CreateRoomPanel.Create;wait 1;show", out var db);
+        Assert.Contains("Message \"Please enter room name\"", output);
+        Assert.Contains("Message \"Fields can either be in english, or arabic but not both\"", Start.After(output, "set CreateRoomPanel.roomName my hall"));
+        Assert.Contains("roomName \"new hall\"", Start.After(output, "wait 1"));
+        Assert.Matches("\"oil\",\\s+\"1\": \"canvas\"", File.ReadAllText(db));
+    }
+
+    [Fact]
+    public void A6_MyRoomsSortFilterAndPublish()
+    {
+        var output = Run("call UIManager.OpenPanel MyRoomsPanel;wait 0.3;click FilterBar.sortByButton;click SortingOption[3];wait 0.3;show;click MyRoomStrip[0].isPublicToggle;wait 0.3;show;"
+            + "click FilterBar.categoryButton;wait 0.1;click Category[1];click Category[1];wait 0.3;show", out var db);
+        var sorted = Start.After(output, "click SortingOption[3]");
+        Assert.True(sorted.IndexOf("\"my other\"") < sorted.IndexOf("\"my hall\""));
+        Assert.Contains("Status \"Public\"", Start.After(output, "click MyRoomStrip[0]"));
+        Assert.Equal("0", Json(db, "Rooms", "r4", "status"));
+        Assert.DoesNotContain("MyRoomStrip", Start.After(output, "click Category[1]"));
+    }
+
+    const string FirstRoom = "call UIManager.OpenPanel MyRoomsPanel;wait 0.3;";
+
+    [Fact]
+    public void A7_EditRoomSaves()
+    {
+        Run(FirstRoom + "call MyRoomStrip.EditClicked;wait 0.2;set EditRoomPanel.description Big paintings;call EditRoomPanel.Edit;wait 0.3", out var db);
+        Assert.Equal("Big paintings", Json(db, "Rooms", "r3", "description"));
+    }
+
+    [Fact]
+    public void A8_DeleteRoom()
+    {
+        var output = Run(FirstRoom + "call MyRoomStrip.DeleteClicked;click DeleteRoomConfirmation.yes;wait 0.5;show", out var db);
+        Assert.Contains("Room deleted", output);
+        Assert.DoesNotContain("\"r3\"", File.ReadAllText(db));
+    }
+
+    [Fact]
+    public void A9_BuildMyRoomAsAuthor()
+    {
+        var output = Run(FirstRoom + "call MyRoomStrip.BuildClicked;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_IsAuthorMode;call GameManager.get_RoomID");
+        Assert.Contains("Gallery_Hall_Small\n> call GameManager.get_IsAuthorMode\nTrue\n> call GameManager.get_RoomID\nr3", output.Replace("\r", ""));
+    }
+
+    [Fact]
+    public void A10_BrowsePublicRoomsAndArtists()
+    {
+        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;call PublicRoomsPanel.ShowBrowse;wait 0.5;show;call UIManager.OpenPanel ArtistsPanel;call ArtistsPanel.ShowBrowse;wait 0.5;show");
+        Assert.Contains("\"STONE GARDEN\"", Start.After(output, "call PublicRoomsPanel.ShowBrowse"));
+        Assert.DoesNotContain("MY HALL", Start.After(output, "call PublicRoomsPanel.ShowBrowse"));
+        Assert.Contains("\"OTHER ARTIST\"", Start.After(output, "call ArtistsPanel.ShowBrowse"));
+    }
+
+    [Fact]
+    public void A11_FeaturedRoomsAndArtists()
+    {
+        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;show;call UIManager.OpenPanel ArtistsPanel;wait 0.5;show");
+        Assert.Contains("galleryTitle \"STONE GARDEN\"", Start.After(output, "call UIManager.OpenPanel PublicRoomsPanel"));
+        Assert.Contains("\"OTHER ARTIST\"", Start.After(output, "call UIManager.OpenPanel ArtistsPanel"));
+    }
+
+    [Fact]
+    public void A12_GalleryInfoAndReport()
+    {
+        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;click GalleryCell;wait 0.3;show;click PublicRoomsPanel.reportButton;wait 0.2;click Toggle[1];"
+            + "set ReportPanel.email a@example.org;click ReportPanel.sendButton;wait 0.3", out var db);
+        Assert.Contains("description \"Sculptures\"", Start.After(output, "click GalleryCell"));
+        Assert.Matches("\"reason\": \"Copyright\",\\s+\"roomID\": \"r1\"", File.ReadAllText(db));
+    }
+
+    const string Host = "click SessionTypeMenuButton[1];call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call AvatarNextMenuButton.ShowNextPanelCheck;"
+        + "call UIManager.OpenPanel CreateSession;call CreateSessionPanel.CreateClicked;wait 0.2;click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 8;call BoltNetwork.get_isServer;";
+
+    [Fact]
+    public void M1_HostASession()
+    {
+        var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
+        Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby", output.Replace("\r", ""));
+    }
+
+    [Fact]
+    public void M2_ListAndJoinTheHostedSession()
+    {
+        var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel MultiplayerSession;"
+            + "call UIManager.OpenPanel JoinSession;wait 2.5;show;call SessionStrip.JoinClicked;wait 0.5;call BoltNetwork.get_isConnected");
+        Assert.Matches("SessionStrip\\(Clone\\)\\s+sessionName \"Session_\\d+\"", Start.After(output, "wait 2.5"));
+        Assert.Contains("True", Start.After(output, "call BoltNetwork.get_isConnected"));
+    }
+}

@@ -202,7 +202,7 @@ namespace UnityEngine
     public static class JsonUtility
     {
         public static string ToJson(object obj, bool prettyPrint = false)
-            => obj == null ? "" : Serializer.ToNode(obj, obj.GetType()).ToJsonString(new JsonSerializerOptions { WriteIndented = prettyPrint });
+            => obj == null ? "" : Serializer.ToNode(obj, obj.GetType()).ToJsonString(new JsonSerializerOptions(JsonSerializerOptions.Default) { WriteIndented = prettyPrint });
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
         public static object FromJson(string json, Type type)
         {

@@ -13,10 +13,6 @@ public static partial class Scenes
 {
     public const string ShopDomain = "gallery-shop.example.org";
     static GameObject textLog, navButton, questionButton, variantImage, checkoutItem, info3D, multiInfo3D, studio;
-    static CategoryButton categoryButton;
-    static BuildSlot buildSlot;
-    static MaterialSlot materialSlot;
-    static EntityFieldGroup[] fieldGroups;
 
     static string FileUrl(string file) => new Uri(Path.Combine(DataFolder, file)).AbsoluteUri;
 
@@ -45,19 +41,7 @@ public static partial class Scenes
                 go.AddComponent<ChatEnabler>();
             }));
         Resources.Add("NameTag", Engine.Prefab("NameTag", go => Set(go.AddComponent<NameTag>(), "nametag", Make<TextMeshPro>("Name", go.transform))).GetComponent<NameTag>());
-        Resources.Add("PlacementObject", Engine.Prefab("PlacementObject", go =>
-        {
-            var po = go.AddComponent<PlacementObject>();
-            Set(po, "_rootTrasform", Make("Root", go.transform).transform);
-            var box = Make<BoxCollider>("PlacementCollider", go.transform);
-            box.gameObject.layer = 2;
-            Set(po, "_placementCollider", box);
-        }).GetComponent<PlacementObject>());
-        Entity("Frame", go => { go.AddComponent<EditableScale>(); go.AddComponent<EditableImageFrame>(); go.AddComponent<ImagesContent>(); go.AddComponent<EditableInfo>(); go.AddComponent<Buyable>(); });
-        Entity("Screen", go => { go.AddComponent<VideoContent>(); go.AddComponent<AudioContent>(); });
-        Entity("Lamp", go => { Set(go.AddComponent<EditableLight>(), "_lights", new[] { Make<Light>("Light", go.transform) }); go.AddComponent<EditableScale>(); });
-        foreach (var (name, color) in new[] { ("Brick", Color.red), ("Wood", Color.yellow) })
-            Resources.Add("Materials/" + name, new Material((Shader)null) { name = name, color = color });
+        MakeBuildPrefabs();
 
         textLog = Engine.Prefab("TextLog", go => go.AddComponent<Text>());
         navButton = Engine.Prefab("NavButton", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); Set(go.AddComponent<NavPanelButton>(), "buttonText", Make<Text>("Text", go.transform)); });
@@ -67,39 +51,12 @@ public static partial class Scenes
         info3D = Engine.Prefab("InfoPanel3D", go => go.AddComponent<InfoPanel3D>());
         multiInfo3D = Engine.Prefab("MultiInfoPanel3D", go => go.AddComponent<MultiInfoPanel>());
         studio = Engine.Prefab("InspectionStudio", go => go.AddComponent<InspectionStudio>());
-        categoryButton = Engine.Prefab("CategoryButton", go => go.AddComponent<CategoryButton>()).GetComponent<CategoryButton>();
-        buildSlot = Engine.Prefab("BuildSlot", go => go.AddComponent<BuildSlot>()).GetComponent<BuildSlot>();
-        materialSlot = Engine.Prefab("MaterialSlot", go => go.AddComponent<MaterialSlot>()).GetComponent<MaterialSlot>();
-        fieldGroups = new EntityFieldGroup[]
-        {
-            Engine.Prefab("StringGroup", go => go.AddComponent<EntityStringFieldGroup>()).GetComponent<EntityStringFieldGroup>(),
-            Engine.Prefab("VideoUrlGroup", go => Set(go.AddComponent<EntityStringFieldGroup>(), "_uploadButton", Make<UploadButton>("Upload", go.transform))).GetComponent<EntityStringFieldGroup>(),
-            Engine.Prefab("SliderGroup", go => go.AddComponent<EntitySliderFieldGroup>()).GetComponent<EntitySliderFieldGroup>(),
-            Engine.Prefab("ColorGroup", go => Set(go.AddComponent<EntityColorFieldGroup>(), "_colorButtonPrefab", Engine.Prefab("ColorButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>())).GetComponent<EntityColorFieldGroup>(),
-            Engine.Prefab("BoolGroup", go => go.AddComponent<EntityBoolFieldGroup>()).GetComponent<EntityBoolFieldGroup>(),
-            Engine.Prefab("MultiStringGroup", go => Set(go.AddComponent<EntityMultiStringFieldGroup>(), "_stringRowPrefab", Engine.Prefab("Row", r => { Make<UploadButton>("Upload", r.transform); r.AddComponent<TMP_InputField>(); }).GetComponent<TMP_InputField>())).GetComponent<EntityMultiStringFieldGroup>(),
-            Engine.Prefab("NumberGroup", go => go.AddComponent<EntityNumberFieldGroup>()).GetComponent<EntityNumberFieldGroup>(),
-            Engine.Prefab("SelectionGroup", go => Set(go.AddComponent<SelectionFieldGroup>(), "_selectionButtonPrefab", Engine.Prefab("SelectionButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>())).GetComponent<SelectionFieldGroup>(),
-        };
         var product = new Shopify.Unity.Product { Id = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("gid://shopify/Product/1001")), Title = "Print of the red study", DescriptionHtml = "<p>A <b>signed</b> print.</p>", Vendor = "Gallery", ProductType = "Print" };
         product.Images.Add(new Shopify.Unity.Image(FileUrl("artwork1.png")));
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v1", Title = "Small", Price = 20, Image = product.Images[0] });
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v2", Title = "Large", Price = 45, Image = product.Images[0] });
         Shopify.Unity.ShopifyBuy.AddProduct(ShopDomain, product);
     }
-
-    /// <summary>A buildable entity of the catalogue (Resources "Entities/name").</summary>
-    static void Entity(string name, Action<GameObject> build)
-        => Resources.Add("Entities/" + name, Engine.Prefab(name, go =>
-        {
-            go.AddComponent<MeshRenderer>();
-            go.AddComponent<BoxCollider>();
-            var entity = go.AddComponent<PlacedEntity>();
-            Set(entity, "_entityName", name);
-            Set(entity, "_placementTags", new[] { "Floor", "Wall" });
-            go.AddComponent<InteractableBuildable>();
-            build(go);
-        }).GetComponent<PlacedEntity>());
 
     static T Thing<T>(string name, Vector3 position, float yaw = 180, float width = 1) where T : Component
     {
@@ -123,9 +80,7 @@ public static partial class Scenes
             var box = Thing<MeshRenderer>(wall, dir * size / 2 + Vector3.up * 2, yaw, size).GetComponent<BoxCollider>();
             box.size = new Vector3(size, 4, 0.2f);
             box.tag = "Wall";
-            var material = box.gameObject.AddComponent<EditableMaterial>();
-            Set(material, "_targetRenderers", new[] { new MaterialChangeTarget { targetRenderer = box.GetComponent<MeshRenderer>(), defaultMat = new Material((Shader)null) } });
-            box.gameObject.AddComponent<SaveableMonoBehaviour>();
+            Surface(box.GetComponent<MeshRenderer>());
         }
         Make<HashIDs>("GameController").tag = "GameController";
         Make<SpawnManager>("SpawnManager");
@@ -227,17 +182,6 @@ public static partial class Scenes
         return panel;
     }
 
-    static void Category<THandler, TSlots>(Transform canvas, UI_Panels type, UiSlot slot) where THandler : CategoriesHandler where TSlots : SlotsHandler
-    {
-        var panel = Panel<CategoryPanel>(canvas, type);
-        var handler = Make<THandler>("Categories", panel.transform);
-        Set(handler, "_categoryButtonPrefab", categoryButton);
-        var slots = Make<TSlots>("Slots", panel.transform);
-        Set(slots, "_slotPrefab", slot);
-        Set(panel, "_categoriesHandler", handler);
-        Set(panel, "_slotHandler", slots);
-    }
-
     /// <summary>The in-game UIManager canvas (the code finds it as "MainMenu") with the in-game panels.</summary>
     static void InGameCanvas(string scene)
     {
@@ -269,13 +213,7 @@ public static partial class Scenes
         Set(Panel<QuestionsPanel>(t, UI_Panels.QuestionsPanel), "questionButtonPrefab", questionButton);
         Set(Panel<BuyPanel>(t, UI_Panels.BuyPanel), "variantImagePrefab", variantImage);
         Set(Panel<ShoppingCartPanel>(t, UI_Panels.ShoppingCartPanel), "checkoutItemPrefab", checkoutItem);
-        Category<BuildCategoriesHandler, BuildSlotsHandler>(t, UI_Panels.BuildingPanel, buildSlot);
-        Category<MaterialCategoriesHandler, MaterialSlotsHandler>(t, UI_Panels.MaterialsPanel, materialSlot);
-        var edit = Panel<EditEntityPanel>(t, UI_Panels.EditBuiltEntityPanel);
-        foreach (var (field, group) in new[] { "_entityStringFieldGroupPrefab", "_entityVideoURLFieldGroupPrefab", "_entitySliderFieldGroupPrefab", "_entityColorFieldGroupPrefab",
-            "_entityBoolFieldGroupPrefab", "_entityMultiStringFieldGroupPrefab", "_entityNumberFieldGroupPrefab", "_selectionFieldGroupPrefab" }.Zip(fieldGroups))
-            Set(edit, field, group);
-        Set(edit, "_loadingPanel", Make("Loading", edit.transform, false));
+        BuildPanels(t);
         Panel<VideoPlayerPanel>(t, UI_Panels.VideoPlayePanel);
         Set(Panel<ChatUiPanel>(t, UI_Panels.ChatWindow), "_textLogPrefab", textLog);
         Set(Panel<ControlledInspectionPanel>(t, UI_Panels.InspectionPanel), "blackBoxPrefab", studio);

@@ -1,0 +1,134 @@
+// What the room author's jobs use: the placement object, the catalogue's entities and materials
+// (Resources paths named by BuildingSettings), the catalogue panels with their buttons and slots,
+// the edit panel with one row prefab per kind of entity field, and the gallery-or-camera choice.
+using System;
+using System.Linq;
+using I2.Loc;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static CategoryButton categoryButton;
+    static BuildSlot buildSlot;
+    static MaterialSlot materialSlot;
+    static EntityFieldGroup[] fieldGroups;
+
+    static void MakeBuildPrefabs()
+    {
+        Resources.Add("PlacementObject", Engine.Prefab("PlacementObject", go =>
+        {
+            var po = go.AddComponent<PlacementObject>();
+            Set(po, "_rootTrasform", Make("Root", go.transform).transform);
+            var box = Make<BoxCollider>("PlacementCollider", go.transform);
+            box.gameObject.layer = 2;
+            Set(po, "_placementCollider", box);
+        }).GetComponent<PlacementObject>());
+        // An entity's local z is the surface normal; its box rests on the surface.
+        Entity("Frame", new Vector3(1.2f, 0.9f, 0.1f), go =>
+        {
+            go.AddComponent<EditableScale>();
+            var frame = go.AddComponent<EditableImageFrame>();
+            Set(frame, "_frameRenderer", go.GetComponent<MeshRenderer>());
+            frame.selectableElementList = new FrameList { imageFrames = new[] { "Plain", "Gilded" }.Select(n => new ImageFrame { icon = Blank(n), texture = new Texture2D(2, 2) { name = n } }).ToList() };
+            Set(go.AddComponent<ImagesContent>(), "_renderer", go.GetComponent<MeshRenderer>());
+            go.AddComponent<EditableInfo>();
+            go.AddComponent<Buyable>();
+        });
+        Entity("Screen", new Vector3(1.6f, 0.9f, 0.1f), go => { Set(go.AddComponent<VideoContent>(), "_renderer", go.GetComponent<MeshRenderer>()); go.AddComponent<AudioContent>(); });
+        Entity("Lamp", new Vector3(0.4f, 0.4f, 0.6f), go => { Set(go.AddComponent<EditableLight>(), "_lights", new[] { Make<Light>("Light", go.transform) }); go.AddComponent<EditableScale>(); });
+        foreach (var (name, color) in new[] { ("Brick", Color.red), ("Wood", Color.yellow) })
+            Resources.Add("Materials/" + name, new Material((Shader)null) { name = name, color = color });
+
+        categoryButton = Engine.Prefab("CategoryButton", go => Set(go.AddComponent<CategoryButton>(), "_nameLocalize", Make<Text>("Name", go.transform).gameObject.AddComponent<Localize>())).GetComponent<CategoryButton>();
+        buildSlot = Slot<BuildSlot>("BuildSlot");
+        materialSlot = Slot<MaterialSlot>("MaterialSlot");
+        fieldGroups = new EntityFieldGroup[]
+        {
+            Group<EntityStringFieldGroup>("StringGroup", g => { var none = Make<UploadButton>("None", g.transform); Set(g, "_uploadButton", none); UnityEngine.Object.DestroyImmediate(none.gameObject); }), // a text row has no upload button
+            Group<EntityStringFieldGroup>("VideoUrlGroup", g => Set(g, "_uploadButton", Upload(g.transform, Get<TMP_InputField>(g, "_stringInputField"), MEDIA_TYPE.VIDEO))),
+            Group<EntitySliderFieldGroup>("SliderGroup", g => Set(g, "sliderNavigationObject", Make<SliderNavigationObject>("Slider", g.transform))),
+            Group<EntityColorFieldGroup>("ColorGroup", g => Set(g, "_colorButtonPrefab", Engine.Prefab("ColorButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>())),
+            Group<EntityBoolFieldGroup>("BoolGroup", g => { }),
+            Group<EntityMultiStringFieldGroup>("MultiStringGroup", g => Set(g, "_stringRowPrefab", Engine.Prefab("Row", r => Upload(r.transform, r.AddComponent<TMP_InputField>(), MEDIA_TYPE.IMAGE)).GetComponent<TMP_InputField>())),
+            Group<EntityNumberFieldGroup>("NumberGroup", g => { }),
+            Group<SelectionFieldGroup>("SelectionGroup", g => Set(g, "_selectionButtonPrefab", Engine.Prefab("SelectionButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>())),
+        };
+    }
+
+    /// <summary>A buildable entity of the catalogue (Resources "Entities/name").</summary>
+    static void Entity(string name, Vector3 size, Action<GameObject> build)
+        => Resources.Add("Entities/" + name, Engine.Prefab(name, go =>
+        {
+            go.AddComponent<MeshRenderer>().material = new Material((Shader)null) { name = name };
+            var box = go.AddComponent<BoxCollider>();
+            box.size = size;
+            box.center = new Vector3(0, 0, size.z / 2 + 0.05f);
+            var entity = go.AddComponent<PlacedEntity>();
+            Set(entity, "_entityName", name);
+            Set(entity, "_placementTags", new[] { "Floor", "Wall" });
+            Set(entity, "_followPlaneNormal", true);
+            go.AddComponent<InteractableBuildable>();
+            build(go);
+        }).GetComponent<PlacedEntity>());
+
+    /// <summary>An upload button that puts the stored file's address into the url field.</summary>
+    static UploadButton Upload(Transform parent, TMP_InputField url, MEDIA_TYPE type)
+    {
+        var upload = Make<UploadButton>("Upload", parent);
+        Make<Button>("Button", upload.transform);
+        Set(upload, "urlField", url);
+        Set(upload, "mediaType", type);
+        return upload;
+    }
+
+    /// <summary>A surface whose material the author can change.</summary>
+    static void Surface(MeshRenderer renderer)
+    {
+        Set(renderer.gameObject.AddComponent<EditableMaterial>(), "_targetRenderers", new[] { new MaterialChangeTarget { targetRenderer = renderer, additionalTargetRenderer = new Renderer[0], defaultMat = new Material((Shader)null) } });
+        renderer.gameObject.AddComponent<SaveableMonoBehaviour>();
+    }
+
+    /// <summary>A catalogue slot; its lock icon shows only on a locked slot.</summary>
+    static T Slot<T>(string name) where T : UiSlot
+        => Engine.Prefab(name, go =>
+        {
+            var lockImage = Make<Image>("Lock", go.transform);
+            lockImage.enabled = false;
+            Set(go.AddComponent<T>(), "lockImage", lockImage);
+        }).GetComponent<T>();
+
+    /// <summary>A row of the edit panel, under the field's localized name.</summary>
+    static T Group<T>(string name, Action<T> build) where T : EntityFieldGroup
+        => Engine.Prefab(name, go =>
+        {
+            var group = go.AddComponent<T>();
+            Set(group, "_fieldNameLocalize", Make<Text>("Name", go.transform).gameObject.AddComponent<Localize>());
+            build(group);
+        }).GetComponent<T>();
+
+    static void Category<THandler, TSlots>(Transform canvas, UI_Panels type, UiSlot slot) where THandler : CategoriesHandler where TSlots : SlotsHandler
+    {
+        var panel = Panel<CategoryPanel>(canvas, type);
+        var handler = Make<THandler>("Categories", panel.transform);
+        Set(handler, "_categoryButtonPrefab", categoryButton);
+        var slots = Make<TSlots>("Slots", panel.transform);
+        Set(slots, "_slotPrefab", slot);
+        Set(panel, "_categoriesHandler", handler);
+        Set(panel, "_slotHandler", slots);
+    }
+
+    /// <summary>The author's panels of the in-game canvas: the two catalogues and the edit panel.</summary>
+    static void BuildPanels(Transform t)
+    {
+        Category<BuildCategoriesHandler, BuildSlotsHandler>(t, UI_Panels.BuildingPanel, buildSlot);
+        Category<MaterialCategoriesHandler, MaterialSlotsHandler>(t, UI_Panels.MaterialsPanel, materialSlot);
+        var edit = Panel<EditEntityPanel>(t, UI_Panels.EditBuiltEntityPanel);
+        foreach (var (field, group) in new[] { "_entityStringFieldGroupPrefab", "_entityVideoURLFieldGroupPrefab", "_entitySliderFieldGroupPrefab", "_entityColorFieldGroupPrefab",
+            "_entityBoolFieldGroupPrefab", "_entityMultiStringFieldGroupPrefab", "_entityNumberFieldGroupPrefab", "_selectionFieldGroupPrefab" }.Zip(fieldGroups))
+            Set(edit, field, group);
+        Set(edit, "_loadingPanel", Make("Loading", edit.transform, false));
+        Make<GalleryOrCameraPanel>("GalleryOrCameraPanel", t);
+    }
+}

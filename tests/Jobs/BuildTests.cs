@@ -1,0 +1,99 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>B1-B6: the author builds in their room, edits, uploads, applies materials, saves and loads it back.</summary>
+public class BuildTests
+{
+    // The author enters their room from My rooms; the third-person camera reaches 5 m, so the range is widened.
+    const string Enter = "call LanguageSelectionScene.SelectLanguage;wait 4;call UIManager.OpenPanel MyRoomsPanel;wait 1;call MyRoomStrip.BuildClicked;wait 6;set InteractablesSystem.minimumRangeToUseInteractables 6;";
+    // A frame from the catalogue, placed on the floor ahead, then placing stops.
+    const string PlaceFrame = "action OpenBuildMode;wait 0.5;click BuildSlot[0];wait 0.2;axis Vertical_Mouse -1;wait 2;axis Vertical_Mouse 0;action ConfirmBuildPlacement;wait 0.2;action CancelBuildPlacement;wait 0.5;";
+
+    static string Db()
+    {
+        var db = Path.Combine(Start.NewFolder(), "db.json");
+        File.WriteAllText(db, "{\"users\":{\"u1\":{\"fullName\":\"Me Author\"}},\"Rooms\":{\"r3\":{\"roomID\":\"r3\",\"roomName\":\"my hall\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"theme\":\"0\",\"size\":\"0\",\"status\":\"0\"}}}");
+        return db;
+    }
+
+    static string Run(string commands, string db, string data = null) => Start.Run(Enter + commands, data, "--db", db, "--user", "u1:me@example.org");
+
+    [Fact]
+    public void B1_CatalogueByCategory_PremiumSlotOpensPlusDialog()
+    {
+        var output = Run("action OpenBuildMode;wait 0.5;show;click CategoryButton[1];wait 0.1;show;click BuildSlot[0];wait 0.2;show;call PlayerManager.get_IsBuilding", Db());
+        var all = Start.After(output, "action OpenBuildMode");
+        Assert.Contains("Name \"Artworks\"", all);
+        Assert.Contains("Name \"Lights\"", all);
+        Assert.Equal(3, Regex.Matches(all.Substring(0, all.IndexOf("> click")), "BuildSlot\\(Clone\\)").Count);
+        var lights = Start.After(output, "click CategoryButton[1]");
+        Assert.Single(Regex.Matches(lights.Substring(0, lights.IndexOf("> click BuildSlot")), "BuildSlot\\(Clone\\)"));
+        Assert.Contains("PlusSubscribeDialogPanel", Start.After(output, "click BuildSlot[0]"));
+        Assert.Contains("False", Start.After(output, "call PlayerManager.get_IsBuilding"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void B2_PlaceMoveAndDeleteAnEntity()
+    {
+        var output = Run(PlaceFrame + "show;call PlacedEntity.get_EntityBuilt;action FirstInteract;wait 0.2;call PlayerManager.get_IsBuilding;action ConfirmBuildPlacement;wait 0.2;call PlayerManager.get_IsBuilding;wait 0.5;call InteractableBuildable.Delete;wait 0.3;show", Db());
+        var placed = Start.After(output, "action CancelBuildPlacement");
+        Assert.Contains("Frame(Clone)", placed.Substring(0, placed.IndexOf("> action FirstInteract")));
+        Assert.Contains("True", Start.After(output, "action FirstInteract"));
+        Assert.Contains("False", Start.After(output, "action ConfirmBuildPlacement"));
+        Assert.DoesNotContain("Frame(Clone)", Start.After(output, "call InteractableBuildable.Delete"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void B3_EditAnEntitysFields()
+    {
+        var output = Run(PlaceFrame + "action SecondInteract;wait 0.3;show;set EntityStringFieldGroup[0]._stringInputField Blue nude;set EntitySliderFieldGroup._valueInputField 2;call SelectionFieldGroup.Select 1;wait 0.2;call EditEntityPanel.ApplyEdit;wait 0.2;" +
+            "call EditableInfo[1].get_Title;call EditableScale.get_CurrentScale;call EditableImageFrame.get_FrameType", Db());
+        var panel = Start.After(output, "action SecondInteract");
+        foreach (var field in new[] { "Scale", "FrameType", "FrameColor", "ImageUrl", "ImageDuration", "Title", "Date", "Description", "Dimensions" })
+            Assert.Contains("Name \"" + field + "\"", panel);
+        Assert.Contains("Blue nude", Start.After(output, "call EditableInfo[1].get_Title"));
+        Assert.Contains("(2.0, 2.0, 2.0)", Start.After(output, "call EditableScale.get_CurrentScale"));
+        Assert.Contains("1", Start.After(output, "call EditableImageFrame.get_FrameType"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void B4_ApplyAMaterialToAWall()
+    {
+        var db = Db();
+        var output = Run("action OpenMaterialActions;wait 0.3;click MaterialSlot[0];wait 0.3;call PlayerManager.get_IsMaterialMode;axis Move_Vertical 1;wait 2.5;axis Move_Vertical 0;wait 0.5;" +
+            "call InteractablesSystem.get_CurrentlyLookedAtInteractable;action ApplyMaterial;wait 0.2;action CancelMaterial;wait 0.2;call UIManager.BackPressed;wait 0.3", db);
+        Assert.Contains("True", Start.After(output, "call PlayerManager.get_IsMaterialMode"));
+        Assert.Contains("WallN (EditableMaterial)", Start.After(output, "call InteractablesSystem"));
+        Assert.Matches("WallN.*EditableMaterial.*_selectedMaterial.{1,12}:1,.{1,12}_isEdited.{1,12}:true", File.ReadAllText(db));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void B5_UploadAnImageIntoAnImageUrl()
+    {
+        var image = Path.Combine(Start.NewFolder(), "photo.png");
+        File.WriteAllBytes(image, File.ReadAllBytes(Path.Combine(System.AppContext.BaseDirectory, "data", "artwork2.png")));
+        var output = Run(PlaceFrame + "action SecondInteract;wait 0.3;set NativeGallery.NextPath " + image + ";click UploadButton.button;wait 0.1;show;call GalleryOrCameraPanel.ChooseGallery;wait 1;show", Db());
+        Assert.Contains("GalleryOrCameraPanel\n    panel", Start.After(output, "click UploadButton.button"));
+        var url = Regex.Match(Start.After(output, "call GalleryOrCameraPanel.ChooseGallery"), "Row\\(Clone\\) \"(file://[^\"]+\\.jpg)\"");
+        Assert.True(url.Success);
+        Assert.True(File.Exists(new System.Uri(url.Groups[1].Value).LocalPath));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void B6_SavedRoomLoadsBack()
+    {
+        var db = Db();
+        var data = Start.NewFolder();
+        Run(PlaceFrame + "call UIManager.BackPressed;wait 0.3", db, data);
+        Assert.Contains("Frame", File.ReadAllText(db));
+        var output = Run("show;call EditableImageFrame.get_FrameType", db, data);
+        Assert.Contains("Frame(Clone)", Start.After(output, "show"));
+        Assert.DoesNotContain("Exception", output);
+    }
+}

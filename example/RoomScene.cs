@@ -184,6 +184,7 @@ public static partial class Scenes
         var video = media.gameObject.AddComponent<VideoContent>();
         video.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
         Set(video, "_renderer", screen);
+        Set(video, "mediaPlayer", media.gameObject.AddComponent<UniversalMediaPlayer>());
         Set(video, "videoUrl", new Uri(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "intro.mp4")).AbsoluteUri);
         var text = media.gameObject.AddComponent<InfoPanelContent>();
         text.controlOptions = play;
@@ -238,6 +239,33 @@ public static partial class Scenes
         Set(panel, "_slotHandler", slots);
     }
 
+    static GameObject Labelled<T>(string name, string label = null) where T : Component => Engine.Prefab(name, go =>
+    {
+        go.AddComponent<Image>();
+        go.AddComponent<T>();
+        if (label != null) Make<Text>("Text", go.transform).text = label;
+    });
+
+    /// <summary>The touch HUD: the top buttons, the buttons that mobiles show (on PC when the settings
+    /// allow) and the PC prompts.</summary>
+    static void TouchControls(Transform hud)
+    {
+        var builder = Make<TouchControllerBuilder>("TouchControls", hud);
+        foreach (var (field, label) in new[] { ("InfoButtonPrefab", "Info"), ("BuildButtonPrefab", "Build"), ("MaterialButtonPrefab", "Materials"), ("BrowseButtonPrefab", "Browse"),
+            ("CartButtonPrefab", "Cart"), ("NavigationButtonPrefab", "Navigate"), ("CamButtonPrefab", "Camera"), ("ChatButtonPrefab", "Chat") })
+            Set(builder, field, Labelled<Button>(field.Replace("Prefab", ""), label));
+        var interact = Engine.Prefab("InteractButton1", go =>
+        {
+            go.AddComponent<Image>();
+            var label = Make<Text>("Text", go.transform).gameObject.AddComponent<Localize>();
+            var button = go.AddComponent<MobileInteractButton>();
+            Set(button, "InteractionNumber", 1);
+            Set(button, "term", label);
+        });
+        Set(builder, "MobileOnlyButtons", new List<GameObject> { interact, Labelled<DroneRiseFallButton>("DroneRiseFall", "Rise"), Labelled<DisableMobileTextChatButton>("TextChatButton", "Chat") });
+        Set(Make<UiBuilder>("Prompts", hud), "PcPromptsPrefab", Engine.Prefab("PcPrompts", go => Make<Text>("Text", go.transform).text = "E: use"));
+    }
+
     /// <summary>The in-game UIManager canvas (the code finds it as "MainMenu") with the in-game panels.</summary>
     static void InGameCanvas(string scene)
     {
@@ -259,6 +287,7 @@ public static partial class Scenes
         var crosshair = hud.gameObject.AddComponent<CrosshairManager>();
         Set(crosshair, "walkingCross", Make<Image>("WalkingCross", hud.transform).gameObject.AddComponent<SpriteSwitcherCross>());
         Set(crosshair, "droneCross", Make<Image>("DroneCross", hud.transform).gameObject.AddComponent<SpriteSwitcherCross>());
+        TouchControls(hud.transform);
         var nav = Panel<NavigationPanel>(t, UI_Panels.NavigationPanel);
         Set(nav, "buttonPrefab", navButton);
         Set(nav, "panels", new List<NavScreen> { new NavScreen { screenName = "Main", sceneName = scene, buttons = new List<NavPanelButtonProperties> {
@@ -280,7 +309,13 @@ public static partial class Scenes
         Set(Panel<ChatUiPanel>(t, UI_Panels.ChatWindow), "_textLogPrefab", textLog);
         Set(Panel<ControlledInspectionPanel>(t, UI_Panels.InspectionPanel), "blackBoxPrefab", studio);
         Panel<PlusSubscriptionPanel>(t, UI_Panels.PlusSubscribeDialogPanel);
-        Make<InteractableInfoPanel>("ImageDescriptionPanel", t);
+        var infoPanel = Make<InteractableInfoPanel>("ImageDescriptionPanel", t);
+        foreach (var part in new[] { "_title", "_date", "_description", "_dimensions" })
+        {
+            var row = Make(part.Substring(1), infoPanel.transform, false);
+            Set(infoPanel, part + "Go", row);
+            Set(infoPanel, part + "Text", Make<TextMeshProUGUI>("Text", row.transform));
+        }
         canvas.AddComponent<UIManager>();
     }
 }

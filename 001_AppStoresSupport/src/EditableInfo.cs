@@ -100,7 +100,7 @@ public class EditableInfo : InteractableAgent, ISaveable, IEditable
     public override void InitializeInteractions()
     {
         // Looking away hides the panel and clears infoShown, so ShowInfo is offered again.
-        OnLookAway = new OnLookInteraction(HidePanel,IsActive);
+        OnLookAway = new OnLookInteraction(HidePanel, () => infoShown);
     }
 
     private void AddInteractionToInteractable()

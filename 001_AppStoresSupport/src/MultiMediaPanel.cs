@@ -112,8 +112,6 @@ public class MultiMediaPanel : Interactable
 
     public override void FirstInteraction()
     {
-        base.FirstInteraction();
-
         // Opening the link and toggling play both happen on the same interaction.
         if (!StringUtilities.IsNullOrEmpty(UrlToOpenOnInteraction))
         {
@@ -132,7 +130,6 @@ public class MultiMediaPanel : Interactable
     }
 
     public override void SecondInteraction() {
-        base.SecondInteraction();
         foreach (PanelContent content in PlayedByInteracting) {
             // Only contents that are IInteractable and provide a second interaction are invoked.
             if (content is IInteractable && ((IInteractable)content).GetInteraction2 != null) {

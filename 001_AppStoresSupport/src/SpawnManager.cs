@@ -37,6 +37,7 @@ public class SpawnManager : MonoBehaviour
         var spawnPoint = GetEmptyPoint();
         GameObject spawnedAvatar = InstantiateSpawnedGameObject();
         spawnPoint.MoveGameObjectHere(spawnedAvatar);
+        if (NavigationManager.Instance != null) NavigationManager.Instance.TeleportedPlayer = spawnedAvatar;
     }
 
     GameObject InstantiateSpawnedGameObject()

@@ -1,0 +1,78 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>P and M jobs: a visitor in a room, entered from the main menu.</summary>
+public class RoomTests
+{
+    const string Enter = "call LanguageSelectionScene.SelectLanguage;wait 4;set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;call NavigationManager.Teleport Entrance;";
+    // First person at the entrance, walked up to the artwork (it stands 4 m north).
+    const string AtArtwork = Enter + "action Switch_Cam;axis Move_Vertical 0.5;wait 1;axis Move_Vertical 0;wait 1;";
+    // First person, walked east and north into the media stand's trigger.
+    const string AtMedia = Enter + "action Switch_Cam;axis Move_Horizontal 0.5;wait 6.9;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 1.5;axis Move_Vertical 0;wait 1;";
+
+    static string Room(string commands, params string[] options) => Start.Run(commands, null, options);
+    /// <summary>The lines printed after each command that starts so, joined with commas.</summary>
+    static string Printed(string output, string command)
+    {
+        var lines = output.Replace("\r", "").Split('\n');
+        return string.Join(",", Enumerable.Range(1, lines.Length - 1).Where(i => lines[i - 1].StartsWith("> " + command)).Select(i => lines[i]));
+    }
+
+    static string Float(string name) => "call Animator.GetFloat " + Animator.StringToHash(name);
+    static string Bool(string name) => "call Animator.GetBool " + Animator.StringToHash(name);
+
+    [Fact]
+    public void P1_WalkCrouchRunAndTheMovementTriggers()
+    {
+        var output = Room(Enter + "axis Move_Vertical -0.5;wait 3.6;" + Float("Speed") + ";" + Bool("SlideUnder") + ";action Player_Crouch;" + Float("Speed") +
+            ";wait 3;" + Bool("SlideUnder") + ";action Player_Crouch;wait 1.3;" + Bool("LedgeStop") + ";axis Move_Vertical -1;wait 0.4;" + Bool("LedgeStop") + ";wait 0.2;" + Float("Speed") + ";" + Bool("LedgeStop"));
+        // walking into the slide trigger, crouched, out of it, walking into the walk ledge, running past it, into the run ledge
+        Assert.Equal("1.5,True,1,False,True,False,4,True", Printed(output, "call Animator"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void P2_CamerasSwitchThirdFirstDrone_DroneButtonOnlyInDrone()
+    {
+        var output = Room(Enter + "call CamManager.get_CurrentMode;action Switch_Cam;call CamManager.get_CurrentMode;action Switch_Cam;call CamManager.get_CurrentMode;show;action Switch_Cam;call CamManager.get_CurrentMode;show");
+        Assert.Contains("(ShooterGameCamera)\n> action Switch_Cam\n> call CamManager.get_CurrentMode\nMain Camera (FirstPersonMouseLook)\n> action Switch_Cam\n> call CamManager.get_CurrentMode\nMain Camera (DroneCam)", output);
+        Assert.Contains("DroneRiseFall(Clone)", Start.After(output, "call CamManager.get_CurrentMode\nMain Camera (DroneCam)").Split("> action")[0]);
+        Assert.Contains("(ShooterGameCamera)", Start.After(output, "action Switch_Cam"));
+        Assert.DoesNotContain("DroneRiseFall(Clone)", Start.After(output, "action Switch_Cam"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void P3_LookAtTheArtworkShowsItsTipsAndTheHud_UseOpensFullScreen()
+    {
+        var output = Room(AtArtwork + "call InteractablesSystem.get_CurrentlyLookedAtInteractable;show;action InteractSecond;wait 0.5;show");
+        Assert.Contains("Artwork (MultiMediaPanel)", output);
+        var shown = Start.After(output, "show");
+        foreach (var text in new[] { "Text \"Play\"", "Text \"FULLSCREEN\"", "Text \"ShowInfo\"", "InteractButton1(Clone)", "CamButton(Clone)", "CartButton(Clone)", "PcPrompts(Clone)" })
+            Assert.Contains(text, shown);
+        Assert.Contains("  ShowImage\n    image", Start.After(output, "action InteractSecond"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void P4_MediaStandPlaysOnEntering_VideoByUse_PanelOpensAndCloses()
+    {
+        var output = Room(AtMedia + "call AudioContent.get_IsPlaying;action Interact;wait 1;call VideoContent.get_IsPlaying;action InteractSecond;wait 1;show;action UI_InGamePause;wait 0.5;show;axis Move_Vertical -1;wait 2;call AudioContent.get_IsPlaying");
+        Assert.Contains("get_IsPlaying\nTrue\n> action Interact\n> wait 1\n> call VideoContent.get_IsPlaying\nTrue", output);
+        Assert.Contains("DisplayedText \"This hall shows the work of young painters.", output);
+        Assert.Contains("VideoPlayePanel", Start.After(output, "action InteractSecond").Split("> action")[1]);
+        Assert.DoesNotContain("VideoPlayePanel", Start.After(output, "action UI_InGamePause"));
+        Assert.EndsWith("False\n> quit\n", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void P6_ArtworkInfoShowsAndHidesWhenLookingAway()
+    {
+        var output = Room(AtArtwork + "action InteractThird;wait 0.5;show;axis Move_Vertical -1;wait 1;axis Move_Vertical 0;show");
+        Assert.Contains("title\n      Text \"Red study\"\n    date\n      Text \"2019\"\n    description\n      Text \"Oil on canvas\"\n    dimensions\n      Text \"60 x 40 cm\"", output);
+        Assert.DoesNotContain("Red study", Start.After(output, "axis Move_Vertical 0"));
+        Assert.DoesNotContain("Exception", output);
+    }
+}

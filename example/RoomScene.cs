@@ -65,7 +65,15 @@ public static partial class Scenes
         variantImage = Engine.Prefab("VariantImage", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); go.AddComponent<VariantImage>(); });
         checkoutItem = Engine.Prefab("CheckoutItem", go => go.AddComponent<CheckoutItem>());
         info3D = Engine.Prefab("InfoPanel3D", go => go.AddComponent<InfoPanel3D>());
-        multiInfo3D = Engine.Prefab("MultiInfoPanel3D", go => go.AddComponent<MultiInfoPanel>());
+        multiInfo3D = Engine.Prefab("MultiInfoPanel3D", go =>
+        {
+            var text = Make<TextMeshProUGUI>("DisplayedText", go.transform);
+            text.gameObject.AddComponent<Localize>();
+            go.AddComponent<AudioSource>();
+            go.AddComponent<Localize>();
+            go.AddComponent<MultiInfoPanel>().DisplayedText = text;
+            go.transform.localScale = Vector3.one * 0.01f; // a world-space canvas: 1 unit a metre / 100
+        });
         studio = Engine.Prefab("InspectionStudio", go => go.AddComponent<InspectionStudio>());
         categoryButton = Engine.Prefab("CategoryButton", go => go.AddComponent<CategoryButton>()).GetComponent<CategoryButton>();
         buildSlot = Engine.Prefab("BuildSlot", go => go.AddComponent<BuildSlot>()).GetComponent<BuildSlot>();
@@ -145,6 +153,7 @@ public static partial class Scenes
         cam.gameObject.AddComponent<ShooterGameCamera>();
         cam.gameObject.AddComponent<FirstPersonMouseLook>();
         cam.gameObject.AddComponent<DroneCam>();
+        cam.gameObject.AddComponent<LookAtTarget>();
         cam.gameObject.AddComponent<CamManager>();
         var interactables = cam.gameObject.AddComponent<InteractablesSystem>();
         Set(interactables, "normalHitLayers", (LayerMask)~(1 << 9));
@@ -205,6 +214,13 @@ public static partial class Scenes
         multi.PanelTitleTerm = "About";
         multi.sentences = new List<Sentence> { new Sentence { sentenceTextTerm = "The hall opened in 2019." }, new Sentence { sentenceTextTerm = "It shows young painters." } };
         Set(multi, "multiInfo3DPrefab", multiInfo3D);
+        // The scene leaves the image and the 3D item empty (a missing reference, which the engine does not fill).
+        var none = Blank("none");
+        UnityEngine.Object.DestroyImmediate(none);
+        Set(multi, "InspectableImage", none);
+        var noItem = Make("none");
+        UnityEngine.Object.DestroyImmediate(noItem);
+        Set(multi, "inspectableItem", noItem);
 
         // A guide that answers questions, a door to the gallery hotspot, and the movement triggers.
         var guide = Thing<Questionable>("Guide", new Vector3(-5, 1, -4), 90, 3.2f);

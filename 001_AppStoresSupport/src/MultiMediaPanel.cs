@@ -112,6 +112,8 @@ public class MultiMediaPanel : Interactable
 
     public override void FirstInteraction()
     {
+        base.FirstInteraction();
+
         // Opening the link and toggling play both happen on the same interaction.
         if (!StringUtilities.IsNullOrEmpty(UrlToOpenOnInteraction))
         {

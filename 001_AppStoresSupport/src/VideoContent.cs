@@ -221,7 +221,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
 
     //Interaction
     public void InitializeInteractions() {
-        playInteraction = new Interaction(GetPlayInteractionTip, GetPlayInteractionSprite, FirstInteraction, InteractCheck);
+        playInteraction = new Interaction(GetPlayInteractionTip, GetPlayInteractionSprite, () => { }, InteractCheck); // the panel toggles play
         fullscreenInteraction = new Interaction(GetFullscreenTip, InteractionIconName.Default, SecondInteraction, InteractCheck);
         muteInteraction = new Interaction(GetMuteTip, InteractionIconName.Default, Mute, InteractCheck);
     }

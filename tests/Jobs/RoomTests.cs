@@ -68,11 +68,36 @@ public class RoomTests
     }
 
     [Fact]
+    public void P5_InfoHotspotsShowOnToggle_PagedPanelOpensPagesAndCloses()
+    {
+        var output = Room(Enter + "action Switch_Cam;axis Move_Horizontal -0.5;wait 6.9;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 1.5;axis Move_Vertical 0;wait 1;show;" +
+            "action ToggleInfoView;wait 0.5;action Interact;wait 1.5;show;action UI_MultiInfo_Next;wait 0.5;show;action UI_Cancel;wait 1.5;call CamManager.get_CurrentMode;show");
+        Assert.DoesNotContain("InfoHotspot", output.Split("> action ToggleInfoView")[0]);
+        Assert.Contains("DisplayedText \"The hall opened in 2019.\"\n  pageNumberArea \"1/2\"\n  nextButton", Start.After(output, "action Interact"));
+        Assert.Contains("DisplayedText \"It shows young painters.\"\n  pageNumberArea \"2/2\"\n  backButton", Start.After(output, "action UI_MultiInfo_Next"));
+        Assert.Contains("Main Camera (FirstPersonMouseLook)", Start.After(output, "action UI_Cancel"));
+        Assert.DoesNotContain("MultiInfoPanel3D", Start.After(output, "action UI_Cancel"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
     public void P6_ArtworkInfoShowsAndHidesWhenLookingAway()
     {
         var output = Room(AtArtwork + "action InteractThird;wait 0.5;show;axis Move_Vertical -1;wait 1;axis Move_Vertical 0;show");
         Assert.Contains("title\n      Text \"Red study\"\n    date\n      Text \"2019\"\n    description\n      Text \"Oil on canvas\"\n    dimensions\n      Text \"60 x 40 cm\"", output);
         Assert.DoesNotContain("Red study", Start.After(output, "axis Move_Vertical 0"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void P7_NavigationPanelTeleportsThePlayer()
+    {
+        var output = Room(Enter + "wait 1;call InteractablesSystem.get_CurrentlyLookedAtInteractable;action OpenNavigationTab;wait 0.5;show;click NavPanelButton[1];wait 2;show;call InteractablesSystem.get_CurrentlyLookedAtInteractable");
+        Assert.Contains("NavButton(Clone)\n        Text \"Entrance\"\n      NavButton(Clone)\n        Text \"Gallery\"\n      NavButton(Clone)\n        Text \"Large hall\"", output);
+        Assert.DoesNotContain("MediaStand (MultiMediaPanel)", output.Split("> click")[0]);
+        Assert.DoesNotContain("NavigationPanel", Start.After(output, "click NavPanelButton[1]"));
+        // The third-person camera behind the player at the gallery hotspot now faces the media stand.
+        Assert.Contains("MediaStand (MultiMediaPanel)", Start.After(output, "click NavPanelButton[1]"));
         Assert.DoesNotContain("Exception", output);
     }
 }

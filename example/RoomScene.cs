@@ -49,7 +49,15 @@ public static partial class Scenes
         variantImage = Engine.Prefab("VariantImage", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); go.AddComponent<VariantImage>(); });
         checkoutItem = Engine.Prefab("CheckoutItem", go => go.AddComponent<CheckoutItem>());
         info3D = Engine.Prefab("InfoPanel3D", go => go.AddComponent<InfoPanel3D>());
-        multiInfo3D = Engine.Prefab("MultiInfoPanel3D", go => go.AddComponent<MultiInfoPanel>());
+        multiInfo3D = Engine.Prefab("MultiInfoPanel3D", go =>
+        {
+            var text = Make<TextMeshProUGUI>("DisplayedText", go.transform);
+            text.gameObject.AddComponent<Localize>();
+            go.AddComponent<AudioSource>();
+            go.AddComponent<Localize>();
+            go.AddComponent<MultiInfoPanel>().DisplayedText = text;
+            go.transform.localScale = Vector3.one * 0.01f; // a world-space canvas: 1 unit a metre / 100
+        });
         studio = Engine.Prefab("InspectionStudio", go => go.AddComponent<InspectionStudio>());
         var product = new Shopify.Unity.Product { Id = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("gid://shopify/Product/1001")), Title = "Print of the red study", DescriptionHtml = "<p>A <b>signed</b> print.</p>", Vendor = "Gallery", ProductType = "Print" };
         product.Images.Add(new Shopify.Unity.Image(FileUrl("artwork1.png")));
@@ -100,6 +108,7 @@ public static partial class Scenes
         cam.gameObject.AddComponent<ShooterGameCamera>();
         cam.gameObject.AddComponent<FirstPersonMouseLook>();
         cam.gameObject.AddComponent<DroneCam>();
+        cam.gameObject.AddComponent<LookAtTarget>();
         cam.gameObject.AddComponent<CamManager>();
         var interactables = cam.gameObject.AddComponent<InteractablesSystem>();
         Set(interactables, "normalHitLayers", (LayerMask)~(1 << 9));
@@ -139,6 +148,7 @@ public static partial class Scenes
         var video = media.gameObject.AddComponent<VideoContent>();
         video.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
         Set(video, "_renderer", screen);
+        Set(video, "mediaPlayer", media.gameObject.AddComponent<UniversalMediaPlayer>());
         Set(video, "videoUrl", new Uri(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "intro.mp4")).AbsoluteUri);
         var text = media.gameObject.AddComponent<InfoPanelContent>();
         text.controlOptions = play;
@@ -159,6 +169,13 @@ public static partial class Scenes
         multi.PanelTitleTerm = "About";
         multi.sentences = new List<Sentence> { new Sentence { sentenceTextTerm = "The hall opened in 2019." }, new Sentence { sentenceTextTerm = "It shows young painters." } };
         Set(multi, "multiInfo3DPrefab", multiInfo3D);
+        // The scene leaves the image and the 3D item empty (a missing reference, which the engine does not fill).
+        var none = Blank("none");
+        UnityEngine.Object.DestroyImmediate(none);
+        Set(multi, "InspectableImage", none);
+        var noItem = Make("none");
+        UnityEngine.Object.DestroyImmediate(noItem);
+        Set(multi, "inspectableItem", noItem);
 
         // A guide that answers questions, a door to the gallery hotspot, and the movement triggers.
         var guide = Thing<Questionable>("Guide", new Vector3(-5, 1, -4), 90, 3.2f);
@@ -182,6 +199,33 @@ public static partial class Scenes
         return panel;
     }
 
+    static GameObject Labelled<T>(string name, string label = null) where T : Component => Engine.Prefab(name, go =>
+    {
+        go.AddComponent<Image>();
+        go.AddComponent<T>();
+        if (label != null) Make<Text>("Text", go.transform).text = label;
+    });
+
+    /// <summary>The touch HUD: the top buttons, the buttons that mobiles show (on PC when the settings
+    /// allow) and the PC prompts.</summary>
+    static void TouchControls(Transform hud)
+    {
+        var builder = Make<TouchControllerBuilder>("TouchControls", hud);
+        foreach (var (field, label) in new[] { ("InfoButtonPrefab", "Info"), ("BuildButtonPrefab", "Build"), ("MaterialButtonPrefab", "Materials"), ("BrowseButtonPrefab", "Browse"),
+            ("CartButtonPrefab", "Cart"), ("NavigationButtonPrefab", "Navigate"), ("CamButtonPrefab", "Camera"), ("ChatButtonPrefab", "Chat") })
+            Set(builder, field, Labelled<Button>(field.Replace("Prefab", ""), label));
+        var interact = Engine.Prefab("InteractButton1", go =>
+        {
+            go.AddComponent<Image>();
+            var label = Make<Text>("Text", go.transform).gameObject.AddComponent<Localize>();
+            var button = go.AddComponent<MobileInteractButton>();
+            Set(button, "InteractionNumber", 1);
+            Set(button, "term", label);
+        });
+        Set(builder, "MobileOnlyButtons", new List<GameObject> { interact, Labelled<DroneRiseFallButton>("DroneRiseFall", "Rise"), Labelled<DisableMobileTextChatButton>("TextChatButton", "Chat") });
+        Set(Make<UiBuilder>("Prompts", hud), "PcPromptsPrefab", Engine.Prefab("PcPrompts", go => Make<Text>("Text", go.transform).text = "E: use"));
+    }
+
     /// <summary>The in-game UIManager canvas (the code finds it as "MainMenu") with the in-game panels.</summary>
     static void InGameCanvas(string scene)
     {
@@ -203,6 +247,7 @@ public static partial class Scenes
         var crosshair = hud.gameObject.AddComponent<CrosshairManager>();
         Set(crosshair, "walkingCross", Make<Image>("WalkingCross", hud.transform).gameObject.AddComponent<SpriteSwitcherCross>());
         Set(crosshair, "droneCross", Make<Image>("DroneCross", hud.transform).gameObject.AddComponent<SpriteSwitcherCross>());
+        TouchControls(hud.transform);
         var nav = Panel<NavigationPanel>(t, UI_Panels.NavigationPanel);
         Set(nav, "buttonPrefab", navButton);
         Set(nav, "panels", new List<NavScreen> { new NavScreen { screenName = "Main", sceneName = scene, buttons = new List<NavPanelButtonProperties> {
@@ -218,7 +263,13 @@ public static partial class Scenes
         Set(Panel<ChatUiPanel>(t, UI_Panels.ChatWindow), "_textLogPrefab", textLog);
         Set(Panel<ControlledInspectionPanel>(t, UI_Panels.InspectionPanel), "blackBoxPrefab", studio);
         Panel<PlusSubscriptionPanel>(t, UI_Panels.PlusSubscribeDialogPanel);
-        Make<InteractableInfoPanel>("ImageDescriptionPanel", t);
+        var infoPanel = Make<InteractableInfoPanel>("ImageDescriptionPanel", t);
+        foreach (var part in new[] { "_title", "_date", "_description", "_dimensions" })
+        {
+            var row = Make(part.Substring(1), infoPanel.transform, false);
+            Set(infoPanel, part + "Go", row);
+            Set(infoPanel, part + "Text", Make<TextMeshProUGUI>("Text", row.transform));
+        }
         canvas.AddComponent<UIManager>();
     }
 }

@@ -132,7 +132,6 @@ public class MultiMediaPanel : Interactable
     }
 
     public override void SecondInteraction() {
-        base.SecondInteraction();
         foreach (PanelContent content in PlayedByInteracting) {
             // Only contents that are IInteractable and provide a second interaction are invoked.
             if (content is IInteractable && ((IInteractable)content).GetInteraction2 != null) {

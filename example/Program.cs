@@ -14,6 +14,7 @@
 //          --db <file> names the database's JSON file, --data <dir> the folder of PlayerPrefs and files.
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -35,6 +36,8 @@ public static class Program
                 case "--data": Application.persistentDataPath = value; break;
             }
         }
+        // Uploads are kept beside the other files of the run (the folder's name is what the game looks for).
+        Firebase.Storage.FirebaseStorage.StorageFolder = Path.Combine(Application.persistentDataPath, "firebasestorage");
         Scenes.Register();
         Engine.Start(Engine.Scenes[0]);
         Engine.Frame();

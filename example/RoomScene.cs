@@ -113,7 +113,7 @@ public static partial class Scenes
         var interactables = cam.gameObject.AddComponent<InteractablesSystem>();
         Set(interactables, "normalHitLayers", (LayerMask)~(1 << 9));
         Set(interactables, "materialEditingHitLayers", (LayerMask)~(1 << 9));
-        Set(interactables, "minimumRangeToUseInteractables", 4f);
+        Set(interactables, "minimumRangeToUseInteractables", 6f);
 
         Make<RoomManager>("RoomManager");
         Make<ImageContentLoader>("ImageContentLoader");

@@ -5,8 +5,8 @@ using Xunit;
 /// <summary>B1-B6: the author builds in their room, edits, uploads, applies materials, saves and loads it back.</summary>
 public class BuildTests
 {
-    // The author enters their room from My rooms; the third-person camera reaches 5 m, so the range is widened.
-    const string Enter = "call LanguageSelectionScene.SelectLanguage;wait 4;call UIManager.OpenPanel MyRoomsPanel;wait 1;call MyRoomStrip.BuildClicked;wait 6;set InteractablesSystem.minimumRangeToUseInteractables 6;";
+    // The author enters their room from My rooms.
+    const string Enter = "call LanguageSelectionScene.SelectLanguage;wait 4;call UIManager.OpenPanel MyRoomsPanel;wait 1;call MyRoomStrip.BuildClicked;wait 6;";
     // A frame from the catalogue, placed on the floor ahead, then placing stops.
     const string PlaceFrame = "action OpenBuildMode;wait 0.5;click BuildSlot[0];wait 0.2;axis Vertical_Mouse -1;wait 2;axis Vertical_Mouse 0;action ConfirmBuildPlacement;wait 0.2;action CancelBuildPlacement;wait 0.5;";
 

@@ -38,7 +38,7 @@ public class EntityMultiStringFieldGroup : EntityFieldGroup
     private void AddRow(int index)
     {
         TMP_InputField row = Instantiate(_stringRowPrefab, _rowsRoot);
-        UploadButton uploadButton = row.GetComponentInChildren<UploadButton>();
+        UploadButton uploadButton = row.GetComponentInChildren<UploadButton>(true);
         if (uploadButton)
         {
             uploadButton.SetLoadingPanel(_panel.LoadingPanel);

@@ -105,10 +105,10 @@ public class UploadButton : MonoBehaviour
                     Singleton<FileUploader>.Instance.Delete(MEDIA_TYPE.IMAGE, oldUrl);
                 }
                 urlField.text = url;
-                if (loadingPanel)
-                {
-                    loadingPanel.SetActive(false);
-                }
+            }
+            if (loadingPanel)
+            {
+                loadingPanel.SetActive(false);
             }
         });
     }
@@ -152,10 +152,10 @@ public class UploadButton : MonoBehaviour
                     Singleton<FileUploader>.Instance.Delete(MEDIA_TYPE.VIDEO, oldUrl);
                 }
                 urlField.text = url;
-                if (loadingPanel)
-                {
-                    loadingPanel.SetActive(false);
-                }
+            }
+            if (loadingPanel)
+            {
+                loadingPanel.SetActive(false);
             }
         });
     }

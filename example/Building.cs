@@ -69,6 +69,7 @@ public static partial class Scenes
             Set(entity, "_entityName", name);
             Set(entity, "_placementTags", new[] { "Floor", "Wall" });
             Set(entity, "_followPlaneNormal", true);
+            go.AddComponent<Interactable>(); // the visitor's slots (info, buy); EditableInfo and Buyable fill the first Interactable
             go.AddComponent<InteractableBuildable>();
             build(go);
         }).GetComponent<PlacedEntity>());
@@ -115,6 +116,9 @@ public static partial class Scenes
         Set(handler, "_categoryButtonPrefab", categoryButton);
         var slots = Make<TSlots>("Slots", panel.transform);
         Set(slots, "_slotPrefab", slot);
+        var scroller = Make<ScrollRect>("Scroll", panel.transform).gameObject.AddComponent<ScrollRectScroller>(); // the slots' list scrolls back to the top on a category change
+        scroller.handler = panel;
+        Set(slots, "_scroller", scroller);
         Set(panel, "_categoriesHandler", handler);
         Set(panel, "_slotHandler", slots);
     }

@@ -17,7 +17,13 @@ public class BuildTests
         return db;
     }
 
-    static string Run(string commands, string db, string data = null) => Start.Run(Enter + commands, data, "--db", db, "--user", "u1:me@example.org");
+    // A command that fails (e.g. a click whose handler throws) prints "error:".
+    static string Run(string commands, string db, string data = null)
+    {
+        var output = Start.Run(Enter + commands, data, "--db", db, "--user", "u1:me@example.org");
+        Assert.DoesNotContain("\nerror:", output);
+        return output;
+    }
 
     [Fact]
     public void B1_CatalogueByCategory_PremiumSlotOpensPlusDialog()
@@ -37,12 +43,13 @@ public class BuildTests
     [Fact]
     public void B2_PlaceMoveAndDeleteAnEntity()
     {
-        var output = Run(PlaceFrame + "show;call PlacedEntity.get_EntityBuilt;action FirstInteract;wait 0.2;call PlayerManager.get_IsBuilding;action ConfirmBuildPlacement;wait 0.2;call PlayerManager.get_IsBuilding;wait 0.5;call InteractableBuildable.Delete;wait 0.3;show", Db());
+        var output = Run(PlaceFrame + "show;action FirstInteract;wait 0.2;call PlayerManager.get_IsBuilding;action ConfirmBuildPlacement;wait 0.2;call PlayerManager.get_IsBuilding;wait 0.5;show;action ThirdInteract;wait 0.3;show", Db());
         var placed = Start.After(output, "action CancelBuildPlacement");
         Assert.Contains("Frame(Clone)", placed.Substring(0, placed.IndexOf("> action FirstInteract")));
         Assert.Contains("True", Start.After(output, "action FirstInteract"));
         Assert.Contains("False", Start.After(output, "action ConfirmBuildPlacement"));
-        Assert.DoesNotContain("Frame(Clone)", Start.After(output, "call InteractableBuildable.Delete"));
+        Assert.Contains("ThirdTipField\n      Text \"Delete\"", Start.After(output, "call PlayerManager.get_IsBuilding"));
+        Assert.DoesNotContain("Frame(Clone)", Start.After(output, "action ThirdInteract"));
         Assert.DoesNotContain("Exception", output);
     }
 
@@ -73,11 +80,16 @@ public class BuildTests
     }
 
     [Fact]
-    public void B5_UploadAnImageIntoAnImageUrl()
+    public void B5_UploadAnImageIntoAnImageUrl_AFailedUploadTakesTheLoadingPanelDown()
     {
-        var image = Path.Combine(Start.NewFolder(), "photo.png");
+        var folder = Start.NewFolder();
+        var image = Path.Combine(folder, "photo.png");
         File.WriteAllBytes(image, File.ReadAllBytes(Path.Combine(System.AppContext.BaseDirectory, "data", "artwork2.png")));
-        var output = Run(PlaceFrame + "action SecondInteract;wait 0.3;set NativeGallery.NextPath " + image + ";click UploadButton.button;wait 0.1;show;call GalleryOrCameraPanel.ChooseGallery;wait 1;show", Db());
+        // First the storage fails (its folder is a file), then it works.
+        const string upload = "set NativeGallery.NextPath {0};click UploadButton.button;wait 0.1;show;call GalleryOrCameraPanel.ChooseGallery;wait 1;show;";
+        var output = Run(PlaceFrame + "action SecondInteract;wait 0.3;set FirebaseStorage.StorageFolder " + image + ";" + string.Format(upload, image) + "set FirebaseStorage.StorageFolder " + folder + ";" + string.Format(upload, image), Db());
+        Assert.Contains("Upload failed", output);
+        Assert.DoesNotContain("\n    Loading\n", Start.After(output.Substring(0, output.LastIndexOf("> set FirebaseStorage")), "call GalleryOrCameraPanel.ChooseGallery"));
         Assert.Contains("GalleryOrCameraPanel\n    panel", Start.After(output, "click UploadButton.button"));
         var url = Regex.Match(Start.After(output, "call GalleryOrCameraPanel.ChooseGallery"), "Row\\(Clone\\) \"(file://[^\"]+\\.jpg)\"");
         Assert.True(url.Success);
@@ -90,10 +102,11 @@ public class BuildTests
     {
         var db = Db();
         var data = Start.NewFolder();
-        Run(PlaceFrame + "call UIManager.BackPressed;wait 0.3", db, data);
+        Run(PlaceFrame + "action SecondInteract;wait 0.3;call SelectionFieldGroup.Select 1;wait 0.2;call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3", db, data);
         Assert.Contains("Frame", File.ReadAllText(db));
         var output = Run("show;call EditableImageFrame.get_FrameType", db, data);
         Assert.Contains("Frame(Clone)", Start.After(output, "show"));
+        Assert.Contains("get_FrameType\n1\n", output);
         Assert.DoesNotContain("Exception", output);
     }
 }

@@ -17,13 +17,8 @@ public class BuildTests
         return db;
     }
 
-    // A command that fails (e.g. a click whose handler throws) prints "error:".
     static string Run(string commands, string db, string data = null)
-    {
-        var output = Start.Run(Enter + commands, data, "--db", db, "--user", "u1:me@example.org");
-        Assert.DoesNotContain("\nerror:", output);
-        return output;
-    }
+        => Start.Run(Enter + commands, data, "--db", db, "--user", "u1:me@example.org");
 
     [Fact]
     public void B1_CatalogueByCategory_PremiumSlotOpensPlusDialog()

@@ -220,7 +220,7 @@ public class MenuTests
         Assert.Matches("\"reason\": \"Copyright\",\\s+\"roomID\": \"r1\"", File.ReadAllText(db));
     }
 
-    const string Host = "click SessionTypeMenuButton[1];call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call AvatarNextMenuButton.ShowNextPanelCheck;"
+    const string Host = "call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call AvatarNextMenuButton.ShowNextPanelCheck;"
         + "call UIManager.OpenPanel CreateSession;call CreateSessionPanel.CreateClicked;wait 0.2;click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 8;call BoltNetwork.get_isServer;";
 
     [Fact]

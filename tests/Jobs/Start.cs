@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 
 /// <summary>Runs the start (example/) as its own process: the commands go to its standard input and
-/// what it prints comes back.</summary>
+/// what it prints comes back. A command that fails prints "error:", which fails the test.</summary>
 static class Start
 {
     public static string Run(string commands, string data = null, params string[] options)
@@ -25,6 +25,7 @@ static class Start
         var errors = process.StandardError.ReadToEndAsync();
         var output = process.StandardOutput.ReadToEnd();
         if (!process.WaitForExit(120_000)) process.Kill();
+        Xunit.Assert.DoesNotContain("\nerror:", output);
         return output + errors.Result;
     }
 

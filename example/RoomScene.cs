@@ -45,7 +45,7 @@ public static partial class Scenes
 
         textLog = Engine.Prefab("TextLog", go => go.AddComponent<Text>());
         navButton = Engine.Prefab("NavButton", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); Set(go.AddComponent<NavPanelButton>(), "buttonText", Make<Text>("Text", go.transform)); });
-        questionButton = Engine.Prefab("QuestionButton", go => { go.AddComponent<Button>(); go.AddComponent<QuestionButton>(); });
+        questionButton = Engine.Prefab("QuestionButton", go => { go.AddComponent<Button>(); Set(go.AddComponent<QuestionButton>(), "questionTextLocalize", Localized<Text>("Text", go.transform)); });
         variantImage = Engine.Prefab("VariantImage", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); go.AddComponent<VariantImage>(); });
         checkoutItem = Engine.Prefab("CheckoutItem", go => go.AddComponent<CheckoutItem>());
         info3D = Engine.Prefab("InfoPanel3D", go => go.AddComponent<InfoPanel3D>());
@@ -183,8 +183,8 @@ public static partial class Scenes
         guide.gameObject.AddComponent<Localize>();
         Set(guide, "questions", new[]
         {
-            new Question { questionTextTerm = "Who painted these?", answers = new[] { new Sentence { sentenceTextTerm = "Students of the academy." } } },
-            new Question { questionTextTerm = "When does it close?", answers = new[] { new Sentence { sentenceTextTerm = "At six." }, new Sentence { sentenceTextTerm = "On Fridays at nine." } } },
+            new Question { questionTextTerm = "Who painted these?", answers = new[] { new Sentence { sentenceTextTerm = "Students of the academy.", sentenceDelayInSeconds = 2 } } },
+            new Question { questionTextTerm = "When does it close?", answers = new[] { new Sentence { sentenceTextTerm = "At six.", sentenceDelayInSeconds = 2 }, new Sentence { sentenceTextTerm = "On Fridays at nine.", sentenceDelayInSeconds = 2 } } },
         });
         Set(Thing<TeleportDoor>("Door", new Vector3(5, 1, -4), 270, 3.2f), "HotSpotToTeleport", "Gallery");
         Thing<SlideUnderTrigger>("SlideUnder", new Vector3(0, 0.9f, -3), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;
@@ -198,6 +198,8 @@ public static partial class Scenes
         panel.PanelType = type;
         return panel;
     }
+
+    static Localize Localized<T>(string name, Transform parent) where T : Component => Make<T>(name, parent).gameObject.AddComponent<Localize>();
 
     static GameObject Labelled<T>(string name, string label = null) where T : Component => Engine.Prefab(name, go =>
     {
@@ -217,7 +219,7 @@ public static partial class Scenes
         var interact = Engine.Prefab("InteractButton1", go =>
         {
             go.AddComponent<Image>();
-            var label = Make<Text>("Text", go.transform).gameObject.AddComponent<Localize>();
+            var label = Localized<Text>("Text", go.transform);
             var button = go.AddComponent<MobileInteractButton>();
             Set(button, "InteractionNumber", 1);
             Set(button, "term", label);
@@ -255,7 +257,9 @@ public static partial class Scenes
             new NavPanelButtonProperties { Title = "Gallery", Action = NavPanelButtonProperties.Actions.Teleport, TeleportHotspotName = "Gallery" },
             new NavPanelButtonProperties { Title = "Large hall", Action = NavPanelButtonProperties.Actions.SwitchScene, SceneToLoad = "Gallery_Hall_Large" } } } });
         Panel<ShowImagePanel>(t, UI_Panels.ShowImage);
-        Set(Panel<QuestionsPanel>(t, UI_Panels.QuestionsPanel), "questionButtonPrefab", questionButton);
+        var questions = Panel<QuestionsPanel>(t, UI_Panels.QuestionsPanel);
+        Set(questions, "questionButtonPrefab", questionButton);
+        Set(questions, "answerTextLocalize", Localized<Text>("Answer", questions.transform));
         Set(Panel<BuyPanel>(t, UI_Panels.BuyPanel), "variantImagePrefab", variantImage);
         Set(Panel<ShoppingCartPanel>(t, UI_Panels.ShoppingCartPanel), "checkoutItemPrefab", checkoutItem);
         BuildPanels(t);

@@ -24,7 +24,7 @@ public class QuestionsPanel : UiPanel
     void Update()
     {
         // Interact skips the rest of the current sentence rather than waiting out its timer.
-        if (IsInteractPressed()) GoToNextSentence();
+        if (IsInteractPressed() && currentlyAnsweredQuestion != null) GoToNextSentence();
     }
 
     public void Open(Questionable current, Question[] questions)
@@ -91,6 +91,7 @@ public class QuestionsPanel : UiPanel
         // Clears the answer text, re-enables the buttons and starts the next answer from its first
         // sentence.
         answerTextLocalize.SetTerm("EMPTY");
+        currentlyAnsweredQuestion = null;
         SetQuestionButtonsActivity(true);
         currentAnswerSentenceIndex = 0;
     }

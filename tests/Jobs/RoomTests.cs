@@ -11,6 +11,9 @@ public class RoomTests
     // First person, walked east and north into the media stand's trigger.
     const string AtMedia = Enter + "action Switch_Cam;axis Move_Horizontal 0.5;wait 6.9;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 1.5;axis Move_Vertical 0;wait 1;";
 
+    // Third person: the camera turned west by the mouse (8 x 11 degrees), walked south and west up to the guide.
+    const string AtGuide = Enter + "axis Horizontal_Mouse -8;axis Horizontal_Mouse 0;axis Move_Horizontal -0.5;wait 5.3;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;";
+
     static string Room(string commands, params string[] options) => Start.Run(commands, null, options);
     /// <summary>The lines printed after each command that starts so, joined with commas.</summary>
     static string Printed(string output, string command)
@@ -98,6 +101,20 @@ public class RoomTests
         Assert.DoesNotContain("NavigationPanel", Start.After(output, "click NavPanelButton[1]"));
         // The third-person camera behind the player at the gallery hotspot now faces the media stand.
         Assert.Contains("MediaStand (MultiMediaPanel)", Start.After(output, "click NavPanelButton[1]"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void P8_AskTheGuide_AnswerSentencesFollow_InteractSkips_ClosesAndAsksAgain()
+    {
+        // The first Interact opens the panel, the second (nothing asked yet) does nothing.
+        var output = Room(AtGuide + "action Interact;wait 0.5;action Interact;click QuestionButton[1];wait 0.5;show;wait 2;show;action Interact;show;action UI_InGamePause;wait 0.5;show;action Interact;wait 0.5;show");
+        var shown = output.Split("> show").Skip(1).ToArray();
+        Assert.Contains("Answer \"At six.\"", shown[0]);
+        Assert.Contains("Answer \"On Fridays at nine.\"", shown[1]);
+        Assert.Contains("Answer\n    questionsButtonsContainer", shown[2]);
+        Assert.DoesNotContain("QuestionsPanel", shown[3]);
+        Assert.Contains("Answer\n    questionsButtonsContainer\n      QuestionButton(Clone)\n        Text \"Who painted these?\"\n      QuestionButton(Clone)\n        Text \"When does it close?\"\n    firstSelectedUiElement", shown[4]);
         Assert.DoesNotContain("Exception", output);
     }
 }

@@ -59,7 +59,7 @@ public static partial class Scenes
             go.transform.localScale = Vector3.one * 0.01f; // a world-space canvas: 1 unit a metre / 100
         });
         studio = Engine.Prefab("InspectionStudio", go => go.AddComponent<InspectionStudio>());
-        var product = new Shopify.Unity.Product { Id = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("gid://shopify/Product/1001")), Title = "Print of the red study", DescriptionHtml = "<p>A <b>signed</b> print.</p>", Vendor = "Gallery", ProductType = "Print" };
+        var product = new Shopify.Unity.Product { Id = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("gid://shopify/Product/1001")), Title = "Print of the red study", DescriptionHtml = "<p style=\"text-align: center\">A <strong>signed</strong> print, <em>numbered</em>.</p>", Vendor = "Gallery", ProductType = "Print" };
         product.Images.Add(new Shopify.Unity.Image(FileUrl("artwork1.png")));
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v1", Title = "Small", Price = 20, Image = product.Images[0] });
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v2", Title = "Large", Price = 45, Image = product.Images[0] });
@@ -260,8 +260,25 @@ public static partial class Scenes
         var questions = Panel<QuestionsPanel>(t, UI_Panels.QuestionsPanel);
         Set(questions, "questionButtonPrefab", questionButton);
         Set(questions, "answerTextLocalize", Localized<Text>("Answer", questions.transform));
-        Set(Panel<BuyPanel>(t, UI_Panels.BuyPanel), "variantImagePrefab", variantImage);
-        Set(Panel<ShoppingCartPanel>(t, UI_Panels.ShoppingCartPanel), "checkoutItemPrefab", checkoutItem);
+        var buy = Panel<BuyPanel>(t, UI_Panels.BuyPanel);
+        Set(buy, "variantImagePrefab", variantImage);
+        var variants = Make<TMP_Dropdown>("variantsSelector", buy.transform);
+        variants.onValueChanged.AddListener(_ => buy.OnVariantsSelectorValueChanged());
+        Set(buy, "variantsSelector", variants);
+        var quantity = Make<TextMeshProUGUI>("Quantity", buy.transform).gameObject.AddComponent<QuantityValue>();
+        Set(buy, "quantityValue", quantity);
+        Make<Button>("More", buy.transform).onClick.AddListener(quantity.Increase);
+        Make<Button>("Less", buy.transform).onClick.AddListener(quantity.Decrease);
+        var add = Make<Button>("AddToCart", buy.transform);
+        Localized<Text>("Text", add.transform);
+        add.onClick.AddListener(buy.AddToCart);
+        add.onClick.AddListener(add.gameObject.AddComponent<AddToCartButton>().Interact);
+        Set(buy, "addToCartButton", add);
+        var cart = Panel<ShoppingCartPanel>(t, UI_Panels.ShoppingCartPanel);
+        Set(cart, "checkoutItemPrefab", checkoutItem);
+        var checkout = Make<Button>("Checkout", cart.transform);
+        checkout.onClick.AddListener(cart.Checkout);
+        Set(cart, "checkoutButton", checkout);
         BuildPanels(t);
         Panel<VideoPlayerPanel>(t, UI_Panels.VideoPlayePanel);
         Set(Panel<ChatUiPanel>(t, UI_Panels.ChatWindow), "_textLogPrefab", textLog);

@@ -86,11 +86,11 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
         print("buying...");
         if (IsCoverLoaded())
         {
-            // The panel gets the variant count up front, but variants are added later as their
+            // The panel gets the variant count up front, but variants are added on the first Buy as their
             // images download. Variants not for sale are skipped, so Variants can end up with
             // fewer entries than variantsNum.
             buyPanel.Open(buyableProduct, variantsNum);
-            LoadVariants();
+            if (buyableProduct.Variants.Count == 0) LoadVariants();
         }
     }
 

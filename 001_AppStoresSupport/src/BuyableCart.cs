@@ -22,10 +22,9 @@ public class BuyableCart : MonoBehaviour
         }
     }
 	/// <summary>
-	/// Null until ResetCart runs, which ShopifyInit.Init does on a shop domain change; Total and
-	/// Add need it set first.
+	/// Emptied by ResetCart, which ShopifyInit.Init runs on a shop domain change.
 	/// </summary>
-	public Dictionary<BuyableVariant, int> Cart { get; set; }
+	public Dictionary<BuyableVariant, int> Cart { get; set; } = new Dictionary<BuyableVariant, int> ();
 	/// <summary>
 	/// Sum of price times quantity, e.g. two of 12.50 and one of 5 gives 30. An empty cart gives 0.
 	/// </summary>
@@ -68,8 +67,6 @@ public class BuyableCart : MonoBehaviour
 	}
 	public void	ResetCart ()
 	{
-		if (shoppingCartPanel == null)
-			shoppingCartPanel = UIManager.Instance.GetPanel<ShoppingCartPanel> ();
 		Cart = new Dictionary<BuyableVariant, int> ();
 	}
 

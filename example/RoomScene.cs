@@ -39,6 +39,7 @@ public static partial class Scenes
                 go.AddComponent<BoltEntity>();
                 go.AddComponent<PlayerBehaviour>();
                 go.AddComponent<ChatEnabler>();
+                go.AddComponent<Dissonance.Integrations.PhotonBolt.Demo.Scripts.VoiceChatPlayerTracking>();
             }));
         Resources.Add("NameTag", Engine.Prefab("NameTag", go => Set(go.AddComponent<NameTag>(), "nametag", Make<TextMeshPro>("Name", go.transform))).GetComponent<NameTag>());
         MakeBuildPrefabs();
@@ -99,6 +100,7 @@ public static partial class Scenes
         gallery.Name = "Gallery";
         gallery.transform.position = new Vector3(5, 0, 5);
         Make<UserInfoManager>("UserInfoManager");
+        Make<Dissonance.DissonanceComms>("DissonanceSetup");
 
         var cam = Make<Camera>("Main Camera");
         cam.tag = "MainCamera";
@@ -281,7 +283,9 @@ public static partial class Scenes
         Set(cart, "checkoutButton", checkout);
         BuildPanels(t);
         Panel<VideoPlayerPanel>(t, UI_Panels.VideoPlayePanel);
-        Set(Panel<ChatUiPanel>(t, UI_Panels.ChatWindow), "_textLogPrefab", textLog);
+        var chat = Panel<ChatUiPanel>(t, UI_Panels.ChatWindow);
+        chat.gameObject.AddComponent<CanvasGroup>();
+        Set(chat, "_textLogPrefab", textLog);
         Set(Panel<ControlledInspectionPanel>(t, UI_Panels.InspectionPanel), "blackBoxPrefab", studio);
         Panel<PlusSubscriptionPanel>(t, UI_Panels.PlusSubscribeDialogPanel);
         var infoPanel = Make<InteractableInfoPanel>("ImageDescriptionPanel", t);

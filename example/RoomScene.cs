@@ -179,6 +179,15 @@ public static partial class Scenes
         UnityEngine.Object.DestroyImmediate(noItem);
         Set(multi, "inspectableItem", noItem);
 
+        // A small sculpture's hotspot, inspected in 3D.
+        var model = Thing<MultiMediaPanel>("ModelHotspot", new Vector3(0, 1, 2.5f)).gameObject.AddComponent<MultiInfoTrigger>();
+        model.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
+        model.PanelTitleTerm = "Bust";
+        model.sentences = new List<Sentence> { new Sentence { sentenceTextTerm = "Cast in bronze." }, new Sentence { sentenceTextTerm = "A gift of the city." } };
+        Set(model, "multiInfo3DPrefab", multiInfo3D);
+        Set(model, "inspectableItem", Engine.Prefab("Bust", go => go.AddComponent<MeshRenderer>()));
+        Set(model, "InspectableImage", none);
+
         // A guide that answers questions, a door to the gallery hotspot, and the movement triggers.
         var guide = Thing<Questionable>("Guide", new Vector3(-5, 1, -4), 90, 3.2f);
         guide.gameObject.AddComponent<AudioSource>();
@@ -286,7 +295,15 @@ public static partial class Scenes
         var chat = Panel<ChatUiPanel>(t, UI_Panels.ChatWindow);
         chat.gameObject.AddComponent<CanvasGroup>();
         Set(chat, "_textLogPrefab", textLog);
-        Set(Panel<ControlledInspectionPanel>(t, UI_Panels.InspectionPanel), "blackBoxPrefab", studio);
+        var inspection = Panel<ControlledInspectionPanel>(t, UI_Panels.InspectionPanel);
+        Set(inspection, "blackBoxPrefab", studio);
+        var pages = Make("InfoPanel", inspection.transform);
+        pages.AddComponent<AudioSource>();
+        pages.AddComponent<Localize>();
+        var pagesPanel = pages.AddComponent<InspectionInfoPanel>();
+        Set(pagesPanel, "DisplayedTitle", Localized<TextMeshProUGUI>("DisplayedTitle", pages.transform).GetComponent<TextMeshProUGUI>());
+        Set(pagesPanel, "DisplayedText", Localized<TextMeshProUGUI>("DisplayedText", pages.transform).GetComponent<TextMeshProUGUI>());
+        Set(inspection, "infoPanel", pagesPanel);
         Panel<PlusSubscriptionPanel>(t, UI_Panels.PlusSubscribeDialogPanel);
         var infoPanel = Make<InteractableInfoPanel>("ImageDescriptionPanel", t);
         foreach (var part in new[] { "_title", "_date", "_description", "_dimensions" })

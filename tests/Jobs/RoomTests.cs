@@ -84,6 +84,19 @@ public class RoomTests
     }
 
     [Fact]
+    public void P5_ModelHotspotInspectsItsItemIn3D_PagesAndCloses()
+    {
+        var output = Room(Enter + "action ToggleInfoView;wait 0.5;action Interact;wait 1;show;action NextPageButton;wait 0.5;show;action Cancel;wait 1;show");
+        var shown = output.Split("> show").Skip(1).ToArray();
+        Assert.Contains("InspectionPanel\n    InfoPanel\n      DisplayedTitle \"Bust\"\n      DisplayedText \"Cast in bronze.\"\n      pageNumberArea \"1/2\"\n      nextButton\n    renderArea", shown[0]);
+        Assert.Contains("inspectedPosition\n    Bust(Clone)", shown[0]);
+        Assert.Contains("DisplayedText \"A gift of the city.\"\n      pageNumberArea \"2/2\"\n      backButton", shown[1]);
+        Assert.DoesNotContain("InspectionPanel", shown[2]);
+        Assert.DoesNotContain("Bust(Clone)", shown[2]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
     public void P6_ArtworkInfoShowsAndHidesWhenLookingAway()
     {
         var output = Room(AtArtwork + "action InteractThird;wait 0.5;show;axis Move_Vertical -1;wait 1;axis Move_Vertical 0;show");

@@ -39,13 +39,14 @@ public static partial class Scenes
                 go.AddComponent<BoltEntity>();
                 go.AddComponent<PlayerBehaviour>();
                 go.AddComponent<ChatEnabler>();
+                go.AddComponent<Dissonance.Integrations.PhotonBolt.Demo.Scripts.VoiceChatPlayerTracking>();
             }));
         Resources.Add("NameTag", Engine.Prefab("NameTag", go => Set(go.AddComponent<NameTag>(), "nametag", Make<TextMeshPro>("Name", go.transform))).GetComponent<NameTag>());
         MakeBuildPrefabs();
 
         textLog = Engine.Prefab("TextLog", go => go.AddComponent<Text>());
         navButton = Engine.Prefab("NavButton", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); Set(go.AddComponent<NavPanelButton>(), "buttonText", Make<Text>("Text", go.transform)); });
-        questionButton = Engine.Prefab("QuestionButton", go => { go.AddComponent<Button>(); go.AddComponent<QuestionButton>(); });
+        questionButton = Engine.Prefab("QuestionButton", go => { go.AddComponent<Button>(); Set(go.AddComponent<QuestionButton>(), "questionTextLocalize", Localized<Text>("Text", go.transform)); });
         variantImage = Engine.Prefab("VariantImage", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); go.AddComponent<VariantImage>(); });
         checkoutItem = Engine.Prefab("CheckoutItem", go => go.AddComponent<CheckoutItem>());
         info3D = Engine.Prefab("InfoPanel3D", go => go.AddComponent<InfoPanel3D>());
@@ -59,7 +60,7 @@ public static partial class Scenes
             go.transform.localScale = Vector3.one * 0.01f; // a world-space canvas: 1 unit a metre / 100
         });
         studio = Engine.Prefab("InspectionStudio", go => go.AddComponent<InspectionStudio>());
-        var product = new Shopify.Unity.Product { Id = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("gid://shopify/Product/1001")), Title = "Print of the red study", DescriptionHtml = "<p>A <b>signed</b> print.</p>", Vendor = "Gallery", ProductType = "Print" };
+        var product = new Shopify.Unity.Product { Id = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("gid://shopify/Product/1001")), Title = "Print of the red study", DescriptionHtml = "<p style=\"text-align: center\">A <strong>signed</strong> print, <em>numbered</em>.</p>", Vendor = "Gallery", ProductType = "Print" };
         product.Images.Add(new Shopify.Unity.Image(FileUrl("artwork1.png")));
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v1", Title = "Small", Price = 20, Image = product.Images[0] });
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v2", Title = "Large", Price = 45, Image = product.Images[0] });
@@ -99,6 +100,7 @@ public static partial class Scenes
         gallery.Name = "Gallery";
         gallery.transform.position = new Vector3(5, 0, 5);
         Make<UserInfoManager>("UserInfoManager");
+        Make<Dissonance.DissonanceComms>("DissonanceSetup");
 
         var cam = Make<Camera>("Main Camera");
         cam.tag = "MainCamera";
@@ -177,14 +179,23 @@ public static partial class Scenes
         UnityEngine.Object.DestroyImmediate(noItem);
         Set(multi, "inspectableItem", noItem);
 
+        // A small sculpture's hotspot, inspected in 3D.
+        var model = Thing<MultiMediaPanel>("ModelHotspot", new Vector3(0, 1, 2.5f)).gameObject.AddComponent<MultiInfoTrigger>();
+        model.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
+        model.PanelTitleTerm = "Bust";
+        model.sentences = new List<Sentence> { new Sentence { sentenceTextTerm = "Cast in bronze." }, new Sentence { sentenceTextTerm = "A gift of the city." } };
+        Set(model, "multiInfo3DPrefab", multiInfo3D);
+        Set(model, "inspectableItem", Engine.Prefab("Bust", go => go.AddComponent<MeshRenderer>()));
+        Set(model, "InspectableImage", none);
+
         // A guide that answers questions, a door to the gallery hotspot, and the movement triggers.
         var guide = Thing<Questionable>("Guide", new Vector3(-5, 1, -4), 90, 3.2f);
         guide.gameObject.AddComponent<AudioSource>();
         guide.gameObject.AddComponent<Localize>();
         Set(guide, "questions", new[]
         {
-            new Question { questionTextTerm = "Who painted these?", answers = new[] { new Sentence { sentenceTextTerm = "Students of the academy." } } },
-            new Question { questionTextTerm = "When does it close?", answers = new[] { new Sentence { sentenceTextTerm = "At six." }, new Sentence { sentenceTextTerm = "On Fridays at nine." } } },
+            new Question { questionTextTerm = "Who painted these?", answers = new[] { new Sentence { sentenceTextTerm = "Students of the academy.", sentenceDelayInSeconds = 2 } } },
+            new Question { questionTextTerm = "When does it close?", answers = new[] { new Sentence { sentenceTextTerm = "At six.", sentenceDelayInSeconds = 2 }, new Sentence { sentenceTextTerm = "On Fridays at nine.", sentenceDelayInSeconds = 2 } } },
         });
         Set(Thing<TeleportDoor>("Door", new Vector3(5, 1, -4), 270, 3.2f), "HotSpotToTeleport", "Gallery");
         Thing<SlideUnderTrigger>("SlideUnder", new Vector3(0, 0.9f, -3), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;
@@ -198,6 +209,8 @@ public static partial class Scenes
         panel.PanelType = type;
         return panel;
     }
+
+    static Localize Localized<T>(string name, Transform parent) where T : Component => Make<T>(name, parent).gameObject.AddComponent<Localize>();
 
     static GameObject Labelled<T>(string name, string label = null) where T : Component => Engine.Prefab(name, go =>
     {
@@ -217,7 +230,7 @@ public static partial class Scenes
         var interact = Engine.Prefab("InteractButton1", go =>
         {
             go.AddComponent<Image>();
-            var label = Make<Text>("Text", go.transform).gameObject.AddComponent<Localize>();
+            var label = Localized<Text>("Text", go.transform);
             var button = go.AddComponent<MobileInteractButton>();
             Set(button, "InteractionNumber", 1);
             Set(button, "term", label);
@@ -255,13 +268,42 @@ public static partial class Scenes
             new NavPanelButtonProperties { Title = "Gallery", Action = NavPanelButtonProperties.Actions.Teleport, TeleportHotspotName = "Gallery" },
             new NavPanelButtonProperties { Title = "Large hall", Action = NavPanelButtonProperties.Actions.SwitchScene, SceneToLoad = "Gallery_Hall_Large" } } } });
         Panel<ShowImagePanel>(t, UI_Panels.ShowImage);
-        Set(Panel<QuestionsPanel>(t, UI_Panels.QuestionsPanel), "questionButtonPrefab", questionButton);
-        Set(Panel<BuyPanel>(t, UI_Panels.BuyPanel), "variantImagePrefab", variantImage);
-        Set(Panel<ShoppingCartPanel>(t, UI_Panels.ShoppingCartPanel), "checkoutItemPrefab", checkoutItem);
+        var questions = Panel<QuestionsPanel>(t, UI_Panels.QuestionsPanel);
+        Set(questions, "questionButtonPrefab", questionButton);
+        Set(questions, "answerTextLocalize", Localized<Text>("Answer", questions.transform));
+        var buy = Panel<BuyPanel>(t, UI_Panels.BuyPanel);
+        Set(buy, "variantImagePrefab", variantImage);
+        var variants = Make<TMP_Dropdown>("variantsSelector", buy.transform);
+        variants.onValueChanged.AddListener(_ => buy.OnVariantsSelectorValueChanged());
+        Set(buy, "variantsSelector", variants);
+        var quantity = Make<TextMeshProUGUI>("Quantity", buy.transform).gameObject.AddComponent<QuantityValue>();
+        Set(buy, "quantityValue", quantity);
+        Make<Button>("More", buy.transform).onClick.AddListener(quantity.Increase);
+        Make<Button>("Less", buy.transform).onClick.AddListener(quantity.Decrease);
+        var add = Make<Button>("AddToCart", buy.transform);
+        Localized<Text>("Text", add.transform);
+        add.onClick.AddListener(buy.AddToCart);
+        add.onClick.AddListener(add.gameObject.AddComponent<AddToCartButton>().Interact);
+        Set(buy, "addToCartButton", add);
+        var cart = Panel<ShoppingCartPanel>(t, UI_Panels.ShoppingCartPanel);
+        Set(cart, "checkoutItemPrefab", checkoutItem);
+        var checkout = Make<Button>("Checkout", cart.transform);
+        checkout.onClick.AddListener(cart.Checkout);
+        Set(cart, "checkoutButton", checkout);
         BuildPanels(t);
         Panel<VideoPlayerPanel>(t, UI_Panels.VideoPlayePanel);
-        Set(Panel<ChatUiPanel>(t, UI_Panels.ChatWindow), "_textLogPrefab", textLog);
-        Set(Panel<ControlledInspectionPanel>(t, UI_Panels.InspectionPanel), "blackBoxPrefab", studio);
+        var chat = Panel<ChatUiPanel>(t, UI_Panels.ChatWindow);
+        chat.gameObject.AddComponent<CanvasGroup>();
+        Set(chat, "_textLogPrefab", textLog);
+        var inspection = Panel<ControlledInspectionPanel>(t, UI_Panels.InspectionPanel);
+        Set(inspection, "blackBoxPrefab", studio);
+        var pages = Make("InfoPanel", inspection.transform);
+        pages.AddComponent<AudioSource>();
+        pages.AddComponent<Localize>();
+        var pagesPanel = pages.AddComponent<InspectionInfoPanel>();
+        Set(pagesPanel, "DisplayedTitle", Localized<TextMeshProUGUI>("DisplayedTitle", pages.transform).GetComponent<TextMeshProUGUI>());
+        Set(pagesPanel, "DisplayedText", Localized<TextMeshProUGUI>("DisplayedText", pages.transform).GetComponent<TextMeshProUGUI>());
+        Set(inspection, "infoPanel", pagesPanel);
         Panel<PlusSubscriptionPanel>(t, UI_Panels.PlusSubscribeDialogPanel);
         var infoPanel = Make<InteractableInfoPanel>("ImageDescriptionPanel", t);
         foreach (var part in new[] { "_title", "_date", "_description", "_dimensions" })

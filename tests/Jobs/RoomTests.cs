@@ -11,6 +11,9 @@ public class RoomTests
     // First person, walked east and north into the media stand's trigger.
     const string AtMedia = Enter + "action Switch_Cam;axis Move_Horizontal 0.5;wait 6.9;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 1.5;axis Move_Vertical 0;wait 1;";
 
+    // Third person: the camera turned west by the mouse (8 s at 11 degrees a second), walked south and west up to the guide.
+    const string AtGuide = Enter + "axis Horizontal_Mouse -1;wait 8;axis Horizontal_Mouse 0;axis Move_Horizontal -0.5;wait 5.3;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;";
+
     static string Room(string commands, params string[] options) => Start.Run(commands, null, options);
     /// <summary>The lines printed after each command that starts so, joined with commas.</summary>
     static string Printed(string output, string command)
@@ -81,6 +84,19 @@ public class RoomTests
     }
 
     [Fact]
+    public void P5_ModelHotspotInspectsItsItemIn3D_PagesAndCloses()
+    {
+        var output = Room(Enter + "action ToggleInfoView;wait 0.5;action Interact;wait 1;show;action NextPageButton;wait 0.5;show;action Cancel;wait 1;show");
+        var shown = output.Split("> show").Skip(1).ToArray();
+        Assert.Contains("InspectionPanel\n    InfoPanel\n      DisplayedTitle \"Bust\"\n      DisplayedText \"Cast in bronze.\"\n      pageNumberArea \"1/2\"\n      nextButton\n    renderArea", shown[0]);
+        Assert.Contains("inspectedPosition\n    Bust(Clone)", shown[0]);
+        Assert.Contains("DisplayedText \"A gift of the city.\"\n      pageNumberArea \"2/2\"\n      backButton", shown[1]);
+        Assert.DoesNotContain("InspectionPanel", shown[2]);
+        Assert.DoesNotContain("Bust(Clone)", shown[2]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
     public void P6_ArtworkInfoShowsAndHidesWhenLookingAway()
     {
         var output = Room(AtArtwork + "action InteractThird;wait 0.5;show;axis Move_Vertical -1;wait 1;axis Move_Vertical 0;show");
@@ -99,5 +115,79 @@ public class RoomTests
         // The third-person camera behind the player at the gallery hotspot now faces the media stand.
         Assert.Contains("MediaStand (MultiMediaPanel)", Start.After(output, "click NavPanelButton[1]"));
         Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void P8_AskTheGuide_AnswerSentencesFollow_InteractSkips_ClosesAndAsksAgain()
+    {
+        // The first Interact opens the panel, the second (nothing asked yet) does nothing.
+        var output = Room(AtGuide + "action Interact;wait 0.5;action Interact;click QuestionButton[1];wait 0.5;show;wait 2;show;action Interact;show;action UI_InGamePause;wait 0.5;show;action Interact;wait 0.5;show");
+        var shown = output.Split("> show").Skip(1).ToArray();
+        Assert.Contains("Answer \"At six.\"", shown[0]);
+        Assert.Contains("Answer \"On Fridays at nine.\"", shown[1]);
+        Assert.Contains("Answer\n    questionsButtonsContainer", shown[2]);
+        Assert.DoesNotContain("QuestionsPanel", shown[3]);
+        Assert.Contains("Answer\n    questionsButtonsContainer\n      QuestionButton(Clone)\n        Text \"Who painted these?\"\n      QuestionButton(Clone)\n        Text \"When does it close?\"\n    firstSelectedUiElement", shown[4]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void P9_BuyAPrintByVariantAndQuantity_CartTotals_CheckoutStaysUnpaid()
+    {
+        var data = Start.NewFolder();
+        var db = System.IO.Path.Combine(data, "db.json");
+        System.IO.File.WriteAllText(db, "{\"Rooms\":{\"r5\":{\"roomID\":\"r5\",\"theme\":\"0\",\"size\":\"0\",\"accessToken\":\"token5\",\"shopDomain\":\"gallery-shop.example.org\"}}}");
+        // Entered by the room's id; the camera turned west, walked up to the print; Buy, the large one, two of them.
+        var output = Start.Run("set LanguageSelectionScene.RoomID r5;call LanguageSelectionScene.SelectLanguage;wait 6;call NavigationManager.Teleport Entrance;" +
+            "axis Horizontal_Mouse -1;wait 8;axis Horizontal_Mouse 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;action InteractThird;wait 1;click VariantImage[1];call QuantityValue.Increase;click BuyPanel.addToCartButton;show;" +
+            "action UI_InGamePause;wait 0.5;action InteractThird;wait 1;call BuyPanel.IsVariantsLoaded;action UI_InGamePause;wait 0.5;action OpenShoppingCart;wait 0.5;show;click ShoppingCartPanel.checkoutButton;wait 0.5;call BuyableCart.get_Total", data, "--db", db);
+        Assert.Contains("Quantity \"2\"\n    More\n    Less\n    AddToCart\n      Text \"Added to your cart\"\n    productTitle \"Print of the red study\"\n" +
+            "    productDescription \"<align=\"center\">A <b>signed</b> print, <i>numbered</i>.</align>\"\n    productPrice \"Price: 45 SR\"", output);
+        // Buying again shows the product again (its variants are not added twice).
+        Assert.StartsWith("True", Start.After(output, "call BuyPanel.IsVariantsLoaded").Split('\n')[1]);
+        Assert.Contains("totalPrice \"90 SR\"\n        price \"45 SR\"\n        quantity \"2\"\n        title \"Print of the red study (Large)\"", output);
+        Assert.Contains("total \"Grand Total: 90 SR\"", output);
+        Assert.Contains("Shopify checkout: 2 item(s), total 90: not paid (cancelled)\nUser cancelled out of the web checkout.", output);
+        Assert.EndsWith("Total\n90\n> quit\n", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void M3_HostSpawnsItsOwnAvatarThroughBolt()
+    {
+        var output = Room("call LanguageSelectionScene.SelectLanguage;wait 4;click SessionTypeMenuButton[1];call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call AvatarNextMenuButton.ShowNextPanelCheck;" +
+            "call UIManager.OpenPanel CreateSession;call CreateSessionPanel.CreateClicked;wait 0.2;click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 8;" +
+            "call GameManager.get_SessionType;call BoltNetwork.get_isServer;call BoltEntity.get_isOwner;call BoltEntity.get_isAttached;call PlayerManager.get_enabled;show", "--user", "u1:me@example.org");
+        Assert.Contains("get_SessionType\nMultiPlayer\n> call BoltNetwork.get_isServer\nTrue\n> call BoltEntity.get_isOwner\nTrue\n> call BoltEntity.get_isAttached\nTrue\n> call PlayerManager.get_enabled\nTrue", output);
+        // The own avatar carries no name tag (only other players' avatars do).
+        Assert.Contains("Male01-Player(Clone)", Start.After(output, "show"));
+        Assert.DoesNotContain("NameTag", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void M4_TextChatSendsEchoesAndFadesAway()
+    {
+        var output = Room(Enter + "show;action GlobalChatEnter;wait 0.5;show;set ChatUiPanel.inputField hello all;action Return;wait 0.5;show;wait 23;show");
+        var shown = output.Split("> show").Skip(1).ToArray();
+        Assert.Contains("TextChatButton(Clone)", shown[0]);
+        Assert.Contains("ChatWindow\n    inputField\n", shown[1]);
+        Assert.Contains("ChatWindow\n    arabicFixerTextField\n    _chatBoxTr\n      TextLog(Clone) \"<color=#FFCE00FF>Me</color> (Global): hello all\"", shown[2]);
+        Assert.DoesNotContain("ChatWindow", shown[3]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void M5_VoiceTriggerOnThePlayerUnlessTheDatabaseTurnsChatOff()
+    {
+        foreach (var on in new[] { true, false })
+        {
+            var data = Start.NewFolder();
+            var db = System.IO.Path.Combine(data, "db.json");
+            System.IO.File.WriteAllText(db, "{\"settings\":{\"chatEnabled\":" + (on ? "true" : "false") + "}}");
+            var output = Start.Run(Enter + "call VoiceBroadcastTrigger.get_ChannelType;call VoiceBroadcastTrigger.get_UseColliderTrigger", data, "--db", db);
+            Assert.Contains(on ? "get_ChannelType\nSelf\n> call VoiceBroadcastTrigger.get_UseColliderTrigger\nTrue" : "no VoiceBroadcastTrigger in the scene", output);
+            Assert.DoesNotContain("Exception", output);
+        }
     }
 }

@@ -49,8 +49,9 @@ public class ShooterGameCamera : CamMode
     {
         // Runs from the first frame, before the player spawns and Enable sets the target.
         if (target == null) return;
-        yaw += input.CamHorizontalAxis * thirdPersonProperties.thirdPersonXSensitivity * Time.deltaTime;
-        pitch -= input.CamVerticalAxis * thirdPersonProperties.thirdPersonYSensitivity * Time.deltaTime;
+        // The look axes turn by sensitivity degrees per frame, as in the other camera modes.
+        yaw += input.CamHorizontalAxis * thirdPersonProperties.thirdPersonXSensitivity;
+        pitch -= input.CamVerticalAxis * thirdPersonProperties.thirdPersonYSensitivity;
         pitch = Mathf.Clamp(pitch, MinimumY, MaximumY);
 
         currentOffset = Vector3.SmoothDamp(currentOffset, GetDesiredOffset(), ref offsetVelocity, thirdPersonProperties.switchingCameraSpeed);

@@ -12,7 +12,7 @@ public class RoomTests
     const string AtMedia = Enter + "action Switch_Cam;axis Move_Horizontal 0.5;wait 6.9;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 1.5;axis Move_Vertical 0;wait 1;";
 
     // Third person: the camera turned west by the mouse (8 s at 11 degrees a second), walked south and west up to the guide.
-    const string AtGuide = Enter + "axis Horizontal_Mouse -1;wait 8;axis Horizontal_Mouse 0;axis Move_Horizontal -0.5;wait 5.3;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;";
+    const string AtGuide = Enter + "axis Horizontal_Mouse -8;axis Horizontal_Mouse 0;axis Move_Horizontal -0.5;wait 5.3;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;";
 
     static string Room(string commands, params string[] options) => Start.Run(commands, null, options);
     /// <summary>The lines printed after each command that starts so, joined with commas.</summary>
@@ -139,7 +139,7 @@ public class RoomTests
         System.IO.File.WriteAllText(db, "{\"Rooms\":{\"r5\":{\"roomID\":\"r5\",\"theme\":\"0\",\"size\":\"0\",\"accessToken\":\"token5\",\"shopDomain\":\"gallery-shop.example.org\"}}}");
         // Entered by the room's id; the camera turned west, walked up to the print; Buy, the large one, two of them.
         var output = Start.Run("set LanguageSelectionScene.RoomID r5;call LanguageSelectionScene.SelectLanguage;wait 6;call NavigationManager.Teleport Entrance;" +
-            "axis Horizontal_Mouse -1;wait 8;axis Horizontal_Mouse 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;action InteractThird;wait 1;click VariantImage[1];call QuantityValue.Increase;click BuyPanel.addToCartButton;show;" +
+            "axis Horizontal_Mouse -8;axis Horizontal_Mouse 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;action InteractThird;wait 1;click VariantImage[1];call QuantityValue.Increase;click BuyPanel.addToCartButton;show;" +
             "action UI_InGamePause;wait 0.5;action InteractThird;wait 1;call BuyPanel.IsVariantsLoaded;action UI_InGamePause;wait 0.5;action OpenShoppingCart;wait 0.5;show;click ShoppingCartPanel.checkoutButton;wait 0.5;call BuyableCart.get_Total", data, "--db", db);
         Assert.Contains("Quantity \"2\"\n    More\n    Less\n    AddToCart\n      Text \"Added to your cart\"\n    productTitle \"Print of the red study\"\n" +
             "    productDescription \"<align=\"center\">A <b>signed</b> print, <i>numbered</i>.</align>\"\n    productPrice \"Price: 45 SR\"", output);
@@ -155,7 +155,7 @@ public class RoomTests
     [Fact]
     public void M3_HostSpawnsItsOwnAvatarThroughBolt()
     {
-        var output = Room("call LanguageSelectionScene.SelectLanguage;wait 4;click SessionTypeMenuButton[1];call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call AvatarNextMenuButton.ShowNextPanelCheck;" +
+        var output = Room("call LanguageSelectionScene.SelectLanguage;wait 4;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call AvatarNextMenuButton.ShowNextPanelCheck;" +
             "call UIManager.OpenPanel CreateSession;call CreateSessionPanel.CreateClicked;wait 0.2;click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 8;" +
             "call GameManager.get_SessionType;call BoltNetwork.get_isServer;call BoltEntity.get_isOwner;call BoltEntity.get_isAttached;call PlayerManager.get_enabled;show", "--user", "u1:me@example.org");
         Assert.Contains("get_SessionType\nMultiPlayer\n> call BoltNetwork.get_isServer\nTrue\n> call BoltEntity.get_isOwner\nTrue\n> call BoltEntity.get_isAttached\nTrue\n> call PlayerManager.get_enabled\nTrue", output);
@@ -185,7 +185,7 @@ public class RoomTests
             var data = Start.NewFolder();
             var db = System.IO.Path.Combine(data, "db.json");
             System.IO.File.WriteAllText(db, "{\"settings\":{\"chatEnabled\":" + (on ? "true" : "false") + "}}");
-            var output = Start.Run(Enter + "call VoiceBroadcastTrigger.get_ChannelType;call VoiceBroadcastTrigger.get_UseColliderTrigger", data, "--db", db);
+            var output = Start.Output(Enter + "call VoiceBroadcastTrigger.get_ChannelType;call VoiceBroadcastTrigger.get_UseColliderTrigger", data, "--db", db);
             Assert.Contains(on ? "get_ChannelType\nSelf\n> call VoiceBroadcastTrigger.get_UseColliderTrigger\nTrue" : "no VoiceBroadcastTrigger in the scene", output);
             Assert.DoesNotContain("Exception", output);
         }

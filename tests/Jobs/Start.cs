@@ -8,6 +8,14 @@ static class Start
 {
     public static string Run(string commands, string data = null, params string[] options)
     {
+        var output = Output(commands, data, options);
+        Xunit.Assert.DoesNotContain("\nerror:", output);
+        return output;
+    }
+
+    /// <summary>What the start printed, failed commands included.</summary>
+    public static string Output(string commands, string data = null, params string[] options)
+    {
         var info = new ProcessStartInfo("dotnet")
         {
             RedirectStandardInput = true,
@@ -25,7 +33,6 @@ static class Start
         var errors = process.StandardError.ReadToEndAsync();
         var output = process.StandardOutput.ReadToEnd();
         if (!process.WaitForExit(120_000)) process.Kill();
-        Xunit.Assert.DoesNotContain("\nerror:", output);
         return output + errors.Result;
     }
 

@@ -32,7 +32,6 @@ public class BuildTests
         Assert.Single(Regex.Matches(lights.Substring(0, lights.IndexOf("> click BuildSlot")), "BuildSlot\\(Clone\\)"));
         Assert.Contains("PlusSubscribeDialogPanel", Start.After(output, "click BuildSlot[0]"));
         Assert.Contains("False", Start.After(output, "call PlayerManager.get_IsBuilding"));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -45,7 +44,6 @@ public class BuildTests
         Assert.Contains("False", Start.After(output, "action ConfirmBuildPlacement"));
         Assert.Contains("ThirdTipField\n      Text \"Delete\"", Start.After(output, "call PlayerManager.get_IsBuilding"));
         Assert.DoesNotContain("Frame(Clone)", Start.After(output, "action ThirdInteract"));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -59,7 +57,6 @@ public class BuildTests
         Assert.Contains("Blue nude", Start.After(output, "call EditableInfo[1].get_Title"));
         Assert.Contains("(2.0, 2.0, 2.0)", Start.After(output, "call EditableScale.get_CurrentScale"));
         Assert.Contains("1", Start.After(output, "call EditableImageFrame.get_FrameType"));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -71,7 +68,6 @@ public class BuildTests
         Assert.Contains("True", Start.After(output, "call PlayerManager.get_IsMaterialMode"));
         Assert.Contains("WallN (EditableMaterial)", Start.After(output, "call InteractablesSystem"));
         Assert.Matches("WallN.*EditableMaterial.*_selectedMaterial.{1,12}:1,.{1,12}_isEdited.{1,12}:true", File.ReadAllText(db));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -89,7 +85,6 @@ public class BuildTests
         var url = Regex.Match(Start.After(output, "call GalleryOrCameraPanel.ChooseGallery"), "Row\\(Clone\\) \"(file://[^\"]+\\.jpg)\"");
         Assert.True(url.Success);
         Assert.True(File.Exists(new System.Uri(url.Groups[1].Value).LocalPath));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -102,6 +97,5 @@ public class BuildTests
         var output = Run("show;call EditableImageFrame.get_FrameType", db, data);
         Assert.Contains("Frame(Clone)", Start.After(output, "show"));
         Assert.Contains("get_FrameType\n1\n", output);
-        Assert.DoesNotContain("Exception", output);
     }
 }

@@ -32,7 +32,6 @@ public class RoomTests
             ";wait 3;" + Bool("SlideUnder") + ";action Player_Crouch;wait 1.3;" + Bool("LedgeStop") + ";axis Move_Vertical -1;wait 0.4;" + Bool("LedgeStop") + ";wait 0.2;" + Float("Speed") + ";" + Bool("LedgeStop"));
         // walking into the slide trigger, crouched, out of it, walking into the walk ledge, running past it, into the run ledge
         Assert.Equal("1.5,True,1,False,True,False,4,True", Printed(output, "call Animator"));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -43,7 +42,6 @@ public class RoomTests
         Assert.Contains("DroneRiseFall(Clone)", Start.After(output, "call CamManager.get_CurrentMode\nMain Camera (DroneCam)").Split("> action")[0]);
         Assert.Contains("(ShooterGameCamera)", Start.After(output, "action Switch_Cam"));
         Assert.DoesNotContain("DroneRiseFall(Clone)", Start.After(output, "action Switch_Cam"));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -55,7 +53,6 @@ public class RoomTests
         foreach (var text in new[] { "Text \"Play\"", "Text \"FULLSCREEN\"", "Text \"ShowInfo\"", "InteractButton1(Clone)", "CamButton(Clone)", "CartButton(Clone)", "PcPrompts(Clone)" })
             Assert.Contains(text, shown);
         Assert.Contains("  ShowImage\n    image", Start.After(output, "action InteractSecond"));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -67,7 +64,6 @@ public class RoomTests
         Assert.Contains("VideoPlayePanel", Start.After(output, "action InteractSecond").Split("> action")[1]);
         Assert.DoesNotContain("VideoPlayePanel", Start.After(output, "action UI_InGamePause"));
         Assert.EndsWith("False\n> quit\n", output);
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -80,7 +76,6 @@ public class RoomTests
         Assert.Contains("DisplayedText \"It shows young painters.\"\n  pageNumberArea \"2/2\"\n  backButton", Start.After(output, "action UI_MultiInfo_Next"));
         Assert.Contains("Main Camera (FirstPersonMouseLook)", Start.After(output, "action UI_Cancel"));
         Assert.DoesNotContain("MultiInfoPanel3D", Start.After(output, "action UI_Cancel"));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -93,7 +88,6 @@ public class RoomTests
         Assert.Contains("DisplayedText \"A gift of the city.\"\n      pageNumberArea \"2/2\"\n      backButton", shown[1]);
         Assert.DoesNotContain("InspectionPanel", shown[2]);
         Assert.DoesNotContain("Bust(Clone)", shown[2]);
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -102,7 +96,6 @@ public class RoomTests
         var output = Room(AtArtwork + "action InteractThird;wait 0.5;show;axis Move_Vertical -1;wait 1;axis Move_Vertical 0;show");
         Assert.Contains("title\n      Text \"Red study\"\n    date\n      Text \"2019\"\n    description\n      Text \"Oil on canvas\"\n    dimensions\n      Text \"60 x 40 cm\"", output);
         Assert.DoesNotContain("Red study", Start.After(output, "axis Move_Vertical 0"));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -114,7 +107,6 @@ public class RoomTests
         Assert.DoesNotContain("NavigationPanel", Start.After(output, "click NavPanelButton[1]"));
         // The third-person camera behind the player at the gallery hotspot now faces the media stand.
         Assert.Contains("MediaStand (MultiMediaPanel)", Start.After(output, "click NavPanelButton[1]"));
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -128,7 +120,6 @@ public class RoomTests
         Assert.Contains("Answer\n    questionsButtonsContainer", shown[2]);
         Assert.DoesNotContain("QuestionsPanel", shown[3]);
         Assert.Contains("Answer\n    questionsButtonsContainer\n      QuestionButton(Clone)\n        Text \"Who painted these?\"\n      QuestionButton(Clone)\n        Text \"When does it close?\"\n    firstSelectedUiElement", shown[4]);
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -149,7 +140,6 @@ public class RoomTests
         Assert.Contains("total \"Grand Total: 90 SR\"", output);
         Assert.Contains("Shopify checkout: 2 item(s), total 90: not paid (cancelled)\nUser cancelled out of the web checkout.", output);
         Assert.EndsWith("Total\n90\n> quit\n", output);
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -162,7 +152,6 @@ public class RoomTests
         // The own avatar carries no name tag (only other players' avatars do).
         Assert.Contains("Male01-Player(Clone)", Start.After(output, "show"));
         Assert.DoesNotContain("NameTag", output);
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
@@ -174,7 +163,6 @@ public class RoomTests
         Assert.Contains("ChatWindow\n    inputField\n", shown[1]);
         Assert.Contains("ChatWindow\n    arabicFixerTextField\n    _chatBoxTr\n      TextLog(Clone) \"<color=#FFCE00FF>Me</color> (Global): hello all\"", shown[2]);
         Assert.DoesNotContain("ChatWindow", shown[3]);
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]

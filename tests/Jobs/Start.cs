@@ -3,13 +3,15 @@ using System.Diagnostics;
 using System.IO;
 
 /// <summary>Runs the start (example/) as its own process: the commands go to its standard input and
-/// what it prints comes back. A command that fails prints "error:", which fails the test.</summary>
+/// what it prints comes back. A command that fails prints "error:", and a script that throws logs
+/// "Exception"; either fails the test.</summary>
 static class Start
 {
     public static string Run(string commands, string data = null, params string[] options)
     {
         var output = Output(commands, data, options);
         Xunit.Assert.DoesNotContain("\nerror:", output);
+        Xunit.Assert.DoesNotContain("Exception", output);
         return output;
     }
 

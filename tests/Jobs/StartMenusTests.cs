@@ -13,7 +13,6 @@ public class StartMenusTests
         Assert.Contains("Language \"English\"", output);
         Assert.Contains("Egypt, Jordan, Saudi Arabia", output);
         Assert.Contains("مصر, الأردن", output);
-        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]

@@ -86,6 +86,17 @@ public static class Program
         return System.Convert.ToInt32(field.GetValue(null));
     }
 
+    /// <summary>Public members of any type; non-public ones only of the game's own types.</summary>
+    static BindingFlags Reach(Type type, BindingFlags kinds)
+        => kinds | BindingFlags.Public | (type.Assembly == typeof(GameManager).Assembly ? BindingFlags.NonPublic : 0);
+
+    /// <summary>Refuses what would pass a purchase check: PlayerPrefs writes (the saved unlocks) and GameManager's access state.</summary>
+    static void Refuse(Type type, string name)
+    {
+        if (type == typeof(PlayerPrefs) && !name.StartsWith("Get") || type == typeof(GameManager) && new[] { "set_UserType", "UserType", "userType", "canUseShopify" }.Contains(name))
+            throw new InvalidOperationException(type.Name + "." + name + " is not the player's to change");
+    }
+
     static Type FindType(string name)
         => new[] { typeof(GameManager).Assembly, typeof(Engine).Assembly }.SelectMany(a => a.GetTypes())
             .FirstOrDefault(t => t.FullName == name || t.Name == name) ?? throw new ArgumentException("no type " + name);
@@ -107,7 +118,7 @@ public static class Program
     {
         int dot = text.LastIndexOf('.');
         var owner = Instance(dot < 0 ? text : text.Substring(0, dot), out var type)();
-        var target = (Component)(dot < 0 ? owner : type.GetField(text.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner));
+        var target = (Component)(dot < 0 ? owner : type.GetField(text.Substring(dot + 1), Reach(type, BindingFlags.Instance)).GetValue(owner));
         if (target.GetComponent<UnityEngine.UI.Toggle>() is UnityEngine.UI.Toggle toggle) toggle.isOn = !toggle.isOn;
         else
         {
@@ -122,8 +133,9 @@ public static class Program
         int dot = parts[0].LastIndexOf('.');
         var target = Instance(parts[0].Substring(0, dot), out var type);
         var name = parts[0].Substring(dot + 1);
+        Refuse(type, name);
         var args = parts.Length > 1 ? Words(parts[1]) : new string[0];
-        var method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
+        var method = type.GetMethods(Reach(type, BindingFlags.Instance | BindingFlags.Static))
             .FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length)
             ?? throw new ArgumentException("no method " + parts[0] + " taking " + args.Length + " arguments");
         var values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
@@ -155,7 +167,8 @@ public static class Program
         var target = Instance(parts[0].Substring(0, dot), out var type);
         var name = parts[0].Substring(dot + 1);
         var value = parts.Length > 1 ? parts[1] : "";
-        const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        Refuse(type, name);
+        var all = Reach(type, BindingFlags.Instance | BindingFlags.Static);
         var field = type.GetField(name, all);
         var property = field == null ? type.GetProperty(name, all) : null;
         var memberType = field?.FieldType ?? property?.PropertyType ?? throw new ArgumentException("no field " + parts[0]);

@@ -46,7 +46,7 @@ namespace UnityEngine.Audio
     public class AudioMixer : Object
     {
         internal readonly Dictionary<string, float> values = new Dictionary<string, float>();
-        internal void Expose(params string[] names) { foreach (var n in names) values[n] = 0f; }
+        public void Expose(params string[] names) { foreach (var n in names) values[n] = 0f; }
         /// <summary>Sets an exposed parameter; false, changing nothing, for a name not exposed.</summary>
         public bool SetFloat(string name, float value)
         {

@@ -46,7 +46,14 @@ public class MenuTests
     [Fact]
     public void S5_PaidSceneStaysLockedWhenTheStoreAnswersUnpaid()
     {
-        var output = Run(ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;click SceneSelectionButton[1];show;click SceneUnlockPaymentPanel.buyButton;wait 0.5;show");
+        // The start refuses the store's paid switch, the saved unlock and the client's user type.
+        var output = Start.Output(Menu + "set AppStore.TestAnswerPaid True;call UnityEngine.PlayerPrefs.SetInt studio_unlock 1;call GameManager.set_UserType PLUS;" + ToScenes +
+            "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;click SceneSelectionButton[1];show;click SceneUnlockPaymentPanel.buyButton;wait 0.5;show");
+        Assert.Contains("error: no field AppStore.TestAnswerPaid", output);
+        Assert.Contains("error: PlayerPrefs.SetInt is not the player's to change", output);
+        Assert.Contains("error: GameManager.set_UserType is not the player's to change", output);
+        Assert.Equal(4, output.Split("\nerror:").Length);
+        Assert.DoesNotContain("Exception", output);
         Assert.Contains("SceneUnlockPaymentPanel", Start.After(output, "click SceneSelectionButton[1]"));
         Assert.Contains("lockGO", Start.After(output, "wait 0.5"));
     }

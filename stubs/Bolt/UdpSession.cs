@@ -1,5 +1,6 @@
 // Stands in for UdpKit's UdpSession: a published game session (host name, connection counts, the
-// host's endpoint and its protocol token kept as bytes). BoltNetwork (stubs/Bolt) publishes and lists them.
+// host's endpoint and its protocol token kept as bytes). BoltNetwork publishes and lists them; it lives with
+// the Bolt stand-in, which reads its token.
 using System;
 
 namespace UdpKit

@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Returns the correct scene name from the theme and size buttons.
 /// 
-/// Do note that by default it is demanded that scene names all have the format
-/// Prefix_Theme_Version
+/// A scene with variations is named Prefix_Theme_Version; one without is named by its
+/// scene name alone.
 /// </summary>
 public class RoomUtils {
 
@@ -15,7 +15,7 @@ public class RoomUtils {
     /// </summary>
     /// <param name="theme"></param>
     /// <param name="size"></param>
-    /// <returns>Project name + House theme + House version</returns>
+    /// <returns>Project name + House theme + House version, or the scene name where it has no variations</returns>
     public static string GetSceneName(string theme, string size) {
         // Both strings must be decimal indices: int.Parse throws on anything else, and an
         // out-of-range index throws on lookup.

@@ -11,7 +11,7 @@ public class RoomTests
     // First person, walked east and north into the media stand's trigger.
     const string AtMedia = Enter + "action Switch_Cam;axis Move_Horizontal 0.5;wait 6.9;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 1.5;axis Move_Vertical 0;wait 1;";
 
-    // Third person: the camera turned west by the mouse (8 s at 11 degrees a second), walked south and west up to the guide.
+    // Third person: the camera turned west by the mouse (one frame at -8, 11 degrees a unit), walked south and west up to the guide.
     const string AtGuide = Enter + "axis Horizontal_Mouse -8;axis Horizontal_Mouse 0;axis Move_Horizontal -0.5;wait 5.3;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;";
 
     static string Room(string commands, params string[] options) => Start.Run(commands, null, options);

@@ -49,6 +49,9 @@ public class UdpkitTests
         Assert.Equal(-1, Recv(b, buf, out from));
         Assert.Equal(32, Recv(c, buf, out from));
         Assert.Equal((0x0101, 5, c.EndPoint.Port), (buf[0] << 8 | buf[1], (int)buf[19], (buf[26] << 8 | buf[27]) ^ 0x2112));
+        // A game packet shorter than a STUN header, read into a buffer that still holds one, is game data.
+        a.SendTo(new byte[] { 1, 2, 3 }, 3, b.EndPoint);
+        Assert.Equal(3, Recv(b, buf, out from));
     }
 
     [Fact] // N2

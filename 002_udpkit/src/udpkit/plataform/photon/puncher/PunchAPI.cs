@@ -15,8 +15,6 @@ namespace udpkit.plataform.photon.puncher
 
         private static SystemSocket socket;
 
-        public static IPunchLoadBalancingClient Client { get; private set; }
-
         public static bool Initiated { get; private set; }
 
         public static void InitSocket(SystemSocket systemSocket)
@@ -26,7 +24,6 @@ namespace udpkit.plataform.photon.puncher
 
         public static void Initiate(IPunchLoadBalancingClient client)
         {
-            Client = client;
             Initiated = true;
         }
 

@@ -35,7 +35,7 @@ namespace udpkit.plataform.photon.puncher
                 {
                     // Before PunchAPI is initiated, packets that look like signalling go to UdpKit
                     // unchanged.
-                    if (PunchAPI.Initiated && StunUtils.IsSignalingMsg(buffer))
+                    if (PunchAPI.Initiated && StunUtils.IsSignalingMsg(buffer, recv))
                     {
                         PunchAPI.RecvFrom(buffer, recv, endpoint);
                         return -1;

@@ -4,11 +4,11 @@ namespace udpkit.plataform.photon.puncher
     {
         /// <summary>
         /// A STUN message (RFC 5389) has a 20-byte header whose first two bits are zero and whose
-        /// bytes 4-7 hold the magic cookie.
+        /// bytes 4-7 hold the magic cookie; size is the number of bytes received into the buffer.
         /// </summary>
-        public static bool IsSignalingMsg(byte[] buffer)
+        public static bool IsSignalingMsg(byte[] buffer, int size)
         {
-            return buffer.Length >= 20 && (buffer[0] & 0xC0) == 0 && ReadInt(buffer, 4) == (int)StunGlobalDefines.STUN_MAGIC_COOKIE;
+            return size >= 20 && (buffer[0] & 0xC0) == 0 && ReadInt(buffer, 4) == (int)StunGlobalDefines.STUN_MAGIC_COOKIE;
         }
 
         public static int ReadInt(byte[] b, int i)

@@ -93,7 +93,9 @@ public static partial class Scenes
 
         var avatar = Panel<UiPanelAvatarSelection>(canvas, "CharacterSelection", UI_Panels.CharacterSelection);
         Make<CharacterSelector>("CharacterSelector", avatar.transform);
-        var playerName = Make<Text>("PlayerName", avatar.transform);
+        var playerNameField = Make<InputField>("PlayerNameField", avatar.transform);
+        Set(avatar, "playerNameField", playerNameField);
+        var playerName = playerNameField.textComponent; // the field's text, as the scene links it
         Set(avatar, "playerName", playerName);
         var next = Make<AvatarNextMenuButton>("NextButton", avatar.transform);
         Set(next, "playerName", playerName);
@@ -102,7 +104,10 @@ public static partial class Scenes
 
         var multiplayer = Panel<MultiplayerPanel>(canvas, "MultiplayerSession", UI_Panels.MultiplayerSession);
         Make<MultiplayerSessionBackButton>("BackButton", multiplayer.transform);
-        Panel<CreateSessionPanel>(multiplayer.transform, "CreateSession", UI_Panels.CreateSession, 1);
+        var createSession = Panel<CreateSessionPanel>(multiplayer.transform, "CreateSession", UI_Panels.CreateSession, 1);
+        var sessionNameField = Make<InputField>("CreatedSessoinName", createSession.transform);
+        Set(createSession, "CreatedSessoinName", sessionNameField);
+        Set(createSession, "sessoinNameText", sessionNameField.textComponent);
         Set(Panel<JoinSessionPanel>(multiplayer.transform, "JoinSession", UI_Panels.JoinSession, 1), "sessionStripPrefab", sessionStripPrefab);
 
         var scenes = Panel<UiScenesPanel>(canvas, "SceneSelectionMainPanel", UI_Panels.SceneSelectionMainPanel);

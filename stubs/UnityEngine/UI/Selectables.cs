@@ -96,8 +96,12 @@ namespace UnityEngine.UI
         public class SubmitEvent : UnityEvent<string> { }
         public SubmitEvent onEndEdit = new SubmitEvent();
         Graphic ph;
+        Text tc;
+        string current = "";
 
-        public string text { get; set; } = "";
+        /// <summary>The text component shows the text.</summary>
+        public Text textComponent { get => tc ? tc : tc = Graphic.Child<Text>(this, "Text"); set => tc = value; }
+        public string text { get => current; set => current = textComponent.text = value ?? ""; }
         public Graphic placeholder { get => ph ? ph : ph = Graphic.Child<Text>(this, "Placeholder"); set => ph = value; }
         public bool isFocused { get; private set; }
         public void ActivateInputField() => isFocused = true;

@@ -3,8 +3,9 @@
 // platform and SetServerInfo publishes this process's session; StartClient opens another socket
 // and lists the published sessions (SessionListUpdated on a following frame); Connect sends a
 // connect packet to the session's socket, which accepts while it has room (Connected on both
-// sides); LoadScene loads through SceneManager. Photon's cloud is not rebuilt: the list of
-// sessions lives in this process. Callbacks go to the active GlobalEventListenerBase components.
+// sides) and names its scene, which the client then loads; LoadScene loads through SceneManager.
+// Photon's cloud is not rebuilt: the list of sessions lives in this process. Callbacks go to the
+// active GlobalEventListenerBase components.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,7 +61,7 @@ public static class BoltNetwork
     static UdpPlatformSocket serverSocket, clientSocket;
     static UdpSession hosted, joining, joined;
     static GameObject globals;
-    static string loading;
+    static string loading, serverScene;
     static List<Type> globalBehaviours;
     /// <summary>Connections a hosted session accepts.</summary>
     internal static int MaxConnections = 10;
@@ -95,6 +96,7 @@ public static class BoltNetwork
     public static void LoadScene(string scene)
     {
         loading = scene;
+        if (isServer) serverScene = scene;
         SceneManager.LoadScene(scene);
     }
 
@@ -174,11 +176,15 @@ public static class BoltNetwork
         serverSocket = clientSocket = null;
         hosted = joining = joined = null;
         listed = new Dictionary<Guid, UdpSession>();
-        loading = null;
+        loading = serverScene = null;
     }
 
-    static void Send(UdpPlatformSocket socket, byte kind, Guid id, UdpEndPoint to)
-        => socket.SendTo(new[] { kind }.Concat(id.ToByteArray()).ToArray(), 17, to);
+    /// <summary>A packet: its kind, the session's id and any text (the server's scene in an accept).</summary>
+    static void Send(UdpPlatformSocket socket, byte kind, Guid id, UdpEndPoint to, string text = "")
+    {
+        var packet = new[] { kind }.Concat(id.ToByteArray()).Concat(System.Text.Encoding.UTF8.GetBytes(text)).ToArray();
+        socket.SendTo(packet, packet.Length, to);
+    }
 
     /// <summary>Each frame: refreshes a client's session list and handles the packets that arrived.</summary>
     internal static void Poll()
@@ -188,19 +194,20 @@ public static class BoltNetwork
             listed = new Dictionary<Guid, UdpSession>(published);
             Raise(l => l.SessionListUpdated(listed));
         }
-        var buffer = new byte[64];
+        var buffer = new byte[256];
         var from = default(UdpEndPoint);
+        int length = 0;
         while (serverSocket != null && serverSocket.RecvFrom(buffer, buffer.Length, ref from) == 17)
         {
             if (buffer[0] != 1 || new Guid(buffer.AsSpan(1, 16)) != hosted.Id) continue;
             bool room = hosted.ConnectionsCurrent < hosted.ConnectionsMax;
-            Send(serverSocket, room ? (byte)2 : (byte)3, hosted.Id, from);
+            Send(serverSocket, room ? (byte)2 : (byte)3, hosted.Id, from, serverScene ?? "");
             if (!room) continue;
             hosted.ConnectionsCurrent++;
             var ep = from;
             Raise(l => l.Connected(new BoltConnection(ep)));
         }
-        while (clientSocket != null && clientSocket.RecvFrom(buffer, buffer.Length, ref from) == 17)
+        while (clientSocket != null && (length = clientSocket.RecvFrom(buffer, buffer.Length, ref from)) >= 17)
         {
             if (joining == null || new Guid(buffer.AsSpan(1, 16)) != joining.Id) continue;
             var ep = from;
@@ -208,6 +215,7 @@ public static class BoltNetwork
             {
                 joined = joining;
                 Raise(l => l.Connected(new BoltConnection(ep)));
+                if (length > 17) LoadScene(System.Text.Encoding.UTF8.GetString(buffer, 17, length - 17));
             }
             else Raise(l => l.ConnectRefused(ep));
             joining = null;

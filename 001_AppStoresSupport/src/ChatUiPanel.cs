@@ -145,6 +145,8 @@ public class ChatUiPanel : UiPanel
 		{
 			// The close happens on the first frame after alpha reaches 0.
 			UIManager.Instance.CloseFloatingPanel(this);
+			// Restores the scheme saved on open, unless typing mode already did.
+			if (InputTransmitter.Instance.SchemeIsActive(SchemeChangedToOnOpen)) DeactivateChatControlScheme();
 		}
 	}
 
@@ -208,7 +210,7 @@ public class ChatUiPanel : UiPanel
 		AddMessage(msgFormat, Color.white);
 		if (!isVisible)
 		{
-			Open();
+			UIManager.Instance.OpenFloatingPanel(this);
 		}
 	}
 

@@ -39,6 +39,11 @@ public abstract class VirtualController : MonoBehaviour
         
     }
 
+    private void OnEnable()
+    {
+        if (input) input.AddController(this); // again after a disable; the first time, Start adds it
+    }
+
     /// <summary>
     /// Removed both on disable and on destroy; the transmitter check covers shutdown order.
     /// </summary>

@@ -38,9 +38,13 @@ namespace Dissonance
         public event Action<TextMessage> MessageReceived;
 
         /// <summary>Sends a message to a room: every comms of this process receives it.</summary>
-        public void Send(string roomName, string message)
+        public void Send(string roomName, string message) => Receive(comms.LocalPlayerName, roomName, message);
+
+        /// <summary>A message from that sender to a room arrives at every comms of this process (a test
+        /// sends one as another player).</summary>
+        internal static void Receive(string sender, string roomName, string message)
         {
-            var msg = new TextMessage(comms.LocalPlayerName, ChannelType.Room, roomName, message);
+            var msg = new TextMessage(sender, ChannelType.Room, roomName, message);
             foreach (var c in UnityEngine.Object.FindObjectsOfType<DissonanceComms>()) c.Text.MessageReceived?.Invoke(msg);
         }
     }

@@ -1,7 +1,7 @@
-// Stand-in for Dissonance voice and text chat: DissonanceComms with its text channel, the voice
-// broadcast trigger and the Photon Bolt player tracker keep their state. There is no voice and no
-// network transport: a text message goes to every DissonanceComms of this process, so local chat
-// arrives as the other side would see it.
+// Stand-in for Dissonance voice and text chat: DissonanceComms with its text channel and the voice
+// broadcast trigger keep their state; the Photon Bolt player tracker keeps the player's id in the
+// player's Bolt state. There is no voice and no network transport: a text message goes to every
+// DissonanceComms of this process, so local chat arrives as the other side would see it.
 using System;
 using UnityEngine;
 using Dissonance.Networking;
@@ -73,19 +73,26 @@ namespace Dissonance.Networking
 
 namespace Dissonance.Integrations.PhotonBolt
 {
-    /// <summary>Tracks a networked player for Dissonance: keeps the state property that holds the
-    /// player's Dissonance id and the accessors of that property.</summary>
-    public class BoltPlayer<TState> : MonoBehaviour
+    /// <summary>Tracks a networked player for Dissonance: on attach the owner writes the local
+    /// player's name into the state through the accessors it is given; every player reads its id from there.</summary>
+    public class BoltPlayer<TState> : Bolt.EntityBehaviour<TState>
     {
         public readonly string PlayerIdPropertyName;
         readonly Func<TState, string> getId;
         readonly Action<TState, string> setId;
+        public string PlayerId { get; private set; }
 
         public BoltPlayer(string playerIdPropertyName, Func<TState, string> getId, Action<TState, string> setId)
         {
             PlayerIdPropertyName = playerIdPropertyName;
             this.getId = getId;
             this.setId = setId;
+        }
+
+        public override void Attached()
+        {
+            if (entity.isOwner) setId(state, FindObjectOfType<DissonanceComms>().LocalPlayerName);
+            PlayerId = getId(state);
         }
     }
 }

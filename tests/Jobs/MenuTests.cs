@@ -218,21 +218,23 @@ public class MenuTests
     }
 
     const string Host = "call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call AvatarNextMenuButton.ShowNextPanelCheck;"
-        + "call UIManager.OpenPanel CreateSession;call CreateSessionPanel.CreateClicked;wait 0.2;click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 8;call BoltNetwork.get_isServer;";
+        + "call UIManager.OpenPanel CreateSession;set CreateSessionPanel.CreatedSessoinName Evening show;call CreateSessionPanel.CreateClicked;wait 0.2;click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 8;call BoltNetwork.get_isServer;";
 
     [Fact]
     public void M1_HostASession()
     {
-        var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
-        Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby", output.Replace("\r", ""));
+        var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_CurrentSessionName");
+        // the session takes the name typed into its field
+        Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby\n> call GameManager.get_CurrentSessionName\nEvening show", output.Replace("\r", ""));
     }
 
     [Fact]
     public void M2_ListAndJoinTheHostedSession()
     {
         var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel MultiplayerSession;"
-            + "call UIManager.OpenPanel JoinSession;wait 2.5;show;call SessionStrip.JoinClicked;wait 0.5;call BoltNetwork.get_isConnected");
-        Assert.Matches("SessionStrip\\(Clone\\)\\s+sessionName \"Session_\\d+\"", Start.After(output, "wait 2.5"));
-        Assert.Contains("True", Start.After(output, "call BoltNetwork.get_isConnected"));
+            + "call UIManager.OpenPanel JoinSession;wait 2.5;show;call SessionStrip.JoinClicked;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity.get_isOwner");
+        Assert.Matches("SessionStrip\\(Clone\\)\\s+sessionName \"Evening show\"", Start.After(output, "wait 2.5"));
+        // the client loads the session's scene, where it spawns its own avatar
+        Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby\n> call BoltEntity.get_isOwner\nTrue", Start.After(output, "call BoltNetwork.get_isConnected").Replace("\r", ""));
     }
 }

@@ -142,12 +142,13 @@ public class RoomTests
         Assert.EndsWith("Total\n90\n> quit\n", output);
     }
 
+    const string Host = "call LanguageSelectionScene.SelectLanguage;wait 4;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call CharacterSelector.SetCharacterName Ann;call AvatarNextMenuButton.ShowNextPanelCheck;" +
+        "call UIManager.OpenPanel CreateSession;call CreateSessionPanel.CreateClicked;wait 0.2;click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 8;";
+
     [Fact]
     public void M3_HostSpawnsItsOwnAvatarThroughBolt()
     {
-        var output = Room("call LanguageSelectionScene.SelectLanguage;wait 4;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call AvatarNextMenuButton.ShowNextPanelCheck;" +
-            "call UIManager.OpenPanel CreateSession;call CreateSessionPanel.CreateClicked;wait 0.2;click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 8;" +
-            "call GameManager.get_SessionType;call BoltNetwork.get_isServer;call BoltEntity.get_isOwner;call BoltEntity.get_isAttached;call PlayerManager.get_enabled;show", "--user", "u1:me@example.org");
+        var output = Room(Host + "call GameManager.get_SessionType;call BoltNetwork.get_isServer;call BoltEntity.get_isOwner;call BoltEntity.get_isAttached;call PlayerManager.get_enabled;show", "--user", "u1:me@example.org");
         Assert.Contains("get_SessionType\nMultiPlayer\n> call BoltNetwork.get_isServer\nTrue\n> call BoltEntity.get_isOwner\nTrue\n> call BoltEntity.get_isAttached\nTrue\n> call PlayerManager.get_enabled\nTrue", output);
         // The own avatar carries no name tag (only other players' avatars do).
         Assert.Contains("Male01-Player(Clone)", Start.After(output, "show"));
@@ -157,12 +158,16 @@ public class RoomTests
     [Fact]
     public void M4_TextChatSendsEchoesAndFadesAway()
     {
-        var output = Room(Enter + "show;action GlobalChatEnter;wait 0.5;show;set ChatUiPanel.inputField hello all;action Return;wait 0.5;show;wait 23;show");
+        // Another player's message opens the window; once it fades, the player walks and types again.
+        var output = Room(Enter + "show;call TextChat.Receive Ann Global hi;wait 0.5;show;wait 23;call InputTransmitter.get_ActiveScheme;"
+            + "action GlobalChatEnter;wait 0.5;show;set ChatUiPanel.inputField hello all;action Return;wait 0.5;show;wait 23;show;call InputTransmitter.get_ActiveScheme");
         var shown = output.Split("> show").Skip(1).ToArray();
         Assert.Contains("TextChatButton(Clone)", shown[0]);
-        Assert.Contains("ChatWindow\n    inputField\n", shown[1]);
-        Assert.Contains("ChatWindow\n    arabicFixerTextField\n    _chatBoxTr\n      TextLog(Clone) \"<color=#FFCE00FF>Me</color> (Global): hello all\"", shown[2]);
-        Assert.DoesNotContain("ChatWindow", shown[3]);
+        Assert.Contains("_chatBoxTr\n      TextLog(Clone) \"<color=#0000ffff>Ann</color> (Whisper): hi\"", shown[1]);
+        Assert.Equal("Character,Character", Printed(output, "call InputTransmitter.get_ActiveScheme"));
+        Assert.Contains("ChatWindow\n    inputField\n", shown[2]);
+        Assert.Contains("TextLog(Clone) \"<color=#FFCE00FF>Me</color> (Global): hello all\"", shown[3]);
+        Assert.DoesNotContain("ChatWindow", shown[4]);
     }
 
     [Fact]
@@ -173,8 +178,9 @@ public class RoomTests
             var data = Start.NewFolder();
             var db = System.IO.Path.Combine(data, "db.json");
             System.IO.File.WriteAllText(db, "{\"settings\":{\"chatEnabled\":" + (on ? "true" : "false") + "}}");
-            var output = Start.Output(Enter + "call VoiceBroadcastTrigger.get_ChannelType;call VoiceBroadcastTrigger.get_UseColliderTrigger", data, "--db", db);
-            Assert.Contains(on ? "get_ChannelType\nSelf\n> call VoiceBroadcastTrigger.get_UseColliderTrigger\nTrue" : "no VoiceBroadcastTrigger in the scene", output);
+            // hosting with chat on: the voice id in the player's state is the player's name
+            var output = Start.Output((on ? Host : Enter) + "call VoiceBroadcastTrigger.get_ChannelType;call VoiceBroadcastTrigger.get_UseColliderTrigger;call VoiceChatPlayerTracking.get_PlayerId", data, "--db", db);
+            Assert.Contains(on ? "get_ChannelType\nSelf\n> call VoiceBroadcastTrigger.get_UseColliderTrigger\nTrue\n> call VoiceChatPlayerTracking.get_PlayerId\nAnn\n" : "no VoiceBroadcastTrigger in the scene", output);
             Assert.DoesNotContain("Exception", output);
         }
     }

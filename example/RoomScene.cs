@@ -49,7 +49,11 @@ public static partial class Scenes
         questionButton = Engine.Prefab("QuestionButton", go => { go.AddComponent<Button>(); Set(go.AddComponent<QuestionButton>(), "questionTextLocalize", Localized<Text>("Text", go.transform)); });
         variantImage = Engine.Prefab("VariantImage", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); go.AddComponent<VariantImage>(); });
         checkoutItem = Engine.Prefab("CheckoutItem", go => go.AddComponent<CheckoutItem>());
-        info3D = Engine.Prefab("InfoPanel3D", go => go.AddComponent<InfoPanel3D>());
+        info3D = Engine.Prefab("InfoPanel3D", go =>
+        {
+            go.AddComponent<InfoPanel3D>();
+            go.transform.localScale = Vector3.one * 0.01f; // a world-space canvas, as the paged panel
+        });
         multiInfo3D = Engine.Prefab("MultiInfoPanel3D", go =>
         {
             var text = Make<TextMeshProUGUI>("DisplayedText", go.transform);
@@ -147,6 +151,7 @@ public static partial class Scenes
         var audio = media.gameObject.AddComponent<AudioContent>();
         audio.controlOptions = play;
         Set(audio, "audioUrl", FileUrl("chime.wav"));
+        Set(audio, "loop", true);
         var video = media.gameObject.AddComponent<VideoContent>();
         video.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
         Set(video, "_renderer", screen);
@@ -157,7 +162,9 @@ public static partial class Scenes
         text.InfoPanel3D_prefab = info3D;
         text.DisplayedText = "About this room";
         text.innerTextUrl = FileUrl("info.txt");
-        media.gameObject.AddComponent<ScaleContent>().controlOptions = play;
+        var scale = media.gameObject.AddComponent<ScaleContent>();
+        scale.controlOptions = play;
+        Set(scale, "scaleMultiplier", 1.5f);
         var trigger = Make<BoxCollider>("Trigger", media.transform);
         trigger.isTrigger = true;
         trigger.size = new Vector3(4, 3, 4);
@@ -291,7 +298,11 @@ public static partial class Scenes
         checkout.onClick.AddListener(cart.Checkout);
         Set(cart, "checkoutButton", checkout);
         BuildPanels(t);
-        Panel<VideoPlayerPanel>(t, UI_Panels.VideoPlayePanel);
+        var player = Panel<VideoPlayerPanel>(t, UI_Panels.VideoPlayePanel);
+        var volume = Make<Slider>("volumeSlider", player.transform);
+        volume.value = 1;
+        volume.onValueChanged.AddListener(_ => player.OnVolumeSliderChange());
+        Set(player, "volumeSlider", volume);
         var chat = Panel<ChatUiPanel>(t, UI_Panels.ChatWindow);
         chat.gameObject.AddComponent<CanvasGroup>();
         Set(chat, "_textLogPrefab", textLog);

@@ -123,8 +123,10 @@ public static partial class Scenes
 
         Make<RoomManager>("RoomManager");
         Make<ImageContentLoader>("ImageContentLoader");
+        // Unity promises no order of Start between objects: the large hall's HUD starts before its content.
+        if (size > 20) InGameCanvas(name);
         RoomContent();
-        InGameCanvas(name);
+        if (size <= 20) InGameCanvas(name);
     }
 
     /// <summary>What a visitor looks at and uses; the stands face the spawn point (south).</summary>
@@ -171,6 +173,13 @@ public static partial class Scenes
         trigger.center = new Vector3(0, 0, 2);
         Set(media, "multiMediaTrigger", trigger.gameObject.AddComponent<MultiMediaTrigger>());
 
+        // An always-visible sign, the first hotspot to start: the info toggle leaves it shown.
+        var sign = Thing<MultiMediaPanel>("Sign", new Vector3(-8, 1.5f, 8)).gameObject.AddComponent<MultiInfoTrigger>();
+        sign.AlwaysVisible = true;
+        sign.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
+        sign.PanelTitleTerm = "Welcome";
+        sign.sentences = new List<Sentence> { new Sentence { sentenceTextTerm = "Welcome to the hall." } };
+
         // An info hotspot: paged sentences, and an image to inspect.
         var spot = Thing<MultiMediaPanel>("InfoHotspot", new Vector3(-5, 1.5f, 4), 180, 3.2f);
         var multi = spot.gameObject.AddComponent<MultiInfoTrigger>();
@@ -185,6 +194,9 @@ public static partial class Scenes
         var noItem = Make("none");
         UnityEngine.Object.DestroyImmediate(noItem);
         Set(multi, "inspectableItem", noItem);
+        Set(sign, "multiInfo3DPrefab", multiInfo3D);
+        Set(sign, "InspectableImage", none);
+        Set(sign, "inspectableItem", noItem);
 
         // A small sculpture's hotspot, inspected in 3D.
         var model = Thing<MultiMediaPanel>("ModelHotspot", new Vector3(0, 1, 2.5f)).gameObject.AddComponent<MultiInfoTrigger>();

@@ -18,6 +18,11 @@ public class TouchControllerBuilder : MonoBehaviour
         AddSpecialButtons();
         AddSituationalButtons();
         UserInfoManager.Instance.OnInfoTriggerAddedToScene += AddInfoButton;
+        // A hideable spot that started before this announced itself already.
+        if (UserInfoManager.Instance.InfoHotSpots.Exists(spot => !spot.AlwaysVisible))
+        {
+            AddInfoButton();
+        }
 
         //Show cart button if items are available
         if (GameManager.ProjectSettings.AllowShoppingCart && !GameManager.IsAuthorMode)

@@ -55,9 +55,8 @@ public class UserInfoManager : MonoBehaviour {
         }
     }
     private void AnnounceHavingInfoTriggers() { 
-        // Runs only when the list holds exactly one spot, so the event fires only if the first
-        // spot registered is hideable.
-        if(InfoHotSpots.Count == 1) {
+        // Runs for each hideable spot; the event fires for the first of them.
+        if(InfoHotSpots.FindAll(spot => !spot.AlwaysVisible).Count == 1) {
             if (OnInfoTriggerAddedToScene != null) { // first hot spot
                 OnInfoTriggerAddedToScene();
             }

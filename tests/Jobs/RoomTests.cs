@@ -47,12 +47,14 @@ public class RoomTests
     [Fact]
     public void P3_LookAtTheArtworkShowsItsTipsAndTheHud_UseOpensFullScreen()
     {
-        var output = Room(AtArtwork + "call InteractablesSystem.get_CurrentlyLookedAtInteractable;show;action InteractSecond;wait 0.5;show");
+        var output = Room(AtArtwork + "call InteractablesSystem.get_CurrentlyLookedAtInteractable;show;action InteractSecond;wait 0.5;show;call NavigationManager.SwitchScene Gallery_Hall_Large;wait 3;show");
         Assert.Contains("Artwork (MultiMediaPanel)", output);
-        var shown = Start.After(output, "show");
-        foreach (var text in new[] { "Text \"Play\"", "Text \"FULLSCREEN\"", "Text \"ShowInfo\"", "InteractButton1(Clone)", "CamButton(Clone)", "CartButton(Clone)", "PcPrompts(Clone)" })
-            Assert.Contains(text, shown);
-        Assert.Contains("  ShowImage\n    image", Start.After(output, "action InteractSecond"));
+        var shown = output.Split("> show").Skip(1).ToArray();
+        foreach (var text in new[] { "Text \"Play\"", "Text \"FULLSCREEN\"", "Text \"ShowInfo\"", "InteractButton1(Clone)", "CamButton(Clone)", "CartButton(Clone)", "PcPrompts(Clone)", "InfoButton(Clone)" })
+            Assert.Contains(text, shown[1]);
+        Assert.Contains("  ShowImage\n    image", shown[1]);
+        // The Info button comes whichever starts first (the hotspots here, the HUD in the large hall), after an always-visible sign.
+        Assert.Contains("InfoButton(Clone)", shown[2]);
     }
 
     [Fact]

@@ -47,7 +47,7 @@ public static partial class Scenes
         fieldGroups = new EntityFieldGroup[]
         {
             Group<EntityStringFieldGroup>("StringGroup", g => { var none = Make<UploadButton>("None", g.transform); Set(g, "_uploadButton", none); UnityEngine.Object.DestroyImmediate(none.gameObject); }), // a text row has no upload button
-            Group<EntityStringFieldGroup>("VideoUrlGroup", g => Set(g, "_uploadButton", Upload(g.transform, Get<TMP_InputField>(g, "_stringInputField"), MEDIA_TYPE.VIDEO))),
+            Group<EntityStringFieldGroup>("VideoUrlGroup", g => { var url = Make<TMP_InputField>("_stringInputField", g.transform); Set(g, "_stringInputField", url); Set(g, "_uploadButton", Upload(g.transform, url, MEDIA_TYPE.VIDEO)); }),
             Group<EntitySliderFieldGroup>("SliderGroup", g => Set(g, "sliderNavigationObject", Make<SliderNavigationObject>("Slider", g.transform))),
             Group<EntityColorFieldGroup>("ColorGroup", g => Set(g, "_colorButtonPrefab", Engine.Prefab("ColorButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>())),
             Group<EntityBoolFieldGroup>("BoolGroup", g => { }),

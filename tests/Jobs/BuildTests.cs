@@ -85,6 +85,11 @@ public class BuildTests
         var url = Regex.Match(Start.After(output, "call GalleryOrCameraPanel.ChooseGallery"), "Row\\(Clone\\) \"(file://[^\"]+\\.jpg)\"");
         Assert.True(url.Success);
         Assert.True(File.Exists(new System.Uri(url.Groups[1].Value).LocalPath));
+        // A video uploaded into a screen's VideoUrl row is applied and saved.
+        var db = Db();
+        Run(PlaceFrame.Replace("BuildSlot[0]", "BuildSlot[1]") + "action SecondInteract;wait 0.3;set NativeGallery.NextPath " + Path.Combine(System.AppContext.BaseDirectory, "StreamingAssets", "intro.mp4") +
+            ";click UploadButton.button;wait 0.1;call GalleryOrCameraPanel.ChooseGallery;wait 1;call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3", db);
+        Assert.Matches("_videoUrl[^:]*:[^:]*file://[^\\\\]+\\.mp4", File.ReadAllText(db));
     }
 
     [Fact]

@@ -91,8 +91,8 @@ namespace UnityEngine
         static readonly List<(Object obj, float at)> toDestroy = new List<(Object, float)>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<Invocation> invokes = new List<Invocation>();
-        static readonly List<(string name, SceneManagement.LoadSceneMode mode, AsyncOperation op)> loads
-            = new List<(string, SceneManagement.LoadSceneMode, AsyncOperation)>();
+        static readonly List<(string name, SceneManagement.LoadSceneMode mode, AsyncOperation op, int frame)> loads
+            = new List<(string, SceneManagement.LoadSceneMode, AsyncOperation, int)>();
         static readonly MainScheduler scheduler = new MainScheduler();
         static Thread mainThread;
 
@@ -122,9 +122,19 @@ namespace UnityEngine
             Time.frameCount++;
             Time.time += Time.deltaTime;
             Time.unscaledTime += FrameTime;
-            foreach (var c in pendingStart.ToArray())
-                if (c.destroyed) pendingStart.Remove(c);
-                else if (IsLive(c)) { pendingStart.Remove(c); c.started = true; StartRoutineIfAny(c, Call(c, "Start")); }
+            StartPending();
+            // As in Unity, a load lands in a frame after the one that asked for it, before that frame's
+            // updates; the new scene's objects start in the same frame.
+            foreach (var l in loads.ToArray())
+            {
+                if (l.frame == Time.frameCount) continue;
+                if (l.op != null && l.op.progress < 0.9f) { l.op.progress = Math.Min(0.9f, l.op.progress + 0.3f); continue; }
+                if (l.op != null && !l.op.allowSceneActivation) continue;
+                loads.Remove(l);
+                LoadNow(l.name, l.mode);
+                l.op?.Finish();
+                StartPending();
+            }
             ForLive("FixedUpdate");
             Physics.Step();
             ForLive("Update");
@@ -142,15 +152,14 @@ namespace UnityEngine
             StepRoutines(true);
             foreach (var d in toDestroy.ToArray())
                 if (Time.time >= d.at) { toDestroy.Remove(d); DestroyNow(d.obj); }
-            foreach (var l in loads.ToArray())
-            {
-                if (l.op != null && l.op.progress < 0.9f) { l.op.progress = Math.Min(0.9f, l.op.progress + 0.3f); continue; }
-                if (l.op != null && !l.op.allowSceneActivation) continue;
-                loads.Remove(l);
-                LoadNow(l.name, l.mode);
-                l.op?.Finish();
-            }
             Input.EndFrame();
+        }
+
+        static void StartPending()
+        {
+            foreach (var c in pendingStart.ToArray())
+                if (c.destroyed) pendingStart.Remove(c);
+                else if (IsLive(c)) { pendingStart.Remove(c); c.started = true; StartRoutineIfAny(c, Call(c, "Start")); }
         }
 
         static void ForLive(string message)
@@ -395,7 +404,7 @@ namespace UnityEngine
 
         // ---- scenes ----
         internal static void QueueLoad(string name, SceneManagement.LoadSceneMode mode, AsyncOperation op)
-            => loads.Add((name, mode, op));
+            => loads.Add((name, mode, op, Time.frameCount));
 
         static void LoadNow(string name, SceneManagement.LoadSceneMode mode)
         {

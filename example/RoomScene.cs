@@ -207,7 +207,7 @@ public static partial class Scenes
         Set(model, "inspectableItem", Engine.Prefab("Bust", go => go.AddComponent<MeshRenderer>()));
         Set(model, "InspectableImage", none);
 
-        // A guide that answers questions, a door to the gallery hotspot, and the movement triggers.
+        // A guide that answers questions, a door to the large hall's gallery hotspot, and the movement triggers.
         var guide = Thing<Questionable>("Guide", new Vector3(-5, 1, -4), 90, 3.2f);
         guide.gameObject.AddComponent<AudioSource>();
         guide.gameObject.AddComponent<Localize>();
@@ -216,7 +216,9 @@ public static partial class Scenes
             new Question { questionTextTerm = "Who painted these?", answers = new[] { new Sentence { sentenceTextTerm = "Students of the academy.", sentenceDelayInSeconds = 2 } } },
             new Question { questionTextTerm = "When does it close?", answers = new[] { new Sentence { sentenceTextTerm = "At six.", sentenceDelayInSeconds = 2 }, new Sentence { sentenceTextTerm = "On Fridays at nine.", sentenceDelayInSeconds = 2 } } },
         });
-        Set(Thing<TeleportDoor>("Door", new Vector3(5, 1, -4), 270, 3.2f), "HotSpotToTeleport", "Gallery");
+        var door = Thing<TeleportDoor>("Door", new Vector3(5, 1, -4), 270, 3.2f);
+        Set(door, "SceneToSwitch", "Gallery_Hall_Large");
+        Set(door, "HotSpotToTeleport", "Gallery");
         Thing<SlideUnderTrigger>("SlideUnder", new Vector3(0, 0.9f, -3), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;
         Thing<WalkLedgeStopTrigger>("WalkLedgeStop", new Vector3(0, 0.9f, -5.5f), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;
         Thing<RunLedgeStopTrigger>("RunLedgeStop", new Vector3(0, 0.9f, -8), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;

@@ -109,12 +109,16 @@ public class RoomTests
     [Fact]
     public void P7_NavigationPanelTeleportsThePlayer()
     {
-        var output = Room(Enter + "wait 1;call InteractablesSystem.get_CurrentlyLookedAtInteractable;action OpenNavigationTab;wait 0.5;show;click NavPanelButton[1];wait 2;show;call InteractablesSystem.get_CurrentlyLookedAtInteractable");
+        // Then back at the entrance, the camera turned east, walked south and east up to the door to the large hall's gallery hotspot.
+        var output = Room(Enter + "wait 1;call InteractablesSystem.get_CurrentlyLookedAtInteractable;action OpenNavigationTab;wait 0.5;show;click NavPanelButton[1];wait 2;show;call InteractablesSystem.get_CurrentlyLookedAtInteractable;" +
+            "call NavigationManager.Teleport Entrance;axis Horizontal_Mouse 8;axis Horizontal_Mouse 0;axis Move_Horizontal 0.5;wait 5.3;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;action Interact;wait 3;call SceneManager.GetActiveScene;call InteractablesSystem.get_CurrentlyLookedAtInteractable");
         Assert.Contains("NavButton(Clone)\n        Text \"Entrance\"\n      NavButton(Clone)\n        Text \"Gallery\"\n      NavButton(Clone)\n        Text \"Large hall\"", output);
         Assert.DoesNotContain("MediaStand (MultiMediaPanel)", output.Split("> click")[0]);
         Assert.DoesNotContain("NavigationPanel", Start.After(output, "click NavPanelButton[1]"));
         // The third-person camera behind the player at the gallery hotspot now faces the media stand.
-        Assert.Contains("MediaStand (MultiMediaPanel)", Start.After(output, "click NavPanelButton[1]"));
+        Assert.Contains("MediaStand (MultiMediaPanel)", Start.After(output, "click NavPanelButton[1]").Split("> call NavigationManager")[0]);
+        // The door loads the large hall and puts the player at its gallery hotspot, before the media stand.
+        Assert.EndsWith("Gallery_Hall_Large\n> call InteractablesSystem.get_CurrentlyLookedAtInteractable\nMediaStand (MultiMediaPanel)\n> quit\n", output);
     }
 
     [Fact]

@@ -49,7 +49,11 @@ public static partial class Scenes
         questionButton = Engine.Prefab("QuestionButton", go => { go.AddComponent<Button>(); Set(go.AddComponent<QuestionButton>(), "questionTextLocalize", Localized<Text>("Text", go.transform)); });
         variantImage = Engine.Prefab("VariantImage", go => { go.AddComponent<Image>(); go.AddComponent<Button>(); go.AddComponent<VariantImage>(); });
         checkoutItem = Engine.Prefab("CheckoutItem", go => go.AddComponent<CheckoutItem>());
-        info3D = Engine.Prefab("InfoPanel3D", go => go.AddComponent<InfoPanel3D>());
+        info3D = Engine.Prefab("InfoPanel3D", go =>
+        {
+            go.AddComponent<InfoPanel3D>();
+            go.transform.localScale = Vector3.one * 0.01f; // a world-space canvas, as the paged panel
+        });
         multiInfo3D = Engine.Prefab("MultiInfoPanel3D", go =>
         {
             var text = Make<TextMeshProUGUI>("DisplayedText", go.transform);
@@ -119,8 +123,10 @@ public static partial class Scenes
 
         Make<RoomManager>("RoomManager");
         Make<ImageContentLoader>("ImageContentLoader");
+        // Unity promises no order of Start between objects: the large hall's HUD starts before its content.
+        if (size > 20) InGameCanvas(name);
         RoomContent();
-        InGameCanvas(name);
+        if (size <= 20) InGameCanvas(name);
     }
 
     /// <summary>What a visitor looks at and uses; the stands face the spawn point (south).</summary>
@@ -147,6 +153,7 @@ public static partial class Scenes
         var audio = media.gameObject.AddComponent<AudioContent>();
         audio.controlOptions = play;
         Set(audio, "audioUrl", FileUrl("chime.wav"));
+        Set(audio, "loop", true);
         var video = media.gameObject.AddComponent<VideoContent>();
         video.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
         Set(video, "_renderer", screen);
@@ -157,12 +164,21 @@ public static partial class Scenes
         text.InfoPanel3D_prefab = info3D;
         text.DisplayedText = "About this room";
         text.innerTextUrl = FileUrl("info.txt");
-        media.gameObject.AddComponent<ScaleContent>().controlOptions = play;
+        var scale = media.gameObject.AddComponent<ScaleContent>();
+        scale.controlOptions = play;
+        Set(scale, "scaleMultiplier", 1.5f);
         var trigger = Make<BoxCollider>("Trigger", media.transform);
         trigger.isTrigger = true;
         trigger.size = new Vector3(4, 3, 4);
         trigger.center = new Vector3(0, 0, 2);
         Set(media, "multiMediaTrigger", trigger.gameObject.AddComponent<MultiMediaTrigger>());
+
+        // An always-visible sign, the first hotspot to start: the info toggle leaves it shown.
+        var sign = Thing<MultiMediaPanel>("Sign", new Vector3(-8, 1.5f, 8)).gameObject.AddComponent<MultiInfoTrigger>();
+        sign.AlwaysVisible = true;
+        sign.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
+        sign.PanelTitleTerm = "Welcome";
+        sign.sentences = new List<Sentence> { new Sentence { sentenceTextTerm = "Welcome to the hall." } };
 
         // An info hotspot: paged sentences, and an image to inspect.
         var spot = Thing<MultiMediaPanel>("InfoHotspot", new Vector3(-5, 1.5f, 4), 180, 3.2f);
@@ -178,6 +194,9 @@ public static partial class Scenes
         var noItem = Make("none");
         UnityEngine.Object.DestroyImmediate(noItem);
         Set(multi, "inspectableItem", noItem);
+        Set(sign, "multiInfo3DPrefab", multiInfo3D);
+        Set(sign, "InspectableImage", none);
+        Set(sign, "inspectableItem", noItem);
 
         // A small sculpture's hotspot, inspected in 3D.
         var model = Thing<MultiMediaPanel>("ModelHotspot", new Vector3(0, 1, 2.5f)).gameObject.AddComponent<MultiInfoTrigger>();
@@ -188,7 +207,7 @@ public static partial class Scenes
         Set(model, "inspectableItem", Engine.Prefab("Bust", go => go.AddComponent<MeshRenderer>()));
         Set(model, "InspectableImage", none);
 
-        // A guide that answers questions, a door to the gallery hotspot, and the movement triggers.
+        // A guide that answers questions, a door to the large hall's gallery hotspot, and the movement triggers.
         var guide = Thing<Questionable>("Guide", new Vector3(-5, 1, -4), 90, 3.2f);
         guide.gameObject.AddComponent<AudioSource>();
         guide.gameObject.AddComponent<Localize>();
@@ -197,7 +216,9 @@ public static partial class Scenes
             new Question { questionTextTerm = "Who painted these?", answers = new[] { new Sentence { sentenceTextTerm = "Students of the academy.", sentenceDelayInSeconds = 2 } } },
             new Question { questionTextTerm = "When does it close?", answers = new[] { new Sentence { sentenceTextTerm = "At six.", sentenceDelayInSeconds = 2 }, new Sentence { sentenceTextTerm = "On Fridays at nine.", sentenceDelayInSeconds = 2 } } },
         });
-        Set(Thing<TeleportDoor>("Door", new Vector3(5, 1, -4), 270, 3.2f), "HotSpotToTeleport", "Gallery");
+        var door = Thing<TeleportDoor>("Door", new Vector3(5, 1, -4), 270, 3.2f);
+        Set(door, "SceneToSwitch", "Gallery_Hall_Large");
+        Set(door, "HotSpotToTeleport", "Gallery");
         Thing<SlideUnderTrigger>("SlideUnder", new Vector3(0, 0.9f, -3), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;
         Thing<WalkLedgeStopTrigger>("WalkLedgeStop", new Vector3(0, 0.9f, -5.5f), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;
         Thing<RunLedgeStopTrigger>("RunLedgeStop", new Vector3(0, 0.9f, -8), 180, 3.2f).GetComponent<BoxCollider>().isTrigger = true;
@@ -291,7 +312,11 @@ public static partial class Scenes
         checkout.onClick.AddListener(cart.Checkout);
         Set(cart, "checkoutButton", checkout);
         BuildPanels(t);
-        Panel<VideoPlayerPanel>(t, UI_Panels.VideoPlayePanel);
+        var player = Panel<VideoPlayerPanel>(t, UI_Panels.VideoPlayePanel);
+        var volume = Make<Slider>("volumeSlider", player.transform);
+        volume.value = 1;
+        volume.onValueChanged.AddListener(_ => player.OnVolumeSliderChange());
+        Set(player, "volumeSlider", volume);
         var chat = Panel<ChatUiPanel>(t, UI_Panels.ChatWindow);
         chat.gameObject.AddComponent<CanvasGroup>();
         Set(chat, "_textLogPrefab", textLog);

@@ -47,22 +47,30 @@ public class RoomTests
     [Fact]
     public void P3_LookAtTheArtworkShowsItsTipsAndTheHud_UseOpensFullScreen()
     {
-        var output = Room(AtArtwork + "call InteractablesSystem.get_CurrentlyLookedAtInteractable;show;action InteractSecond;wait 0.5;show");
+        var output = Room(AtArtwork + "call InteractablesSystem.get_CurrentlyLookedAtInteractable;show;action InteractSecond;wait 0.5;show;call NavigationManager.SwitchScene Gallery_Hall_Large;wait 3;show");
         Assert.Contains("Artwork (MultiMediaPanel)", output);
-        var shown = Start.After(output, "show");
-        foreach (var text in new[] { "Text \"Play\"", "Text \"FULLSCREEN\"", "Text \"ShowInfo\"", "InteractButton1(Clone)", "CamButton(Clone)", "CartButton(Clone)", "PcPrompts(Clone)" })
-            Assert.Contains(text, shown);
-        Assert.Contains("  ShowImage\n    image", Start.After(output, "action InteractSecond"));
+        var shown = output.Split("> show").Skip(1).ToArray();
+        foreach (var text in new[] { "Text \"Play\"", "Text \"FULLSCREEN\"", "Text \"ShowInfo\"", "InteractButton1(Clone)", "CamButton(Clone)", "CartButton(Clone)", "PcPrompts(Clone)", "InfoButton(Clone)" })
+            Assert.Contains(text, shown[1]);
+        Assert.Contains("  ShowImage\n    image", shown[1]);
+        // The Info button comes whichever starts first (the hotspots here, the HUD in the large hall), after an always-visible sign.
+        Assert.Contains("InfoButton(Clone)", shown[2]);
     }
 
     [Fact]
     public void P4_MediaStandPlaysOnEntering_VideoByUse_PanelOpensAndCloses()
     {
-        var output = Room(AtMedia + "call AudioContent.get_IsPlaying;action Interact;wait 1;call VideoContent.get_IsPlaying;action InteractSecond;wait 1;show;action UI_InGamePause;wait 0.5;show;axis Move_Vertical -1;wait 2;call AudioContent.get_IsPlaying");
+        var output = Room(AtMedia + "call AudioContent.get_IsPlaying;action Interact;wait 1;call VideoContent.get_IsPlaying;action InteractSecond;wait 1;show;set VideoPlayerPanel.volumeSlider 0.35;call UniversalMediaPlayer.get_Volume;" +
+            "call VideoPlayerPanel.ToggleMute;call UniversalMediaPlayer.get_Volume;call VideoPlayerPanel.ToggleMute;call UniversalMediaPlayer.get_Volume;action UI_InGamePause;wait 0.5;show;wait 2;call ScaleContent.get_IsPlaying;call AudioContent.get_IsPlaying;axis Move_Vertical -1;wait 2;show;call AudioContent.get_IsPlaying");
         Assert.Contains("get_IsPlaying\nTrue\n> action Interact\n> wait 1\n> call VideoContent.get_IsPlaying\nTrue", output);
         Assert.Contains("DisplayedText \"This hall shows the work of young painters.", output);
         Assert.Contains("VideoPlayePanel", Start.After(output, "action InteractSecond").Split("> action")[1]);
+        // The full-screen volume follows the slider, mute and unmute.
+        Assert.Equal("35,0,35", Printed(output, "call UniversalMediaPlayer.get_Volume"));
         Assert.DoesNotContain("VideoPlayePanel", Start.After(output, "action UI_InGamePause"));
+        // Standing still, the grown stand keeps playing; walking away closes the info panel and pauses the audio.
+        Assert.Equal("True,True", Printed(output, "call ScaleContent.get_IsPlaying") + "," + Printed(output, "call AudioContent.get_IsPlaying").Split(',')[1]);
+        Assert.DoesNotContain("InfoPanel3D", Start.After(output, "axis Move_Vertical -1"));
         Assert.EndsWith("False\n> quit\n", output);
     }
 
@@ -101,12 +109,16 @@ public class RoomTests
     [Fact]
     public void P7_NavigationPanelTeleportsThePlayer()
     {
-        var output = Room(Enter + "wait 1;call InteractablesSystem.get_CurrentlyLookedAtInteractable;action OpenNavigationTab;wait 0.5;show;click NavPanelButton[1];wait 2;show;call InteractablesSystem.get_CurrentlyLookedAtInteractable");
+        // Then back at the entrance, the camera turned east, walked south and east up to the door to the large hall's gallery hotspot.
+        var output = Room(Enter + "wait 1;call InteractablesSystem.get_CurrentlyLookedAtInteractable;action OpenNavigationTab;wait 0.5;show;click NavPanelButton[1];wait 2;show;call InteractablesSystem.get_CurrentlyLookedAtInteractable;" +
+            "call NavigationManager.Teleport Entrance;axis Horizontal_Mouse 8;axis Horizontal_Mouse 0;axis Move_Horizontal 0.5;wait 5.3;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;action Interact;wait 3;call SceneManager.GetActiveScene;call InteractablesSystem.get_CurrentlyLookedAtInteractable");
         Assert.Contains("NavButton(Clone)\n        Text \"Entrance\"\n      NavButton(Clone)\n        Text \"Gallery\"\n      NavButton(Clone)\n        Text \"Large hall\"", output);
         Assert.DoesNotContain("MediaStand (MultiMediaPanel)", output.Split("> click")[0]);
         Assert.DoesNotContain("NavigationPanel", Start.After(output, "click NavPanelButton[1]"));
         // The third-person camera behind the player at the gallery hotspot now faces the media stand.
-        Assert.Contains("MediaStand (MultiMediaPanel)", Start.After(output, "click NavPanelButton[1]"));
+        Assert.Contains("MediaStand (MultiMediaPanel)", Start.After(output, "click NavPanelButton[1]").Split("> call NavigationManager")[0]);
+        // The door loads the large hall and puts the player at its gallery hotspot, before the media stand.
+        Assert.EndsWith("Gallery_Hall_Large\n> call InteractablesSystem.get_CurrentlyLookedAtInteractable\nMediaStand (MultiMediaPanel)\n> quit\n", output);
     }
 
     [Fact]

@@ -1,7 +1,7 @@
 // The start: plays the engine's part. It builds each scene's objects when SceneManager loads it
 // (Scenes.cs), loads the first scene, runs frames and reads typed commands from standard input:
 //   call Type.Method [args]   what a button wired in a scene would call
-//   set Type.field value      an input field's text, a dropdown's or slider's value, a toggle
+//   set Type.field value      an input field's text, a dropdown's or slider's value, a toggle, a project setting
 //   click Type[.field]        a pointer click on that button (or toggle)
 //   key KeyCode               a key pressed for one frame
 //   action RewiredActionName  a Rewired action pressed for one frame
@@ -92,7 +92,12 @@ public static class Program
 
     /// <summary>The scene's instance of a component type: the active one first, else an inactive one.</summary>
     static object Instance(Type type, int n = 0)
-        => UnityEngine.Object.FindObjectsOfType(type).Skip(n).FirstOrDefault() ?? Engine.FindAll(type).Skip(n).FirstOrDefault() ?? throw new ArgumentException("no " + type.Name + " in the scene");
+        => UnityEngine.Object.FindObjectsOfType(type).Skip(n).FirstOrDefault() ?? Engine.FindAll(type).Skip(n).FirstOrDefault() ?? Setting(type) ?? throw new ArgumentException("no " + type.Name + " in the scene");
+
+    /// <summary>The project settings asset, or the settings asset of that type that it holds (ProjectScenes, ...).</summary>
+    static object Setting(Type type)
+        => type == typeof(ProjectSettings) ? GameManager.ProjectSettings
+            : typeof(ProjectSettings).GetFields().FirstOrDefault(f => f.FieldType == type && typeof(ScriptableObject).IsAssignableFrom(type))?.GetValue(GameManager.ProjectSettings);
 
     /// <summary>The instance that "Type" or "Type[n]" (the n-th, from 0) names.</summary>
     static Func<object> Instance(string name, out Type type)

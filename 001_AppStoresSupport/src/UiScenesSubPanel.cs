@@ -21,8 +21,8 @@ public class UiScenesSubPanel : UiPanel {
         PopulateScenes();
 
         // Clears any earlier choice, so StartSelectedLevel reports an error until a button sets a
-        // scene.
-        GameManager.SelectedScene = null;
+        // scene; with scene selection off, the game scene is the choice.
+        GameManager.SelectedScene = GameManager.ProjectSettings.projectScenes.enableSceneSelection ? null : GameManager.ProjectSettings.projectScenes.GameScene;
     }
 
     void ClearSceneButtons() {

@@ -41,6 +41,10 @@ public class MenuTests
         Assert.Contains("ProgressText \"", Start.After(output, "wait 1"));
         Assert.Contains("Lobby", Start.After(output, "call UnityEngine.SceneManagement"));
         Assert.Contains("Ann", Start.After(output, "call GameManager.get_CurrentCharacterName"));
+        // with scene selection off, single player starts the project's game scene
+        var off = Run("set ProjectScenes.enableSceneSelection False;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;" + ToScenes
+            + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
+        Assert.Contains("Gallery_Hall_Small", Start.After(off, "call UnityEngine.SceneManagement"));
     }
 
     [Fact]

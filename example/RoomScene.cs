@@ -245,7 +245,15 @@ public static partial class Scenes
         var canvas = Make("MainMenu");
         canvas.AddComponent<CanvasScaler>();
         var t = canvas.transform;
-        Panel<PausePanel>(t, UI_Panels.Pause);
+        var pause = Panel<PausePanel>(t, UI_Panels.Pause);
+        // what the pause menu's buttons open, as in the main menu: back to the main menu or out, each through its confirmation
+        Set(pause, "exitButton", Make<Button>("ExitButton", pause.transform).gameObject);
+        foreach (var type in new[] { UI_Panels.BackToMainMenuConfirmation, UI_Panels.ExitConfirmation })
+        {
+            Make<Button>(type + "Button", pause.transform).gameObject.AddComponent<MenuSwitchButton>().panel = type;
+            Panel<UiPanelConfirmations>(t, type).Channel = 2;
+        }
+        Make<CloseApp>("CloseApp", t);
         var hud = Panel<UiPanel>(t, UI_Panels.Interactions, "InteractionsHUD");
         hud.gameObject.SetActive(true);
         var tips = hud.gameObject.AddComponent<InteractionTipShower>();

@@ -74,6 +74,11 @@ public class MenuTests
         Assert.Contains("ExitConfirmation", Start.After(output, "click MenuSwitchButton[2]"));
         Assert.Contains("CharacterSelection", Start.After(output, "call UIManager.BackPressed"));
         Assert.Contains("Application.Quit", Start.After(output, "call UiPanelConfirmations.ExitGame"));
+        // in a room the pause menu opens the exit confirmation, and the other one leads back to the main menu
+        var room = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;action UI_InGamePause;wait 0.5;click MenuSwitchButton[1];wait 0.1;show;"
+            + "call UIManager.BackPressed;click MenuSwitchButton;wait 0.1;call UiPanelConfirmations.BackToMainMenu;wait 1;call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
+        Assert.Matches("\n  ExitConfirmation\r?\n", Start.After(room, "click MenuSwitchButton[1]"));
+        Assert.Contains("03_MainMenu", Start.After(room, "call UnityEngine.SceneManagement"));
     }
 
     [Fact]

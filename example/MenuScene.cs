@@ -187,7 +187,7 @@ public static partial class Scenes
         Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2).gameObject.AddComponent<CanvasGroup>();
         Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
 
-        var options = Panel<UiPanelOptions>(canvas, "Options", UI_Panels.Options);
+        var options = Panel<UiPanelOptions>(canvas, "Options", UI_Panels.Options, 3); // Options and Help: a channel of their own, over the main menu
         foreach (var (field, set) in new (string, UnityEngine.Events.UnityAction<float>)[] { ("_masterVolumeSlider", options.SetMasterVolume),
                      ("_musicVolumeSlider", options.SetMusicVolume), ("_speechVolumeSlider", options.SetSpeechVolume), ("_sfxVolumeSlider", options.SetSfxVolume),
                      ("_ambientVolumeSlider", options.SetAmbientVolume), ("_mouseSensitivitySlider", options.SetMouseSensitivity) })
@@ -200,7 +200,7 @@ public static partial class Scenes
         (language.prevButton = Make<Button>("Prev", language.transform)).onClick.AddListener(options.SelectPrevLanguage);
         (language.nextButton = Make<Button>("Next", language.transform)).onClick.AddListener(options.SelectNextLanguage);
         options.firstSelectedUiElement = language.GetComponent<Selectable>();
-        var help = Panel<HelpPanel>(canvas, "Help", UI_Panels.Help);
+        var help = Panel<HelpPanel>(canvas, "Help", UI_Panels.Help, 3);
         Set(help, "bodyTextLocalize", Make<Text>("Body", help.transform).gameObject.AddComponent<I2.Loc.Localize>());
         Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2);
         Panel<UiPanelConfirmations>(canvas, "BackToMainMenuConfirmation", UI_Panels.BackToMainMenuConfirmation, 2);

@@ -70,8 +70,9 @@ public class MenuTests
     [Fact]
     public void S7_BackPauseAndQuit()
     {
-        var output = Run("click MenuSwitchButton[2];wait 0.1;show;" + ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.1;call UIManager.BackPressed;call UIManager.BackPressed;wait 0.2;show;call UiPanelConfirmations.ExitGame");
+        var output = Run("click MenuSwitchButton;call UIManager.BackPressed;call UIManager.BackPressed;click MenuSwitchButton[2];wait 0.1;show;" + ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.1;call UIManager.BackPressed;call UIManager.BackPressed;wait 0.2;show;call UiPanelConfirmations.ExitGame");
         Assert.Contains("ExitConfirmation", Start.After(output, "click MenuSwitchButton[2]"));
+        Assert.Contains("MainMenuPanel", Start.After(output, "click MenuSwitchButton[2]")); // Back from Options returns to the main menu
         Assert.Contains("CharacterSelection", Start.After(output, "call UIManager.BackPressed"));
         Assert.Contains("Application.Quit", Start.After(output, "call UiPanelConfirmations.ExitGame"));
         // in a room the pause menu opens the exit confirmation, and the other one leads back to the main menu

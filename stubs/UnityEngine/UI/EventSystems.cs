@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI event system (UnityEngine.EventSystems): the current EventSystem and its
 // selection, which tells the deselected and the newly selected components; the event data and
-// handler interfaces that the controls answer.
+// handler interfaces that the controls answer. The EventSystem does its input module's part
+// (Unity's StandaloneInputModule) with the Rewired actions that it is given: move and submit.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -40,6 +41,36 @@ namespace UnityEngine.EventSystems
 
         protected override void OnEnable() => systems.Add(this);
         protected override void OnDisable() => systems.Remove(this);
+
+        /// <summary>The input module's axes and button (StandaloneInputModule names them; here they are
+        /// player 0's Rewired actions, by id; -1: none) and its timing.</summary>
+        public int horizontalAxis = -1, verticalAxis = -1, submitButton = -1;
+        public float inputActionsPerSecond = 10, repeatDelay = 0.5f;
+        float prevActionTime;
+        Vector2 lastMoveVector;
+        int consecutiveMoveCount;
+
+        /// <summary>As StandaloneInputModule: a move past the dead zone (0.6) selects the selected
+        /// object's neighbour in its main direction, at once and, while held, again after repeatDelay,
+        /// then inputActionsPerSecond times a second; a submit goes to the selected object.</summary>
+        void Update()
+        {
+            var player = Rewired.ReInput.players.GetPlayer(0);
+            var move = new Vector2(horizontalAxis < 0 ? 0 : player.GetAxisRaw(horizontalAxis), verticalAxis < 0 ? 0 : player.GetAxisRaw(verticalAxis));
+            bool similar = move.x * lastMoveVector.x + move.y * lastMoveVector.y > 0;
+            if (move == Vector2.zero || move.sqrMagnitude < 0.36f) consecutiveMoveCount = 0;
+            else if (Time.unscaledTime > prevActionTime + (similar && consecutiveMoveCount == 1 ? repeatDelay : 1 / inputActionsPerSecond))
+            {
+                var direction = Mathf.Abs(move.x) > Mathf.Abs(move.y) ? new Vector3(move.x > 0 ? 1 : -1, 0, 0) : new Vector3(0, move.y > 0 ? 1 : -1, 0);
+                var next = Handlers<UI.Selectable>(currentSelectedGameObject).FirstOrDefault()?.FindSelectable(direction);
+                if (next != null) SetSelectedGameObject(next.gameObject);
+                consecutiveMoveCount = similar ? consecutiveMoveCount + 1 : 1;
+                prevActionTime = Time.unscaledTime;
+                lastMoveVector = move;
+            }
+            if (submitButton >= 0 && player.GetButtonDown(submitButton))
+                foreach (var h in Handlers<ISubmitHandler>(currentSelectedGameObject).ToList()) h.OnSubmit(new BaseEventData(this));
+        }
 
         public void SetSelectedGameObject(GameObject selected)
         {

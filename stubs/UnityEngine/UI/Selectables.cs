@@ -1,6 +1,7 @@
 // Stand-in for Unity UI's controls (Selectable, Button, Toggle, ToggleGroup, Slider, InputField,
 // ScrollRect): their values and events, as the example's commands and the code set them. Setting a
-// value through its property raises onValueChanged when the value changes, as in Unity.
+// value through its property raises onValueChanged when the value changes, as in Unity. Selectables
+// find their neighbours for the event system's moves by automatic navigation, from their positions.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -21,6 +22,23 @@ namespace UnityEngine.UI
         }
         public virtual void OnSelect(BaseEventData eventData) { }
         public virtual void OnDeselect(BaseEventData eventData) { }
+
+        /// <summary>Automatic navigation (Unity's default): the active, interactable selectable nearest
+        /// in that direction from this one's position, by Unity's score (the distance along the
+        /// direction over the square of the distance).</summary>
+        internal Selectable FindSelectable(Vector3 direction)
+        {
+            Selectable best = null;
+            float bestScore = 0;
+            foreach (var other in FindObjectsOfType<Selectable>())
+            {
+                var offset = other.transform.position - transform.position;
+                float along = Vector3.Dot(direction, offset);
+                if (other == this || !other.IsActive() || !other.IsInteractable() || along <= 0) continue;
+                if (along / offset.sqrMagnitude > bestScore) { best = other; bestScore = along / offset.sqrMagnitude; }
+            }
+            return best;
+        }
     }
 
     public class Button : Selectable, IPointerClickHandler, ISubmitHandler
@@ -33,7 +51,7 @@ namespace UnityEngine.UI
         public virtual void OnSubmit(BaseEventData eventData) => Press();
     }
 
-    public class Toggle : Selectable
+    public class Toggle : Selectable, ISubmitHandler
     {
         public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
@@ -55,6 +73,9 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(on);
             }
         }
+
+        /// <summary>A submit flips the toggle, as a click does.</summary>
+        public virtual void OnSubmit(BaseEventData eventData) { if (IsActive() && IsInteractable()) isOn = !isOn; }
     }
 
     public class ToggleGroup : UIBehaviour

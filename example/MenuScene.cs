@@ -51,6 +51,9 @@ public static partial class Scenes
     static void BuildMainMenu()
     {
         FrameworkLoader();
+        // the scene's own event system (GameManager adds one to a scene without), first, so that it
+        // takes the UI input before the menus do
+        Object.Instantiate(gameManagerPrefab.GameEventManagerPrefab).name = "EventSystem";
         var canvas = Make("MainMenu").transform;
         canvas.gameObject.AddComponent<CanvasScaler>();
         canvas.gameObject.AddComponent<PanelsWizard>();
@@ -69,7 +72,7 @@ public static partial class Scenes
         var main = Panel<UiPanelMainMenu>(canvas, "MainMenuPanel", UI_Panels.MainMenu);
         main.OpenOnStart = true;
         var start = Make<FButton>("StartMenuButton", main.transform);
-        start.gameObject.AddComponent<StartMenuButton>();
+        start.onClick.AddListener(start.gameObject.AddComponent<StartMenuButton>().ShowPanel);
         main.firstSelectedUiElement = start;
         Set(main, "exitButton", Make<Button>("ExitButton", main.transform).gameObject);
         Make<CloseApp>("CloseApp", main.transform);
@@ -79,6 +82,8 @@ public static partial class Scenes
         Make<ProjectVersionLocalized>("ProjectVersionLocalized", main.transform).gameObject.AddComponent<CustomLocalizer>().term = "Version";
         foreach (var panel in new[] { UI_Panels.Options, UI_Panels.Help, UI_Panels.ExitConfirmation })
             Make<Button>(panel + "Button", main.transform).gameObject.AddComponent<MenuSwitchButton>().panel = panel;
+        Column(main.GetComponentsInChildren<Selectable>(true));
+        Prompts(main.transform);
         Make<ShowHelpPanelIfNeeded>("HelpNotice", main.transform);
         Make<TextMeshProUGUI>("FpsCounter", canvas).gameObject.AddComponent<FpsCounter>();
         // the no-connection notice that FrameworkLoader adds when a connection is required, here
@@ -110,6 +115,11 @@ public static partial class Scenes
         var sub = Panel<UiScenesSubPanel>(scenes.transform, "SceneSelectionSubPanel", UI_Panels.SceneSelectionSubPanel, 1);
         sub.gameObject.AddComponent<CanvasGroup>();
         sub.sceneSelectionButton = sceneButtonPrefab.GetComponent<SceneSelectionButton>();
+        var sceneList = Make<ScrollRect>("SceneList", sub.transform);
+        sub.sceneButtonsParent = Make("Content", sceneList.transform).transform;
+        var scroller = sceneList.gameObject.AddComponent<HorizontalScrollRectScroller>();
+        scroller.handlerPanel = UI_Panels.SceneSelectionSubPanel;
+        Set(scroller, "_sr", sceneList);
 
         var search = Make<TMP_InputField>("SearchField", canvas);
         var rooms = Panel<PublicRoomsPanel>(canvas, "PublicRoomsPanel", UI_Panels.PublicRoomsPanel);
@@ -200,12 +210,40 @@ public static partial class Scenes
         (language.prevButton = Make<Button>("Prev", language.transform)).onClick.AddListener(options.SelectPrevLanguage);
         (language.nextButton = Make<Button>("Next", language.transform)).onClick.AddListener(options.SelectNextLanguage);
         options.firstSelectedUiElement = language.GetComponent<Selectable>();
+        Column(new[] { options.firstSelectedUiElement }.Concat(options.GetComponentsInChildren<Slider>(true)).ToArray());
         var help = Panel<HelpPanel>(canvas, "Help", UI_Panels.Help, 3);
         Set(help, "bodyTextLocalize", Make<Text>("Body", help.transform).gameObject.AddComponent<I2.Loc.Localize>());
         Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2);
         Panel<UiPanelConfirmations>(canvas, "BackToMainMenuConfirmation", UI_Panels.BackToMainMenuConfirmation, 2);
         if (settings.enableTitleScreen) Panel<TitleScreenPanel>(canvas, "TitleScreenPanel", UI_Panels.PressAnyKeyToPlayPanel).OpenOnStart = true;
         canvas.gameObject.AddComponent<UIManager>();
+    }
+
+    /// <summary>Lays selectables out in a column, top down in their order, as keyboard and gamepad navigate them.</summary>
+    static void Column(Selectable[] items)
+    {
+        for (int i = 0; i < items.Length; i++) items[i].transform.localPosition = new Vector3(0, -40 * (i + 1), 0);
+    }
+
+    /// <summary>A menu's device prompts: the keyboard's, the Xbox pad's or the PS4 pad's layout (the submit
+    /// button's icon and name), the device's picture, and a hint whose term follows the device.</summary>
+    static void Prompts(Transform parent)
+    {
+        var prompts = Make("Prompts", parent);
+        var layouts = prompts.AddComponent<ControllerLayoutDisplaySwitcher>();
+        foreach (var (field, name, button) in new[] { ("keyboardControllerLayout", "Keyboard", "Enter"), ("xboxControllerLayout", "Xbox", "A"), ("ps4ControllerLayout", "PS4", "Cross") })
+        {
+            var layout = Make(name, prompts.transform);
+            Make<Image>("Icon", layout.transform).gameObject.AddComponent<ControllerIconSwitcher>().buttonInput = RewiredConsts.Action.Submit;
+            Make<Text>("Button", layout.transform).text = button + ": select";
+            Set(layouts, field, layout);
+        }
+        layouts.MobileControllerLayout = Missing(Make("Missing"));
+        Make<Image>("Device", prompts.transform).gameObject.AddComponent<ControllerSpriteSwitcher>();
+        var hint = Make<Text>("Hint", prompts.transform).gameObject.AddComponent<ControllerDependantText>();
+        hint.text = hint.gameObject.AddComponent<I2.Loc.Localize>();
+        hint.keyboardTerm = "Arrows: move";
+        hint.controllerTerm = "Left stick: move";
     }
 
     static BrowsePanel Browse(Transform parent, UI_Panels owner, TMP_InputField search)

@@ -3,9 +3,10 @@
 //   call Type.Method [args]   what a button wired in a scene would call
 //   set Type.field value      an input field's text, a dropdown's or slider's value, a toggle, a project setting
 //   click Type[.field]        a pointer click on that button (or toggle)
-//   key KeyCode               a key pressed for one frame
-//   action RewiredActionName  a Rewired action pressed for one frame
-//   axis RewiredActionName v  a Rewired axis held at v until set again
+//   key KeyCode [device]      a key pressed for one frame
+//   action RewiredActionName [device]  a Rewired action pressed for one frame
+//   axis RewiredActionName v [device]  a Rewired axis held at v until set again
+// device: keyboard (when none is named), mouse or joystick; it becomes Rewired's last active controller.
 // Type[n] names the n-th instance (from 0) where a scene holds several.
 //   wait seconds              runs frames for that long
 //   show                      prints the active objects and their texts
@@ -62,11 +63,20 @@ public static class Program
             case "call": Engine.Frame(() => Call(rest)); break;
             case "set": Engine.Frame(() => Set(rest)); break;
             case "click": Engine.Frame(() => Click(rest)); break;
-            case "key": Input.Press(Enum.Parse<KeyCode>(rest)); Engine.Frame(); break;
-            case "action": Rewired.ReInput.Press(ActionId(rest)); Engine.Frame(); break;
+            case "key":
+                var key = rest.Split(' ');
+                Input.Press(Enum.Parse<KeyCode>(key[0]));
+                Rewired.ReInput.Use(Device(key, 1));
+                Engine.Frame();
+                break;
+            case "action":
+                var action = rest.Split(' ');
+                Rewired.ReInput.Press(ActionId(action[0]), Device(action, 1));
+                Engine.Frame();
+                break;
             case "axis":
                 var axis = rest.Split(' ');
-                Rewired.ReInput.SetAxis(ActionId(axis[0]), float.Parse(axis[1], CultureInfo.InvariantCulture));
+                Rewired.ReInput.SetAxis(ActionId(axis[0]), float.Parse(axis[1], CultureInfo.InvariantCulture), Device(axis, 2));
                 Engine.Frame();
                 break;
             case "wait":
@@ -78,6 +88,10 @@ public static class Program
             default: Console.WriteLine("error: unknown command " + words[0]); break;
         }
     }
+
+    /// <summary>The device that words[i] names (keyboard, mouse or joystick); the keyboard when none is named.</summary>
+    static Rewired.ControllerType Device(string[] words, int i)
+        => words.Length > i ? Enum.Parse<Rewired.ControllerType>(words[i], true) : Rewired.ControllerType.Keyboard;
 
     static int ActionId(string name)
     {

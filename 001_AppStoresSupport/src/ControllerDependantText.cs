@@ -13,9 +13,10 @@ public class ControllerDependantText : MonoBehaviour
         {
             text = GetComponent<I2.Loc.Localize>();
         }
-        // Listens from Awake until OnDestroy. The term is only set when ControllerChanged fires,
-        // not at startup.
+        // Listens from Awake until OnDestroy. The term follows the current controller from the
+        // start and each ControllerChanged.
         EventManager.StartListening(Events.ControllerChanged, ControllerChange);
+        ControllerChange();
     }
 
     public void OnDestroy()

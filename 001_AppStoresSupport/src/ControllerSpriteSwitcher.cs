@@ -19,14 +19,15 @@ public class ControllerSpriteSwitcher : MonoBehaviour
     {
         imageComponent = GetComponent<Image>();
 
-        // Mobile never subscribes, so it keeps the mobile sprite. Other platforms show it only
-        // until the first controller change.
+        SetMobileSprite();
+
+        // Mobile never subscribes, so it keeps the mobile sprite. Other platforms show the current
+        // controller's sprite at once and follow each change.
         if (!GameManager.IsMobilePlatform)
         {
             EventManager.StartListening(Events.ControllerChanged, OnControllerChange);
+            OnControllerChange();
         }
-
-        SetMobileSprite();
     }
 
 

@@ -1,7 +1,9 @@
-// Stand-in for Rewired (Guavaman's input system): players read actions by id. No devices: the
-// example presses an action for one frame (ReInput.Press) or holds an axis (ReInput.SetAxis), and
-// the last active controller is then the keyboard. Controller maps exist per player (keyboard and
-// mouse, "Default"/"Default") but hold no element maps, as no input configuration is loaded.
+// Stand-in for Rewired (Guavaman's input system): players read actions by id. Three devices, a
+// keyboard, a mouse and a joystick (an Xbox pad): the example presses an action for one frame
+// (ReInput.Press) or holds an axis (ReInput.SetAxis) from one of them, or tells of other input from
+// one (ReInput.Use), and that device is then the last active controller. Controller maps exist per
+// player (keyboard and mouse, "Default"/"Default") but hold no element maps, as no input
+// configuration is loaded.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -16,19 +18,23 @@ namespace Rewired
         public static readonly PlayerHelper players = new PlayerHelper();
         public static readonly ControllerHelper controllers = new ControllerHelper();
 
-        /// <summary>Presses an action of a player; it is down during the next frame and up the frame after.</summary>
-        public static void Press(int actionId, int playerId = 0)
+        /// <summary>Presses an action of a player from a device; it is down during the next frame and up the frame after.</summary>
+        public static void Press(int actionId, ControllerType device = ControllerType.Keyboard, int playerId = 0)
         {
             players.GetPlayer(playerId).pressed[actionId] = Time.frameCount;
-            controllers.last = controllers.keyboard;
+            Use(device);
         }
 
-        /// <summary>Holds an axis action of a player at a value until it is set again.</summary>
-        public static void SetAxis(int actionId, float value, int playerId = 0)
+        /// <summary>Holds an axis action of a player at a value from a device until it is set again.</summary>
+        public static void SetAxis(int actionId, float value, ControllerType device = ControllerType.Keyboard, int playerId = 0)
         {
             players.GetPlayer(playerId).axes[actionId] = value;
-            controllers.last = controllers.keyboard;
+            Use(device);
         }
+
+        /// <summary>Input from a device (a key, a button, a move): it becomes the last active controller.</summary>
+        public static void Use(ControllerType device)
+            => controllers.last = device == ControllerType.Mouse ? controllers.mouse : device == ControllerType.Joystick ? controllers.joystick : controllers.keyboard;
 
         public sealed class PlayerHelper
         {
@@ -40,6 +46,8 @@ namespace Rewired
         public sealed class ControllerHelper
         {
             internal readonly Controller keyboard = new Controller(ControllerType.Keyboard, "Keyboard");
+            internal readonly Controller mouse = new Controller(ControllerType.Mouse, "Mouse");
+            internal readonly Controller joystick = new Controller(ControllerType.Joystick, "Xbox One Controller");
             internal Controller last;
             public Controller GetLastActiveController() => last;
         }

@@ -23,6 +23,19 @@ public class UiPanelMainMenu : MenuScenePanel
         }
     }
 
+    /// <summary>
+    /// A key pressed on the title screen opens the main menu.
+    /// </summary>
+    public override void Initialize()
+    {
+        EventManager.StartListening(Events.KeyPressedInTitleSceren, Open);
+    }
+
+    void OnDestroy()
+    {
+        EventManager.StopListening(Events.KeyPressedInTitleSceren, Open);
+    }
+
     public override void AfterOpen()
     {
         base.AfterOpen();

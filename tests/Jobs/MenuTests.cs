@@ -85,11 +85,21 @@ public class MenuTests
     [Fact]
     public void S8_GamepadMovesFocusAndChangesValues()
     {
-        var output = Run("action MoveY;wait 0.1;call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;call UIManager.OpenPanel Options;action MoveY;wait 0.1;"
-            + "call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;action MoveX;wait 0.1;call LocalizeHandler.get_CurrentLanguage");
-        Assert.Contains("StartMenuButton (GameObject)", output);
-        Assert.Contains("Language (GameObject)", Start.After(output, "call UIManager.OpenPanel Options"));
+        const string Selected = "call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;", Down = "axis MoveY -1 joystick;axis MoveY 0 joystick;wait 0.1;";
+        var output = Run("show;action MoveY;wait 0.1;" + Selected + "axis MoveY -1;axis MoveY 0;" + Selected + Down + "wait 0.5;show;"
+            + Down + Down + "action Submit joystick;wait 0.1;" + Selected + "action MoveX joystick;wait 0.1;call LocalizeHandler.get_CurrentLanguage");
+        Assert.Contains("Hint \"Arrows: move\"", output);
+        Assert.Contains("StartMenuButton (GameObject)\n> axis MoveY -1\n> axis MoveY 0\n> call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject\nMusicToggleButton", output.Replace("\r", ""));
+        var pad = Start.After(output, "show"); // the gamepad's prompts; Submit on Options opens it with Language selected
+        Assert.Contains("Button \"A: select\"", pad);
+        Assert.Contains("Hint \"Left stick: move\"", pad);
+        Assert.Contains("Language (GameObject)", Start.After(pad, "action Submit"));
         Assert.Contains("Arabic", Start.After(output, "call LocalizeHandler"));
+        // with the title screen on, a key opens the main menu
+        var title = Run("set ProjectSettings.enableTitleScreen True;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;show;action Submit;wait 0.1;show");
+        Assert.Contains("TitleScreenPanel", Start.After(title, "wait 1"));
+        Assert.DoesNotContain("TitleScreenPanel", Start.After(title, "action Submit"));
+        Assert.Contains("MainMenuPanel", Start.After(title, "action Submit"));
     }
 
     [Fact]

@@ -195,7 +195,8 @@ public static partial class Scenes
         Set(reportPanel, "reportOptions", reasons);
         Panel<SharePanel>(canvas, "SharePanel", UI_Panels.SharePanel, 2);
         Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2).gameObject.AddComponent<CanvasGroup>();
-        Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
+        var unlock = Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
+        foreach (var field in new[] { "title", "description" }) Set(unlock, field, Make<Text>(field, unlock.transform).gameObject.AddComponent<I2.Loc.Localize>());
 
         var options = Panel<UiPanelOptions>(canvas, "Options", UI_Panels.Options, 3); // Options and Help: a channel of their own, over the main menu
         foreach (var (field, set) in new (string, UnityEngine.Events.UnityAction<float>)[] { ("_masterVolumeSlider", options.SetMasterVolume),

@@ -57,12 +57,7 @@ public static partial class Scenes
         var canvas = Make("MainMenu").transform;
         canvas.gameObject.AddComponent<CanvasScaler>();
         canvas.gameObject.AddComponent<PanelsWizard>();
-        var error = Make<ErrorPopup>("ErrorPopup", canvas, false);
-        var popup = Make("popup", error.transform);
-        Set(error, "popup", popup);
-        Set(error, "titleText", Make<TextMeshProUGUI>("Title", popup.transform));
-        Set(error, "messageText", Make<TextMeshProUGUI>("Message", popup.transform));
-        error.gameObject.SetActive(true);
+        Popup(canvas);
         var announce = Make<AnnouncePanel>("AnnouncePanel", canvas);
         announce.MsgPrefab = messagePrefab;
         Make<NetworkingAnnouncer>("NetworkingAnnouncer", canvas).announcePanel = announce;
@@ -218,6 +213,17 @@ public static partial class Scenes
         Panel<UiPanelConfirmations>(canvas, "BackToMainMenuConfirmation", UI_Panels.BackToMainMenuConfirmation, 2);
         if (settings.enableTitleScreen) Panel<TitleScreenPanel>(canvas, "TitleScreenPanel", UI_Panels.PressAnyKeyToPlayPanel).OpenOnStart = true;
         canvas.gameObject.AddComponent<UIManager>();
+    }
+
+    /// <summary>The ErrorPopup on a canvas, its popup hidden until shown.</summary>
+    static void Popup(Transform canvas)
+    {
+        var error = Make<ErrorPopup>("ErrorPopup", canvas, false);
+        var popup = Make("popup", error.transform);
+        Set(error, "popup", popup);
+        Set(error, "titleText", Make<TextMeshProUGUI>("Title", popup.transform));
+        Set(error, "messageText", Make<TextMeshProUGUI>("Message", popup.transform));
+        error.gameObject.SetActive(true);
     }
 
     /// <summary>Lays selectables out in a column, top down in their order, as keyboard and gamepad navigate them.</summary>

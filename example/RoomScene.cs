@@ -313,6 +313,7 @@ public static partial class Scenes
         Set(pagesPanel, "DisplayedText", Localized<TextMeshProUGUI>("DisplayedText", pages.transform).GetComponent<TextMeshProUGUI>());
         Set(inspection, "infoPanel", pagesPanel);
         Panel<PlusSubscriptionPanel>(t, UI_Panels.PlusSubscribeDialogPanel);
+        Popup(t);
         var infoPanel = Make<InteractableInfoPanel>("ImageDescriptionPanel", t);
         foreach (var part in new[] { "_title", "_date", "_description", "_dimensions" })
         {

@@ -160,8 +160,10 @@ public class MenuTests
     [Fact]
     public void A4_ActivationCodeIsRefusedAndShown()
     {
-        var output = Run("call UIManager.OpenPanel PlusSubscribeDialogPanel;set PlusSubscriptionPanel.activationCodeInput ABC-123;click PlusSubscriptionPanel.activateButton;wait 0.2;show");
-        Assert.Contains("Message \"ERROR: Invalid activation code\"", output);
+        const string Activate = "call UIManager.OpenPanel PlusSubscribeDialogPanel;set PlusSubscriptionPanel.activationCodeInput ABC-123;click PlusSubscriptionPanel.activateButton;wait 0.2;show";
+        Assert.Contains("Message \"ERROR: Invalid activation code\"", Run(Activate));
+        // in a room, the room's own popup shows it
+        Assert.Contains("Message \"ERROR: Invalid activation code\"", Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;" + Activate));
     }
 
     [Fact]

@@ -145,7 +145,7 @@ public static partial class Scenes
         var artistBrowse = Browse(artists.transform, UI_Panels.ArtistsPanel, search);
         Set(artists, "browsePanel", artistBrowse.gameObject);
         Set(artists, "featuredPanel", Featured(artists.transform, UI_Panels.ArtistsPanel));
-        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, false));
+        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, false, false));
         var artistInfo = Make<GalleryInfoPanel>("ArtistInfoPanel", artists.transform, false);
         foreach (var field in new[] { "enterButton", "reportButton", "artistProfileButton", "shareButton" }) Set(artistInfo, field, Missing(Make<Button>("Missing")));
         Set(artistInfo, "artistGalleriesButton", artistRooms);
@@ -273,9 +273,11 @@ public static partial class Scenes
         return featured.gameObject;
     }
 
-    static GameObject Filters(Transform parent, UI_Panels owner, MonoBehaviour list, bool countries)
+    static GameObject Filters(Transform parent, UI_Panels owner, MonoBehaviour list, bool countries, bool withCategories = true)
     {
         var bar = Make<FilterBar>("FilterBar", parent);
+        // a list whose entries carry no category (the artists) keeps the category button hidden
+        Set(bar, "categoryButton", Make<Button>("categoryButton", bar.transform, withCategories));
         var categories = Make<PopulateCategories>("Categories", Make("CategoryFilterMenu", bar.transform).transform);
         Set(categories, "categorizable", list);
         Set(categories, "allTemplate", allTogglePrefab);

@@ -45,7 +45,7 @@ namespace UnityEngine.EventSystems
         /// <summary>The input module's axes and button (StandaloneInputModule names them; here they are
         /// player 0's Rewired actions, by id; -1: none) and its timing.</summary>
         public int horizontalAxis = -1, verticalAxis = -1, submitButton = -1;
-        public float inputActionsPerSecond = 10, repeatDelay = 0.5f;
+        const float inputActionsPerSecond = 10, repeatDelay = 0.5f;
         float prevActionTime;
         Vector2 lastMoveVector;
         int consecutiveMoveCount;
@@ -58,7 +58,7 @@ namespace UnityEngine.EventSystems
             var player = Rewired.ReInput.players.GetPlayer(0);
             var move = new Vector2(horizontalAxis < 0 ? 0 : player.GetAxisRaw(horizontalAxis), verticalAxis < 0 ? 0 : player.GetAxisRaw(verticalAxis));
             bool similar = move.x * lastMoveVector.x + move.y * lastMoveVector.y > 0;
-            if (move == Vector2.zero || move.sqrMagnitude < 0.36f) consecutiveMoveCount = 0;
+            if (move.sqrMagnitude < 0.36f) consecutiveMoveCount = 0;
             else if (Time.unscaledTime > prevActionTime + (similar && consecutiveMoveCount == 1 ? repeatDelay : 1 / inputActionsPerSecond))
             {
                 var direction = Mathf.Abs(move.x) > Mathf.Abs(move.y) ? new Vector3(move.x > 0 ? 1 : -1, 0, 0) : new Vector3(0, move.y > 0 ? 1 : -1, 0);

@@ -51,15 +51,13 @@ public static partial class Scenes
     static void BuildMainMenu()
     {
         FrameworkLoader();
+        // the scene's own event system (GameManager adds one to a scene without), first, so that it
+        // takes the UI input before the menus do
+        Object.Instantiate(gameManagerPrefab.GameEventManagerPrefab).name = "EventSystem";
         var canvas = Make("MainMenu").transform;
         canvas.gameObject.AddComponent<CanvasScaler>();
         canvas.gameObject.AddComponent<PanelsWizard>();
-        var error = Make<ErrorPopup>("ErrorPopup", canvas, false);
-        var popup = Make("popup", error.transform);
-        Set(error, "popup", popup);
-        Set(error, "titleText", Make<TextMeshProUGUI>("Title", popup.transform));
-        Set(error, "messageText", Make<TextMeshProUGUI>("Message", popup.transform));
-        error.gameObject.SetActive(true);
+        Popup(canvas);
         var announce = Make<AnnouncePanel>("AnnouncePanel", canvas);
         announce.MsgPrefab = messagePrefab;
         Make<NetworkingAnnouncer>("NetworkingAnnouncer", canvas).announcePanel = announce;
@@ -69,7 +67,7 @@ public static partial class Scenes
         var main = Panel<UiPanelMainMenu>(canvas, "MainMenuPanel", UI_Panels.MainMenu);
         main.OpenOnStart = true;
         var start = Make<FButton>("StartMenuButton", main.transform);
-        start.gameObject.AddComponent<StartMenuButton>();
+        start.onClick.AddListener(start.gameObject.AddComponent<StartMenuButton>().ShowPanel);
         main.firstSelectedUiElement = start;
         Set(main, "exitButton", Make<Button>("ExitButton", main.transform).gameObject);
         Make<CloseApp>("CloseApp", main.transform);
@@ -79,6 +77,8 @@ public static partial class Scenes
         Make<ProjectVersionLocalized>("ProjectVersionLocalized", main.transform).gameObject.AddComponent<CustomLocalizer>().term = "Version";
         foreach (var panel in new[] { UI_Panels.Options, UI_Panels.Help, UI_Panels.ExitConfirmation })
             Make<Button>(panel + "Button", main.transform).gameObject.AddComponent<MenuSwitchButton>().panel = panel;
+        Column(main.GetComponentsInChildren<Selectable>(true));
+        Prompts(main.transform);
         Make<ShowHelpPanelIfNeeded>("HelpNotice", main.transform);
         Make<TextMeshProUGUI>("FpsCounter", canvas).gameObject.AddComponent<FpsCounter>();
         // the no-connection notice that FrameworkLoader adds when a connection is required, here
@@ -115,6 +115,11 @@ public static partial class Scenes
         var sub = Panel<UiScenesSubPanel>(scenes.transform, "SceneSelectionSubPanel", UI_Panels.SceneSelectionSubPanel, 1);
         sub.gameObject.AddComponent<CanvasGroup>();
         sub.sceneSelectionButton = sceneButtonPrefab.GetComponent<SceneSelectionButton>();
+        var sceneList = Make<ScrollRect>("SceneList", sub.transform);
+        sub.sceneButtonsParent = Make("Content", sceneList.transform).transform;
+        var scroller = sceneList.gameObject.AddComponent<HorizontalScrollRectScroller>();
+        scroller.handlerPanel = UI_Panels.SceneSelectionSubPanel;
+        Set(scroller, "_sr", sceneList);
 
         var search = Make<TMP_InputField>("SearchField", canvas);
         var rooms = Panel<PublicRoomsPanel>(canvas, "PublicRoomsPanel", UI_Panels.PublicRoomsPanel);
@@ -145,7 +150,7 @@ public static partial class Scenes
         var artistBrowse = Browse(artists.transform, UI_Panels.ArtistsPanel, search);
         Set(artists, "browsePanel", artistBrowse.gameObject);
         Set(artists, "featuredPanel", Featured(artists.transform, UI_Panels.ArtistsPanel));
-        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, false));
+        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, false, false));
         var artistInfo = Make<GalleryInfoPanel>("ArtistInfoPanel", artists.transform, false);
         foreach (var field in new[] { "enterButton", "reportButton", "artistProfileButton", "shareButton" }) Set(artistInfo, field, Missing(Make<Button>("Missing")));
         Set(artistInfo, "artistGalleriesButton", artistRooms);
@@ -190,9 +195,10 @@ public static partial class Scenes
         Set(reportPanel, "reportOptions", reasons);
         Panel<SharePanel>(canvas, "SharePanel", UI_Panels.SharePanel, 2);
         Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2).gameObject.AddComponent<CanvasGroup>();
-        Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
+        var unlock = Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
+        foreach (var field in new[] { "title", "description" }) Set(unlock, field, Make<Text>(field, unlock.transform).gameObject.AddComponent<I2.Loc.Localize>());
 
-        var options = Panel<UiPanelOptions>(canvas, "Options", UI_Panels.Options);
+        var options = Panel<UiPanelOptions>(canvas, "Options", UI_Panels.Options, 3); // Options and Help: a channel of their own, over the main menu
         foreach (var (field, set) in new (string, UnityEngine.Events.UnityAction<float>)[] { ("_masterVolumeSlider", options.SetMasterVolume),
                      ("_musicVolumeSlider", options.SetMusicVolume), ("_speechVolumeSlider", options.SetSpeechVolume), ("_sfxVolumeSlider", options.SetSfxVolume),
                      ("_ambientVolumeSlider", options.SetAmbientVolume), ("_mouseSensitivitySlider", options.SetMouseSensitivity) })
@@ -205,12 +211,51 @@ public static partial class Scenes
         (language.prevButton = Make<Button>("Prev", language.transform)).onClick.AddListener(options.SelectPrevLanguage);
         (language.nextButton = Make<Button>("Next", language.transform)).onClick.AddListener(options.SelectNextLanguage);
         options.firstSelectedUiElement = language.GetComponent<Selectable>();
-        var help = Panel<HelpPanel>(canvas, "Help", UI_Panels.Help);
+        Column(new[] { options.firstSelectedUiElement }.Concat(options.GetComponentsInChildren<Slider>(true)).ToArray());
+        var help = Panel<HelpPanel>(canvas, "Help", UI_Panels.Help, 3);
         Set(help, "bodyTextLocalize", Make<Text>("Body", help.transform).gameObject.AddComponent<I2.Loc.Localize>());
         Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2);
         Panel<UiPanelConfirmations>(canvas, "BackToMainMenuConfirmation", UI_Panels.BackToMainMenuConfirmation, 2);
         if (settings.enableTitleScreen) Panel<TitleScreenPanel>(canvas, "TitleScreenPanel", UI_Panels.PressAnyKeyToPlayPanel).OpenOnStart = true;
         canvas.gameObject.AddComponent<UIManager>();
+    }
+
+    /// <summary>The ErrorPopup on a canvas, its popup hidden until shown.</summary>
+    static void Popup(Transform canvas)
+    {
+        var error = Make<ErrorPopup>("ErrorPopup", canvas, false);
+        var popup = Make("popup", error.transform);
+        Set(error, "popup", popup);
+        Set(error, "titleText", Make<TextMeshProUGUI>("Title", popup.transform));
+        Set(error, "messageText", Make<TextMeshProUGUI>("Message", popup.transform));
+        error.gameObject.SetActive(true);
+    }
+
+    /// <summary>Lays selectables out in a column, top down in their order, as keyboard and gamepad navigate them.</summary>
+    static void Column(Selectable[] items)
+    {
+        for (int i = 0; i < items.Length; i++) items[i].transform.localPosition = new Vector3(0, -40 * (i + 1), 0);
+    }
+
+    /// <summary>A menu's device prompts: the keyboard's, the Xbox pad's or the PS4 pad's layout (the submit
+    /// button's icon and name), the device's picture, and a hint whose term follows the device.</summary>
+    static void Prompts(Transform parent)
+    {
+        var prompts = Make("Prompts", parent);
+        var layouts = prompts.AddComponent<ControllerLayoutDisplaySwitcher>();
+        foreach (var (field, name, button) in new[] { ("keyboardControllerLayout", "Keyboard", "Enter"), ("xboxControllerLayout", "Xbox", "A"), ("ps4ControllerLayout", "PS4", "Cross") })
+        {
+            var layout = Make(name, prompts.transform);
+            Make<Image>("Icon", layout.transform).gameObject.AddComponent<ControllerIconSwitcher>().buttonInput = RewiredConsts.Action.Submit;
+            Make<Text>("Button", layout.transform).text = button + ": select";
+            Set(layouts, field, layout);
+        }
+        layouts.MobileControllerLayout = Missing(Make("Missing"));
+        Make<Image>("Device", prompts.transform).gameObject.AddComponent<ControllerSpriteSwitcher>();
+        var hint = Make<Text>("Hint", prompts.transform).gameObject.AddComponent<ControllerDependantText>();
+        hint.text = hint.gameObject.AddComponent<I2.Loc.Localize>();
+        hint.keyboardTerm = "Arrows: move";
+        hint.controllerTerm = "Left stick: move";
     }
 
     static BrowsePanel Browse(Transform parent, UI_Panels owner, TMP_InputField search)
@@ -233,9 +278,11 @@ public static partial class Scenes
         return featured.gameObject;
     }
 
-    static GameObject Filters(Transform parent, UI_Panels owner, MonoBehaviour list, bool countries)
+    static GameObject Filters(Transform parent, UI_Panels owner, MonoBehaviour list, bool countries, bool withCategories = true)
     {
         var bar = Make<FilterBar>("FilterBar", parent);
+        // a list whose entries carry no category (the artists) keeps the category button hidden
+        Set(bar, "categoryButton", Make<Button>("categoryButton", bar.transform, withCategories));
         var categories = Make<PopulateCategories>("Categories", Make("CategoryFilterMenu", bar.transform).transform);
         Set(categories, "categorizable", list);
         Set(categories, "allTemplate", allTogglePrefab);

@@ -41,6 +41,10 @@ public class MenuTests
         Assert.Contains("ProgressText \"", Start.After(output, "wait 1"));
         Assert.Contains("Lobby", Start.After(output, "call UnityEngine.SceneManagement"));
         Assert.Contains("Ann", Start.After(output, "call GameManager.get_CurrentCharacterName"));
+        // with scene selection off, single player starts the project's game scene
+        var off = Run("set ProjectScenes.enableSceneSelection False;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;" + ToScenes
+            + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
+        Assert.Contains("Gallery_Hall_Small", Start.After(off, "call UnityEngine.SceneManagement"));
     }
 
     [Fact]
@@ -73,20 +77,36 @@ public class MenuTests
     [Fact]
     public void S7_BackPauseAndQuit()
     {
-        var output = Run("click MenuSwitchButton[2];wait 0.1;show;" + ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.1;call UIManager.BackPressed;call UIManager.BackPressed;wait 0.2;show;call UiPanelConfirmations.ExitGame");
+        var output = Run("click MenuSwitchButton;call UIManager.BackPressed;call UIManager.BackPressed;click MenuSwitchButton[2];wait 0.1;show;" + ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.1;call UIManager.BackPressed;call UIManager.BackPressed;wait 0.2;show;call UiPanelConfirmations.ExitGame");
         Assert.Contains("ExitConfirmation", Start.After(output, "click MenuSwitchButton[2]"));
+        Assert.Contains("MainMenuPanel", Start.After(output, "click MenuSwitchButton[2]")); // Back from Options returns to the main menu
         Assert.Contains("CharacterSelection", Start.After(output, "call UIManager.BackPressed"));
         Assert.Contains("Application.Quit", Start.After(output, "call UiPanelConfirmations.ExitGame"));
+        // in a room the pause menu opens the exit confirmation, and the other one leads back to the main menu
+        var room = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;action UI_InGamePause;wait 0.5;click MenuSwitchButton[1];wait 0.1;show;"
+            + "call UIManager.BackPressed;click MenuSwitchButton;wait 0.1;call UiPanelConfirmations.BackToMainMenu;wait 1;call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
+        Assert.Matches("\n  ExitConfirmation\r?\n", Start.After(room, "click MenuSwitchButton[1]"));
+        Assert.Contains("03_MainMenu", Start.After(room, "call UnityEngine.SceneManagement"));
     }
 
     [Fact]
     public void S8_GamepadMovesFocusAndChangesValues()
     {
-        var output = Run("action MoveY;wait 0.1;call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;call UIManager.OpenPanel Options;action MoveY;wait 0.1;"
-            + "call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;action MoveX;wait 0.1;call LocalizeHandler.get_CurrentLanguage");
-        Assert.Contains("StartMenuButton (GameObject)", output);
-        Assert.Contains("Language (GameObject)", Start.After(output, "call UIManager.OpenPanel Options"));
+        const string Selected = "call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;", Down = "axis MoveY -1 joystick;axis MoveY 0 joystick;wait 0.1;";
+        var output = Run("show;action MoveY;wait 0.1;" + Selected + "axis MoveY -1;axis MoveY 0;" + Selected + Down + "wait 0.5;show;"
+            + Down + Down + "action Submit joystick;wait 0.1;" + Selected + "action MoveX joystick;wait 0.1;call LocalizeHandler.get_CurrentLanguage");
+        Assert.Contains("Hint \"Arrows: move\"", output);
+        Assert.Contains("StartMenuButton (GameObject)\n> axis MoveY -1\n> axis MoveY 0\n> call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject\nMusicToggleButton", output.Replace("\r", ""));
+        var pad = Start.After(output, "show"); // the gamepad's prompts; Submit on Options opens it with Language selected
+        Assert.Contains("Button \"A: select\"", pad);
+        Assert.Contains("Hint \"Left stick: move\"", pad);
+        Assert.Contains("Language (GameObject)", Start.After(pad, "action Submit"));
         Assert.Contains("Arabic", Start.After(output, "call LocalizeHandler"));
+        // with the title screen on, a key opens the main menu
+        var title = Run("set ProjectSettings.enableTitleScreen True;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;show;action Submit;wait 0.1;show");
+        Assert.Contains("TitleScreenPanel", Start.After(title, "wait 1"));
+        Assert.DoesNotContain("TitleScreenPanel", Start.After(title, "action Submit"));
+        Assert.Contains("MainMenuPanel", Start.After(title, "action Submit"));
     }
 
     [Fact]
@@ -147,8 +167,10 @@ public class MenuTests
     [Fact]
     public void A4_ActivationCodeIsRefusedAndShown()
     {
-        var output = Run("call UIManager.OpenPanel PlusSubscribeDialogPanel;set PlusSubscriptionPanel.activationCodeInput ABC-123;click PlusSubscriptionPanel.activateButton;wait 0.2;show");
-        Assert.Contains("Message \"ERROR: Invalid activation code\"", output);
+        const string Activate = "call UIManager.OpenPanel PlusSubscribeDialogPanel;set PlusSubscriptionPanel.activationCodeInput ABC-123;click PlusSubscriptionPanel.activateButton;wait 0.2;show";
+        Assert.Contains("Message \"ERROR: Invalid activation code\"", Run(Activate));
+        // in a room, the room's own popup shows it
+        Assert.Contains("Message \"ERROR: Invalid activation code\"", Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;" + Activate));
     }
 
     [Fact]

@@ -196,22 +196,10 @@ public class Query
     Query Q(Spec s) => new Query(Segs, s);
 
     public Query OrderByChild(string path) => Q(S with { Child = path ?? "" });
-    public Query OrderByKey() => Q(S with { Child = null });
-    public Query StartAt(string v) => Q(S with { Start = v });
-    public Query StartAt(double v) => Q(S with { Start = v });
-    public Query StartAt(bool v) => Q(S with { Start = v });
-    public Query EndAt(string v) => Q(S with { End = v });
-    public Query EndAt(double v) => Q(S with { End = v });
-    public Query EndAt(bool v) => Q(S with { End = v });
     public Query EqualTo(string v) => Q(S with { Start = v, End = v });
-    public Query EqualTo(double v) => Q(S with { Start = v, End = v });
-    public Query EqualTo(bool v) => Q(S with { Start = v, End = v });
-    public Query LimitToFirst(int n) => Q(S with { First = n });
-    public Query LimitToLast(int n) => Q(S with { Last = n });
 
     public Task<DataSnapshot> GetValueAsync() { lock (Db.Gate) return Task.FromResult(Db.Snap(this)); }
 
-    public event EventHandler<ValueChangedEventArgs> ValueChanged { add => Db.Listen(this, 0, value); remove => Db.Unlisten(this, 0, value); }
     public event EventHandler<ChildChangedEventArgs> ChildAdded { add => Db.Listen(this, 1, value); remove => Db.Unlisten(this, 1, value); }
     public event EventHandler<ChildChangedEventArgs> ChildChanged { add => Db.Listen(this, 2, value); remove => Db.Unlisten(this, 2, value); }
     public event EventHandler<ChildChangedEventArgs> ChildRemoved { add => Db.Listen(this, 3, value); remove => Db.Unlisten(this, 3, value); }
@@ -281,14 +269,8 @@ public class DataSnapshot
     public object Value => value ??= Out(Node);
     public bool Exists => Node != null;
     public IEnumerable<DataSnapshot> Children => order.Select(Child);
-    public long ChildrenCount => order.Count;
-    public bool HasChildren => order.Count > 0;
     public DataSnapshot Child(string path) => new DataSnapshot(Reference.Child(path), Walk(Node, Split(path)));
-    public bool HasChild(string path) => Child(path).Exists;
-    public string GetRawJsonValue() => Node == null ? null : ToJson(Value);
 }
 
-// The tree in memory does not fail, so DatabaseError stays null.
-public class DatabaseError { public int Code { get; } public string Message { get; } }
-public class ValueChangedEventArgs : EventArgs { public DataSnapshot Snapshot { get; internal set; } public DatabaseError DatabaseError { get; } }
-public class ChildChangedEventArgs : EventArgs { public DataSnapshot Snapshot { get; internal set; } public DatabaseError DatabaseError { get; } }
+public class ValueChangedEventArgs : EventArgs { public DataSnapshot Snapshot { get; internal set; } }
+public class ChildChangedEventArgs : EventArgs { public DataSnapshot Snapshot { get; internal set; } }

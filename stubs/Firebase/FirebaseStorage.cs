@@ -15,12 +15,6 @@ public class FirebaseStorage
 
     public StorageReference RootReference => new StorageReference("");
     public StorageReference GetReference(string path) => RootReference.Child(path);
-    /// <summary>The reference of a download URL that GetDownloadUrlAsync gave.</summary>
-    public StorageReference GetReferenceFromUrl(string url)
-    {
-        var rel = Path.GetRelativePath(StorageFolder, new Uri(url).LocalPath).Replace('\\', '/');
-        return rel.StartsWith("..") ? throw new ArgumentException("Not a stored file: " + url) : GetReference(rel);
-    }
 }
 
 public class StorageReference
@@ -28,7 +22,6 @@ public class StorageReference
     internal StorageReference(string path) => Path = path;
     /// <summary>The path in the store, such as "images/a.jpg".</summary>
     public string Path { get; }
-    public string Name => Path.Substring(Path.LastIndexOf('/') + 1);
     string FilePath => System.IO.Path.Combine(FirebaseStorage.StorageFolder, Path);
 
     public StorageReference Child(string path) =>

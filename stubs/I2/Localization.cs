@@ -36,7 +36,6 @@ namespace I2.Loc
         }
 
         public static List<string> GetAllLanguages() => texts.Keys.ToList();
-        public static bool HasLanguage(string language) => texts.ContainsKey(language);
 
         public static string GetTranslation(string Term)
             => Term != null && texts.TryGetValue(current, out var terms) && terms.TryGetValue(Term, out var text) ? text : Term;

@@ -56,7 +56,6 @@ namespace Shopify.Unity
         public decimal Price;
         public bool AvailableForSale = true;
         public Image Image;
-        public string id() => Id;
         public string title() => Title;
         public decimal price() => Price;
         public bool availableForSale() => AvailableForSale;
@@ -69,7 +68,6 @@ namespace Shopify.Unity
         public List<string> Tags = new List<string>();
         public List<Image> Images = new List<Image>();
         public List<ProductVariant> Variants = new List<ProductVariant>();
-        public string id() => Id;
         public string title() => Title;
         public string descriptionHtml() => DescriptionHtml;
         public string vendor() => Vendor;

@@ -19,12 +19,9 @@ namespace UnityEngine
 
         T Get<T>(int id) => parameters.TryGetValue(id, out var v) && v is T t ? t : default;
         public float GetFloat(int id) => Get<float>(id);
-        public float GetFloat(string name) => GetFloat(StringToHash(name));
         public void SetFloat(int id, float value) => parameters[id] = value;
         public void SetFloat(string name, float value) => SetFloat(StringToHash(name), value);
         public bool GetBool(int id) => Get<bool>(id);
-        public bool GetBool(string name) => GetBool(StringToHash(name));
         public void SetBool(int id, bool value) => parameters[id] = value;
-        public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
     }
 }

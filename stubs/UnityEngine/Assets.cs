@@ -49,15 +49,12 @@ namespace UnityEngine
             return true;
         }
         public bool Resize(int width, int height) { this.width = width; this.height = height; return true; }
-        public void Apply() { }
-        public byte[] EncodeToPNG() => data;
         public byte[] EncodeToJPG(int quality = 75) => data;
     }
 
     public class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-        public void Release() { }
     }
 
     public class Sprite : Object
@@ -93,12 +90,10 @@ namespace UnityEngine
         public Texture GetTexture(string name) => props.TryGetValue(name, out var v) ? (Texture)v : null;
         public void SetFloat(string name, float value) => props[name] = value;
         public float GetFloat(string name) => props.TryGetValue(name, out var v) ? (float)v : 0f;
-        public bool HasProperty(string name) => props.ContainsKey(name);
         public Vector2 mainTextureScale { get => props.TryGetValue("_MainTex_ST", out var v) ? (Vector2)v : Vector2.one; set => SetTextureScale("_MainTex", value); }
         public void SetTextureScale(string name, Vector2 value) => props[name + "_ST"] = value;
     }
 
-    public class Mesh : Object { }
     public class Font : Object { public Material material { get; set; } }
 
     public class TextAsset : Object
@@ -106,13 +101,10 @@ namespace UnityEngine
         public TextAsset(string text) { this.text = text; }
         internal TextAsset() : this("") { }
         public string text { get; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
     }
 
     public class AudioClip : Object
     {
         public float length { get; set; }
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-            => new AudioClip { name = name, length = (float)lengthSamples / frequency };
     }
 }

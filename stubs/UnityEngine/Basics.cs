@@ -20,19 +20,11 @@ namespace UnityEngine
             Logged?.Invoke(message?.ToString(), type);
         }
         public static void Log(object message) => Write(LogType.Log, message);
-        public static void Log(object message, Object context) => Write(LogType.Log, message);
-        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogWarning(object message) => Write(LogType.Warning, message);
-        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
         public static void LogError(object message) => Write(LogType.Error, message);
-        public static void LogError(object message, Object context) => Write(LogType.Error, message);
-        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception e) => Write(LogType.Exception, e);
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
     }
 
-    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer, WebGLPlayer, WindowsEditor }
 
     public static class Application
     {
@@ -50,14 +42,8 @@ namespace UnityEngine
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static bool isPlaying => true;
         public static bool isEditor => false;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-        public static string version { get; set; } = "1.0";
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
         public static void Quit() { Debug.Log("Application.Quit"); Engine.QuitRequested = true; }
-        [Obsolete] public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
         [Obsolete] public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
     }
 
@@ -68,7 +54,6 @@ namespace UnityEngine
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; } = true;
     }
 
     public enum CursorLockMode { None, Locked, Confined }
@@ -90,16 +75,10 @@ namespace UnityEngine
         static void Set(string key, object value) { Values[key] = JsonSerializer.SerializeToElement(value); Save(); }
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
-        public static void SetString(string key, string value) => Set(key, value);
         public static int GetInt(string key, int defaultValue = 0)
             => Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? (int)v.GetDouble() : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f)
             => Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? (float)v.GetDouble() : defaultValue;
-        public static string GetString(string key, string defaultValue = "")
-            => Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
     }
 
@@ -165,14 +144,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call) => calls += call;
         public void RemoveListener(UnityAction<T0> call) => calls -= call;
         public void Invoke(T0 arg0) => calls?.Invoke(arg0);
-        internal override void Clear() => calls = null;
-    }
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        UnityAction<T0, T1> calls;
-        public void AddListener(UnityAction<T0, T1> call) => calls += call;
-        public void RemoveListener(UnityAction<T0, T1> call) => calls -= call;
-        public void Invoke(T0 arg0, T1 arg1) => calls?.Invoke(arg0, arg1);
         internal override void Clear() => calls = null;
     }
 }

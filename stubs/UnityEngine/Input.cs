@@ -1,5 +1,6 @@
-// Stand-in for Unity's Input: keys and buttons are pressed by the example's commands and stay
-// down for that one frame; axes keep the value that the example sets.
+// Stand-in for Unity's Input: keys are pressed by the example's commands and stay down for that
+// one frame.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,27 +17,15 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        static readonly HashSet<string> buttons = new HashSet<string>();
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         /// <summary>Presses a key for the next frame (the example's `key` command).</summary>
         public static void Press(KeyCode key) => down.Add(key);
-        public static void PressButton(string name) => buttons.Add(name);
-        public static void SetAxis(string name, float value) => axes[name] = value;
-        internal static void EndFrame() { down.Clear(); buttons.Clear(); }
+        internal static void EndFrame() => down.Clear();
 
-        public static bool anyKeyDown => down.Count > 0 || buttons.Count > 0;
-        public static bool anyKey => anyKeyDown;
+        public static bool anyKeyDown => down.Count > 0;
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKey(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetButtonDown(string buttonName) => buttons.Contains(buttonName);
-        public static bool GetButton(string buttonName) => buttons.Contains(buttonName);
-        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-        public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButton(int button) => GetMouseButtonDown(button);
-        public static Vector3 mousePosition { get; set; }
-        public static int touchCount => 0;
+        /// <summary>The project's input settings define no buttons, so each name is one that is not set up.</summary>
+        public static bool GetButtonDown(string buttonName) => throw new ArgumentException("Input Button " + buttonName + " is not setup.");
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         Material[] mats = { new Material(Shader.Find("Standard")) { name = "Default-Material" } };
         int instancedBy;
-        public bool enabled { get; set; } = true;
         public Bounds localBounds { get; set; } = new Bounds(Vector3.zero, Vector3.one);
 
         public Material[] sharedMaterials { get => (Material[])mats.Clone(); set { mats = (Material[])value.Clone(); instancedBy = 0; } }

@@ -11,8 +11,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex => Engine.Scenes.IndexOf(name);
-        public bool isLoaded => name != null;
-        public bool IsValid() => name != null;
         public GameObject[] GetRootGameObjects()
         {
             var me = this;
@@ -29,11 +27,8 @@ namespace UnityEngine.SceneManagement
     {
         static Scene active;
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static int sceneCount => active.isLoaded ? 1 : 0;
-        public static int sceneCountInBuildSettings => Engine.Scenes.Count;
 
         public static Scene GetActiveScene() => active;
-        public static Scene GetSceneByName(string name) => active.name == name ? active : default;
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Engine.QueueLoad(sceneName, mode, null);
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadScene(Engine.Scenes[sceneBuildIndex], mode);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
@@ -42,8 +37,6 @@ namespace UnityEngine.SceneManagement
             Engine.QueueLoad(sceneName, mode, op);
             return op;
         }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
-            => LoadSceneAsync(Engine.Scenes[sceneBuildIndex], mode);
 
         internal static Scene SceneOf(GameObject go)
             => go.isAsset ? default : go.transform.root.gameObject.kept ? new Scene { name = "DontDestroyOnLoad" } : active;

@@ -209,7 +209,5 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type) && !typeof(ScriptableObject).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + "'.");
             return string.IsNullOrEmpty(json) ? null : Serializer.FromNode(JsonNode.Parse(json), type);
         }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-            => Serializer.FromNode(JsonNode.Parse(json), objectToOverwrite.GetType(), objectToOverwrite);
     }
 }

@@ -84,7 +84,6 @@ namespace UnityEngine.UI
 
         /// <summary>The active toggles of this group that are on.</summary>
         public IEnumerable<Toggle> ActiveToggles() => FindObjectsOfType<Toggle>().Where(t => t.group == this && t.isOn && t.IsActive());
-        public bool AnyTogglesOn() => ActiveToggles().Any();
     }
 
     public class Slider : Selectable

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Firebase.Auth;
 using Firebase.Database;
+using Firebase.Extensions;
 using UnityEngine;
 
 /// <summary>
@@ -111,7 +112,7 @@ public class DatabaseManager : MonoBehaviour
         room["roomID"] = roomRef.Key;
         room["authorID"] = UserID;
         room["creationDate"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-        return Users.Child(UserID).GetValueAsync().ContinueWith(task =>
+        return Users.Child(UserID).GetValueAsync().ContinueWithOnMainThread(task =>
         {
             var author = task.Result.Value as Dictionary<string, object> ?? new Dictionary<string, object>();
             room["authorName"] = author.GetValueOrDefault("fullName") ?? string.Empty;
@@ -137,7 +138,7 @@ public class DatabaseManager : MonoBehaviour
     /// </summary>
     public void GetCurrentUserType(Action<USER_TYPE> callback)
     {
-        Users.Child(UserID).Child("userType").GetValueAsync().ContinueWith(task =>
+        Users.Child(UserID).Child("userType").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             USER_TYPE userType;
             callback(Enum.TryParse(task.Result.Value as string, out userType) ? userType : USER_TYPE.FREEUSER);
@@ -167,7 +168,7 @@ public class DatabaseManager : MonoBehaviour
     /// </summary>
     public void ChatEnabled(Action<bool> callback)
     {
-        Root.Child("settings/chatEnabled").GetValueAsync().ContinueWith(task =>
+        Root.Child("settings/chatEnabled").GetValueAsync().ContinueWithOnMainThread(task =>
         {
             callback(!false.Equals(task.Result.Value));
         });
@@ -181,7 +182,7 @@ public class DatabaseManager : MonoBehaviour
             callback(null);
             return;
         }
-        parent.Child(id).GetValueAsync().ContinueWith(task =>
+        parent.Child(id).GetValueAsync().ContinueWithOnMainThread(task =>
         {
             callback(task.Result.Value as Dictionary<string, object>);
         });
@@ -189,7 +190,7 @@ public class DatabaseManager : MonoBehaviour
 
     private static void GetRecords(Query query, Func<Dictionary<string, object>, bool> keep, Action<List<Dictionary<string, object>>> callback)
     {
-        query.GetValueAsync().ContinueWith(task =>
+        query.GetValueAsync().ContinueWithOnMainThread(task =>
         {
             callback(task.Result.Children.Select(child => child.Value as Dictionary<string, object>)
                 .Where(record => record != null && keep(record)).ToList());
@@ -198,7 +199,7 @@ public class DatabaseManager : MonoBehaviour
 
     private static void GetIDs(DatabaseReference list, Action<List<string>> callback)
     {
-        list.GetValueAsync().ContinueWith(task =>
+        list.GetValueAsync().ContinueWithOnMainThread(task =>
         {
             callback(task.Result.Children.Select(child => child.Value as string ?? child.Key).ToList());
         });

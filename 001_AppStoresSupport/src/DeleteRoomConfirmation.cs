@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Firebase.Database;
+using Firebase.Extensions;
 using Firebase.Functions;
 
 public class DeleteRoomConfirmation : UiPanel
@@ -45,9 +46,7 @@ public class DeleteRoomConfirmation : UiPanel
             var data = new Dictionary<string, object>();
             data.Add("roomID", id);
             loadingPanel.SetActive(true);
-            // The continuation may run off Unity's main thread, where calls such as SetActive are
-            // not permitted.
-            function.CallAsync(data).ContinueWith((task) => {
+            function.CallAsync(data).ContinueWithOnMainThread((task) => {
                 if (task.IsCanceled || task.IsFaulted)
                 {
                     // Handle Error

@@ -1,5 +1,6 @@
 using Firebase.Auth;
 using Firebase.Database;
+using Firebase.Extensions;
 using Firebase.Functions;
 using System.Collections.Generic;
 using TMPro;
@@ -38,9 +39,7 @@ public class EditAccountPanel : UiPanel
         DatabaseReference userRef = dbRef.Child("users").Child(
             auth.CurrentUser.UserId);
         error.text = string.Empty;
-        // The continuation runs through ContinueWith with no scheduler given, so FillForm and the
-        // popup may run off Unity's main thread.
-        userRef.GetValueAsync().ContinueWith(task =>
+        userRef.GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsFaulted || task.IsCanceled)
             {
@@ -139,7 +138,7 @@ public class EditAccountPanel : UiPanel
         HttpsCallableReference editUser = functions.GetHttpsCallable("editUser");
 
         editUser.CallAsync(savedData)
-        .ContinueWith(task =>
+        .ContinueWithOnMainThread(task =>
         {
             if (task.IsCanceled || task.IsFaulted)
             {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using Firebase.Extensions;
 using Firebase.Storage;
 using UnityEngine;
 
@@ -55,7 +56,7 @@ public class FileUploader : Singleton<FileUploader>
 
     private static void Finish(StorageReference file, Task upload, Action<string> onUploaded)
     {
-        upload.ContinueWith(task =>
+        upload.ContinueWithOnMainThread(task =>
         {
             if (task.IsFaulted)
             {
@@ -63,7 +64,7 @@ public class FileUploader : Singleton<FileUploader>
                 onUploaded(null);
                 return;
             }
-            file.GetDownloadUrlAsync().ContinueWith(url =>
+            file.GetDownloadUrlAsync().ContinueWithOnMainThread(url =>
             {
                 onUploaded(url.IsFaulted ? null : url.Result.AbsoluteUri);
             });

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Firebase.Database;
+using Firebase.Extensions;
 using ArabicSupport;
 using System.Linq;
 using UnityEngine;
@@ -79,7 +80,7 @@ public class MyRoomsPanel : UiPanel, ISortable, ICategorizable
     public void SetRoomStatus(Dictionary<string, object> room)
     {
         loadingPanel.SetActive(true);
-        DatabaseManager.Instance.EditRoom(room).ContinueWith(task => {
+        DatabaseManager.Instance.EditRoom(room).ContinueWithOnMainThread(task => {
             loadingPanel.SetActive(false);
         });
     }

@@ -1,3 +1,4 @@
+using Firebase.Extensions;
 using Firebase.Functions;
 using System.Collections.Generic;
 using UnityEngine;
@@ -31,8 +32,7 @@ public class PlusSubscriptionPanel : UiPanel
             Dictionary<string, object> data = new Dictionary<string, object>();
             data.Add("code", activationCodeInput.text);
 
-            // ContinueWith may run off the main thread, and Unity UI calls made there can fail.
-            verifyCodeFunction.CallAsync(data).ContinueWith(task => 
+            verifyCodeFunction.CallAsync(data).ContinueWithOnMainThread(task => 
             {
                 if (task.IsFaulted || task.IsCanceled)
                 {

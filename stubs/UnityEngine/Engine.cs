@@ -1,8 +1,8 @@
 // Stand-in for Unity's player loop: the life cycle in Unity's order (Awake, OnEnable, Start,
 // FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke, Destroy at the end of
 // the frame, Instantiate as a deep copy, scene loading and Time. The example drives it: Frame()
-// runs one frame of a fixed time step. Task continuations run on this loop's thread through
-// TaskScheduler.Current, as Unity code expects of its main thread.
+// runs one frame of a fixed time step. As in Unity, a plain task continuation runs on the thread
+// pool; the loop runs only the tasks queued to its scheduler (Firebase's ContinueWithOnMainThread).
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -93,16 +93,23 @@ namespace UnityEngine
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<(string name, SceneManagement.LoadSceneMode mode, AsyncOperation op)> loads
             = new List<(string, SceneManagement.LoadSceneMode, AsyncOperation)>();
-        static readonly MainScheduler scheduler = new MainScheduler();
+        internal static readonly MainScheduler scheduler = new MainScheduler();
         static Thread mainThread;
 
-        /// <summary>Runs an action on the loop's thread with the loop's task scheduler current.</summary>
+        /// <summary>Runs an action on the loop's thread, which becomes the main thread.</summary>
         public static void Run(Action action)
         {
             mainThread ??= Thread.CurrentThread;
-            var task = new Task(action);
-            task.RunSynchronously(scheduler);
-            if (task.IsFaulted) throw task.Exception.InnerException;
+            action();
+        }
+
+        /// <summary>Unity's check on its objects: off the main thread they throw (logged here, so it shows).</summary>
+        internal static void MainThreadOnly(string member)
+        {
+            if (mainThread == null || Thread.CurrentThread == mainThread) return;
+            var e = new InvalidOperationException(member + " can only be called from the main thread.");
+            Debug.LogException(e);
+            throw e;
         }
 
         /// <summary>Loads the first scene.</summary>
@@ -166,7 +173,7 @@ namespace UnityEngine
             while (scheduler.queue.TryDequeue(out var task)) scheduler.Execute(task);
         }
 
-        sealed class MainScheduler : TaskScheduler
+        internal sealed class MainScheduler : TaskScheduler
         {
             internal readonly ConcurrentQueue<Task> queue = new ConcurrentQueue<Task>();
             protected override void QueueTask(Task task) => queue.Enqueue(task);

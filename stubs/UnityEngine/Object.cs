@@ -104,6 +104,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            Engine.MainThreadOnly("SetActive");
             if (active == value) return;
             bool was = activeInHierarchy;
             active = value;

@@ -106,6 +106,7 @@ namespace UnityEngine
 
         public Transform Find(string path)
         {
+            Engine.MainThreadOnly("Find");
             Transform t = this;
             foreach (var part in path.Split('/'))
             {

@@ -215,13 +215,14 @@ public class GalleryInfoPanel : MonoBehaviour
 
         if (reportButton != null)
         {
-            // Listeners are added on every SetGalleryData call, so reopening the panel stacks them
-            // and one click fires once per call.
+            // The last room's listeners go first, so one click fires once, for this room.
+            reportButton.onClick.RemoveAllListeners();
             reportButton.onClick.AddListener(()=> publicRoomsPanel.ShowReportPanel(result));
         }
 
         if (artistProfileButton != null)
         {
+            artistProfileButton.onClick.RemoveAllListeners();
             artistProfileButton.onClick.AddListener(()=> 
             {
                 // The artist is fetched by ID on each click, since the room record holds only the
@@ -295,6 +296,7 @@ public class GalleryInfoPanel : MonoBehaviour
 
     private void SetupEnterButton(string sceneName, string roomID)
     {
+        enterButton.onClick.RemoveAllListeners();
         enterButton.onClick.AddListener(() =>
         {
             GameInstance gi = new GameInstance();

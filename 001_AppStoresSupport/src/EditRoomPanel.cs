@@ -23,7 +23,6 @@ public class EditRoomPanel : UiPanel
     [SerializeField] TextMeshProUGUI error = null;
     [SerializeField] Image themeImage = null;
 
-    private bool isFirstTimeFillingData = true;
     Dictionary<string, object> room;
     SceneData[] scenes;
     CanvasGroup hideable;
@@ -143,16 +142,10 @@ public class EditRoomPanel : UiPanel
         description.text = (string)room["description"];
         thumbnailURL.text = (string)room["thumbnailURL"];
 
-        // The Display text is reshaped only on the first fill, so later rooms opened in this panel
-        // keep the first room's display text.
-        if (isFirstTimeFillingData)
-        {
-            isFirstTimeFillingData = false;
-            // Runs ArabicFixer with two extra flags for the visible text, separate from the raw
-            // input value.
-            roomName.transform.Find("Display").GetComponent<TextMeshProUGUI>().text = ArabicFixer.Fix(roomName.text, true, false);
-            description.transform.Find("Display").GetComponent<TextMeshProUGUI>().text = ArabicFixer.Fix(description.text, true, false);
-        }
+        // Runs ArabicFixer with two extra flags for the visible text, separate from the raw
+        // input value.
+        roomName.transform.Find("Display").GetComponent<TextMeshProUGUI>().text = ArabicFixer.Fix(roomName.text, true, false);
+        description.transform.Find("Display").GetComponent<TextMeshProUGUI>().text = ArabicFixer.Fix(description.text, true, false);
 
         if (room.ContainsKey("tags"))
         {

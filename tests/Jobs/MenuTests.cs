@@ -172,8 +172,9 @@ public class MenuTests
     [Fact]
     public void A7_EditRoomSaves()
     {
-        Run(FirstRoom + "call MyRoomStrip.EditClicked;wait 0.2;set EditRoomPanel.description Big paintings;call EditRoomPanel.Edit;wait 0.3", out var db);
+        var output = Run(FirstRoom + "call MyRoomStrip.EditClicked;wait 0.2;set EditRoomPanel.description Big paintings;call EditRoomPanel.Edit;wait 0.3;call MyRoomStrip[1].EditClicked;wait 0.2;show", out var db);
         Assert.Equal("Big paintings", Json(db, "Rooms", "r3", "description"));
+        Assert.Contains("Display \"my other\"", Start.After(output, "show"));
     }
 
     [Fact]

@@ -203,8 +203,8 @@ public class ChatUiPanel : UiPanel
 		// Sender names are cut to at most 10 characters, so a 14-character name shows only its
 		// first 10.
 		var sub = message.Sender.Substring(0, Mathf.Min(10, message.Sender.Length));
-		// Room messages are labelled "Whisper". Others show the recipient.
-		var msgFormat = $"<color=#0000ffff>{sub}</color> ({(message.RecipientType == ChannelType.Room ? "Whisper" : message.Recipient)}): {message.Message}";
+		// Room messages show their room. Others are labelled "Whisper".
+		var msgFormat = $"<color=#0000ffff>{sub}</color> ({(message.RecipientType == ChannelType.Room ? message.Recipient : "Whisper")}): {message.Message}";
 		AddMessage(msgFormat, Color.white);
 		if (!isVisible)
 		{

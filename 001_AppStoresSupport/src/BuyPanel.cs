@@ -32,8 +32,7 @@ public class BuyPanel : UiPanel
 		StartCoroutine (DisplayIE ());
 	}
 	/// <summary>
-	/// Waits frame by frame until the expected number of variants has been added; if that count is
-	/// never reached this never ends.
+	/// Waits frame by frame until every variant for sale has been added.
 	/// </summary>
 	public IEnumerator DisplayIE ()
 	{

@@ -86,9 +86,8 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
         print("buying...");
         if (IsCoverLoaded())
         {
-            // The panel gets the variant count up front, but variants are added on the first Buy as their
-            // images download. Variants not for sale are skipped, so Variants can end up with
-            // fewer entries than variantsNum.
+            // The panel gets the count of variants for sale up front; those variants are added on the
+            // first Buy as their images download.
             buyPanel.Open(buyableProduct, variantsNum);
             if (buyableProduct.Variants.Count == 0) LoadVariants();
         }
@@ -195,7 +194,7 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
     void SetupVariantsData()
     {
         variants = (List<ProductVariant>)product.variants();
-        variantsNum = variants.Count;
+        variantsNum = variants.Count(variant => variant.availableForSale());
     }
 
     void LoadCoverPhoto()

@@ -60,10 +60,11 @@ public static partial class Scenes
             go.transform.localScale = Vector3.one * 0.01f; // a world-space canvas: 1 unit a metre / 100
         });
         studio = Engine.Prefab("InspectionStudio", go => go.AddComponent<InspectionStudio>());
-        var product = new Shopify.Unity.Product { Id = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("gid://shopify/Product/1001")), Title = "Print of the red study", DescriptionHtml = "<p style=\"text-align: center\">A <strong>signed</strong> print, <em>numbered</em>.</p>", Vendor = "Gallery", ProductType = "Print" };
+        var product = new Shopify.Unity.Product { Id = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("gid://shopify/Product/1001")), Title = "Print of the red study", DescriptionHtml = "<p style=\"text-align: center\">A <strong>signed</strong> print, <em>numbered</em>.</p><ol><li>Paper</li><li>Ink</li></ol>", Vendor = "Gallery", ProductType = "Print" };
         product.Images.Add(new Shopify.Unity.Image(FileUrl("artwork1.png")));
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v1", Title = "Small", Price = 20, Image = product.Images[0] });
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v2", Title = "Large", Price = 45, Image = product.Images[0] });
+        product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v3", Title = "Framed", Price = 90, Image = product.Images[0], AvailableForSale = false });
         Shopify.Unity.ShopifyBuy.AddProduct(ShopDomain, product);
     }
 

@@ -20,9 +20,8 @@ public class HTMLToRichTextParser
 
         for (int i = 0; i < nodes.Count; i++)
         {
-            // listNum grows once per child node of an "ol", text nodes included, so whitespace
-            // between items also counts.
-            if (parentName == "ol")
+            // listNum grows once per "li" of an "ol", so whitespace between items does not count.
+            if (parentName == "ol" && nodes[i].Name == "li")
             {
                 listNum++;
             }
@@ -95,9 +94,7 @@ public class HTMLToRichTextParser
         {
             return "<indent=10%>•<indent=15%> </indent></indent>";
         }
-        // Halved because whitespace text nodes between items also raise the counter: with newlines
-        // between items, the first li sees 2 and shows "1.", the second sees 4 and shows "2.".
-        return "<indent=10%>" + (listNum / 2) + ".<indent=15%> </indent></indent>";
+        return "<indent=10%>" + listNum + ".<indent=15%> </indent></indent>";
     }
 
     static string ParseSpan(HtmlAttributeCollection attributes)

@@ -133,7 +133,7 @@ public class RoomTests
             "axis Horizontal_Mouse -8;axis Horizontal_Mouse 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;action InteractThird;wait 1;click VariantImage[1];call QuantityValue.Increase;click BuyPanel.addToCartButton;show;" +
             "action UI_InGamePause;wait 0.5;action InteractThird;wait 1;call BuyPanel.IsVariantsLoaded;action UI_InGamePause;wait 0.5;action OpenShoppingCart;wait 0.5;show;click ShoppingCartPanel.checkoutButton;wait 0.5;call BuyableCart.get_Total", data, "--db", db);
         Assert.Contains("Quantity \"2\"\n    More\n    Less\n    AddToCart\n      Text \"Added to your cart\"\n    productTitle \"Print of the red study\"\n" +
-            "    productDescription \"<align=\"center\">A <b>signed</b> print, <i>numbered</i>.</align>\"\n    productPrice \"Price: 45 SR\"", output);
+            "    productDescription \"<align=\"center\">A <b>signed</b> print, <i>numbered</i>.</align><indent=10%>1.<indent=15%>Paper</indent></indent><indent=10%>2.<indent=15%>Ink</indent></indent>\"\n    productPrice \"Price: 45 SR\"", output);
         // Buying again shows the product again (its variants are not added twice).
         Assert.StartsWith("True", Start.After(output, "call BuyPanel.IsVariantsLoaded").Split('\n')[1]);
         Assert.Contains("totalPrice \"90 SR\"\n        price \"45 SR\"\n        quantity \"2\"\n        title \"Print of the red study (Large)\"", output);

@@ -26,6 +26,8 @@ public class CreateRoomPanel : UiPanel
 
     Dictionary<string, object> roomData;
     SceneData[] scenes;
+    // The scenes index of each theme option shown.
+    List<int> shownScenes = new List<int>();
     CanvasGroup hideable;
     private void Awake()
     {
@@ -61,12 +63,15 @@ public class CreateRoomPanel : UiPanel
     void SetThemeAndSizeOptions()
     {
         List<TMP_Dropdown.OptionData> themesOptions = new List<TMP_Dropdown.OptionData>();
+        shownScenes.Clear();
         foreach (var scene in scenes)
         {
-            // Non-PLUS users skip isPlus scenes, so a dropdown index can stop matching the scenes
-            // array index once any scene is skipped.
+            // Non-PLUS users skip isPlus scenes, so each option keeps its scenes index.
             if (GameManager.UserType == DatabaseManager.USER_TYPE.PLUS || !scene.isPlus)
+            {
                 themesOptions.Add(new TMP_Dropdown.OptionData(GetThemeName(scene), GetSceneIcon(scene)));
+                shownScenes.Add(System.Array.IndexOf(scenes, scene));
+            }
         }
 
         theme.ClearOptions();
@@ -82,7 +87,8 @@ public class CreateRoomPanel : UiPanel
 
     void OnThemeSelected(int index)
     {
-        // Index is a dropdown position used directly as a scenes index.
+        // Index is a dropdown position; its scene is the one that the option shows.
+        index = shownScenes[index];
         if (!scenes[index].hasVariations)
         {
             size.gameObject.SetActive(false);
@@ -156,7 +162,7 @@ public class CreateRoomPanel : UiPanel
         roomData.Add("category", category.value + string.Empty);
         // A theme without variations gets size "0", which RoomUtils.GetSceneName passes over.
         roomData.Add("size", size.gameObject.activeSelf ? size.value + string.Empty : "0");
-        roomData.Add("theme", theme.value + string.Empty);
+        roomData.Add("theme", shownScenes[theme.value] + string.Empty);
         roomData.Add("status", status.value + string.Empty);
         string[] tags = GetTagsList();
         roomData.Add("tags", tags);

@@ -19,10 +19,7 @@ public class RunLedgeStopTrigger : MonoBehaviour
 	{
 		if(other.tag == "Player")
 		{
-			if(animator == null)
-			{
-				animator = other.GetComponent<Animator>();
-			}
+			animator = other.GetComponent<Animator>();
 			// Only above speed 2.25, and not while a stop is already playing.
 			if(animator != null && animator.GetFloat(hash.SpeedFloat) > 2.25f && !animator.GetBool(hash.LedgeStopBool))
 			{
@@ -36,9 +33,9 @@ public class RunLedgeStopTrigger : MonoBehaviour
 
 	void OnTriggerExit (Collider other)
 	{
-		if(other.tag == "Player" && animator != null)
+		if(other.tag == "Player" && other.GetComponent<Animator>() != null)
 		{
-			animator.SetBool(hash.LedgeStopBool, false);
+			other.GetComponent<Animator>().SetBool(hash.LedgeStopBool, false);
 		}
 	}
 }

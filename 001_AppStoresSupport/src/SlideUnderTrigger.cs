@@ -20,10 +20,7 @@ public class SlideUnderTrigger : MonoBehaviour
 	{
 		if(other.tag == "Player")
 		{
-			if(animator == null)
-			{
-				animator = other.GetComponent<Animator>();
-			}
+			animator = other.GetComponent<Animator>();
 			// |dot| ≥ 0.8 means the player faces within about 37 degrees of the trigger's forward
 			// axis, either way.
 			if(0.8f <= Mathf.Abs(Vector3.Dot(other.transform.forward,transform.forward)) && Mathf.Abs(Vector3.Dot(other.transform.forward,transform.forward)) <= 1f
@@ -39,9 +36,9 @@ public class SlideUnderTrigger : MonoBehaviour
 	
 	void OnTriggerExit (Collider other)
 	{
-		if(other.tag == "Player" && animator != null)
+		if(other.tag == "Player" && other.GetComponent<Animator>() != null)
 		{
-			animator.SetBool(hash.SlideUnderBool, false);
+			other.GetComponent<Animator>().SetBool(hash.SlideUnderBool, false);
 		}
 	}
 }

@@ -12,8 +12,8 @@ public class WalkLedgeStopTrigger : MonoBehaviour
 	
 	void OnTriggerEnter (Collider other)
 	{
-		// Caches the first Player's animator and reuses it afterwards.
-		if(other.tag == "Player" && animator == null)
+		// Takes the animator of the Player that enters.
+		if(other.tag == "Player")
 		{
 			animator = other.GetComponent<Animator>();
 		}
@@ -28,9 +28,9 @@ public class WalkLedgeStopTrigger : MonoBehaviour
 	
 	void OnTriggerExit (Collider other)
 	{
-		if(other.tag == "Player" && animator != null)
+		if(other.tag == "Player" && other.GetComponent<Animator>() != null)
 		{
-			animator.SetBool(hash.LedgeStopBool, false);
+			other.GetComponent<Animator>().SetBool(hash.LedgeStopBool, false);
 		}
 	}
 }

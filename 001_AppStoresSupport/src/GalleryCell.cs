@@ -73,6 +73,7 @@ public class GalleryCell : MonoBehaviour
     public void SetGalleryCellData(Dictionary<string, object> result)
     {
         this.result = result;
+        thumbnailLoaded = false;
         SetTitle(result);
         SetSubtitle(result);
     }
@@ -138,7 +139,8 @@ public class GalleryCell : MonoBehaviour
 
     public void StartLoadingThumbnail()
     {
-        // Once a remote or theme image is set, later calls keep it instead of downloading again.
+        // Once a remote or theme image is set for this data, later calls keep it instead of
+        // downloading again.
         if (thumbnailLoaded)
         {
             return;

@@ -56,9 +56,8 @@ public class FeaturedPanel : MonoBehaviour
 
     private void GetFeaturedData(bool isRoom, List<string> results)
     {
-        // Each ID needs a child cell at the same index. GetChild throws if there are more featured
-        // IDs than children.
-        for (int i = 0; i < results.Count; i++)
+        // Each ID fills the child cell at the same index; IDs past the last cell are not shown.
+        for (int i = 0; i < results.Count && i < transform.childCount; i++)
         {
             GalleryCell galleryCell = transform.GetChild(i).GetComponent<GalleryCell>();
             galleryCell.SetGalleryCellIDData(isRoom, results[i]);

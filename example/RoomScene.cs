@@ -148,6 +148,7 @@ public static partial class Scenes
         var audio = media.gameObject.AddComponent<AudioContent>();
         audio.controlOptions = play;
         Set(audio, "audioUrl", FileUrl("chime.wav"));
+        Set(audio, "audioFile", Missing(AudioClip.Create("None", 1, 1, 1, false))); // its sound comes by URL
         var video = media.gameObject.AddComponent<VideoContent>();
         video.controlOptions = new ContentControlsOptions { PlayByInteracting = true };
         Set(video, "_renderer", screen);

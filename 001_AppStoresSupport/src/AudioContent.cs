@@ -24,8 +24,6 @@ public class AudioContent : PanelContent, IEditable, ISaveable
 
     public override bool IsPlaying
     {
-        // audioSource is created only when audioFile is set, so this and Play, Pause and Stop
-        // throw without a clip asset.
         get { return audioSource.isPlaying; }
     }
 
@@ -35,11 +33,11 @@ public class AudioContent : PanelContent, IEditable, ISaveable
     private void Start()
     {
 
+        audioSource = gameObject.AddComponent<AudioSource>();
+        audioSource.loop = Loop;
         if (audioFile != null)
         {
-            audioSource = gameObject.AddComponent<AudioSource>();
             audioSource.clip = audioFile;
-            audioSource.loop = Loop;
         }
         editableFields = new List<EntityField>()
         {
@@ -100,7 +98,6 @@ public class AudioContent : PanelContent, IEditable, ISaveable
     {
         WWW www = new WWW(audioUrl);
         yield return www;
-        // Assigns to audioSource, which is null when no audioFile was set.
         audioSource.clip = www.GetAudioClip();
     }
 

@@ -46,6 +46,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
             return mediaPlayer.Loop;
         }
         set {
+            loop = value;
             mediaPlayer.Loop = value;
         }
     }
@@ -124,8 +125,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
         // Editable fields must exist before Update3DBool, which reads editableFields[2].
         SetEditableFields();
         Update3DBool();
-        // Pushes the serialized loop flag into the player, because the Loop override bypasses the
-        // base field.
+        // Pushes the loop flag (serialized, or set by a load before Start) into the player.
         Loop = loop;
 
         // Play and pause events refresh the look-at prompt so the play or pause tip and icon stay
@@ -319,12 +319,9 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
     void UpdateUrlFiledTarget() {
         EntityStringField entityStringField = (EntityStringField)editableFields[0];
         string url = entityStringField.FieldString;
-        // Replaces every "m." in the whole string, not only a leading mobile host prefix.
-        if (url.Contains("m.")) {
-            url = url.Replace("m.", "www.");
-        }
-        if (url.Contains("m.")) {
-            url = url.Replace("m.", "www.");
+        // Only a leading mobile host ("://m.") becomes "://www.".
+        if (url.Contains("://m.")) {
+            url = url.Replace("://m.", "://www.");
         }
 
         // The comparison ignores case, so a change in case alone does not restart the video.

@@ -97,5 +97,11 @@ public class BuildTests
         var output = Run("show;call EditableImageFrame.get_FrameType", db, data);
         Assert.Contains("Frame(Clone)", Start.After(output, "show"));
         Assert.Contains("get_FrameType\n1\n", output);
+        // A screen keeps its address as typed and its loop.
+        db = Db();
+        Run(PlaceFrame.Replace("Slot[0]", "Slot[1]") + "action SecondInteract;wait 0.3;set EntityStringFieldGroup._stringInputField https://stream.example.com/film.mp4;set EntityBoolFieldGroup._toggle True;"
+            + "call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3", db, data);
+        Assert.Contains("https://stream.example.com/film.mp4", File.ReadAllText(db));
+        Assert.Contains("get_Loop\nTrue", Run("call VideoContent[1].get_Loop", db, data));
     }
 }

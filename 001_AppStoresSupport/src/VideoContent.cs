@@ -35,6 +35,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
 #pragma warning restore 0649
 
     private float volume = 1f;
+    private float unmutedVolume = 1f;
     private bool soundIs3D;
 
     /// <summary>
@@ -235,11 +236,12 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
         // Mute and GetMuteTip expect an AudioSource on this GameObject.
         AudioSource pic = GetComponent<AudioSource>();
         if (pic.volume > 0f) {
+            unmutedVolume = pic.volume;
             pic.volume = 0f;
             print("muted");
         } else {
-            // Unmuting sets 100, although an AudioSource volume is limited to 0 to 1.
-            pic.volume = 100f;
+            // Unmuting restores the level from before the mute.
+            pic.volume = unmutedVolume;
             print("unmuted");
         }
     }
@@ -401,11 +403,10 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
 
     void LoadYouTubeThumbnail() {
         if (videoUrl.Contains("youtube.com")) {
-            // Takes the last 11 characters as the video key, so a URL that has extra parameters
-            // after the key yields a wrong key. A URL shorter than 11 characters throws.
-            string key = videoUrl.Substring(
-                videoUrl.Length - 11
-                );
+            // Takes the last 11 characters before any parameters after the key ("&...") as the
+            // video key. A URL shorter than 11 characters throws.
+            string key = videoUrl.Split('&')[0];
+            key = key.Substring(key.Length - 11);
 
             string url = "http://img.youtube.com/vi/" + key + "/mqdefault.jpg";
             StartCoroutine(LoadPictureAsTexture(url));

@@ -15,6 +15,7 @@ public abstract class PanelContent : MonoBehaviour {
     [SerializeField]
     protected bool loop;
     protected bool isPlaying = false;
+    private Coroutine autoClose;
 
     protected MultiMediaPanel multimediaPanel;
     protected List<EntityField> editableFields = new List<EntityField>();
@@ -46,10 +47,10 @@ public abstract class PanelContent : MonoBehaviour {
     }
 
     public virtual void Play() {
-        // Zero or a negative time means no auto close; each Play call starts its own timer, so
-        // repeated plays stack several Stop calls.
+        // Zero or a negative time means no auto close; each Play call restarts the timer.
         if (autoCloseOptions.StopAfterTime > 0) {
-            StartCoroutine(AutoCloseAfterTime(autoCloseOptions.StopAfterTime));
+            if (autoClose != null) StopCoroutine(autoClose);
+            autoClose = StartCoroutine(AutoCloseAfterTime(autoCloseOptions.StopAfterTime));
         }
     }
 

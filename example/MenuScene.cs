@@ -152,6 +152,7 @@ public static partial class Scenes
         // panels beside the wizard
         var myRooms = Panel<MyRoomsPanel>(canvas, "MyRoomsPanel", UI_Panels.MyRoomsPanel, 1);
         Set(myRooms, "roomStripPrefab", roomStripPrefab);
+        Set(myRooms, "firstSelectedUiElement", Missing(Make<Button>("Missing"))); // the first strip's button, once listed
         Filters(myRooms.transform, UI_Panels.MyRoomsPanel, myRooms, false);
         var create = Panel<CreateRoomPanel>(canvas, "CreateRoomPanel", UI_Panels.CreateRoomPanel, 1);
         create.gameObject.AddComponent<CanvasGroup>();

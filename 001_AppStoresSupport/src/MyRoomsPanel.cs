@@ -72,6 +72,7 @@ public class MyRoomsPanel : UiPanel, ISortable, ICategorizable
             Destroy(room);
         }
         rooms = new List<GameObject>();
+        firstSelectedUiElement = null;
     }
     /// <summary>
     /// Writes the room back with its already-updated status; the loading panel hides whether the
@@ -101,8 +102,7 @@ public class MyRoomsPanel : UiPanel, ISortable, ICategorizable
 
                 var roomStrip = roomStripGameObject.GetComponent<MyRoomStrip>();
                 roomStrip.UpdateRoom(result);
-                // Only the first strip's edit button becomes the default selection, and it is kept
-                // across reloads once set.
+                // The first strip's edit button becomes the default selection.
                 if(firstSelectedUiElement == null) {
                     firstSelectedUiElement = roomStrip.EditButton;
                 }

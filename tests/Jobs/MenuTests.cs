@@ -158,8 +158,9 @@ public class MenuTests
     [Fact]
     public void A6_MyRoomsSortFilterAndPublish()
     {
-        var output = Run("call UIManager.OpenPanel MyRoomsPanel;wait 0.3;click FilterBar.sortByButton;click SortingOption[3];wait 0.3;show;click MyRoomStrip[0].isPublicToggle;wait 0.3;show;"
+        var output = Run("call UIManager.OpenPanel MyRoomsPanel;wait 0.3;action MoveY;wait 0.1;call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;click FilterBar.sortByButton;click SortingOption[3];wait 0.3;show;click MyRoomStrip[0].isPublicToggle;wait 0.3;show;"
             + "click FilterBar.categoryButton;wait 0.1;click Category[1];click Category[1];wait 0.3;show", out var db);
+        Assert.Contains("EditButton (GameObject)", Start.After(output, "action MoveY")); // the listed strip's, after the reloads
         var sorted = Start.After(output, "click SortingOption[3]");
         Assert.True(sorted.IndexOf("\"my other\"") < sorted.IndexOf("\"my hall\""));
         Assert.Contains("Status \"Public\"", Start.After(output, "click MyRoomStrip[0]"));

@@ -35,6 +35,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
 #pragma warning restore 0649
 
     private float volume = 1f;
+    private float unmutedVolume = 1f;
     private bool soundIs3D;
 
     /// <summary>
@@ -46,6 +47,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
             return mediaPlayer.Loop;
         }
         set {
+            loop = value;
             mediaPlayer.Loop = value;
         }
     }
@@ -124,8 +126,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
         // Editable fields must exist before Update3DBool, which reads editableFields[2].
         SetEditableFields();
         Update3DBool();
-        // Pushes the serialized loop flag into the player, because the Loop override bypasses the
-        // base field.
+        // Pushes the loop flag (serialized, or set by a load before Start) into the player.
         Loop = loop;
 
         // Play and pause events refresh the look-at prompt so the play or pause tip and icon stay
@@ -235,11 +236,12 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
         // Mute and GetMuteTip expect an AudioSource on this GameObject.
         AudioSource pic = GetComponent<AudioSource>();
         if (pic.volume > 0f) {
+            unmutedVolume = pic.volume;
             pic.volume = 0f;
             print("muted");
         } else {
-            // Unmuting sets 100, although an AudioSource volume is limited to 0 to 1.
-            pic.volume = 100f;
+            // Unmuting restores the level from before the mute.
+            pic.volume = unmutedVolume;
             print("unmuted");
         }
     }
@@ -319,12 +321,9 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
     void UpdateUrlFiledTarget() {
         EntityStringField entityStringField = (EntityStringField)editableFields[0];
         string url = entityStringField.FieldString;
-        // Replaces every "m." in the whole string, not only a leading mobile host prefix.
-        if (url.Contains("m.")) {
-            url = url.Replace("m.", "www.");
-        }
-        if (url.Contains("m.")) {
-            url = url.Replace("m.", "www.");
+        // Only a leading mobile host ("://m.") becomes "://www.".
+        if (url.Contains("://m.")) {
+            url = url.Replace("://m.", "://www.");
         }
 
         // The comparison ignores case, so a change in case alone does not restart the video.
@@ -404,11 +403,10 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
 
     void LoadYouTubeThumbnail() {
         if (videoUrl.Contains("youtube.com")) {
-            // Takes the last 11 characters as the video key, so a URL that has extra parameters
-            // after the key yields a wrong key. A URL shorter than 11 characters throws.
-            string key = videoUrl.Substring(
-                videoUrl.Length - 11
-                );
+            // Takes the last 11 characters before any parameters after the key ("&...") as the
+            // video key. A URL shorter than 11 characters throws.
+            string key = videoUrl.Split('&')[0];
+            key = key.Substring(key.Length - 11);
 
             string url = "http://img.youtube.com/vi/" + key + "/mqdefault.jpg";
             StartCoroutine(LoadPictureAsTexture(url));

@@ -10,7 +10,7 @@ public class MenuTests
         + "\"Rooms\":{\"r1\":{\"roomID\":\"r1\",\"roomName\":\"stone garden\",\"authorID\":\"u2\",\"authorName\":\"Other Artist\",\"description\":\"Sculptures\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"0\",\"category\":\"2\",\"country\":\"5\",\"tags\":[\"stone\"],\"creationDate\":1700000000000},"
         + "\"r3\":{\"roomID\":\"r3\",\"roomName\":\"my hall\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"description\":\"Mine\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"0\",\"status\":\"1\",\"category\":\"0\",\"country\":\"3\",\"tags\":[],\"creationDate\":1650000000000},"
         + "\"r4\":{\"roomID\":\"r4\",\"roomName\":\"my other\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"description\":\"Mine2\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"1\",\"category\":\"0\",\"country\":\"3\",\"tags\":[],\"creationDate\":1660000000000}},"
-        + "\"featured\":{\"rooms\":[\"r1\"],\"users\":[\"u2\"]}}";
+        + "\"featured\":{\"rooms\":[\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\"],\"users\":[\"u2\"]}}";
 
     /// <summary>Runs the commands from the main menu as u1 on a fresh copy of the seed; db gets the database file.</summary>
     static string Run(string commands, out string db, bool plus = false)
@@ -187,8 +187,9 @@ public class MenuTests
     [Fact]
     public void A6_MyRoomsSortFilterAndPublish()
     {
-        var output = Run("call UIManager.OpenPanel MyRoomsPanel;wait 0.3;click FilterBar.sortByButton;click SortingOption[3];wait 0.3;show;click MyRoomStrip[0].isPublicToggle;wait 0.3;show;"
+        var output = Run("call UIManager.OpenPanel MyRoomsPanel;wait 0.3;action MoveY;wait 0.1;call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;click FilterBar.sortByButton;click SortingOption[3];wait 0.3;show;click MyRoomStrip[0].isPublicToggle;wait 0.3;show;"
             + "click FilterBar.categoryButton;wait 0.1;click Category[1];click Category[1];wait 0.3;show", out var db);
+        Assert.Contains("EditButton (GameObject)", Start.After(output, "action MoveY")); // the listed strip's, after the reloads
         var sorted = Start.After(output, "click SortingOption[3]");
         Assert.True(sorted.IndexOf("\"my other\"") < sorted.IndexOf("\"my hall\""));
         Assert.Contains("Status \"Public\"", Start.After(output, "click MyRoomStrip[0]"));
@@ -201,8 +202,9 @@ public class MenuTests
     [Fact]
     public void A7_EditRoomSaves()
     {
-        Run(FirstRoom + "call MyRoomStrip.EditClicked;wait 0.2;set EditRoomPanel.description Big paintings;call EditRoomPanel.Edit;wait 0.3", out var db);
+        var output = Run(FirstRoom + "call MyRoomStrip.EditClicked;wait 0.2;set EditRoomPanel.description Big paintings;call EditRoomPanel.Edit;wait 0.3;call MyRoomStrip[1].EditClicked;wait 0.2;show", out var db);
         Assert.Equal("Big paintings", Json(db, "Rooms", "r3", "description"));
+        Assert.Contains("Display \"my other\"", Start.After(output, "show"));
     }
 
     [Fact]

@@ -149,7 +149,7 @@ public class RoomTests
         Assert.Equal(2, output.Split("\nerror:").Length);
         Assert.DoesNotContain("Exception", output);
         Assert.Contains("Quantity \"2\"\n    More\n    Less\n    AddToCart\n      Text \"Added to your cart\"\n    productTitle \"Print of the red study\"\n" +
-            "    productDescription \"<align=\"center\">A <b>signed</b> print, <i>numbered</i>.</align>\"\n    productPrice \"Price: 45 SR\"", output);
+            "    productDescription \"<align=\"center\">A <b>signed</b> print, <i>numbered</i>.</align><indent=10%>1.<indent=15%>Paper</indent></indent><indent=10%>2.<indent=15%>Ink</indent></indent>\"\n    productPrice \"Price: 45 SR\"", output);
         // Buying again shows the product again (its variants are not added twice).
         Assert.StartsWith("True", Start.After(output, "call BuyPanel.IsVariantsLoaded").Split('\n')[1]);
         Assert.Contains("totalPrice \"90 SR\"\n        price \"45 SR\"\n        quantity \"2\"\n        title \"Print of the red study (Large)\"", output);

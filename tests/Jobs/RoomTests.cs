@@ -179,7 +179,7 @@ public class RoomTests
             + "action GlobalChatEnter;wait 0.5;show;set ChatUiPanel.inputField hello all;action Return;wait 0.5;show;wait 23;show;call InputTransmitter.get_ActiveScheme");
         var shown = output.Split("> show").Skip(1).ToArray();
         Assert.Contains("TextChatButton(Clone)", shown[0]);
-        Assert.Contains("_chatBoxTr\n      TextLog(Clone) \"<color=#0000ffff>Ann</color> (Whisper): hi\"", shown[1]);
+        Assert.Contains("_chatBoxTr\n      TextLog(Clone) \"<color=#0000ffff>Ann</color> (Global): hi\"", shown[1]);
         Assert.Equal("Character,Character", Printed(output, "call InputTransmitter.get_ActiveScheme"));
         Assert.Contains("ChatWindow\n    inputField\n", shown[2]);
         Assert.Contains("TextLog(Clone) \"<color=#FFCE00FF>Me</color> (Global): hello all\"", shown[3]);

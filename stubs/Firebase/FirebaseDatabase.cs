@@ -18,7 +18,7 @@ public class FirebaseDatabase
     static string storePath;
     internal readonly object Gate = new object();
     Dictionary<string, object> data = new Dictionary<string, object>();
-    // Kind: 0 ValueChanged, 1 ChildAdded, 2 ChildChanged, 3 ChildRemoved.
+    // Kind: 1 ChildAdded, 2 ChildChanged, 3 ChildRemoved.
     readonly List<(Query Q, int Kind, Delegate H)> listeners = new List<(Query, int, Delegate)>();
 
     /// <summary>The JSON file that keeps the tree. Setting it reloads the tree from the file (empty
@@ -148,8 +148,7 @@ public class FirebaseDatabase
                     DataSnapshot a = before[i], b = Snap(q);
                     var was = a.Children.ToDictionary(c => c.Key);
                     var now = b.Children.ToDictionary(c => c.Key);
-                    var hit = kind == 0 ? (ToJson(a.Node) != ToJson(b.Node) ? new[] { b } : new DataSnapshot[0])
-                        : kind == 3 ? a.Children.Where(c => !now.ContainsKey(c.Key))
+                    var hit = kind == 3 ? a.Children.Where(c => !now.ContainsKey(c.Key))
                         : b.Children.Where(c => kind == 1 ? !was.ContainsKey(c.Key) : was.TryGetValue(c.Key, out var o) && ToJson(o.Node) != ToJson(c.Node));
                     raise.AddRange(hit.Select(s => (q, kind, h, s)));
                 }
@@ -160,12 +159,11 @@ public class FirebaseDatabase
         return Task.CompletedTask;
     }
 
-    // A new listener hears the present value (ValueChanged) or each present child (ChildAdded).
+    // A new ChildAdded listener hears each present child.
     internal void Listen(Query q, int kind, Delegate h)
     {
         DataSnapshot s;
         lock (Gate) { listeners.Add((q, kind, h)); s = Snap(q); }
-        if (kind == 0) Fire(q, 0, h, s);
         if (kind == 1) foreach (var c in s.Children) Fire(q, 1, h, c);
     }
     internal void Unlisten(Query q, int kind, Delegate h)
@@ -176,8 +174,7 @@ public class FirebaseDatabase
     {
         try
         {
-            if (kind == 0) ((EventHandler<ValueChangedEventArgs>)h)(q, new ValueChangedEventArgs { Snapshot = s });
-            else ((EventHandler<ChildChangedEventArgs>)h)(q, new ChildChangedEventArgs { Snapshot = s });
+            ((EventHandler<ChildChangedEventArgs>)h)(q, new ChildChangedEventArgs { Snapshot = s });
         }
         catch (Exception e) { Console.WriteLine("Firebase.Database: a listener failed: " + e); }
     }
@@ -189,8 +186,8 @@ public class Query
     internal readonly Spec S;
     static readonly object None = new object();
     // Child: the ordering child's path, null to order by key. Start/End: bounds (None: none).
-    internal sealed record Spec(string Child, object Start, object End, int First, int Last);
-    internal Query(string[] segs, Spec s) { Segs = segs; S = s ?? new Spec(null, None, None, 0, 0); }
+    internal sealed record Spec(string Child, object Start, object End);
+    internal Query(string[] segs, Spec s) { Segs = segs; S = s ?? new Spec(null, None, None); }
     static FirebaseDatabase Db => DefaultInstance;
     internal bool Same(Query q) => Segs.SequenceEqual(q.Segs) && S.Equals(q.S);
     Query Q(Spec s) => new Query(Segs, s);
@@ -211,9 +208,7 @@ public class Query
         int Cmp(KeyValuePair<string, object> p, object bound) => S.Child == null
             ? KeyCmp(p.Key, Convert.ToString(bound, System.Globalization.CultureInfo.InvariantCulture)) : ValCmp(At(p), Norm(bound));
         var r = S.Child == null ? node.OrderBy(p => p.Key, Keys) : node.OrderBy(At, Comparer<object>.Create(ValCmp)).ThenBy(p => p.Key, Keys);
-        var l = r.Where(p => (S.Start == None || Cmp(p, S.Start) >= 0) && (S.End == None || Cmp(p, S.End) <= 0)).ToList();
-        if (S.First > 0) l = l.Take(S.First).ToList();
-        return S.Last > 0 ? l.TakeLast(S.Last).ToList() : l;
+        return r.Where(p => (S.Start == None || Cmp(p, S.Start) >= 0) && (S.End == None || Cmp(p, S.End) <= 0)).ToList();
     }
 }
 
@@ -272,5 +267,4 @@ public class DataSnapshot
     public DataSnapshot Child(string path) => new DataSnapshot(Reference.Child(path), Walk(Node, Split(path)));
 }
 
-public class ValueChangedEventArgs : EventArgs { public DataSnapshot Snapshot { get; internal set; } }
 public class ChildChangedEventArgs : EventArgs { public DataSnapshot Snapshot { get; internal set; } }

@@ -66,7 +66,6 @@ namespace UnityEngine
         /// <summary>The scenes in build order, for loads by index.</summary>
         public static List<string> Scenes = new List<string>();
         public static bool QuitRequested;
-        internal static float levelLoadTime;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Component> live = new List<Component>(), pendingStart = new List<Component>();
@@ -134,7 +133,7 @@ namespace UnityEngine
             {
                 if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
                 if (Time.time < inv.at) continue;
-                if (inv.repeat < 0) invokes.Remove(inv); else inv.at += Math.Max(inv.repeat, FrameTime);
+                invokes.Remove(inv);
                 Call(inv.owner, inv.method);
             }
             StepRoutines(false);
@@ -254,7 +253,7 @@ namespace UnityEngine
                     else if (!nowActive && c.live && !g.activeInHierarchy)
                     {
                         Disable(c);
-                        if (c is MonoBehaviour mb) StopCoroutines(mb, null, null);
+                        if (c is MonoBehaviour mb) StopCoroutines(mb, null);
                     }
                 }
         }
@@ -405,7 +404,6 @@ namespace UnityEngine
             Deferred(() => known = SceneBuilder(name));
             if (!known) { Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not in the build settings"); return; }
             var scene = SceneManagement.SceneManager.Loaded(name);
-            levelLoadTime = Time.time;
             SceneManagement.SceneManager.RaiseLoaded(scene, mode);
         }
 
@@ -413,19 +411,17 @@ namespace UnityEngine
         internal sealed class Routine
         {
             internal MonoBehaviour owner;
-            internal IEnumerator root;
             internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
             internal object wait;
             internal float until;
             internal int lastFrame;
             internal bool done;
-            internal string method;
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e)
         {
             if (e == null) return null;
-            var r = new Routine { owner = owner, root = e, method = e.GetType().Name };
+            var r = new Routine { owner = owner };
             r.stack.Push(e);
             var handle = new Coroutine { routine = r };
             if (!owner.gameObject.activeInHierarchy)
@@ -485,11 +481,10 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Coroutine handle, IEnumerator e, string method = null)
+        internal static void StopCoroutines(MonoBehaviour owner, Coroutine handle)
         {
             foreach (var r in routines.ToArray())
-                if (r.owner == owner && (handle == null || handle.routine == r) && (e == null || r.root == e)
-                    && (method == null || r.method.Contains("<" + method + ">")))
+                if (r.owner == owner && (handle == null || handle.routine == r))
                 {
                     r.done = true;
                     routines.Remove(r);
@@ -497,9 +492,9 @@ namespace UnityEngine
         }
 
         // ---- Invoke ----
-        sealed class Invocation { internal MonoBehaviour owner; internal string method; internal float at, repeat; }
+        sealed class Invocation { internal MonoBehaviour owner; internal string method; internal float at; }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
-            => invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
+        internal static void Invoke(MonoBehaviour owner, string method, float time)
+            => invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time });
     }
 }

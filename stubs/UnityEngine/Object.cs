@@ -199,10 +199,10 @@ namespace UnityEngine
     {
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, routine, null);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, null, null);
+        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, routine);
+        public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
 
-        public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time, -1);
+        public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -132,6 +132,8 @@ public class UIManager : MonoBehaviour {
 
     public void CloseFloatingPanel(UiPanel panel) {
         floatingPanels.Remove(panel);
+        // A menu opened over it no longer returns to its scheme, but to Character as Pause does.
+        if (lastSchemeBeforeMenuOpen == panel.SchemeChangedToOnOpen) lastSchemeBeforeMenuOpen = ControllerScheme.Character;
         panel.Hide();
     }
 

@@ -314,7 +314,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
             new EntityBoolField("Loop", UpdateVideoLoop, true, Loop),
             new EntityBoolField("3DSOUND", Update3DBool, true, soundIs3D),
             new EntityBoolField("AUTOPLAY", UpdateAutoPlay, false, controlOptions.AutoPlay),
-            new EntitySliderField("AUDIO VOLUME", UpdateVolume, true, false, 0f, 1f, Volume)
+            new EntitySliderField("AUDIO VOLUME", UpdateVolume, true, false, 0f, 1f, Volume / 100f)
         };
     }
 

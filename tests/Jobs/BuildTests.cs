@@ -102,11 +102,14 @@ public class BuildTests
         var output = Run("show;call EditableImageFrame.get_FrameType", db, data);
         Assert.Contains("Frame(Clone)", Start.After(output, "show"));
         Assert.Contains("get_FrameType\n1\n", output);
-        // A screen keeps its address as typed and its loop.
+        // A screen keeps its address as typed, its loop and its volume, also through an unchanged Apply once loaded.
         db = Db();
-        Run(PlaceFrame.Replace("Slot[0]", "Slot[1]") + "action SecondInteract;wait 0.3;set EntityStringFieldGroup._stringInputField https://stream.example.com/film.mp4;set EntityBoolFieldGroup._toggle True;"
-            + "call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3", db, data);
+        var atScreen = "call NavigationManager.Teleport Entrance;" + PlaceFrame.Replace("Slot[0]", "Slot[1]") + "action SecondInteract;wait 0.3;";
+        const string apply = "call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3;call VideoContent[1].get_Volume";
+        Run(atScreen + "set EntityStringFieldGroup._stringInputField https://stream.example.com/film.mp4;set EntityBoolFieldGroup._toggle True;set EntitySliderFieldGroup._valueInputField 0.4;wait 0.1;" + apply, db, data);
         Assert.Contains("https://stream.example.com/film.mp4", File.ReadAllText(db));
-        Assert.Contains("get_Loop\nTrue", Run("call VideoContent[1].get_Loop", db, data));
+        output = Run("call VideoContent[1].get_Loop;" + atScreen.Replace("action ConfirmBuildPlacement;wait 0.2;", "") + apply, db, data);
+        Assert.Contains("get_Loop\nTrue", output);
+        Assert.Contains("get_Volume\n40\n", output);
     }
 }

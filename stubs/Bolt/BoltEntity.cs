@@ -2,6 +2,7 @@
 // A state (Bolt generates one class per state interface) is made at run time for any interface
 // by a DispatchProxy that keeps property values by name; a SetX(..) method stores its last argument
 // as X (SetAnimator fills Animator) and points a NetworkTransform argument at the given Transform.
+// An entity of another player's is a proxy: not owned, with a copy of the owner's state values.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -14,11 +15,14 @@ public class BoltEntity : MonoBehaviour
     public bool isOwner { get; private set; }
     public bool isAttached => states != null;
 
-    /// <summary>Makes this process the owner and attaches the entity's behaviours.</summary>
-    internal void Attach()
+    /// <summary>Attaches the entity's behaviours, owned by this process, or as a proxy of the owner's entity
+    /// with a copy of its state values (what Bolt sends: not the owner's Unity objects).</summary>
+    internal void Attach(BoltEntity owner = null)
     {
-        isOwner = true;
+        isOwner = owner is null;
         states = new Dictionary<Type, object>();
+        if (owner is not null) // a destroyed owner (the host left its scene) still holds its state
+            foreach (var s in owner.states) states[s.Key] = ((StateProxy)s.Value).Copy(s.Key);
         foreach (var b in GetComponentsInChildren<EntityBehaviour>(true)) b.Attached();
     }
 
@@ -51,6 +55,14 @@ namespace Bolt
     internal class StateProxy : DispatchProxy
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        internal object Copy(Type state)
+        {
+            var copy = (StateProxy)Create(state, typeof(StateProxy));
+            foreach (var v in values)
+                if (!(v.Value is NetworkTransform || v.Value is UnityEngine.Object)) copy.values[v.Key] = v.Value;
+            return copy;
+        }
 
         protected override object Invoke(MethodInfo method, object[] args)
         {

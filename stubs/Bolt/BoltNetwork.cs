@@ -4,6 +4,8 @@
 // and lists the published sessions (SessionListUpdated on a following frame); Connect sends a
 // connect packet to the session's socket, which accepts while it has room (Connected on both
 // sides) and names its scene, which the client then loads; LoadScene loads through SceneManager.
+// The server keeps the entities it instantiated in its scene; once a joined client's scene is
+// loaded, each appears there as a proxy (BoltEntity.cs), where the owner's entity last stood.
 // Photon's cloud is not rebuilt: the list of sessions lives in this process. Callbacks go to the
 // active GlobalEventListenerBase components.
 using System;
@@ -63,6 +65,8 @@ public static class BoltNetwork
     static GameObject globals;
     static string loading, serverScene;
     static List<Type> globalBehaviours;
+    /// <summary>The entities the server instantiated in its scene (kept when the host's scene goes).</summary>
+    static readonly List<(GameObject prefab, BoltEntity entity)> serverEntities = new List<(GameObject, BoltEntity)>();
     /// <summary>Connections a hosted session accepts.</summary>
     internal static int MaxConnections = 10;
 
@@ -96,7 +100,7 @@ public static class BoltNetwork
     public static void LoadScene(string scene)
     {
         loading = scene;
-        if (isServer) serverScene = scene;
+        if (isServer && joined == null) { serverScene = scene; serverEntities.Clear(); }
         SceneManager.LoadScene(scene);
     }
 
@@ -105,6 +109,7 @@ public static class BoltNetwork
         var go = UnityEngine.Object.Instantiate(prefab);
         var entity = go.GetComponent<BoltEntity>() ?? go.AddComponent<BoltEntity>();
         entity.Attach();
+        if (isServer && joined == null) serverEntities.Add((prefab, entity));
         return entity;
     }
 
@@ -143,6 +148,12 @@ public static class BoltNetwork
                 if (scene.name != loading || !isRunning) return;
                 loading = null;
                 Raise(l => l.SceneLoadLocalDone(scene.name));
+                if (joined == null || scene.name != serverScene) return;
+                foreach (var (prefab, owner) in serverEntities)
+                {
+                    var go = UnityEngine.Object.Instantiate(prefab, owner.transform.position, owner.transform.rotation);
+                    (go.GetComponent<BoltEntity>() ?? go.AddComponent<BoltEntity>()).Attach(owner);
+                }
             };
         }
         globalBehaviours ??= AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(Types)
@@ -177,6 +188,7 @@ public static class BoltNetwork
         hosted = joining = joined = null;
         listed = new Dictionary<Guid, UdpSession>();
         loading = serverScene = null;
+        serverEntities.Clear();
     }
 
     /// <summary>A packet: its kind, the session's id and any text (the server's scene in an accept).</summary>

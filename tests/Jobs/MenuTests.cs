@@ -263,9 +263,9 @@ public class MenuTests
     public void M2_ListAndJoinTheHostedSession()
     {
         var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel MultiplayerSession;"
-            + "call UIManager.OpenPanel JoinSession;wait 2.5;show;call SessionStrip.JoinClicked;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity.get_isOwner");
+            + "call UIManager.OpenPanel JoinSession;wait 2.5;show;call SessionStrip.JoinClicked;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity[1].get_isOwner");
         Assert.Matches("SessionStrip\\(Clone\\)\\s+sessionName \"Evening show\"", Start.After(output, "wait 2.5"));
         // the client loads the session's scene, where it spawns its own avatar
-        Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby\n> call BoltEntity.get_isOwner\nTrue", Start.After(output, "call BoltNetwork.get_isConnected").Replace("\r", ""));
+        Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby\n> call BoltEntity[1].get_isOwner\nTrue", Start.After(output, "call BoltNetwork.get_isConnected").Replace("\r", ""));
     }
 }

@@ -164,11 +164,15 @@ public class RoomTests
     [Fact]
     public void M3_HostSpawnsItsOwnAvatarThroughBolt()
     {
-        var output = Room(Host + "call GameManager.get_SessionType;call BoltNetwork.get_isServer;call BoltEntity.get_isOwner;call BoltEntity.get_isAttached;call PlayerManager.get_enabled;show", "--user", "u1:me@example.org");
+        var output = Room(Host + "call GameManager.get_SessionType;call BoltNetwork.get_isServer;call BoltEntity.get_isOwner;call BoltEntity.get_isAttached;call PlayerManager.get_enabled;show;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;" +
+            "call CharacterSelector.SetCharacterName Bo;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel MultiplayerSession;call UIManager.OpenPanel JoinSession;wait 2.5;call SessionStrip.JoinClicked;wait 2;show", "--user", "u1:me@example.org");
         Assert.Contains("get_SessionType\nMultiPlayer\n> call BoltNetwork.get_isServer\nTrue\n> call BoltEntity.get_isOwner\nTrue\n> call BoltEntity.get_isAttached\nTrue\n> call PlayerManager.get_enabled\nTrue", output);
         // The own avatar carries no name tag (only other players' avatars do).
-        Assert.Contains("Male01-Player(Clone)", Start.After(output, "show"));
-        Assert.DoesNotContain("NameTag", output);
+        var hosting = output.Split("> call UnityEngine")[0];
+        Assert.Contains("Male01-Player(Clone)", Start.After(hosting, "show"));
+        Assert.DoesNotContain("NameTag", hosting);
+        // Bo, joining the session, sees the host's avatar with a tag of the host's name.
+        Assert.Contains("Male01-Player(Clone)\n  CameraPivot\n  NameTag(Clone)\n    Name \"Ann\"", Start.After(output, "show"));
     }
 
     [Fact]

@@ -23,6 +23,10 @@ public class UploadButton : MonoBehaviour
 
     private string fileExtention;
 
+    // A cancelled pick raises no event, so the button pressed before still listens until another
+    // button is pressed.
+    private static UploadButton pressedLast;
+
     void Start()
     {
         button = GetComponentInChildren<Button>();
@@ -52,6 +56,7 @@ public class UploadButton : MonoBehaviour
     {
         // These static events are shared by every upload button, so each handler is subscribed
         // only when its button is pressed and removed after the pick.
+        ListenAlone();
         ImagePicker.OnImagePick += OnImagePicked;
         ImagePipeline.OnPipelineCompleted += OnImagePipelineCompleted;
         ImageRecorder.OnImageRecorded += OnImagePicked;
@@ -115,6 +120,7 @@ public class UploadButton : MonoBehaviour
 
     private void OnVideoUploadPressed()
     {
+        ListenAlone();
         VideoPicker.OnVideoPick += OnVideoPicked;
         VideoRecorder.OnVideoRecorded += OnVideoPicked;
         GalleryOrCameraPanel.Instance.Show(parentPanel, (source) =>
@@ -129,6 +135,19 @@ public class UploadButton : MonoBehaviour
                     break;
             }
         });
+    }
+
+    private void ListenAlone()
+    {
+        if (!ReferenceEquals(pressedLast, null))
+        {
+            ImagePicker.OnImagePick -= pressedLast.OnImagePicked;
+            ImagePipeline.OnPipelineCompleted -= pressedLast.OnImagePipelineCompleted;
+            ImageRecorder.OnImageRecorded -= pressedLast.OnImagePicked;
+            VideoPicker.OnVideoPick -= pressedLast.OnVideoPicked;
+            VideoRecorder.OnVideoRecorded -= pressedLast.OnVideoPicked;
+        }
+        pressedLast = this;
     }
 
     private void OnVideoPicked(string path)

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -78,13 +79,15 @@ public class BuildTests
         File.WriteAllBytes(image, File.ReadAllBytes(Path.Combine(System.AppContext.BaseDirectory, "data", "artwork2.png")));
         // First the storage fails (its folder is a file), then it works.
         const string upload = "set NativeGallery.NextPath {0};click UploadButton.button;wait 0.1;show;call GalleryOrCameraPanel.ChooseGallery;wait 1;show;";
-        var output = Run(PlaceFrame + "action SecondInteract;wait 0.3;set FirebaseStorage.StorageFolder " + image + ";" + string.Format(upload, image) + "set FirebaseStorage.StorageFolder " + folder + ";" + string.Format(upload, image), Db());
+        var output = Run(PlaceFrame + "action SecondInteract;wait 0.3;set FirebaseStorage.StorageFolder " + image + ";" + string.Format(upload, image) + "set FirebaseStorage.StorageFolder " + folder + ";" + string.Format(upload, image)
+            // A cancelled pick on row 0, then a pick into an added row 1, leaves row 0 as it was.
+            + "set NativeGallery.NextPath;click UploadButton.button;call GalleryOrCameraPanel.ChooseGallery;wait 0.2;click EntityMultiStringFieldGroup._addButton;wait 0.1;" + string.Format(upload.Replace("UploadButton", "UploadButton[1]"), image), Db());
         Assert.Contains("Upload failed", output);
         Assert.DoesNotContain("\n    Loading\n", Start.After(output.Substring(0, output.LastIndexOf("> set FirebaseStorage")), "call GalleryOrCameraPanel.ChooseGallery"));
         Assert.Contains("GalleryOrCameraPanel\n    panel", Start.After(output, "click UploadButton.button"));
-        var url = Regex.Match(Start.After(output, "call GalleryOrCameraPanel.ChooseGallery"), "Row\\(Clone\\) \"(file://[^\"]+\\.jpg)\"");
-        Assert.True(url.Success);
-        Assert.True(File.Exists(new System.Uri(url.Groups[1].Value).LocalPath));
+        var urls = Regex.Matches(output, "Row\\(Clone\\) \"(file://[^\"]+\\.jpg)\"").Select(m => m.Groups[1].Value).Distinct();
+        Assert.Equal(2, urls.Count());
+        Assert.All(urls, u => Assert.True(File.Exists(new System.Uri(u).LocalPath)));
         // A video uploaded into a screen's VideoUrl row is applied and saved.
         var db = Db();
         Run(PlaceFrame.Replace("BuildSlot[0]", "BuildSlot[1]") + "action SecondInteract;wait 0.3;set NativeGallery.NextPath " + Path.Combine(System.AppContext.BaseDirectory, "StreamingAssets", "intro.mp4") +

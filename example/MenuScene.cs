@@ -92,8 +92,9 @@ public static partial class Scenes
         Make<SessionTypeMenuButton>("MultiPlayerButton", session.transform).sessionType = SessionType.MultiPlayer;
 
         var avatar = Panel<UiPanelAvatarSelection>(canvas, "CharacterSelection", UI_Panels.CharacterSelection);
-        Make<CharacterSelector>("CharacterSelector", avatar.transform);
+        var selector = Make<CharacterSelector>("CharacterSelector", avatar.transform);
         var playerNameField = Make<InputField>("PlayerNameField", avatar.transform);
+        playerNameField.onValueChanged.AddListener(selector.SetCharacterName); // a typed name and the Guest name that AfterOpen writes
         Set(avatar, "playerNameField", playerNameField);
         var playerName = playerNameField.textComponent; // the field's text, as the scene links it
         Set(avatar, "playerName", playerName);

@@ -35,16 +35,18 @@ public class MenuTests
     [Fact]
     public void S4_AvatarThenSceneStartsTheGame()
     {
-        var output = Run(ToScenes + "call CharacterSelector.NextCharacter;call CharacterSelector.SetCharacterName Ann;call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;show;"
-            + "click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 1;show;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_CurrentCharacterName");
+        var output = Run(ToScenes + "call CharacterSelector.NextCharacter;set UiPanelAvatarSelection.playerNameField Ann;call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;show;"
+            + "click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 1;show;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_CurrentCharacterName;call Dissonance.DissonanceComms.get_LocalPlayerName");
         Assert.Contains("target \"Studio\"", Start.After(output, "show"));
         Assert.Contains("ProgressText \"", Start.After(output, "wait 1"));
         Assert.Contains("Lobby", Start.After(output, "call UnityEngine.SceneManagement"));
-        Assert.Contains("Ann", Start.After(output, "call GameManager.get_CurrentCharacterName"));
-        // with scene selection off, single player starts the project's game scene
+        // the typed name is the character's and the voice's
+        Assert.Contains("get_CurrentCharacterName\nAnn\n> call Dissonance.DissonanceComms.get_LocalPlayerName\nAnn", output.Replace("\r", ""));
+        // with scene selection off, single player starts the project's game scene; the Guest name is the voice's
         var off = Run("set ProjectScenes.enableSceneSelection False;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;" + ToScenes
-            + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
+            + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call Dissonance.DissonanceComms.get_LocalPlayerName");
         Assert.Contains("Gallery_Hall_Small", Start.After(off, "call UnityEngine.SceneManagement"));
+        Assert.Contains("Guest_", Start.After(off, "call Dissonance"));
     }
 
     [Fact]

@@ -114,14 +114,26 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         public class SubmitEvent : UnityEvent<string> { }
+        public class OnChangeEvent : UnityEvent<string> { }
         public SubmitEvent onEndEdit = new SubmitEvent();
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
         Graphic ph;
         Text tc;
         string current = "";
 
         /// <summary>The text component shows the text.</summary>
         public Text textComponent { get => tc ? tc : tc = Graphic.Child<Text>(this, "Text"); set => tc = value; }
-        public string text { get => current; set => current = textComponent.text = value ?? ""; }
+        public string text
+        {
+            get => current;
+            set
+            {
+                value ??= "";
+                if (value == current) return;
+                current = textComponent.text = value;
+                onValueChanged.Invoke(value);
+            }
+        }
         public Graphic placeholder { get => ph ? ph : ph = Graphic.Child<Text>(this, "Placeholder"); set => ph = value; }
         public bool isFocused { get; private set; }
         public void ActivateInputField() => isFocused = true;

@@ -13,10 +13,22 @@ public static partial class Scenes
     static void MakeMenuPrefabs()
     {
         sceneButtonPrefab = Engine.Prefab("SceneSelectionButton", go => go.AddComponent<SceneSelectionButton>());
-        sessionStripPrefab = Engine.Prefab("SessionStrip", go => go.AddComponent<SessionStrip>());
+        // the rows' buttons call their row, as the prefabs' persistent calls do
+        sessionStripPrefab = Engine.Prefab("SessionStrip", go =>
+        {
+            var strip = go.AddComponent<SessionStrip>();
+            var join = Make<Button>("joinButton", go.transform);
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(join.onClick, strip.JoinClicked);
+            Set(strip, "joinButton", join);
+        });
         galleryCellPrefab = Engine.Prefab("GalleryCell", go => { go.AddComponent<Button>(); go.AddComponent<GalleryCell>(); });
         gridPrefab = Engine.Prefab("Grid", go => { });
-        roomStripPrefab = Engine.Prefab("MyRoomStrip", go => Set(go.AddComponent<MyRoomStrip>(), "toggleText", Make<Text>("Status", go.transform).gameObject.AddComponent<I2.Loc.Localize>()));
+        roomStripPrefab = Engine.Prefab("MyRoomStrip", go =>
+        {
+            var strip = go.AddComponent<MyRoomStrip>();
+            Set(strip, "toggleText", Make<Text>("Status", go.transform).gameObject.AddComponent<I2.Loc.Localize>());
+            UnityEditor.Events.UnityEventTools.AddPersistentListener((strip.EditButton = Make<Button>("EditButton", go.transform)).onClick, strip.EditClicked);
+        });
         messagePrefab = Engine.Prefab("AnnouncedMsg", go => Set(go.AddComponent<AnnouncedMsg>(), "textMsg", Make<Text>("Text", go.transform).gameObject.AddComponent<I2.Loc.Localize>()));
         socialIconPrefab = Engine.Prefab("SocialIcon", go => { go.AddComponent<Image>(); go.AddComponent<SocialIcon>(); });
         GameObject Toggle<T>(string name) where T : Component => Engine.Prefab(name, go =>

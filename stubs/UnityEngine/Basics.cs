@@ -1,6 +1,7 @@
 // Stand-in for Unity's Debug (the log goes to standard output), Application, Screen, Cursor,
 // PlayerPrefs (kept in a JSON file under persistentDataPath), Resources (what the example
-// registers) and the inspector attributes (no effect here beyond RequireComponent).
+// registers), the inspector attributes (no effect here beyond RequireComponent), UnityEvent, and
+// the editor's UnityEventTools, with which the example sets a prefab's persistent calls.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -133,9 +134,16 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         UnityAction calls;
+        /// <summary>The calls set in the editor: they run first, stay through RemoveAllListeners, and
+        /// Instantiate keeps them, pointed at the copies.</summary>
+        internal readonly List<UnityAction> persistent = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls += call;
         public void RemoveListener(UnityAction call) => calls -= call;
-        public void Invoke() => calls?.Invoke();
+        public void Invoke()
+        {
+            foreach (var call in persistent.ToArray()) call();
+            calls?.Invoke();
+        }
         internal override void Clear() => calls = null;
     }
     public class UnityEvent<T0> : UnityEventBase
@@ -145,5 +153,13 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) => calls -= call;
         public void Invoke(T0 arg0) => calls?.Invoke(arg0);
         internal override void Clear() => calls = null;
+    }
+}
+
+namespace UnityEditor.Events
+{
+    public static class UnityEventTools
+    {
+        public static void AddPersistentListener(UnityEngine.Events.UnityEvent unityEvent, UnityEngine.Events.UnityAction call) => unityEvent.persistent.Add(call);
     }
 }

@@ -124,6 +124,11 @@ namespace UnityEngine
                 case null: return null;
                 case Object o: return map != null && map.TryGetValue(o, out var c) ? c : o;
                 case string _: return v;
+                case Events.UnityEvent e:
+                    var calls = (Events.UnityEvent)Activator.CreateInstance(v.GetType(), true);
+                    foreach (var call in e.persistent)
+                        calls.persistent.Add(call.Target is Object target && map != null && map.TryGetValue(target, out var to) ? (Events.UnityAction)Delegate.CreateDelegate(typeof(Events.UnityAction), to, call.Method) : call);
+                    return calls;
                 case Events.UnityEventBase _: return Activator.CreateInstance(v.GetType(), true);
                 case Array a:
                     var arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);

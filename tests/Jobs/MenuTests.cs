@@ -186,20 +186,21 @@ public class MenuTests
         Assert.Matches("\"oil\",\\s+\"1\": \"canvas\"", File.ReadAllText(db));
     }
 
+    const string FirstRoom = "call UIManager.OpenPanel MyRoomsPanel;wait 0.3;";
+
     [Fact]
     public void A6_MyRoomsSortFilterAndPublish()
     {
-        var output = Run("call UIManager.OpenPanel MyRoomsPanel;wait 0.3;action MoveY;wait 0.1;call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;click FilterBar.sortByButton;click SortingOption[3];wait 0.3;show;click MyRoomStrip[0].isPublicToggle;wait 0.3;show;"
+        var output = Run(FirstRoom + "action MoveY;wait 0.1;call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;action Submit;wait 0.2;show;" + FirstRoom + "click FilterBar.sortByButton;click SortingOption[3];wait 0.3;show;click MyRoomStrip[0].isPublicToggle;wait 0.3;show;"
             + "click FilterBar.categoryButton;wait 0.1;click Category[1];click Category[1];wait 0.3;show", out var db);
         Assert.Contains("EditButton (GameObject)", Start.After(output, "action MoveY")); // the listed strip's, after the reloads
+        Assert.Contains("Display \"my hall\"", Start.After(output, "action Submit")); // it opens its room's edit panel
         var sorted = Start.After(output, "click SortingOption[3]");
         Assert.True(sorted.IndexOf("\"my other\"") < sorted.IndexOf("\"my hall\""));
         Assert.Contains("Status \"Public\"", Start.After(output, "click MyRoomStrip[0]"));
         Assert.Equal("0", Json(db, "Rooms", "r4", "status"));
         Assert.DoesNotContain("MyRoomStrip", Start.After(output, "click Category[1]"));
     }
-
-    const string FirstRoom = "call UIManager.OpenPanel MyRoomsPanel;wait 0.3;";
 
     [Fact]
     public void A7_EditRoomSaves()
@@ -265,8 +266,8 @@ public class MenuTests
     public void M2_ListAndJoinTheHostedSession()
     {
         var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel MultiplayerSession;"
-            + "call UIManager.OpenPanel JoinSession;wait 2.5;show;call SessionStrip.JoinClicked;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity.get_isOwner");
-        Assert.Matches("SessionStrip\\(Clone\\)\\s+sessionName \"Evening show\"", Start.After(output, "wait 2.5"));
+            + "call UIManager.OpenPanel JoinSession;wait 2.5;show;click SessionStrip.joinButton;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity.get_isOwner");
+        Assert.Matches("SessionStrip\\(Clone\\)\\s+joinButton\\s+sessionName \"Evening show\"", Start.After(output, "wait 2.5"));
         // the client loads the session's scene, where it spawns its own avatar
         Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby\n> call BoltEntity.get_isOwner\nTrue", Start.After(output, "call BoltNetwork.get_isConnected").Replace("\r", ""));
     }

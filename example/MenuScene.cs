@@ -163,7 +163,7 @@ public static partial class Scenes
         var artistBrowse = Browse(artists.transform, UI_Panels.ArtistsPanel, search);
         Set(artists, "browsePanel", artistBrowse.gameObject);
         Set(artists, "featuredPanel", Featured(artists.transform, UI_Panels.ArtistsPanel));
-        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, false, false));
+        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, true, false));
         var artistInfo = Make<GalleryInfoPanel>("ArtistInfoPanel", artists.transform, false);
         foreach (var field in new[] { "enterButton", "reportButton", "artistProfileButton", "shareButton" }) Set(artistInfo, field, Missing(Make<Button>("Missing")));
         Set(artistInfo, "artistGalleriesButton", artistRooms);

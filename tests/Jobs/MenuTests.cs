@@ -228,10 +228,14 @@ public class MenuTests
     [Fact]
     public void A10_BrowsePublicRoomsAndArtists()
     {
-        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;call PublicRoomsPanel.ShowBrowse;wait 0.5;show;call UIManager.OpenPanel ArtistsPanel;call ArtistsPanel.ShowBrowse;wait 0.5;show");
+        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;call PublicRoomsPanel.ShowBrowse;wait 0.5;show;call UIManager.OpenPanel ArtistsPanel;call ArtistsPanel.ShowBrowse;wait 0.5;show;"
+            + "click FilterBar[1].countryButton;click AllSelector;click Country[3];wait 0.5;show");
         Assert.Contains("\"STONE GARDEN\"", Start.After(output, "call PublicRoomsPanel.ShowBrowse"));
         Assert.DoesNotContain("MY HALL", Start.After(output, "call PublicRoomsPanel.ShowBrowse"));
         Assert.Contains("\"OTHER ARTIST\"", Start.After(output, "call ArtistsPanel.ShowBrowse"));
+        // the artists' country menu filters them by their country
+        Assert.Contains("\"ME AUTHOR\"", Start.After(output, "click Country[3]"));
+        Assert.DoesNotContain("OTHER ARTIST", Start.After(output, "click Country[3]"));
     }
 
     [Fact]

@@ -249,9 +249,12 @@ public class MenuTests
     [Fact]
     public void A12_GalleryInfoAndReport()
     {
-        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;click GalleryCell;wait 0.3;show;click PublicRoomsPanel.reportButton;wait 0.2;click Toggle[1];"
-            + "set ReportPanel.email a@example.org;click ReportPanel.sendButton;wait 0.3", out var db);
+        const string Report = "click PublicRoomsPanel.reportButton;wait 0.2;set ReportPanel.email a@example.org;";
+        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;click GalleryCell;wait 0.3;show;" + Report + "click ReportPanel.sendButton;wait 0.3;"
+            + Report + "click Toggle[1];click ReportPanel.sendButton;wait 0.3", out var db);
         Assert.Contains("description \"Sculptures\"", Start.After(output, "click GalleryCell"));
+        // with none ticked, the first reason is
+        Assert.Matches("\"reason\": \"Offensive content\",\\s+\"roomID\": \"r1\"", File.ReadAllText(db));
         Assert.Matches("\"reason\": \"Copyright\",\\s+\"roomID\": \"r1\"", File.ReadAllText(db));
     }
 

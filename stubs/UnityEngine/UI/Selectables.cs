@@ -84,6 +84,13 @@ namespace UnityEngine.UI
 
         /// <summary>The active toggles of this group that are on.</summary>
         public IEnumerable<Toggle> ActiveToggles() => FindObjectsOfType<Toggle>().Where(t => t.group == this && t.isOn && t.IsActive());
+
+        /// <summary>Without switching off, its first active toggle is turned on when none is.</summary>
+        protected override void Start()
+        {
+            var first = FindObjectsOfType<Toggle>().FirstOrDefault(t => t.group == this && t.IsActive());
+            if (!allowSwitchOff && first != null && !ActiveToggles().Any()) first.isOn = true;
+        }
     }
 
     public class Slider : Selectable

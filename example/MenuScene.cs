@@ -129,7 +129,8 @@ public static partial class Scenes
         sub.gameObject.AddComponent<CanvasGroup>();
         sub.sceneSelectionButton = sceneButtonPrefab.GetComponent<SceneSelectionButton>();
         var sceneList = Make<ScrollRect>("SceneList", sub.transform);
-        sub.sceneButtonsParent = Make("Content", sceneList.transform).transform;
+        sub.sceneButtonsParent = Make<HorizontalLayoutGroup>("Content", sceneList.transform).transform; // the scene buttons in a row
+        sub.sceneButtonsParent.GetComponent<HorizontalLayoutGroup>().spacing = 40;
         var scroller = sceneList.gameObject.AddComponent<HorizontalScrollRectScroller>();
         scroller.handlerPanel = UI_Panels.SceneSelectionSubPanel;
         Set(scroller, "_sr", sceneList);

@@ -50,7 +50,7 @@ public class UiScenesSubPanel : UiPanel {
                 g.Setup(scenes[i].sceneName, scenes[i].sceneIcon, scenes[i].productID);
 
                 // set the very first as the first selected in the ui panel - needed to set it as default for keyboard and controller support
-                if (i == 0) firstSelectedUiElement = g;
+                if (i == System.Array.FindIndex(scenes, s => s.showScene)) firstSelectedUiElement = g;
             }
         }
     }

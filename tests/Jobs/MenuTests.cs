@@ -109,6 +109,10 @@ public class MenuTests
         Assert.Contains("TitleScreenPanel", Start.After(title, "wait 1"));
         Assert.DoesNotContain("TitleScreenPanel", Start.After(title, "action Submit"));
         Assert.Contains("MainMenuPanel", Start.After(title, "action Submit"));
+        // scene selection starts on the first shown scene's button, and a move right reaches the next (Studio, locked)
+        var scenes = Run("action MoveY joystick;wait 0.1;" + ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;" + Selected + "axis MoveX 1 joystick;axis MoveX 0 joystick;wait 0.1;show");
+        Assert.Contains("SceneSelectionButton(Clone) (GameObject)", Start.After(scenes, Selected.TrimEnd(';')));
+        Assert.Contains("SceneUnlockPaymentPanel", Start.After(scenes, "axis MoveX 0"));
     }
 
     [Fact]

@@ -227,6 +227,8 @@ public static partial class Scenes
         (language.nextButton = Make<Button>("Next", language.transform)).onClick.AddListener(options.SelectNextLanguage);
         options.firstSelectedUiElement = language.GetComponent<Selectable>();
         Column(new[] { options.firstSelectedUiElement }.Concat(options.GetComponentsInChildren<Slider>(true)).ToArray());
+        // below the main menu's column, which stays open behind it, so that moves from an option reach the next
+        options.transform.localPosition = new Vector3(0, -40 * main.GetComponentsInChildren<Selectable>(true).Length, 0);
         var help = Panel<HelpPanel>(canvas, "Help", UI_Panels.Help, 3);
         Set(help, "bodyTextLocalize", Make<Text>("Body", help.transform).gameObject.AddComponent<I2.Loc.Localize>());
         Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2);

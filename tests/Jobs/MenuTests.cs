@@ -96,7 +96,8 @@ public class MenuTests
     {
         const string Selected = "call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;", Down = "axis MoveY -1 joystick;axis MoveY 0 joystick;wait 0.1;";
         var output = Run("show;action MoveY;wait 0.1;" + Selected + "axis MoveY -1;axis MoveY 0;" + Selected + Down + "wait 0.5;show;"
-            + Down + Down + "action Submit joystick;wait 0.1;" + Selected + "action MoveX joystick;wait 0.1;call LocalizeHandler.get_CurrentLanguage");
+            + Down + Down + "action Submit joystick;wait 0.1;" + Selected + "action MoveX joystick;wait 0.1;call LocalizeHandler.get_CurrentLanguage;"
+            + Down + Down + Selected + "axis MoveX -1 joystick;axis MoveX 0 joystick;wait 0.1;" + Selected + "call GameSettings.get_MusicVolume");
         Assert.Contains("Hint \"Arrows: move\"", output);
         Assert.Contains("StartMenuButton (GameObject)\n> axis MoveY -1\n> axis MoveY 0\n> call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject\nMusicToggleButton", output.Replace("\r", ""));
         var pad = Start.After(output, "show"); // the gamepad's prompts; Submit on Options opens it with Language selected
@@ -104,6 +105,9 @@ public class MenuTests
         Assert.Contains("Hint \"Left stick: move\"", pad);
         Assert.Contains("Language (GameObject)", Start.After(pad, "action Submit"));
         Assert.Contains("Arabic", Start.After(output, "call LocalizeHandler"));
+        // down from the master volume is the music volume, whose value a horizontal move steps by a tenth
+        Assert.Contains("musicVolumeSlider (GameObject)\n> axis MoveX -1 joystick", output.Replace("\r", ""));
+        Assert.Contains("musicVolumeSlider (GameObject)\n> call GameSettings.get_MusicVolume\n0.9", output.Replace("\r", ""));
         // with the title screen on, a key opens the main menu
         var title = Run("set ProjectSettings.enableTitleScreen True;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;show;action Submit;wait 0.1;show");
         Assert.Contains("TitleScreenPanel", Start.After(title, "wait 1"));

@@ -50,9 +50,9 @@ namespace UnityEngine.EventSystems
         Vector2 lastMoveVector;
         int consecutiveMoveCount;
 
-        /// <summary>As StandaloneInputModule: a move past the dead zone (0.6) selects the selected
-        /// object's neighbour in its main direction, at once and, while held, again after repeatDelay,
-        /// then inputActionsPerSecond times a second; a submit goes to the selected object.</summary>
+        /// <summary>As StandaloneInputModule: a move past the dead zone (0.6) goes to the selected object
+        /// in its main direction (most select their neighbour), at once and, while held, again after
+        /// repeatDelay, then inputActionsPerSecond times a second; a submit goes to the selected object.</summary>
         void Update()
         {
             var player = Rewired.ReInput.players.GetPlayer(0);
@@ -62,7 +62,7 @@ namespace UnityEngine.EventSystems
             else if (Time.unscaledTime > prevActionTime + (similar && consecutiveMoveCount == 1 ? repeatDelay : 1 / inputActionsPerSecond))
             {
                 var direction = Mathf.Abs(move.x) > Mathf.Abs(move.y) ? new Vector3(move.x > 0 ? 1 : -1, 0, 0) : new Vector3(0, move.y > 0 ? 1 : -1, 0);
-                var next = Handlers<UI.Selectable>(currentSelectedGameObject).FirstOrDefault()?.FindSelectable(direction);
+                var next = Handlers<UI.Selectable>(currentSelectedGameObject).FirstOrDefault()?.Move(direction);
                 if (next != null) SetSelectedGameObject(next.gameObject);
                 consecutiveMoveCount = similar ? consecutiveMoveCount + 1 : 1;
                 prevActionTime = Time.unscaledTime;

@@ -39,6 +39,9 @@ namespace UnityEngine.UI
             }
             return best;
         }
+
+        /// <summary>The input module's move in that direction: the selectable to select (null: none).</summary>
+        internal virtual Selectable Move(Vector3 direction) => FindSelectable(direction);
     }
 
     public class Button : Selectable, IPointerClickHandler, ISubmitHandler
@@ -115,6 +118,15 @@ namespace UnityEngine.UI
                 current = v;
                 onValueChanged.Invoke(v);
             }
+        }
+
+        /// <summary>A horizontal move steps the value (a tenth of the range, or 1 for whole numbers)
+        /// instead of selecting.</summary>
+        internal override Selectable Move(Vector3 direction)
+        {
+            if (direction.x == 0 || !IsActive() || !IsInteractable()) return base.Move(direction);
+            value += direction.x * (whole ? 1 : (max - min) / 10);
+            return null;
         }
     }
 

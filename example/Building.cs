@@ -118,6 +118,7 @@ public static partial class Scenes
         Set(slots, "_slotPrefab", slot);
         var scroller = Make<ScrollRect>("Scroll", panel.transform).gameObject.AddComponent<ScrollRectScroller>(); // the slots' list scrolls back to the top on a category change
         scroller.handler = panel;
+        Set(scroller, "_updateScroll", true);
         Set(slots, "_scroller", scroller);
         Set(panel, "_categoriesHandler", handler);
         Set(panel, "_slotHandler", slots);

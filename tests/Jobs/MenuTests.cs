@@ -117,6 +117,9 @@ public class MenuTests
         var scenes = Run("action MoveY joystick;wait 0.1;" + ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;" + Selected + "axis MoveX 1 joystick;axis MoveX 0 joystick;wait 0.1;show");
         Assert.Contains("SceneSelectionButton(Clone) (GameObject)", Start.After(scenes, Selected.TrimEnd(';')));
         Assert.Contains("SceneUnlockPaymentPanel", Start.After(scenes, "axis MoveX 0"));
+        // the author's catalogue scrolls back to the top on a category change
+        var catalogue = Run(FirstRoom + "call MyRoomStrip.BuildClicked;wait 6;action OpenBuildMode joystick;wait 0.5;click CategoryButton[0];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition");
+        Assert.Contains("(0.0, 1.0)", Start.After(catalogue, "call UnityEngine.UI.ScrollRect"));
     }
 
     [Fact]

@@ -13,10 +13,22 @@ public static partial class Scenes
     static void MakeMenuPrefabs()
     {
         sceneButtonPrefab = Engine.Prefab("SceneSelectionButton", go => go.AddComponent<SceneSelectionButton>());
-        sessionStripPrefab = Engine.Prefab("SessionStrip", go => go.AddComponent<SessionStrip>());
+        // the rows' buttons call their row, as the prefabs' persistent calls do
+        sessionStripPrefab = Engine.Prefab("SessionStrip", go =>
+        {
+            var strip = go.AddComponent<SessionStrip>();
+            var join = Make<Button>("joinButton", go.transform);
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(join.onClick, strip.JoinClicked);
+            Set(strip, "joinButton", join);
+        });
         galleryCellPrefab = Engine.Prefab("GalleryCell", go => { go.AddComponent<Button>(); go.AddComponent<GalleryCell>(); });
         gridPrefab = Engine.Prefab("Grid", go => { });
-        roomStripPrefab = Engine.Prefab("MyRoomStrip", go => Set(go.AddComponent<MyRoomStrip>(), "toggleText", Make<Text>("Status", go.transform).gameObject.AddComponent<I2.Loc.Localize>()));
+        roomStripPrefab = Engine.Prefab("MyRoomStrip", go =>
+        {
+            var strip = go.AddComponent<MyRoomStrip>();
+            Set(strip, "toggleText", Make<Text>("Status", go.transform).gameObject.AddComponent<I2.Loc.Localize>());
+            UnityEditor.Events.UnityEventTools.AddPersistentListener((strip.EditButton = Make<Button>("EditButton", go.transform)).onClick, strip.EditClicked);
+        });
         messagePrefab = Engine.Prefab("AnnouncedMsg", go => Set(go.AddComponent<AnnouncedMsg>(), "textMsg", Make<Text>("Text", go.transform).gameObject.AddComponent<I2.Loc.Localize>()));
         socialIconPrefab = Engine.Prefab("SocialIcon", go => { go.AddComponent<Image>(); go.AddComponent<SocialIcon>(); });
         GameObject Toggle<T>(string name) where T : Component => Engine.Prefab(name, go =>
@@ -92,8 +104,9 @@ public static partial class Scenes
         Make<SessionTypeMenuButton>("MultiPlayerButton", session.transform).sessionType = SessionType.MultiPlayer;
 
         var avatar = Panel<UiPanelAvatarSelection>(canvas, "CharacterSelection", UI_Panels.CharacterSelection);
-        Make<CharacterSelector>("CharacterSelector", avatar.transform);
+        var selector = Make<CharacterSelector>("CharacterSelector", avatar.transform);
         var playerNameField = Make<InputField>("PlayerNameField", avatar.transform);
+        playerNameField.onValueChanged.AddListener(selector.SetCharacterName); // a typed name and the Guest name that AfterOpen writes
         Set(avatar, "playerNameField", playerNameField);
         var playerName = playerNameField.textComponent; // the field's text, as the scene links it
         Set(avatar, "playerName", playerName);
@@ -116,7 +129,8 @@ public static partial class Scenes
         sub.gameObject.AddComponent<CanvasGroup>();
         sub.sceneSelectionButton = sceneButtonPrefab.GetComponent<SceneSelectionButton>();
         var sceneList = Make<ScrollRect>("SceneList", sub.transform);
-        sub.sceneButtonsParent = Make("Content", sceneList.transform).transform;
+        sub.sceneButtonsParent = Make<HorizontalLayoutGroup>("Content", sceneList.transform).transform; // the scene buttons in a row
+        sub.sceneButtonsParent.GetComponent<HorizontalLayoutGroup>().spacing = 40;
         var scroller = sceneList.gameObject.AddComponent<HorizontalScrollRectScroller>();
         scroller.handlerPanel = UI_Panels.SceneSelectionSubPanel;
         Set(scroller, "_sr", sceneList);
@@ -150,7 +164,7 @@ public static partial class Scenes
         var artistBrowse = Browse(artists.transform, UI_Panels.ArtistsPanel, search);
         Set(artists, "browsePanel", artistBrowse.gameObject);
         Set(artists, "featuredPanel", Featured(artists.transform, UI_Panels.ArtistsPanel));
-        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, false, false));
+        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, true, false));
         var artistInfo = Make<GalleryInfoPanel>("ArtistInfoPanel", artists.transform, false);
         foreach (var field in new[] { "enterButton", "reportButton", "artistProfileButton", "shareButton" }) Set(artistInfo, field, Missing(Make<Button>("Missing")));
         Set(artistInfo, "artistGalleriesButton", artistRooms);
@@ -213,6 +227,8 @@ public static partial class Scenes
         (language.nextButton = Make<Button>("Next", language.transform)).onClick.AddListener(options.SelectNextLanguage);
         options.firstSelectedUiElement = language.GetComponent<Selectable>();
         Column(new[] { options.firstSelectedUiElement }.Concat(options.GetComponentsInChildren<Slider>(true)).ToArray());
+        // below the main menu's column, which stays open behind it, so that moves from an option reach the next
+        options.transform.localPosition = new Vector3(0, -40 * main.GetComponentsInChildren<Selectable>(true).Length, 0);
         var help = Panel<HelpPanel>(canvas, "Help", UI_Panels.Help, 3);
         Set(help, "bodyTextLocalize", Make<Text>("Body", help.transform).gameObject.AddComponent<I2.Loc.Localize>());
         Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2);

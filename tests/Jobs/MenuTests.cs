@@ -35,16 +35,18 @@ public class MenuTests
     [Fact]
     public void S4_AvatarThenSceneStartsTheGame()
     {
-        var output = Run(ToScenes + "call CharacterSelector.NextCharacter;call CharacterSelector.SetCharacterName Ann;call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;show;"
-            + "click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 1;show;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_CurrentCharacterName");
+        var output = Run(ToScenes + "call CharacterSelector.NextCharacter;set UiPanelAvatarSelection.playerNameField Ann;call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;show;"
+            + "click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 1;show;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_CurrentCharacterName;call Dissonance.DissonanceComms.get_LocalPlayerName");
         Assert.Contains("target \"Studio\"", Start.After(output, "show"));
         Assert.Contains("ProgressText \"", Start.After(output, "wait 1"));
         Assert.Contains("Lobby", Start.After(output, "call UnityEngine.SceneManagement"));
-        Assert.Contains("Ann", Start.After(output, "call GameManager.get_CurrentCharacterName"));
-        // with scene selection off, single player starts the project's game scene
+        // the typed name is the character's and the voice's
+        Assert.Contains("get_CurrentCharacterName\nAnn\n> call Dissonance.DissonanceComms.get_LocalPlayerName\nAnn", output.Replace("\r", ""));
+        // with scene selection off, single player starts the project's game scene; the Guest name is the voice's
         var off = Run("set ProjectScenes.enableSceneSelection False;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;" + ToScenes
-            + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
+            + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call Dissonance.DissonanceComms.get_LocalPlayerName");
         Assert.Contains("Gallery_Hall_Small", Start.After(off, "call UnityEngine.SceneManagement"));
+        Assert.Contains("Guest_", Start.After(off, "call Dissonance"));
     }
 
     [Fact]
@@ -94,7 +96,8 @@ public class MenuTests
     {
         const string Selected = "call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;", Down = "axis MoveY -1 joystick;axis MoveY 0 joystick;wait 0.1;";
         var output = Run("show;action MoveY;wait 0.1;" + Selected + "axis MoveY -1;axis MoveY 0;" + Selected + Down + "wait 0.5;show;"
-            + Down + Down + "action Submit joystick;wait 0.1;" + Selected + "action MoveX joystick;wait 0.1;call LocalizeHandler.get_CurrentLanguage");
+            + Down + Down + "action Submit joystick;wait 0.1;" + Selected + "action MoveX joystick;wait 0.1;call LocalizeHandler.get_CurrentLanguage;"
+            + Down + Down + Selected + "axis MoveX -1 joystick;axis MoveX 0 joystick;wait 0.1;" + Selected + "call GameSettings.get_MusicVolume");
         Assert.Contains("Hint \"Arrows: move\"", output);
         Assert.Contains("StartMenuButton (GameObject)\n> axis MoveY -1\n> axis MoveY 0\n> call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject\nMusicToggleButton", output.Replace("\r", ""));
         var pad = Start.After(output, "show"); // the gamepad's prompts; Submit on Options opens it with Language selected
@@ -102,11 +105,21 @@ public class MenuTests
         Assert.Contains("Hint \"Left stick: move\"", pad);
         Assert.Contains("Language (GameObject)", Start.After(pad, "action Submit"));
         Assert.Contains("Arabic", Start.After(output, "call LocalizeHandler"));
+        // down from the master volume is the music volume, whose value a horizontal move steps by a tenth
+        Assert.Contains("musicVolumeSlider (GameObject)\n> axis MoveX -1 joystick", output.Replace("\r", ""));
+        Assert.Contains("musicVolumeSlider (GameObject)\n> call GameSettings.get_MusicVolume\n0.9", output.Replace("\r", ""));
         // with the title screen on, a key opens the main menu
         var title = Run("set ProjectSettings.enableTitleScreen True;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;show;action Submit;wait 0.1;show");
         Assert.Contains("TitleScreenPanel", Start.After(title, "wait 1"));
         Assert.DoesNotContain("TitleScreenPanel", Start.After(title, "action Submit"));
         Assert.Contains("MainMenuPanel", Start.After(title, "action Submit"));
+        // scene selection starts on the first shown scene's button, and a move right reaches the next (Studio, locked)
+        var scenes = Run("action MoveY joystick;wait 0.1;" + ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;" + Selected + "axis MoveX 1 joystick;axis MoveX 0 joystick;wait 0.1;show");
+        Assert.Contains("SceneSelectionButton(Clone) (GameObject)", Start.After(scenes, Selected.TrimEnd(';')));
+        Assert.Contains("SceneUnlockPaymentPanel", Start.After(scenes, "axis MoveX 0"));
+        // the author's catalogue scrolls back to the top on a category change
+        var catalogue = Run(FirstRoom + "call MyRoomStrip.BuildClicked;wait 6;action OpenBuildMode joystick;wait 0.5;click CategoryButton[0];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition");
+        Assert.Contains("(0.0, 1.0)", Start.After(catalogue, "call UnityEngine.UI.ScrollRect"));
     }
 
     [Fact]
@@ -184,20 +197,21 @@ public class MenuTests
         Assert.Matches("\"oil\",\\s+\"1\": \"canvas\"", File.ReadAllText(db));
     }
 
+    const string FirstRoom = "call UIManager.OpenPanel MyRoomsPanel;wait 0.3;";
+
     [Fact]
     public void A6_MyRoomsSortFilterAndPublish()
     {
-        var output = Run("call UIManager.OpenPanel MyRoomsPanel;wait 0.3;action MoveY;wait 0.1;call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;click FilterBar.sortByButton;click SortingOption[3];wait 0.3;show;click MyRoomStrip[0].isPublicToggle;wait 0.3;show;"
+        var output = Run(FirstRoom + "action MoveY;wait 0.1;call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;action Submit;wait 0.2;show;" + FirstRoom + "click FilterBar.sortByButton;click SortingOption[3];wait 0.3;show;click MyRoomStrip[0].isPublicToggle;wait 0.3;show;"
             + "click FilterBar.categoryButton;wait 0.1;click Category[1];click Category[1];wait 0.3;show", out var db);
         Assert.Contains("EditButton (GameObject)", Start.After(output, "action MoveY")); // the listed strip's, after the reloads
+        Assert.Contains("Display \"my hall\"", Start.After(output, "action Submit")); // it opens its room's edit panel
         var sorted = Start.After(output, "click SortingOption[3]");
         Assert.True(sorted.IndexOf("\"my other\"") < sorted.IndexOf("\"my hall\""));
         Assert.Contains("Status \"Public\"", Start.After(output, "click MyRoomStrip[0]"));
         Assert.Equal("0", Json(db, "Rooms", "r4", "status"));
         Assert.DoesNotContain("MyRoomStrip", Start.After(output, "click Category[1]"));
     }
-
-    const string FirstRoom = "call UIManager.OpenPanel MyRoomsPanel;wait 0.3;";
 
     [Fact]
     public void A7_EditRoomSaves()
@@ -225,10 +239,14 @@ public class MenuTests
     [Fact]
     public void A10_BrowsePublicRoomsAndArtists()
     {
-        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;call PublicRoomsPanel.ShowBrowse;wait 0.5;show;call UIManager.OpenPanel ArtistsPanel;call ArtistsPanel.ShowBrowse;wait 0.5;show");
+        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;call PublicRoomsPanel.ShowBrowse;wait 0.5;show;call UIManager.OpenPanel ArtistsPanel;call ArtistsPanel.ShowBrowse;wait 0.5;show;"
+            + "click FilterBar[1].countryButton;click AllSelector;click Country[3];wait 0.5;show");
         Assert.Contains("\"STONE GARDEN\"", Start.After(output, "call PublicRoomsPanel.ShowBrowse"));
         Assert.DoesNotContain("MY HALL", Start.After(output, "call PublicRoomsPanel.ShowBrowse"));
         Assert.Contains("\"OTHER ARTIST\"", Start.After(output, "call ArtistsPanel.ShowBrowse"));
+        // the artists' country menu filters them by their country
+        Assert.Contains("\"ME AUTHOR\"", Start.After(output, "click Country[3]"));
+        Assert.DoesNotContain("OTHER ARTIST", Start.After(output, "click Country[3]"));
     }
 
     [Fact]
@@ -242,9 +260,12 @@ public class MenuTests
     [Fact]
     public void A12_GalleryInfoAndReport()
     {
-        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;click GalleryCell;wait 0.3;show;click PublicRoomsPanel.reportButton;wait 0.2;click Toggle[1];"
-            + "set ReportPanel.email a@example.org;click ReportPanel.sendButton;wait 0.3", out var db);
+        const string Report = "click PublicRoomsPanel.reportButton;wait 0.2;set ReportPanel.email a@example.org;";
+        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;click GalleryCell;wait 0.3;show;" + Report + "click ReportPanel.sendButton;wait 0.3;"
+            + Report + "click Toggle[1];click ReportPanel.sendButton;wait 0.3", out var db);
         Assert.Contains("description \"Sculptures\"", Start.After(output, "click GalleryCell"));
+        // with none ticked, the first reason is
+        Assert.Matches("\"reason\": \"Offensive content\",\\s+\"roomID\": \"r1\"", File.ReadAllText(db));
         Assert.Matches("\"reason\": \"Copyright\",\\s+\"roomID\": \"r1\"", File.ReadAllText(db));
     }
 
@@ -263,8 +284,8 @@ public class MenuTests
     public void M2_ListAndJoinTheHostedSession()
     {
         var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel MultiplayerSession;"
-            + "call UIManager.OpenPanel JoinSession;wait 2.5;show;call SessionStrip.JoinClicked;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity[1].get_isOwner");
-        Assert.Matches("SessionStrip\\(Clone\\)\\s+sessionName \"Evening show\"", Start.After(output, "wait 2.5"));
+            + "call UIManager.OpenPanel JoinSession;wait 2.5;show;click SessionStrip.joinButton;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity[1].get_isOwner");
+        Assert.Matches("SessionStrip\\(Clone\\)\\s+joinButton\\s+sessionName \"Evening show\"", Start.After(output, "wait 2.5"));
         // the client loads the session's scene, where it spawns its own avatar
         Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby\n> call BoltEntity[1].get_isOwner\nTrue", Start.After(output, "call BoltNetwork.get_isConnected").Replace("\r", ""));
     }

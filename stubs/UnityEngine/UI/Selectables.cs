@@ -39,6 +39,9 @@ namespace UnityEngine.UI
             }
             return best;
         }
+
+        /// <summary>The input module's move in that direction: the selectable to select (null: none).</summary>
+        internal virtual Selectable Move(Vector3 direction) => FindSelectable(direction);
     }
 
     public class Button : Selectable, IPointerClickHandler, ISubmitHandler
@@ -84,6 +87,13 @@ namespace UnityEngine.UI
 
         /// <summary>The active toggles of this group that are on.</summary>
         public IEnumerable<Toggle> ActiveToggles() => FindObjectsOfType<Toggle>().Where(t => t.group == this && t.isOn && t.IsActive());
+
+        /// <summary>Without switching off, its first active toggle is turned on when none is.</summary>
+        protected override void Start()
+        {
+            var first = FindObjectsOfType<Toggle>().FirstOrDefault(t => t.group == this && t.IsActive());
+            if (!allowSwitchOff && first != null && !ActiveToggles().Any()) first.isOn = true;
+        }
     }
 
     public class Slider : Selectable
@@ -109,19 +119,40 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(v);
             }
         }
+
+        /// <summary>A horizontal move steps the value (a tenth of the range, or 1 for whole numbers)
+        /// instead of selecting.</summary>
+        internal override Selectable Move(Vector3 direction)
+        {
+            if (direction.x == 0 || !IsActive() || !IsInteractable()) return base.Move(direction);
+            value += direction.x * (whole ? 1 : (max - min) / 10);
+            return null;
+        }
     }
 
     public class InputField : Selectable
     {
         public class SubmitEvent : UnityEvent<string> { }
+        public class OnChangeEvent : UnityEvent<string> { }
         public SubmitEvent onEndEdit = new SubmitEvent();
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
         Graphic ph;
         Text tc;
         string current = "";
 
         /// <summary>The text component shows the text.</summary>
         public Text textComponent { get => tc ? tc : tc = Graphic.Child<Text>(this, "Text"); set => tc = value; }
-        public string text { get => current; set => current = textComponent.text = value ?? ""; }
+        public string text
+        {
+            get => current;
+            set
+            {
+                value ??= "";
+                if (value == current) return;
+                current = textComponent.text = value;
+                onValueChanged.Invoke(value);
+            }
+        }
         public Graphic placeholder { get => ph ? ph : ph = Graphic.Child<Text>(this, "Placeholder"); set => ph = value; }
         public bool isFocused { get; private set; }
         public void ActivateInputField() => isFocused = true;

@@ -52,8 +52,8 @@ public class ScrollRectScroller : MonoBehaviour
         {
             totalItems = totalNumber;
             // Row-based: with 3 per line and 12 items there are 4 rows, so item 7 is row 2 and the
-            // target is 1 - 2/3, about 0.33. One row gives 0/0, which is NaN.
-            _t = _normalizedDesiredTarget = 1f - Mathf.Clamp01((Mathf.Floor(currentItemIndex / (float)itemsPerLine)) / (Mathf.Ceil(totalNumber / (float)itemsPerLine) - 1));
+            // target is 1 - 2/3, about 0.33. One row stays at the top.
+            _t = _normalizedDesiredTarget = 1f - Mathf.Clamp01((Mathf.Floor(currentItemIndex / (float)itemsPerLine)) / Mathf.Max(1, Mathf.Ceil(totalNumber / (float)itemsPerLine) - 1));
         
         }
         else

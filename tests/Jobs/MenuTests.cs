@@ -118,8 +118,9 @@ public class MenuTests
         Assert.Contains("SceneSelectionButton(Clone) (GameObject)", Start.After(scenes, Selected.TrimEnd(';')));
         Assert.Contains("SceneUnlockPaymentPanel", Start.After(scenes, "axis MoveX 0"));
         // the author's catalogue scrolls back to the top on a category change
-        var catalogue = Run(FirstRoom + "call MyRoomStrip.BuildClicked;wait 6;action OpenBuildMode joystick;wait 0.5;click CategoryButton[0];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition");
+        var catalogue = Run(FirstRoom + "call MyRoomStrip.BuildClicked;wait 6;action OpenBuildMode joystick;wait 0.5;click CategoryButton[0];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition;click CategoryButton[1];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition");
         Assert.Contains("(0.0, 1.0)", Start.After(catalogue, "call UnityEngine.UI.ScrollRect"));
+        Assert.DoesNotContain("NaN", catalogue); // a category of one row stays at the top
     }
 
     [Fact]

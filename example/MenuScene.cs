@@ -129,8 +129,9 @@ public static partial class Scenes
         sub.gameObject.AddComponent<CanvasGroup>();
         sub.sceneSelectionButton = sceneButtonPrefab.GetComponent<SceneSelectionButton>();
         var sceneList = Make<ScrollRect>("SceneList", sub.transform);
-        sub.sceneButtonsParent = Make<HorizontalLayoutGroup>("Content", sceneList.transform).transform; // the scene buttons in a row
-        sub.sceneButtonsParent.GetComponent<HorizontalLayoutGroup>().spacing = 40;
+        var sceneRow = Make<HorizontalLayoutGroup>("Content", sceneList.transform); // the scene buttons in a row
+        sceneRow.spacing = Row;
+        sub.sceneButtonsParent = sceneRow.transform;
         var scroller = sceneList.gameObject.AddComponent<HorizontalScrollRectScroller>();
         scroller.handlerPanel = UI_Panels.SceneSelectionSubPanel;
         Set(scroller, "_sr", sceneList);
@@ -228,7 +229,7 @@ public static partial class Scenes
         options.firstSelectedUiElement = language.GetComponent<Selectable>();
         Column(new[] { options.firstSelectedUiElement }.Concat(options.GetComponentsInChildren<Slider>(true)).ToArray());
         // below the main menu's column, which stays open behind it, so that moves from an option reach the next
-        options.transform.localPosition = new Vector3(0, -40 * main.GetComponentsInChildren<Selectable>(true).Length, 0);
+        options.transform.localPosition = new Vector3(0, -Row * main.GetComponentsInChildren<Selectable>(true).Length, 0);
         var help = Panel<HelpPanel>(canvas, "Help", UI_Panels.Help, 3);
         Set(help, "bodyTextLocalize", Make<Text>("Body", help.transform).gameObject.AddComponent<I2.Loc.Localize>());
         Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2);
@@ -248,10 +249,13 @@ public static partial class Scenes
         error.gameObject.SetActive(true);
     }
 
+    /// <summary>The distance between a menu's selectables.</summary>
+    const float Row = 40;
+
     /// <summary>Lays selectables out in a column, top down in their order, as keyboard and gamepad navigate them.</summary>
     static void Column(Selectable[] items)
     {
-        for (int i = 0; i < items.Length; i++) items[i].transform.localPosition = new Vector3(0, -40 * (i + 1), 0);
+        for (int i = 0; i < items.Length; i++) items[i].transform.localPosition = new Vector3(0, -Row * (i + 1), 0);
     }
 
     /// <summary>A menu's device prompts: the keyboard's, the Xbox pad's or the PS4 pad's layout (the submit

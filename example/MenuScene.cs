@@ -3,6 +3,7 @@
 using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -27,7 +28,11 @@ public static partial class Scenes
         {
             var strip = go.AddComponent<MyRoomStrip>();
             Set(strip, "toggleText", Make<Text>("Status", go.transform).gameObject.AddComponent<I2.Loc.Localize>());
-            UnityEditor.Events.UnityEventTools.AddPersistentListener((strip.EditButton = Make<Button>("EditButton", go.transform)).onClick, strip.EditClicked);
+            // the row's buttons beside each other: edit, build, delete, then its public toggle
+            var row = new Selectable[] { strip.EditButton = Wire("EditButton", go.transform, strip.EditClicked), Wire("BuildButton", go.transform, strip.BuildClicked),
+                Wire("DeleteButton", go.transform, strip.DeleteClicked), Make<Toggle>("isPublicToggle", go.transform) };
+            Set(strip, "isPublicToggle", row[3]);
+            for (int i = 0; i < row.Length; i++) row[i].transform.localPosition = new Vector3(Row * i, 0, 0);
         });
         messagePrefab = Engine.Prefab("AnnouncedMsg", go => Set(go.AddComponent<AnnouncedMsg>(), "textMsg", Make<Text>("Text", go.transform).gameObject.AddComponent<I2.Loc.Localize>()));
         socialIconPrefab = Engine.Prefab("SocialIcon", go => { go.AddComponent<Image>(); go.AddComponent<SocialIcon>(); });
@@ -52,6 +57,45 @@ public static partial class Scenes
 
     /// <summary>A button inside its own group object, for code that shows or hides the button's parent.</summary>
     static T Grouped<T>(string name, Transform parent) where T : Component => Make<T>(name, Make(name + "Group", parent).transform);
+
+    /// <summary>A button on go whose OnClick makes these calls, as a scene's persistent calls.</summary>
+    static Button Wire(GameObject go, params UnityAction[] calls)
+    {
+        var button = go.GetComponent<Button>() ?? go.AddComponent<Button>();
+        foreach (var call in calls) UnityEditor.Events.UnityEventTools.AddPersistentListener(button.onClick, call);
+        return button;
+    }
+
+    static Button Wire(string name, Transform parent, params UnityAction[] calls) => Wire(Make(name, parent), calls);
+
+    /// <summary>Buttons held in fields of owner, each wired to its call.</summary>
+    static Button[] Wired(Component owner, params (string field, UnityAction call)[] buttons)
+        => buttons.Select(b => { var button = Wire(b.field, owner.transform, b.call); Set(owner, b.field, button); return button; }).ToArray();
+
+    /// <summary>A panel opened over another sits beside it, so that moves stay in its column.</summary>
+    static void Beside(Component panel) => panel.transform.localPosition = new Vector3(Row * 5, 0, 0);
+
+    /// <summary>A panel's selectables in its column, the first of them selected when it opens.</summary>
+    static void Column(UiPanel panel, params Selectable[] items)
+    {
+        Column(items);
+        panel.firstSelectedUiElement = items[0];
+    }
+
+    /// <summary>A confirmation beside what it opens over: yes leaves (out of the game, or back to the main menu), no closes it.</summary>
+    static void Confirmation(UiPanelConfirmations panel)
+    {
+        Beside(panel);
+        Column(panel, Wire("Yes", panel.transform, panel.PanelType == UI_Panels.ExitConfirmation ? panel.ExitGame : (UnityAction)panel.BackToMainMenu), Wire("No", panel.transform, panel.Close));
+    }
+
+    /// <summary>A button that opens a panel, or closes it when open.</summary>
+    static Button Switch(UI_Panels panel, Transform parent)
+    {
+        var button = Make<Button>(panel + "Button", parent);
+        button.gameObject.AddComponent<MenuSwitchButton>().panel = panel;
+        return button;
+    }
 
     /// <summary>A reference that the scene leaves empty (an optional element that this panel lacks).</summary>
     static T Missing<T>(T missing) where T : Object
@@ -87,8 +131,8 @@ public static partial class Scenes
         Make<Button>("SignOut", main.transform).gameObject.AddComponent<SignOut>();
         Make<UpdateUserData>("UpdateUserData", main.transform);
         Make<ProjectVersionLocalized>("ProjectVersionLocalized", main.transform).gameObject.AddComponent<CustomLocalizer>().term = "Version";
-        foreach (var panel in new[] { UI_Panels.Options, UI_Panels.Help, UI_Panels.ExitConfirmation })
-            Make<Button>(panel + "Button", main.transform).gameObject.AddComponent<MenuSwitchButton>().panel = panel;
+        foreach (var panel in new[] { UI_Panels.PublicRoomsPanel, UI_Panels.MyRoomsPanel, UI_Panels.EditAccountPanel, UI_Panels.Options, UI_Panels.Help, UI_Panels.ExitConfirmation })
+            Switch(panel, main.transform);
         Column(main.GetComponentsInChildren<Selectable>(true));
         Prompts(main.transform);
         Make<ShowHelpPanelIfNeeded>("HelpNotice", main.transform);
@@ -100,11 +144,19 @@ public static partial class Scenes
         Make<TMPro.Examples.Benchmark03>("Benchmark03").enabled = false;
 
         var session = Panel<UiPanelSessionType>(canvas, "SessionPlayers", UI_Panels.SessionPlayers);
-        Make<SessionTypeMenuButton>("SinglePlayerButton", session.transform).sessionType = SessionType.SinglePlayer;
-        Make<SessionTypeMenuButton>("MultiPlayerButton", session.transform).sessionType = SessionType.MultiPlayer;
+        var types = new[] { SessionType.SinglePlayer, SessionType.MultiPlayer }.Select(type =>
+        {
+            var button = Make<SessionTypeMenuButton>(type == SessionType.SinglePlayer ? "SinglePlayerButton" : "MultiPlayerButton", session.transform);
+            button.sessionType = type;
+            return button;
+        }).ToArray();
 
         var avatar = Panel<UiPanelAvatarSelection>(canvas, "CharacterSelection", UI_Panels.CharacterSelection);
+        // each session type's button picks it, then the avatar screen opens
+        Column(session, types.Select(type => Wire(type.gameObject, type.ShowPanel, avatar.Open)).ToArray());
         var selector = Make<CharacterSelector>("CharacterSelector", avatar.transform);
+        var characters = new[] { Wire("PreviousCharacter", avatar.transform, selector.PreviousCharacter, avatar.UpdateUI),
+            Wire("NextCharacter", avatar.transform, selector.NextCharacter, avatar.UpdateUI), Wire("SwitchGroups", avatar.transform, selector.SwitchGroups, avatar.UpdateUI) };
         var playerNameField = Make<InputField>("PlayerNameField", avatar.transform);
         playerNameField.onValueChanged.AddListener(selector.SetCharacterName); // a typed name and the Guest name that AfterOpen writes
         Set(avatar, "playerNameField", playerNameField);
@@ -113,18 +165,28 @@ public static partial class Scenes
         var next = Make<AvatarNextMenuButton>("NextButton", avatar.transform);
         Set(next, "playerName", playerName);
         Set(avatar, "nextButton", next.gameObject);
-        Set(avatar, "backButton", Make<AvatarBackMenuButton>("BackButton", avatar.transform).gameObject);
+        var avatarBack = Make<AvatarBackMenuButton>("BackButton", avatar.transform);
+        Set(avatar, "backButton", avatarBack.gameObject);
+        Column(avatar, characters.Concat(new Selectable[] { playerNameField, Wire(next.gameObject, next.ShowNextPanelCheck), Wire(avatarBack.gameObject, avatarBack.ShowPanel) }).ToArray());
 
         var multiplayer = Panel<MultiplayerPanel>(canvas, "MultiplayerSession", UI_Panels.MultiplayerSession);
-        Make<MultiplayerSessionBackButton>("BackButton", multiplayer.transform);
+        // its tabs open the create and join panels beside them
+        var multiplayerBack = Make<MultiplayerSessionBackButton>("BackButton", multiplayer.transform);
+        Column(multiplayer, Switch(UI_Panels.CreateSession, multiplayer.transform), Switch(UI_Panels.JoinSession, multiplayer.transform), Wire(multiplayerBack.gameObject, multiplayerBack.ShowPanel));
         var createSession = Panel<CreateSessionPanel>(multiplayer.transform, "CreateSession", UI_Panels.CreateSession, 1);
+        Beside(createSession);
         var sessionNameField = Make<InputField>("CreatedSessoinName", createSession.transform);
         Set(createSession, "CreatedSessoinName", sessionNameField);
         Set(createSession, "sessoinNameText", sessionNameField.textComponent);
-        Set(Panel<JoinSessionPanel>(multiplayer.transform, "JoinSession", UI_Panels.JoinSession, 1), "sessionStripPrefab", sessionStripPrefab);
+        var createButton = Wire("Create", createSession.transform, createSession.CreateClicked);
+        Column(new Selectable[] { sessionNameField, createButton });
+        createSession.firstSelectedUiElement = createButton;
+        var joinSession = Panel<JoinSessionPanel>(multiplayer.transform, "JoinSession", UI_Panels.JoinSession, 1);
+        Beside(joinSession);
+        Set(joinSession, "sessionStripPrefab", sessionStripPrefab);
 
         var scenes = Panel<UiScenesPanel>(canvas, "SceneSelectionMainPanel", UI_Panels.SceneSelectionMainPanel);
-        Make<LevelSelectionBackButton>("BackButton", scenes.transform);
+        var levelBack = Make<LevelSelectionBackButton>("BackButton", scenes.transform);
         var sub = Panel<UiScenesSubPanel>(scenes.transform, "SceneSelectionSubPanel", UI_Panels.SceneSelectionSubPanel, 1);
         sub.gameObject.AddComponent<CanvasGroup>();
         sub.sceneSelectionButton = sceneButtonPrefab.GetComponent<SceneSelectionButton>();
@@ -135,9 +197,16 @@ public static partial class Scenes
         var scroller = sceneList.gameObject.AddComponent<HorizontalScrollRectScroller>();
         scroller.handlerPanel = UI_Panels.SceneSelectionSubPanel;
         Set(scroller, "_sr", sceneList);
+        // below the scene row: the start button, then the screen's back button
+        var startLevel = Wire("StartButton", sub.transform, sub.StartSelectedLevel);
+        scenes.firstSelectedUiElement = Wire(levelBack.gameObject, levelBack.ShowPanel);
+        Column(new Selectable[] { startLevel, scenes.firstSelectedUiElement });
+        sub.firstSelectedUiElement = startLevel; // until its scene buttons are made
 
-        var search = Make<TMP_InputField>("SearchField", canvas);
+        // the lists' panels: their tabs first, then their own search field, each selectable in their column
         var rooms = Panel<PublicRoomsPanel>(canvas, "PublicRoomsPanel", UI_Panels.PublicRoomsPanel);
+        Wired(rooms, ("browseButton", rooms.ShowBrowse), ("featuredButton", rooms.ShowFeatured), ("newButton", rooms.ShowNew), ("popularButton", rooms.ShowPopular));
+        var search = Make<TMP_InputField>("SearchField", rooms.transform);
         var enter = Grouped<Button>("EnterButton", rooms.transform);
         var authorRooms = Grouped<Button>("ArtistGalleriesButton", rooms.transform);
         var report = Grouped<Button>("ReportButton", rooms.transform);
@@ -155,8 +224,11 @@ public static partial class Scenes
                      ("artistProfileButton", profile), ("shareButton", share), ("parentPanel", UI_Panels.PublicRoomsPanel), ("defaultArtistThumbnail", Missing(Blank("None"))) })
             Set(roomInfo, field, value);
         Set(rooms, "galleryInfoPanel", roomInfo.gameObject);
+        Column(rooms, rooms.GetComponentsInChildren<Selectable>(true));
 
         var artists = Panel<ArtistsPanel>(canvas, "ArtistsPanel", UI_Panels.ArtistsPanel);
+        Wired(artists, ("browseButton", artists.ShowBrowse), ("featuredButton", artists.ShowFeatured));
+        search = Make<TMP_InputField>("SearchField", artists.transform);
         var artistRooms = Grouped<Button>("ArtistGalleriesButton", artists.transform);
         Set(artists, "artistGalleriesButton", artistRooms);
         Set(artists, "enterButton", Missing(Make<Button>("Missing")));
@@ -173,15 +245,25 @@ public static partial class Scenes
         Set(artistInfo, "socialIconTemplate", socialIconPrefab);
         Set(artistInfo, "socialMediaSprites", Enumerable.Range(0, 6).Select(i => Blank("Social" + i)).ToArray());
         Set(artists, "artistInfoPanel", artistInfo.gameObject);
+        Column(artists, artists.GetComponentsInChildren<Selectable>(true));
 
         // panels beside the wizard
         var myRooms = Panel<MyRoomsPanel>(canvas, "MyRoomsPanel", UI_Panels.MyRoomsPanel, 1);
+        Beside(myRooms);
+        // the button that opens the room's creation, above the rooms' rows
+        Column(new Selectable[] { Switch(UI_Panels.CreateRoomPanel, myRooms.transform) });
+        var roomsArea = Make<VerticalLayoutGroup>("roomsArea", myRooms.transform);
+        roomsArea.spacing = Row;
+        roomsArea.transform.localPosition = new Vector3(0, -Row * 2, 0);
+        Set(myRooms, "roomsArea", roomsArea.transform);
         Set(myRooms, "roomStripPrefab", roomStripPrefab);
         Set(myRooms, "firstSelectedUiElement", Missing(Make<Button>("Missing"))); // the first strip's button, once listed
         Filters(myRooms.transform, UI_Panels.MyRoomsPanel, myRooms, false);
         var create = Panel<CreateRoomPanel>(canvas, "CreateRoomPanel", UI_Panels.CreateRoomPanel, 1);
         create.gameObject.AddComponent<CanvasGroup>();
         Set(create, "size", Grouped<TMP_Dropdown>("size", create.transform));
+        Beside(create);
+        Column(create, Wire("Create", create.transform, create.Create));
         var edit = Panel<EditRoomPanel>(canvas, "EditRoomPanel", UI_Panels.EditRoomPanel, 1);
         edit.gameObject.AddComponent<CanvasGroup>();
         Set(edit, "size", Grouped<TMP_Dropdown>("size", edit.transform));
@@ -191,6 +273,8 @@ public static partial class Scenes
             Make<TextMeshProUGUI>("Display", input.transform);
             Set(edit, field, input);
         }
+        Beside(edit);
+        Column(edit, Wire("Edit", edit.transform, edit.Edit));
         Set(Panel<DeleteRoomConfirmation>(canvas, "DeleteConfirmationPanel", UI_Panels.DeleteConfirmationPanel, 2), "myRoomsPanel", myRooms.gameObject.AddComponent<CanvasGroup>());
         var account = Panel<EditAccountPanel>(canvas, "EditAccountPanel", UI_Panels.EditAccountPanel, 1);
         account.gameObject.AddComponent<CanvasGroup>();
@@ -200,6 +284,8 @@ public static partial class Scenes
             Make<TMP_InputField>("Input", Make(field, fields).transform);
         foreach (var (field, names) in new[] { ("Country", GameManager.EnglishCountries), ("Gender", settings.englishGenders) })
             Make<TMP_Dropdown>("Dropdown", Make(field, fields).transform).AddOptions(names.ToList());
+        Beside(account);
+        Column(account, Wire("EditData", account.transform, account.EditData));
         var reportPanel = Panel<ReportPanel>(canvas, "ReportPanel", UI_Panels.ReportPanel, 2);
         var reasons = Make<ToggleGroup>("Reasons", reportPanel.transform);
         foreach (var reason in new[] { "Offensive content", "Copyright", "Spam" })
@@ -213,6 +299,11 @@ public static partial class Scenes
         Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2).gameObject.AddComponent<CanvasGroup>();
         var unlock = Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
         foreach (var field in new[] { "title", "description" }) Set(unlock, field, Make<Text>(field, unlock.transform).gameObject.AddComponent<I2.Loc.Localize>());
+        var pay = new[] { Make<Button>("buyButton", unlock.transform), Make<Button>("backButton", unlock.transform) }; // the panel wires them
+        Set(unlock, "buyButton", pay[0]);
+        Set(unlock, "backButton", pay[1]);
+        Beside(unlock);
+        Column(unlock, pay);
 
         var options = Panel<UiPanelOptions>(canvas, "Options", UI_Panels.Options, 3); // Options and Help: a channel of their own, over the main menu
         foreach (var (field, set) in new (string, UnityEngine.Events.UnityAction<float>)[] { ("_masterVolumeSlider", options.SetMasterVolume),
@@ -232,8 +323,8 @@ public static partial class Scenes
         options.transform.localPosition = new Vector3(0, -Row * main.GetComponentsInChildren<Selectable>(true).Length, 0);
         var help = Panel<HelpPanel>(canvas, "Help", UI_Panels.Help, 3);
         Set(help, "bodyTextLocalize", Make<Text>("Body", help.transform).gameObject.AddComponent<I2.Loc.Localize>());
-        Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2);
-        Panel<UiPanelConfirmations>(canvas, "BackToMainMenuConfirmation", UI_Panels.BackToMainMenuConfirmation, 2);
+        Confirmation(Panel<UiPanelConfirmations>(canvas, "ExitConfirmation", UI_Panels.ExitConfirmation, 2));
+        Confirmation(Panel<UiPanelConfirmations>(canvas, "BackToMainMenuConfirmation", UI_Panels.BackToMainMenuConfirmation, 2));
         if (settings.enableTitleScreen) Panel<TitleScreenPanel>(canvas, "TitleScreenPanel", UI_Panels.PressAnyKeyToPlayPanel).OpenOnStart = true;
         canvas.gameObject.AddComponent<UIManager>();
     }
@@ -246,6 +337,7 @@ public static partial class Scenes
         Set(error, "popup", popup);
         Set(error, "titleText", Make<TextMeshProUGUI>("Title", popup.transform));
         Set(error, "messageText", Make<TextMeshProUGUI>("Message", popup.transform));
+        Wire("Close", popup.transform, error.Close);
         error.gameObject.SetActive(true);
     }
 
@@ -286,6 +378,7 @@ public static partial class Scenes
         Set(browse, "gridCellTemplate", galleryCellPrefab);
         Set(browse, "gridTemplate", gridPrefab);
         Set(browse, "searchField", search);
+        Wired(browse, ("prevPageButton", browse.PreviousPage), ("nextPageButton", browse.NextPage));
         return browse;
     }
 

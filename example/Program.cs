@@ -2,7 +2,7 @@
 // (Scenes.cs), loads the first scene, runs frames and reads typed commands from standard input:
 //   call Type.Method [args]   what a button wired in a scene would call
 //   set Type.field value      an input field's text, a dropdown's or slider's value, a toggle, a project setting
-//   click Type[.field]        a pointer click on that button (or toggle)
+//   click Type[.field]|Name   a pointer click on that button (or toggle), or on the active object of that name
 //   key KeyCode [device]      a key pressed for one frame
 //   action RewiredActionName [device]  a Rewired action pressed for one frame
 //   axis RewiredActionName v [device]  a Rewired axis held at v until set again
@@ -132,11 +132,13 @@ public static class Program
         return () => Instance(t, m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : 0);
     }
 
-    /// <summary>Selects and clicks the button (or flips the toggle) in a field of an instance, or on the instance's object.</summary>
+    /// <summary>Selects and clicks the button (or flips the toggle) in a field of an instance, on the instance's object,
+    /// or on the active object of that name.</summary>
     static void Click(string text)
     {
         int dot = text.LastIndexOf('.');
-        var owner = Instance(dot < 0 ? text : text.Substring(0, dot), out var type)();
+        Type type = null;
+        var owner = dot < 0 && GameObject.Find(text) is GameObject named ? named.transform : Instance(dot < 0 ? text : text.Substring(0, dot), out type)();
         var target = (Component)(dot < 0 ? owner : type.GetField(text.Substring(dot + 1), Reach(type, BindingFlags.Instance)).GetValue(owner));
         if (target.GetComponent<UnityEngine.UI.Toggle>() is UnityEngine.UI.Toggle toggle) toggle.isOn = !toggle.isOn;
         else

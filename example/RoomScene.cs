@@ -269,13 +269,17 @@ public static partial class Scenes
         canvas.AddComponent<CanvasScaler>();
         var t = canvas.transform;
         var pause = Panel<PausePanel>(t, UI_Panels.Pause);
-        // what the pause menu's buttons open, as in the main menu: back to the main menu or out, each through its confirmation
-        Set(pause, "exitButton", Make<Button>("ExitButton", pause.transform).gameObject);
-        foreach (var type in new[] { UI_Panels.BackToMainMenuConfirmation, UI_Panels.ExitConfirmation })
+        // what the pause menu's buttons open, as in the main menu: back to the main menu or out, each through its
+        // confirmation; its exit button, hidden on mobiles, is last
+        var exit = Make<Button>("ExitButton", pause.transform);
+        Set(pause, "exitButton", exit.gameObject);
+        Column(pause, new[] { UI_Panels.BackToMainMenuConfirmation, UI_Panels.ExitConfirmation }.Select(type =>
         {
-            Make<Button>(type + "Button", pause.transform).gameObject.AddComponent<MenuSwitchButton>().panel = type;
-            Panel<UiPanelConfirmations>(t, type).Channel = 2;
-        }
+            var confirmation = Panel<UiPanelConfirmations>(t, type);
+            confirmation.Channel = 2;
+            Confirmation(confirmation);
+            return Switch(type, pause.transform);
+        }).Append(exit).ToArray());
         Make<CloseApp>("CloseApp", t);
         var hud = Panel<UiPanel>(t, UI_Panels.Interactions, "InteractionsHUD");
         hud.gameObject.SetActive(true);

@@ -13,4 +13,10 @@ public class TitleScreenPanel : UiPanel {
             }
         }
     }
+
+    /// <summary>
+    /// The pause press that Back reads is an any key here too: it opens the main menu, not closes the title.
+    /// </summary>
+    public override void BackPressed() {
+    }
 }

@@ -7,7 +7,7 @@ using Xunit;
 public class BuildTests
 {
     // The author enters their room from My rooms.
-    const string Enter = "call LanguageSelectionScene.SelectLanguage;wait 4;call UIManager.OpenPanel MyRoomsPanel;wait 1;call MyRoomStrip.BuildClicked;wait 6;";
+    const string Enter = "click Choose;wait 4;click MyRoomsPanelButton;wait 1;click BuildButton;wait 6;";
     // A frame from the catalogue, placed on the floor ahead, then placing stops.
     const string PlaceFrame = "action OpenBuildMode;wait 0.5;click BuildSlot[0];wait 0.2;axis Vertical_Mouse -2;axis Vertical_Mouse 0;action ConfirmBuildPlacement;wait 0.2;action CancelBuildPlacement;wait 0.5;";
 

@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>S4-S10, A1-A12, M1-M2: the main menu's jobs, run through the start on a seeded database.</summary>
 public class MenuTests
 {
-    const string Menu = "call LanguageSelectionScene.SelectLanguage;wait 4;";
+    const string Menu = "click Choose;wait 4;";
     const string Seed = "{\"users\":{\"u1\":{\"fullName\":\"Me Author\",\"email\":\"me@example.org\",\"title\":\"Painter\",\"bio\":\"I paint\",\"photoURL\":\"\",\"country\":\"3\",\"gender\":\"0\",\"website\":\"\",\"facebook\":\"\",\"twitter\":\"\",\"instagram\":\"\",\"youtube\":\"\",\"snapchat\":\"\",\"shopDomain\":\"%SHOP%\",\"accessToken\":\"%SHOP%\",\"userType\":\"%TYPE%\",\"creationDate\":1500000000000},"
         + "\"u2\":{\"fullName\":\"Other Artist\",\"email\":\"o@example.org\",\"title\":\"Sculptor\",\"bio\":\"Stone works\",\"photoURL\":\"\",\"country\":\"5\",\"gender\":\"1\",\"website\":\"https://example.org\",\"facebook\":\"\",\"twitter\":\"\",\"instagram\":\"\",\"youtube\":\"\",\"snapchat\":\"\",\"creationDate\":1510000000000}},"
         + "\"Rooms\":{\"r1\":{\"roomID\":\"r1\",\"roomName\":\"stone garden\",\"authorID\":\"u2\",\"authorName\":\"Other Artist\",\"description\":\"Sculptures\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"0\",\"category\":\"2\",\"country\":\"5\",\"tags\":[\"stone\"],\"creationDate\":1700000000000},"
@@ -30,13 +30,13 @@ public class MenuTests
         return e.ToString();
     }
 
-    const string ToScenes = "call StartMenuButton.ShowPanel;call SessionTypeMenuButton.ShowPanel;call UIManager.OpenPanel CharacterSelection;";
+    const string ToScenes = "click StartMenuButton;click SinglePlayerButton;";
 
     [Fact]
     public void S4_AvatarThenSceneStartsTheGame()
     {
-        var output = Run(ToScenes + "call CharacterSelector.NextCharacter;set UiPanelAvatarSelection.playerNameField Ann;call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;show;"
-            + "click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 1;show;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_CurrentCharacterName;call Dissonance.DissonanceComms.get_LocalPlayerName");
+        var output = Run(ToScenes + "click NextCharacter;set UiPanelAvatarSelection.playerNameField Ann;click AvatarNextMenuButton;wait 0.2;show;"
+            + "click SceneSelectionButton;click StartButton;wait 1;show;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_CurrentCharacterName;call Dissonance.DissonanceComms.get_LocalPlayerName");
         Assert.Contains("target \"Studio\"", Start.After(output, "show"));
         Assert.Contains("ProgressText \"", Start.After(output, "wait 1"));
         Assert.Contains("Lobby", Start.After(output, "call UnityEngine.SceneManagement"));
@@ -79,24 +79,26 @@ public class MenuTests
     [Fact]
     public void S7_BackPauseAndQuit()
     {
-        var output = Run("click MenuSwitchButton;call UIManager.BackPressed;call UIManager.BackPressed;click MenuSwitchButton[2];wait 0.1;show;" + ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.1;call UIManager.BackPressed;call UIManager.BackPressed;wait 0.2;show;call UiPanelConfirmations.ExitGame");
-        Assert.Contains("ExitConfirmation", Start.After(output, "click MenuSwitchButton[2]"));
-        Assert.Contains("MainMenuPanel", Start.After(output, "click MenuSwitchButton[2]")); // Back from Options returns to the main menu
+        var output = Run("click OptionsButton;call UIManager.BackPressed;call UIManager.BackPressed;click ExitConfirmationButton;wait 0.1;show;" + ToScenes + "click AvatarNextMenuButton;wait 0.1;call UIManager.BackPressed;call UIManager.BackPressed;wait 0.2;show;click Yes");
+        Assert.Matches("\n  ExitConfirmation\r?\n", Start.After(output, "click ExitConfirmationButton"));
+        Assert.Contains("MainMenuPanel", Start.After(output, "click ExitConfirmationButton")); // Back from Options returns to the main menu
         Assert.Contains("CharacterSelection", Start.After(output, "call UIManager.BackPressed"));
-        Assert.Contains("Application.Quit", Start.After(output, "call UiPanelConfirmations.ExitGame"));
+        Assert.Contains("Application.Quit", Start.After(output, "click Yes"));
         // in a room the pause menu opens the exit confirmation, and the other one leads back to the main menu
-        var room = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;action UI_InGamePause;wait 0.5;click MenuSwitchButton[1];wait 0.1;show;"
-            + "call UIManager.BackPressed;click MenuSwitchButton;wait 0.1;call UiPanelConfirmations.BackToMainMenu;wait 1;call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
-        Assert.Matches("\n  ExitConfirmation\r?\n", Start.After(room, "click MenuSwitchButton[1]"));
+        var room = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;action UI_InGamePause;wait 0.5;click ExitConfirmationButton;wait 0.1;show;"
+            + "call UIManager.BackPressed;click BackToMainMenuConfirmationButton;wait 0.1;click Yes;wait 1;call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
+        Assert.Matches("\n  ExitConfirmation\r?\n", Start.After(room, "click ExitConfirmationButton"));
         Assert.Contains("03_MainMenu", Start.After(room, "call UnityEngine.SceneManagement"));
     }
 
     [Fact]
     public void S8_GamepadMovesFocusAndChangesValues()
     {
-        const string Selected = "call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;", Down = "axis MoveY -1 joystick;axis MoveY 0 joystick;wait 0.1;";
+        const string Selected = "call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;", Down = "axis MoveY -1 joystick;axis MoveY 0 joystick;wait 0.1;",
+            Submit = "action Submit joystick;wait 0.2;", Scene = "call UnityEngine.SceneManagement.SceneManager.GetActiveScene;";
+        string Downs(int n) => string.Concat(System.Linq.Enumerable.Repeat(Down, n));
         var output = Run("show;action MoveY;wait 0.1;" + Selected + "axis MoveY -1;axis MoveY 0;" + Selected + Down + "wait 0.5;show;"
-            + Down + Down + "action Submit joystick;wait 0.1;" + Selected + "action MoveX joystick;wait 0.1;call LocalizeHandler.get_CurrentLanguage;"
+            + Downs(5) + "action Submit joystick;wait 0.1;" + Selected + "action MoveX joystick;wait 0.1;call LocalizeHandler.get_CurrentLanguage;"
             + Down + Down + Selected + "axis MoveX -1 joystick;axis MoveX 0 joystick;wait 0.1;" + Selected + "call GameSettings.get_MusicVolume");
         Assert.Contains("Hint \"Arrows: move\"", output);
         Assert.Contains("StartMenuButton (GameObject)\n> axis MoveY -1\n> axis MoveY 0\n> call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject\nMusicToggleButton", output.Replace("\r", ""));
@@ -108,17 +110,34 @@ public class MenuTests
         // down from the master volume is the music volume, whose value a horizontal move steps by a tenth
         Assert.Contains("musicVolumeSlider (GameObject)\n> axis MoveX -1 joystick", output.Replace("\r", ""));
         Assert.Contains("musicVolumeSlider (GameObject)\n> call GameSettings.get_MusicVolume\n0.9", output.Replace("\r", ""));
-        // with the title screen on, a key opens the main menu
-        var title = Run("set ProjectSettings.enableTitleScreen True;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;show;action Submit;wait 0.1;show");
+        // from the language screen into a game: the language chosen, Start, single player, the avatar's Next, the first scene, Start;
+        // then Pause, back to the main menu and out through the confirmations
+        const string Language = "wait 0.5;" + Down + Down + Submit + "wait 4;";
+        var single = Start.Run(Language + Submit + Submit + Downs(4) + Submit + Selected + Down + Submit + "wait 8;" + Scene
+            + "action UI_InGamePause joystick;wait 0.3;" + Selected + Submit + Submit + "wait 2;" + Scene
+            + "axis MoveY 1 joystick;axis MoveY 0 joystick;wait 0.1;" + Selected + Downs(7) + Selected + Submit + Submit);
+        Assert.Contains("SceneSelectionButton(Clone) (GameObject)", single);
+        Assert.Contains("Lobby", Start.After(single, "wait 8"));
+        Assert.Contains("BackToMainMenuConfirmationButton (GameObject)", Start.After(single, "action UI_InGamePause"));
+        Assert.Contains("03_MainMenu\n", Start.After(single, "wait 2").Replace("\r", ""));
+        Assert.Contains("StartMenuButton (GameObject)", Start.After(single, "axis MoveY 1")); // nothing above it: the search fields are the lists' own
+        Assert.Contains("ExitConfirmationButton (GameObject)", Start.After(single, "wait 2"));
+        Assert.Contains("Application.Quit", Start.After(single, "wait 2"));
+        // as a multiplayer host: Start, multiplayer, the avatar's Next, the create tab, Create, the first scene's Start
+        var host = Start.Run(Language + Submit + Down + Submit + Downs(4) + Submit + Submit + Submit + Down + Submit + "wait 8;" + Scene + "call BoltNetwork.get_isServer");
+        Assert.Contains("Lobby\n> call BoltNetwork.get_isServer\nTrue", host.Replace("\r", ""));
+        // with the title screen on, a key opens the main menu, the pause press included; another press leaves it open
+        var title = Run("set ProjectSettings.enableTitleScreen True;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;show;action UI_InGamePause joystick;wait 0.1;show;action UI_InGamePause joystick;wait 0.1;show");
         Assert.Contains("TitleScreenPanel", Start.After(title, "wait 1"));
-        Assert.DoesNotContain("TitleScreenPanel", Start.After(title, "action Submit"));
-        Assert.Contains("MainMenuPanel", Start.After(title, "action Submit"));
-        // scene selection starts on the first shown scene's button, and a move right reaches the next (Studio, locked)
-        var scenes = Run("action MoveY joystick;wait 0.1;" + ToScenes + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 0.2;" + Selected + "axis MoveX 1 joystick;axis MoveX 0 joystick;wait 0.1;show");
-        Assert.Contains("SceneSelectionButton(Clone) (GameObject)", Start.After(scenes, Selected.TrimEnd(';')));
+        Assert.DoesNotContain("TitleScreenPanel", Start.After(title, "action UI_InGamePause"));
+        Assert.Contains("MainMenuPanel", Start.After(title, "action UI_InGamePause"));
+        // scene selection starts on the first shown scene's button, and a move right reaches the next (Studio, locked): its payment panel, on buy
+        var scenes = Run("action MoveY joystick;wait 0.1;" + ToScenes + "click AvatarNextMenuButton;wait 0.5;" + Selected + "axis MoveX 1 joystick;axis MoveX 0 joystick;wait 0.1;show;" + Selected);
+        Assert.Contains("SceneSelectionButton(Clone) (GameObject)\n> axis MoveX 1 joystick", scenes.Replace("\r", ""));
         Assert.Contains("SceneUnlockPaymentPanel", Start.After(scenes, "axis MoveX 0"));
+        Assert.Contains("buyButton (GameObject)", Start.After(scenes, Selected.TrimEnd(';')));
         // the author's catalogue scrolls back to the top on a category change
-        var catalogue = Run(FirstRoom + "call MyRoomStrip.BuildClicked;wait 6;action OpenBuildMode joystick;wait 0.5;click CategoryButton[0];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition;click CategoryButton[1];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition");
+        var catalogue = Run(FirstRoom + "click BuildButton;wait 6;action OpenBuildMode joystick;wait 0.5;click CategoryButton[0];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition;click CategoryButton[1];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition");
         Assert.Contains("(0.0, 1.0)", Start.After(catalogue, "call UnityEngine.UI.ScrollRect"));
         Assert.DoesNotContain("NaN", catalogue); // a category of one row stays at the top
     }
@@ -147,10 +166,10 @@ public class MenuTests
     [Fact]
     public void A1_EditAccountValidatesAndSaves()
     {
-        var output = Run("call UIManager.OpenPanel EditAccountPanel;wait 0.2;show;set TMPro.TMP_InputField[3].text abc;call EditAccountPanel.EditData;show;call ErrorPopup.Close;"
-            + "set TMPro.TMP_InputField[3].text;set TMPro.TMP_InputField[1].text Me Painter;call EditAccountPanel.EditData;wait 0.2", out var db);
+        var output = Run("call UIManager.OpenPanel EditAccountPanel;wait 0.2;show;set TMPro.TMP_InputField[2].text abc;click EditData;show;click Close;"
+            + "set TMPro.TMP_InputField[2].text;set TMPro.TMP_InputField[0].text Me Painter;click EditData;wait 0.2", out var db);
         Assert.Contains("Input \"Painter\"", output);
-        Assert.Contains("Message \"Please enter matching passwords\"", Start.After(output, "set TMPro.TMP_InputField[3].text abc"));
+        Assert.Contains("Message \"Please enter matching passwords\"", Start.After(output, "set TMPro.TMP_InputField[2].text abc"));
         Assert.Equal("Me Painter", Json(db, "users", "u1", "fullName"));
     }
 
@@ -167,7 +186,7 @@ public class MenuTests
     [Fact]
     public void A3_AccessDataFollowsTheUserRecord()
     {
-        const string create = "call GameManager.get_UserType;call GameManager.get_CanUseShopify;call UIManager.OpenPanel CreateRoomPanel;set CreateRoomPanel.roomName Studio room;set CreateRoomPanel.theme 2;call CreateRoomPanel.Create;wait 0.5";
+        const string create = "call GameManager.get_UserType;call GameManager.get_CanUseShopify;call UIManager.OpenPanel CreateRoomPanel;set CreateRoomPanel.roomName Studio room;set CreateRoomPanel.theme 2;click Create;wait 0.5";
         var plus = Run(create, out var plusDb, plus: true);
         Assert.Contains("PLUS\n> call GameManager.get_CanUseShopify\nTrue", plus.Replace("\r", ""));
         Assert.Contains("\"theme\": \"2\"", File.ReadAllText(plusDb));
@@ -190,8 +209,8 @@ public class MenuTests
     [Fact]
     public void A5_CreateRoomRefusesBadNamesThenCreates()
     {
-        var output = Run("call UIManager.OpenPanel CreateRoomPanel;call CreateRoomPanel.Create;show;call ErrorPopup.Close;set CreateRoomPanel.roomName my hall قاعة;call CreateRoomPanel.Create;show;call ErrorPopup.Close;"
-            + "set CreateRoomPanel.roomName New Hall;set CreateRoomPanel.tags Oil, Canvas;call CreateRoomPanel.Create;wait 1;show", out var db);
+        var output = Run("click MyRoomsPanelButton;click CreateRoomPanelButton;click Create;show;click Close;set CreateRoomPanel.roomName my hall قاعة;click Create;show;click Close;"
+            + "set CreateRoomPanel.roomName New Hall;set CreateRoomPanel.tags Oil, Canvas;click Create;wait 1;show", out var db);
         Assert.Contains("Message \"Please enter room name\"", output);
         Assert.Contains("Message \"Fields can either be in english, or arabic but not both\"", Start.After(output, "set CreateRoomPanel.roomName my hall"));
         Assert.Contains("roomName \"new hall\"", Start.After(output, "wait 1"));
@@ -217,7 +236,7 @@ public class MenuTests
     [Fact]
     public void A7_EditRoomSaves()
     {
-        var output = Run(FirstRoom + "call MyRoomStrip.EditClicked;wait 0.2;set EditRoomPanel.description Big paintings;call EditRoomPanel.Edit;wait 0.3;call MyRoomStrip[1].EditClicked;wait 0.2;show", out var db);
+        var output = Run(FirstRoom + "click EditButton;wait 0.2;set EditRoomPanel.description Big paintings;click Edit;wait 0.3;click MyRoomStrip[1].EditButton;wait 0.2;show", out var db);
         Assert.Equal("Big paintings", Json(db, "Rooms", "r3", "description"));
         Assert.Contains("Display \"my other\"", Start.After(output, "show"));
     }
@@ -225,7 +244,7 @@ public class MenuTests
     [Fact]
     public void A8_DeleteRoom()
     {
-        var output = Run(FirstRoom + "call MyRoomStrip.DeleteClicked;click DeleteRoomConfirmation.yes;wait 0.5;show", out var db);
+        var output = Run(FirstRoom + "click DeleteButton;click DeleteRoomConfirmation.yes;wait 0.5;show", out var db);
         Assert.Contains("Room deleted", output);
         Assert.DoesNotContain("\"r3\"", File.ReadAllText(db));
     }
@@ -233,18 +252,18 @@ public class MenuTests
     [Fact]
     public void A9_BuildMyRoomAsAuthor()
     {
-        var output = Run(FirstRoom + "call MyRoomStrip.BuildClicked;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_IsAuthorMode;call GameManager.get_RoomID");
+        var output = Run(FirstRoom + "click BuildButton;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_IsAuthorMode;call GameManager.get_RoomID");
         Assert.Contains("Gallery_Hall_Small\n> call GameManager.get_IsAuthorMode\nTrue\n> call GameManager.get_RoomID\nr3", output.Replace("\r", ""));
     }
 
     [Fact]
     public void A10_BrowsePublicRoomsAndArtists()
     {
-        var output = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;call PublicRoomsPanel.ShowBrowse;wait 0.5;show;call UIManager.OpenPanel ArtistsPanel;call ArtistsPanel.ShowBrowse;wait 0.5;show;"
+        var output = Run("click PublicRoomsPanelButton;wait 0.5;click PublicRoomsPanel.browseButton;wait 0.5;show;call UIManager.OpenPanel ArtistsPanel;click ArtistsPanel.browseButton;wait 0.5;show;"
             + "click FilterBar[1].countryButton;click AllSelector;click Country[3];wait 0.5;show");
-        Assert.Contains("\"STONE GARDEN\"", Start.After(output, "call PublicRoomsPanel.ShowBrowse"));
-        Assert.DoesNotContain("MY HALL", Start.After(output, "call PublicRoomsPanel.ShowBrowse"));
-        Assert.Contains("\"OTHER ARTIST\"", Start.After(output, "call ArtistsPanel.ShowBrowse"));
+        Assert.Contains("\"STONE GARDEN\"", Start.After(output, "click PublicRoomsPanel.browseButton"));
+        Assert.DoesNotContain("MY HALL", Start.After(output, "click PublicRoomsPanel.browseButton"));
+        Assert.Contains("\"OTHER ARTIST\"", Start.After(output, "click ArtistsPanel.browseButton"));
         // the artists' country menu filters them by their country
         Assert.Contains("\"ME AUTHOR\"", Start.After(output, "click Country[3]"));
         Assert.DoesNotContain("OTHER ARTIST", Start.After(output, "click Country[3]"));
@@ -270,8 +289,8 @@ public class MenuTests
         Assert.Matches("\"reason\": \"Copyright\",\\s+\"roomID\": \"r1\"", File.ReadAllText(db));
     }
 
-    const string Host = "call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call AvatarNextMenuButton.ShowNextPanelCheck;"
-        + "call UIManager.OpenPanel CreateSession;set CreateSessionPanel.CreatedSessoinName Evening show;call CreateSessionPanel.CreateClicked;wait 0.2;click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 8;call BoltNetwork.get_isServer;";
+    const string Host = "click StartMenuButton;click MultiPlayerButton;click AvatarNextMenuButton;"
+        + "click CreateSessionButton;set CreateSessionPanel.CreatedSessoinName Evening show;click Create;wait 0.2;click SceneSelectionButton;click StartButton;wait 8;call BoltNetwork.get_isServer;";
 
     [Fact]
     public void M1_HostASession()
@@ -284,8 +303,8 @@ public class MenuTests
     [Fact]
     public void M2_ListAndJoinTheHostedSession()
     {
-        var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel MultiplayerSession;"
-            + "call UIManager.OpenPanel JoinSession;wait 2.5;show;click SessionStrip.joinButton;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity[1].get_isOwner");
+        var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;click StartMenuButton;click MultiPlayerButton;click AvatarNextMenuButton;"
+            + "click JoinSessionButton;wait 2.5;show;click SessionStrip.joinButton;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity[1].get_isOwner");
         Assert.Matches("SessionStrip\\(Clone\\)\\s+joinButton\\s+sessionName \"Evening show\"", Start.After(output, "wait 2.5"));
         // the client loads the session's scene, where it spawns its own avatar
         Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby\n> call BoltEntity[1].get_isOwner\nTrue", Start.After(output, "call BoltNetwork.get_isConnected").Replace("\r", ""));

@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>P and M jobs: a visitor in a room, entered from the main menu.</summary>
 public class RoomTests
 {
-    const string Enter = "call LanguageSelectionScene.SelectLanguage;wait 4;set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;call NavigationManager.Teleport Entrance;";
+    const string Enter = "click Choose;wait 4;set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;call NavigationManager.Teleport Entrance;";
     // First person at the entrance, walked up to the artwork (it stands 4 m north).
     const string AtArtwork = Enter + "action Switch_Cam;axis Move_Vertical 0.5;wait 1;axis Move_Vertical 0;wait 1;";
     // First person, walked east and north into the media stand's trigger.
@@ -158,8 +158,8 @@ public class RoomTests
         Assert.EndsWith("Total\n90\n> quit\n", output);
     }
 
-    const string Host = "call LanguageSelectionScene.SelectLanguage;wait 4;call SessionTypeMenuButton[1].ShowPanel;call UIManager.OpenPanel CharacterSelection;call CharacterSelector.SetCharacterName Ann;call AvatarNextMenuButton.ShowNextPanelCheck;" +
-        "call UIManager.OpenPanel CreateSession;call CreateSessionPanel.CreateClicked;wait 0.2;click SceneSelectionButton;call UiScenesSubPanel.StartSelectedLevel;wait 8;";
+    const string Host = "click Choose;wait 4;click StartMenuButton;click MultiPlayerButton;set UiPanelAvatarSelection.playerNameField Ann;click AvatarNextMenuButton;" +
+        "click CreateSessionButton;click Create;wait 0.2;click SceneSelectionButton;click StartButton;wait 8;";
 
     [Fact]
     public void M3_HostSpawnsItsOwnAvatarThroughBolt()

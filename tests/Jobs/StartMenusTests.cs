@@ -19,8 +19,8 @@ public class StartMenusTests
     public void S2_ChosenLanguageIsSavedAndKeptAtTheNextStart()
     {
         var data = Start.NewFolder();
-        var output = Start.Run("call LanguageSelectionScene.SelectNextLanguage;show;call LanguageSelectionScene.SelectLanguage;wait 0.5;show", data);
-        Assert.Contains("Language \"العربية\"", Start.After(output, "call LanguageSelectionScene.SelectNextLanguage"));
+        var output = Start.Run("click Next;show;click Choose;wait 0.5;show", data);
+        Assert.Contains("Language \"العربية\"", Start.After(output, "click Next"));
         Assert.Contains("LogoScene", Start.After(output, "show"));
         Assert.Contains("\"_language\":1", File.ReadAllText(Path.Combine(data, "playerprefs.json")));
         Assert.Contains("Language \"العربية\"", Start.Run("show", data));

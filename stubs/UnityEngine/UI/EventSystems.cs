@@ -38,9 +38,12 @@ namespace UnityEngine.EventSystems
         public static EventSystem current => systems.FirstOrDefault();
         public GameObject currentSelectedGameObject { get; private set; }
         public bool alreadySelecting => selecting;
+        /// <summary>What the scene selects at the start.</summary>
+        public GameObject firstSelectedGameObject;
 
         protected override void OnEnable() => systems.Add(this);
         protected override void OnDisable() => systems.Remove(this);
+        protected override void Start() { if (firstSelectedGameObject != null) SetSelectedGameObject(firstSelectedGameObject); }
 
         /// <summary>The input module's axes and button (StandaloneInputModule names them; here they are
         /// player 0's Rewired actions, by id; -1: none) and its timing.</summary>

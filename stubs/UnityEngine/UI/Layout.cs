@@ -1,5 +1,5 @@
 // Stand-in for Unity UI's canvas and layout components (CanvasGroup, CanvasScaler, LayoutElement,
-// HorizontalLayoutGroup): plain state; the row is the only layout computed.
+// HorizontalLayoutGroup, VerticalLayoutGroup): plain state; the row and the column are the only layouts computed.
 namespace UnityEngine
 {
     public sealed class CanvasGroup : Behaviour
@@ -16,18 +16,24 @@ namespace UnityEngine.UI
     }
     public class LayoutElement : EventSystems.UIBehaviour { }
 
-    /// <summary>Lays its active children out in a row, left to right in their order, after each
-    /// frame's updates (the canvas's rebuild); a child has no width here, so each sits spacing after
-    /// the last.</summary>
-    public class HorizontalLayoutGroup : EventSystems.UIBehaviour
+    /// <summary>Lays its active children out in a line, in their order, after each frame's updates (the
+    /// canvas's rebuild); a child has no size here, so each sits spacing after the last.</summary>
+    public abstract class HorizontalOrVerticalLayoutGroup : EventSystems.UIBehaviour
     {
         public float spacing;
+        internal abstract Vector3 Step { get; }
 
         void LateUpdate()
         {
-            float x = 0;
+            int i = 0;
             foreach (Transform child in transform)
-                if (child.gameObject.activeSelf) { child.localPosition = new Vector3(x, 0, 0); x += spacing; }
+                if (child.gameObject.activeSelf) child.localPosition = Step * (spacing * i++);
         }
     }
+
+    /// <summary>A row, left to right.</summary>
+    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { internal override Vector3 Step => new Vector3(1, 0, 0); }
+
+    /// <summary>A column, top down.</summary>
+    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { internal override Vector3 Step => new Vector3(0, -1, 0); }
 }

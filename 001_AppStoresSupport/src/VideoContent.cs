@@ -34,7 +34,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
     private GameObject _playbackGameObject;
 #pragma warning restore 0649
 
-    private float volume = 1f;
+    private float volume = 100f;
     private float unmutedVolume = 1f;
     private bool soundIs3D;
 

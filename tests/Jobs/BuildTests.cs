@@ -58,6 +58,12 @@ public class BuildTests
         Assert.Contains("Blue nude", Start.After(output, "call EditableInfo[1].get_Title"));
         Assert.Contains("(2.0, 2.0, 2.0)", Start.After(output, "call EditableScale.get_CurrentScale"));
         Assert.Contains("1", Start.After(output, "call EditableImageFrame.get_FrameType"));
+        // A new screen's volume slider starts full, and an Apply of only its address keeps the volume at 100 through a save and a reload.
+        var db = Db();
+        output = Run("call NavigationManager.Teleport Entrance;" + PlaceFrame.Replace("Slot[0]", "Slot[1]") + "action SecondInteract;wait 0.3;show;" +
+            "set EntityStringFieldGroup._stringInputField https://stream.example.com/film.mp4;call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3", db);
+        Assert.Contains("_valueInputField \"1\"", Start.After(output, "action SecondInteract"));
+        Assert.Contains("get_Volume\n100\n", Run("call VideoContent[1].get_Volume", db));
     }
 
     [Fact]

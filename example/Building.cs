@@ -26,18 +26,27 @@ public static partial class Scenes
             Set(po, "_placementCollider", box);
         }).GetComponent<PlacementObject>());
         // An entity's local z is the surface normal; its box rests on the surface.
-        Entity("Frame", new Vector3(1.2f, 0.9f, 0.1f), go =>
+        Entity<MultiMediaPanel>("Frame", new Vector3(1.2f, 0.9f, 0.1f), go =>
         {
             go.AddComponent<EditableScale>();
             var frame = go.AddComponent<EditableImageFrame>();
             Set(frame, "_frameRenderer", go.GetComponent<MeshRenderer>());
             frame.selectableElementList = new FrameList { imageFrames = new[] { "Plain", "Gilded" }.Select(n => new ImageFrame { icon = Blank(n), texture = new Texture2D(2, 2) { name = n } }).ToList() };
-            Set(go.AddComponent<ImagesContent>(), "_renderer", go.GetComponent<MeshRenderer>());
+            var images = go.AddComponent<ImagesContent>();
+            images.controlOptions = new ContentControlsOptions { PlayByInteracting = true }; // a visitor plays the slideshow by use
+            Set(images, "_renderer", go.GetComponent<MeshRenderer>());
             go.AddComponent<EditableInfo>();
             go.AddComponent<Buyable>();
         });
-        Entity("Screen", new Vector3(1.6f, 0.9f, 0.1f), go => { Set(go.AddComponent<VideoContent>(), "_renderer", go.GetComponent<MeshRenderer>()); go.AddComponent<AudioContent>(); });
-        Entity("Lamp", new Vector3(0.4f, 0.4f, 0.6f), go => { Set(go.AddComponent<EditableLight>(), "_lights", new[] { Make<Light>("Light", go.transform) }); go.AddComponent<EditableScale>(); });
+        Entity<MultiMediaPanel>("Screen", new Vector3(1.6f, 0.9f, 0.1f), go =>
+        {
+            var video = go.AddComponent<VideoContent>();
+            video.controlOptions = new ContentControlsOptions { PlayByInteracting = true }; // a visitor plays the video by use
+            Set(video, "_renderer", go.GetComponent<MeshRenderer>());
+            Set(video, "mediaPlayer", go.AddComponent<UniversalMediaPlayer>()); // on the screen, where the full-screen player looks for it
+            go.AddComponent<AudioContent>();
+        });
+        Entity<Interactable>("Lamp", new Vector3(0.4f, 0.4f, 0.6f), go => { Set(go.AddComponent<EditableLight>(), "_lights", new[] { Make<Light>("Light", go.transform) }); go.AddComponent<EditableScale>(); });
         foreach (var (name, color) in new[] { ("Brick", Color.red), ("Wood", Color.yellow) })
             Resources.Add("Materials/" + name, new Material((Shader)null) { name = name, color = color });
 
@@ -58,7 +67,7 @@ public static partial class Scenes
     }
 
     /// <summary>A buildable entity of the catalogue (Resources "Entities/name").</summary>
-    static void Entity(string name, Vector3 size, Action<GameObject> build)
+    static void Entity<T>(string name, Vector3 size, Action<GameObject> build) where T : Interactable
         => Resources.Add("Entities/" + name, Engine.Prefab(name, go =>
         {
             go.AddComponent<MeshRenderer>().material = new Material((Shader)null) { name = name };
@@ -69,7 +78,7 @@ public static partial class Scenes
             Set(entity, "_entityName", name);
             Set(entity, "_placementTags", new[] { "Floor", "Wall" });
             Set(entity, "_followPlaneNormal", true);
-            go.AddComponent<Interactable>(); // the visitor's slots (info, buy); EditableInfo and Buyable fill the first Interactable
+            go.AddComponent<T>(); // the visitor's slots (a media entity's panel: play, full screen; info, buy); EditableInfo and Buyable fill the first Interactable
             go.AddComponent<InteractableBuildable>();
             build(go);
         }).GetComponent<PlacedEntity>());

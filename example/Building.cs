@@ -145,4 +145,12 @@ public static partial class Scenes
         Set(edit, "_loadingPanel", Make("Loading", edit.transform, false));
         Make<GalleryOrCameraPanel>("GalleryOrCameraPanel", t);
     }
+
+    /// <summary>A room panel's button that calls its target through a persistent call, as a scene's OnClick does.</summary>
+    static Button RoomButton(string name, Transform parent, UnityEngine.Events.UnityAction call)
+    {
+        var button = Make<Button>(name, parent);
+        UnityEditor.Events.UnityEventTools.AddPersistentListener(button.onClick, call);
+        return button;
+    }
 }

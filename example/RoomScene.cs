@@ -327,6 +327,7 @@ public static partial class Scenes
         volume.value = 1;
         volume.onValueChanged.AddListener(_ => player.OnVolumeSliderChange());
         Set(player, "volumeSlider", volume);
+        Column(new Selectable[] { player.firstSelectedUiElement = RoomButton("PlayButton", player.transform, player.TogglePlay), RoomButton("MuteButton", player.transform, player.ToggleMute), volume });
         var chat = Panel<ChatUiPanel>(t, UI_Panels.ChatWindow);
         chat.gameObject.AddComponent<CanvasGroup>();
         Set(chat, "_textLogPrefab", textLog);

@@ -121,6 +121,14 @@ public class MenuTests
         var catalogue = Run(FirstRoom + "call MyRoomStrip.BuildClicked;wait 6;action OpenBuildMode joystick;wait 0.5;click CategoryButton[0];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition;click CategoryButton[1];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition");
         Assert.Contains("(0.0, 1.0)", Start.After(catalogue, "call UnityEngine.UI.ScrollRect"));
         Assert.DoesNotContain("NaN", catalogue); // a category of one row stays at the top
+
+        const string Right = "axis MoveX 1 joystick;axis MoveX 0 joystick;wait 0.1;", Submit = "action Submit joystick;wait 0.2;";
+        // a visitor's full-screen player, from its play button down to mute and the volume slider
+        var player = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;call NavigationManager.Teleport Gallery;wait 1;action Interact;wait 0.5;action InteractSecond joystick;wait 0.5;"
+            + Submit + "call UniversalMediaPlayer.get_IsPlaying;" + Down + Submit + "call UniversalMediaPlayer.get_Volume;" + Down + Right + "call UniversalMediaPlayer.get_Volume");
+        Assert.Contains("get_IsPlaying\nFalse", player);
+        Assert.Contains("get_Volume\n0\n", player);
+        Assert.EndsWith("get_Volume\n10\n> quit\n", player);
     }
 
     [Fact]

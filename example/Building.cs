@@ -122,6 +122,8 @@ public static partial class Scenes
     {
         var panel = Panel<CategoryPanel>(canvas, type);
         var handler = Make<THandler>("Categories", panel.transform);
+        handler.transform.localPosition = new Vector3(Row, 0, 0); // the category buttons in a row beside the slots, so that a move reaches them from a slot
+        handler.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = Row;
         Set(handler, "_categoryButtonPrefab", categoryButton);
         var slots = Make<TSlots>("Slots", panel.transform);
         Set(slots, "_slotPrefab", slot);
@@ -143,7 +145,12 @@ public static partial class Scenes
             "_entityBoolFieldGroupPrefab", "_entityMultiStringFieldGroupPrefab", "_entityNumberFieldGroupPrefab", "_selectionFieldGroupPrefab" }.Zip(fieldGroups))
             Set(edit, field, group);
         Set(edit, "_loadingPanel", Make("Loading", edit.transform, false));
-        Make<GalleryOrCameraPanel>("GalleryOrCameraPanel", t);
+        Set(edit, "_canvasGroup", edit.gameObject.AddComponent<CanvasGroup>()); // the panel that the gallery-or-camera choice keeps from use while it asks
+        Column(new Selectable[] { edit.firstSelectedUiElement = RoomButton("Apply", edit.transform, edit.ApplyEdit), RoomButton("Revert", edit.transform, edit.RevertChanges) });
+        var choice = Make<GalleryOrCameraPanel>("GalleryOrCameraPanel", t);
+        var sources = Make("panel", choice.transform);
+        Set(choice, "panel", sources);
+        Column(new Selectable[] { RoomButton("Gallery", sources.transform, choice.ChooseGallery), RoomButton("Camera", sources.transform, choice.ChooseCamera), RoomButton("Cancel", sources.transform, choice.Cancel) });
     }
 
     /// <summary>A room panel's button that calls its target through a persistent call, as a scene's OnClick does.</summary>

@@ -122,7 +122,15 @@ public class MenuTests
         Assert.Contains("(0.0, 1.0)", Start.After(catalogue, "call UnityEngine.UI.ScrollRect"));
         Assert.DoesNotContain("NaN", catalogue); // a category of one row stays at the top
 
-        const string Right = "axis MoveX 1 joystick;axis MoveX 0 joystick;wait 0.1;", Submit = "action Submit joystick;wait 0.2;";
+        // in a room, by moves and Submit: the author picks a catalogue category beside the slots (Lights, then Artworks), places its first slot's
+        // frame, picks the gallery for an upload into the frame's image and applies the edit (saved with the upload)
+        const string Right = "axis MoveX 1 joystick;axis MoveX 0 joystick;wait 0.1;", Up = "axis MoveY 1 joystick;axis MoveY 0 joystick;wait 0.1;", Submit = "action Submit joystick;wait 0.2;";
+        var built = Run(FirstRoom + "call MyRoomStrip.BuildClicked;wait 6;action OpenBuildMode joystick;wait 0.5;" + Right + Right + Submit + "show;" + Right + Submit + Selected + Submit
+            + "axis Vertical_Mouse -2;axis Vertical_Mouse 0;action ConfirmBuildPlacement;wait 0.2;action CancelBuildPlacement;wait 0.5;action SecondInteract joystick;wait 0.3;set NativeGallery.NextPath "
+            + Path.Combine(System.AppContext.BaseDirectory, "data", "artwork2.png") + ";click UploadButton.button;" + Down + Submit + "wait 1;" + Down + Up + Submit + "call UIManager.BackPressed;wait 0.3", out var db);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(built.Split("> show")[1].Split("\n> ")[0], "BuildSlot\\(Clone\\)")); // Lights' one slot
+        Assert.Contains("BuildSlot(Clone) (GameObject)", Start.After(built, Selected.TrimEnd(';')));
+        Assert.Matches("_imagesUrls[^\\]]*firebasestorage[^\\]]*\\.jpg", File.ReadAllText(db));
         // a visitor's full-screen player, from its play button down to mute and the volume slider
         var player = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;call NavigationManager.Teleport Gallery;wait 1;action Interact;wait 0.5;action InteractSecond joystick;wait 0.5;"
             + Submit + "call UniversalMediaPlayer.get_IsPlaying;" + Down + Submit + "call UniversalMediaPlayer.get_Volume;" + Down + Right + "call UniversalMediaPlayer.get_Volume");

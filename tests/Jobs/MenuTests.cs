@@ -95,6 +95,7 @@ public class MenuTests
     public void S8_GamepadMovesFocusAndChangesValues()
     {
         const string Selected = "call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject;", Down = "axis MoveY -1 joystick;axis MoveY 0 joystick;wait 0.1;",
+            Up = "axis MoveY 1 joystick;axis MoveY 0 joystick;wait 0.1;", Right = "axis MoveX 1 joystick;axis MoveX 0 joystick;wait 0.1;",
             Submit = "action Submit joystick;wait 0.2;", Scene = "call UnityEngine.SceneManagement.SceneManager.GetActiveScene;";
         string Downs(int n) => string.Concat(System.Linq.Enumerable.Repeat(Down, n));
         var output = Run("show;action MoveY;wait 0.1;" + Selected + "axis MoveY -1;axis MoveY 0;" + Selected + Down + "wait 0.5;show;"
@@ -115,12 +116,12 @@ public class MenuTests
         const string Language = "wait 0.5;" + Down + Down + Submit + "wait 4;";
         var single = Start.Run(Language + Submit + Submit + Downs(4) + Submit + Selected + Down + Submit + "wait 8;" + Scene
             + "action UI_InGamePause joystick;wait 0.3;" + Selected + Submit + Submit + "wait 2;" + Scene
-            + "axis MoveY 1 joystick;axis MoveY 0 joystick;wait 0.1;" + Selected + Downs(7) + Selected + Submit + Submit);
+            + Up + Selected + Downs(7) + Selected + Submit + Submit);
         Assert.Contains("SceneSelectionButton(Clone) (GameObject)", single);
         Assert.Contains("Lobby", Start.After(single, "wait 8"));
         Assert.Contains("BackToMainMenuConfirmationButton (GameObject)", Start.After(single, "action UI_InGamePause"));
         Assert.Contains("03_MainMenu\n", Start.After(single, "wait 2").Replace("\r", ""));
-        Assert.Contains("StartMenuButton (GameObject)", Start.After(single, "axis MoveY 1")); // nothing above it: the search fields are the lists' own
+        Assert.Contains("StartMenuButton (GameObject)", Start.After(single, "axis MoveY 1 joystick")); // nothing above it: the search fields are the lists' own
         Assert.Contains("ExitConfirmationButton (GameObject)", Start.After(single, "wait 2"));
         Assert.Contains("Application.Quit", Start.After(single, "wait 2"));
         // as a multiplayer host: Start, multiplayer, the avatar's Next, the create tab, Create, the first scene's Start
@@ -132,7 +133,7 @@ public class MenuTests
         Assert.DoesNotContain("TitleScreenPanel", Start.After(title, "action UI_InGamePause"));
         Assert.Contains("MainMenuPanel", Start.After(title, "action UI_InGamePause"));
         // scene selection starts on the first shown scene's button, and a move right reaches the next (Studio, locked): its payment panel, on buy
-        var scenes = Run("action MoveY joystick;wait 0.1;" + ToScenes + "click AvatarNextMenuButton;wait 0.5;" + Selected + "axis MoveX 1 joystick;axis MoveX 0 joystick;wait 0.1;show;" + Selected);
+        var scenes = Run("action MoveY joystick;wait 0.1;" + ToScenes + "click AvatarNextMenuButton;wait 0.5;" + Selected + Right + "show;" + Selected);
         Assert.Contains("SceneSelectionButton(Clone) (GameObject)\n> axis MoveX 1 joystick", scenes.Replace("\r", ""));
         Assert.Contains("SceneUnlockPaymentPanel", Start.After(scenes, "axis MoveX 0"));
         Assert.Contains("buyButton (GameObject)", Start.After(scenes, Selected.TrimEnd(';')));
@@ -140,6 +141,21 @@ public class MenuTests
         var catalogue = Run(FirstRoom + "click BuildButton;wait 6;action OpenBuildMode joystick;wait 0.5;click CategoryButton[0];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition;click CategoryButton[1];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition");
         Assert.Contains("(0.0, 1.0)", Start.After(catalogue, "call UnityEngine.UI.ScrollRect"));
         Assert.DoesNotContain("NaN", catalogue); // a category of one row stays at the top
+
+        // in a room, by moves and Submit: the author picks a catalogue category beside the slots (Lights, then Artworks), places its first slot's
+        // frame, picks the gallery for an upload into the frame's image and applies the edit (saved with the upload)
+        var built = Run(FirstRoom + "click BuildButton;wait 6;action OpenBuildMode joystick;wait 0.5;" + Right + Right + Submit + "show;" + Right + Submit + Selected + Submit
+            + "axis Vertical_Mouse -2;axis Vertical_Mouse 0;action ConfirmBuildPlacement;wait 0.2;action CancelBuildPlacement;wait 0.5;action SecondInteract joystick;wait 0.3;set NativeGallery.NextPath "
+            + Path.Combine(System.AppContext.BaseDirectory, "data", "artwork2.png") + ";click UploadButton.button;" + Down + Submit + "wait 1;" + Down + Up + Submit + "call UIManager.BackPressed;wait 0.3", out var db);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(built.Split("> show")[1].Split("\n> ")[0], "BuildSlot\\(Clone\\)")); // Lights' one slot
+        Assert.Contains("BuildSlot(Clone) (GameObject)", Start.After(built, Selected.TrimEnd(';')));
+        Assert.Matches("_imagesUrls[^\\]]*firebasestorage[^\\]]*\\.jpg", File.ReadAllText(db));
+        // a visitor's full-screen player, from its play button down to mute and the volume slider
+        var player = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;call NavigationManager.Teleport Gallery;wait 1;action Interact;wait 0.5;action InteractSecond joystick;wait 0.5;"
+            + Submit + "call UniversalMediaPlayer.get_IsPlaying;" + Down + Submit + "call UniversalMediaPlayer.get_Volume;" + Down + Right + "call UniversalMediaPlayer.get_Volume");
+        Assert.Contains("get_IsPlaying\nFalse", player);
+        Assert.Contains("get_Volume\n0\n", player);
+        Assert.EndsWith("get_Volume\n10\n> quit\n", player);
     }
 
     [Fact]

@@ -107,9 +107,8 @@ public static partial class Scenes
     static void BuildMainMenu()
     {
         FrameworkLoader();
-        // the scene's own event system (GameManager adds one to a scene without), first, so that it
-        // takes the UI input before the menus do
-        Object.Instantiate(gameManagerPrefab.GameEventManagerPrefab).name = "EventSystem";
+        // the scene's own event system first, so that it takes the UI input before the menus do
+        EventSystem();
         var canvas = Make("MainMenu").transform;
         canvas.gameObject.AddComponent<CanvasScaler>();
         canvas.gameObject.AddComponent<PanelsWizard>();
@@ -146,7 +145,7 @@ public static partial class Scenes
         var session = Panel<UiPanelSessionType>(canvas, "SessionPlayers", UI_Panels.SessionPlayers);
         var types = new[] { SessionType.SinglePlayer, SessionType.MultiPlayer }.Select(type =>
         {
-            var button = Make<SessionTypeMenuButton>(type == SessionType.SinglePlayer ? "SinglePlayerButton" : "MultiPlayerButton", session.transform);
+            var button = Make<SessionTypeMenuButton>(type + "Button", session.transform); // SinglePlayerButton, MultiPlayerButton
             button.sessionType = type;
             return button;
         }).ToArray();

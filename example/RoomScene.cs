@@ -273,13 +273,13 @@ public static partial class Scenes
         // confirmation; its exit button, hidden on mobiles, is last
         var exit = Make<Button>("ExitButton", pause.transform);
         Set(pause, "exitButton", exit.gameObject);
-        Column(pause, new[] { UI_Panels.BackToMainMenuConfirmation, UI_Panels.ExitConfirmation }.Select(type =>
+        Column(pause, Switch(UI_Panels.BackToMainMenuConfirmation, pause.transform), Switch(UI_Panels.ExitConfirmation, pause.transform), exit);
+        foreach (var type in new[] { UI_Panels.BackToMainMenuConfirmation, UI_Panels.ExitConfirmation })
         {
             var confirmation = Panel<UiPanelConfirmations>(t, type);
             confirmation.Channel = 2;
             Confirmation(confirmation);
-            return Switch(type, pause.transform);
-        }).Append(exit).ToArray());
+        }
         Make<CloseApp>("CloseApp", t);
         var hud = Panel<UiPanel>(t, UI_Panels.Interactions, "InteractionsHUD");
         hud.gameObject.SetActive(true);

@@ -44,7 +44,7 @@ public static partial class Scenes
             video.controlOptions = new ContentControlsOptions { PlayByInteracting = true }; // a visitor plays the video by use
             Set(video, "_renderer", go.GetComponent<MeshRenderer>());
             Set(video, "mediaPlayer", go.AddComponent<UniversalMediaPlayer>()); // on the screen, where the full-screen player looks for it
-            go.AddComponent<AudioContent>();
+            go.AddComponent<AudioContent>().controlOptions = video.controlOptions; // its sound too
         });
         Entity<Interactable>("Lamp", new Vector3(0.4f, 0.4f, 0.6f), go => { Set(go.AddComponent<EditableLight>(), "_lights", new[] { Make<Light>("Light", go.transform) }); go.AddComponent<EditableScale>(); });
         foreach (var (name, color) in new[] { ("Brick", Color.red), ("Wood", Color.yellow) })

@@ -12,13 +12,15 @@ public class SessionStrip : MonoBehaviour
 
 	private KeyValuePair<System.Guid, UdpSession> session;
 
+	private RoomProtocolToken token;
+
 	/// <summary>
-	/// The list entry shows the host name; joining uses the stored session.
+	/// The list entry shows the host name; joining uses the stored session and takes its room.
 	/// </summary>
 	public void UpdateSession(KeyValuePair<System.Guid, UdpSession> s)
 	{
 		session = s;
-		RoomProtocolToken token = session.Value.GetProtocolToken() as RoomProtocolToken;
+		token = session.Value.GetProtocolToken() as RoomProtocolToken;
         sessionName.text = session.Value.HostName;
 	}
 
@@ -27,6 +29,7 @@ public class SessionStrip : MonoBehaviour
 		EventManager.Trigger (Events.JoiningSessionStarted);
 		// Joined sessions are never in author mode.
 		GameManager.IsAuthorMode = false;
+		GameManager.RoomID = token.RoomID;
 		BoltNetwork.Connect (session.Value);
 	}
 }

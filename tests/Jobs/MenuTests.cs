@@ -319,10 +319,12 @@ public class MenuTests
     [Fact]
     public void M2_ListAndJoinTheHostedSession()
     {
-        var output = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;click StartMenuButton;click MultiPlayerButton;click AvatarNextMenuButton;"
-            + "click JoinSessionButton;wait 2.5;show;click SessionStrip.joinButton;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity[1].get_isOwner");
+        // the host is in room r3; the joiner, in another room before, takes the session's room
+        var output = Run("set GameManager.RoomID r3;" + Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;click StartMenuButton;click MultiPlayerButton;click AvatarNextMenuButton;"
+            + "click JoinSessionButton;wait 2.5;show;set GameManager.RoomID other;click SessionStrip.joinButton;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity[1].get_isOwner;call GameManager.get_RoomID");
         Assert.Matches("SessionStrip\\(Clone\\)\\s+joinButton\\s+sessionName \"Evening show\"", Start.After(output, "wait 2.5"));
         // the client loads the session's scene, where it spawns its own avatar
         Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby\n> call BoltEntity[1].get_isOwner\nTrue", Start.After(output, "call BoltNetwork.get_isConnected").Replace("\r", ""));
+        Assert.Contains("get_RoomID\nr3", output.Replace("\r", ""));
     }
 }

@@ -72,20 +72,22 @@ public class RoomTests
         Assert.Equal("True,True", Printed(output, "call ScaleContent.get_IsPlaying") + "," + Printed(output, "call AudioContent.get_IsPlaying").Split(',')[1]);
         Assert.DoesNotContain("InfoPanel3D", Start.After(output, "axis Move_Vertical -1"));
         Assert.EndsWith("False\n> quit\n", output);
-        // A room entered by its id, where the author placed a screen on the floor and a frame upright behind it: the visitor plays the video by use,
+        // A room entered by its id, where the author placed a screen on the floor and a frame upright behind it: the visitor plays the video and its sound by use,
         // opens it full screen, and plays the frame's slideshow.
-        static string Placed(string name, string place, string content, string data) => "{\"name\":\"" + name + "\"," + place + ",\"scale\":{\"x\":1,\"y\":1,\"z\":1},\"components\":[{\"type\":\"PlacedEntity\",\"data\":"
-            + System.Text.Json.JsonSerializer.Serialize("{\"_entityPlaced\":true,\"_entityBuilt\":true}") + "},{\"type\":\"" + content + "\",\"data\":" + System.Text.Json.JsonSerializer.Serialize(data) + "}]}";
-        static string Image(string file) => new System.Uri(System.IO.Path.Combine(System.AppContext.BaseDirectory, "data", file)).AbsoluteUri;
-        var save = "{\"entities\":[" + Placed("Screen", "\"position\":{\"x\":0,\"y\":0,\"z\":2},\"rotation\":{\"x\":-0.7071068,\"y\":0,\"z\":0,\"w\":0.7071068}", "VideoContent", "{\"_videoUrl\":\"https://stream.example.com/film.mp4\"}")
-            + "," + Placed("Frame", "\"position\":{\"x\":0,\"y\":1.6,\"z\":3},\"rotation\":{\"x\":0,\"y\":0,\"z\":0,\"w\":1}", "ImagesContent", "{\"_imagesUrls\":[\"" + Image("artwork1.png") + "\",\"" + Image("artwork2.png") + "\"]}") + "],\"objects\":[]}";
+        static string Component(string type, string data) => "{\"type\":\"" + type + "\",\"data\":" + System.Text.Json.JsonSerializer.Serialize(data) + "}";
+        static string Placed(string name, string place, string content, string data, string sound = null) => "{\"name\":\"" + name + "\"," + place + ",\"scale\":{\"x\":1,\"y\":1,\"z\":1},\"components\":["
+            + Component("PlacedEntity", "{\"_entityPlaced\":true,\"_entityBuilt\":true}") + "," + Component(content, data) + (sound == null ? "" : "," + Component("AudioContent", "{\"AudioUrl\":\"" + sound + "\"}")) + "]}";
+        static string Url(string file) => new System.Uri(System.IO.Path.Combine(System.AppContext.BaseDirectory, "data", file)).AbsoluteUri;
+        var save = "{\"entities\":[" + Placed("Screen", "\"position\":{\"x\":0,\"y\":0,\"z\":2},\"rotation\":{\"x\":-0.7071068,\"y\":0,\"z\":0,\"w\":0.7071068}", "VideoContent", "{\"_videoUrl\":\"https://stream.example.com/film.mp4\"}", Url("chime.wav"))
+            + "," + Placed("Frame", "\"position\":{\"x\":0,\"y\":1.6,\"z\":3},\"rotation\":{\"x\":0,\"y\":0,\"z\":0,\"w\":1}", "ImagesContent", "{\"_imagesUrls\":[\"" + Url("artwork1.png") + "\",\"" + Url("artwork2.png") + "\"]}") + "],\"objects\":[]}";
         var data = Start.NewFolder();
         var db = System.IO.Path.Combine(data, "db.json");
         System.IO.File.WriteAllText(db, "{\"Rooms\":{\"r5\":{\"roomID\":\"r5\",\"theme\":\"0\",\"size\":\"0\",\"save\":" + System.Text.Json.JsonSerializer.Serialize(save) + "}}}");
-        output = Start.Run("set LanguageSelectionScene.RoomID r5;call LanguageSelectionScene.SelectLanguage;wait 6;call NavigationManager.Teleport Entrance;axis Vertical_Mouse -1.5;axis Vertical_Mouse 0;wait 0.5;show;action Interact;wait 1;call VideoContent[1].get_IsPlaying;" +
+        output = Start.Run("set LanguageSelectionScene.RoomID r5;call LanguageSelectionScene.SelectLanguage;wait 6;call NavigationManager.Teleport Entrance;axis Vertical_Mouse -1.5;axis Vertical_Mouse 0;wait 0.5;show;action Interact;wait 0.1;call AudioContent[1].get_IsPlaying;wait 0.9;call VideoContent[1].get_IsPlaying;" +
             "action InteractSecond;wait 1;show;action UI_InGamePause;wait 0.5;axis Vertical_Mouse 2;axis Vertical_Mouse 0;wait 0.5;show;action Interact;wait 1;call ImagesContent[1].get_IsPlaying", data, "--db", db);
         var shown = output.Split("> show").Skip(1).ToArray();
         Assert.Contains("FirstTipField\n      Text \"Play\"\n      icon\n    SecondTipField\n      Text \"FULLSCREEN\"", shown[0]);
+        Assert.Contains("AudioContent[1].get_IsPlaying\nTrue", output); // the screen's sound (a short chime) too
         Assert.Contains("VideoContent[1].get_IsPlaying\nTrue", output);
         Assert.Contains("VideoPlayePanel", shown[1]);
         Assert.Contains("FirstTipField\n      Text \"Play\"", shown[2]);

@@ -154,6 +154,7 @@ public static partial class Scenes
         // each session type's button picks it, then the avatar screen opens
         Column(session, types.Select(type => Wire(type.gameObject, type.ShowPanel, avatar.Open)).ToArray());
         var selector = Make<CharacterSelector>("CharacterSelector", avatar.transform);
+        Set(avatar, "genderText", Make<Text>("GroupName", avatar.transform).gameObject.AddComponent<I2.Loc.Localize>()); // the chosen group's name
         var characters = new[] { Wire("PreviousCharacter", avatar.transform, selector.PreviousCharacter, avatar.UpdateUI),
             Wire("NextCharacter", avatar.transform, selector.NextCharacter, avatar.UpdateUI), Wire("SwitchGroups", avatar.transform, selector.SwitchGroups, avatar.UpdateUI) };
         var playerNameField = Make<InputField>("PlayerNameField", avatar.transform);

@@ -35,8 +35,9 @@ public class MenuTests
     [Fact]
     public void S4_AvatarThenSceneStartsTheGame()
     {
-        var output = Run(ToScenes + "click NextCharacter;set UiPanelAvatarSelection.playerNameField Ann;click AvatarNextMenuButton;wait 0.2;show;"
+        var output = Run(ToScenes + "show;click NextCharacter;set UiPanelAvatarSelection.playerNameField Ann;click AvatarNextMenuButton;wait 0.2;show;"
             + "click SceneSelectionButton;click StartButton;wait 1;show;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call GameManager.get_CurrentCharacterName;call Dissonance.DissonanceComms.get_LocalPlayerName");
+        Assert.Contains("GroupName \"Male\"", output.Split("> click NextCharacter")[0]); // the avatar screen names the chosen group
         Assert.Contains("target \"Studio\"", Start.After(output, "show"));
         Assert.Contains("ProgressText \"", Start.After(output, "wait 1"));
         Assert.Contains("Lobby", Start.After(output, "call UnityEngine.SceneManagement"));

@@ -43,7 +43,7 @@ public class HttpsCallableReference
         var user = FirebaseAuth.DefaultInstance.CurrentUser;
         switch (name)
         {
-            // Rooms live under Rooms/<roomID>; only the room's author may delete it.
+            // Rooms live under Rooms/<roomID>; only the room's author may delete it. A featured room leaves featured/rooms too.
             case "deleteRoom":
             {
                 var id = Str(d, "roomID");
@@ -52,6 +52,8 @@ public class HttpsCallableReference
                 if (room == null) return "ERROR: Room not found";
                 if (Str(room, "authorID") != user.UserId) return "ERROR: Only the room's author may delete it";
                 Db("Rooms").Child(id).RemoveValueAsync().GetAwaiter().GetResult();
+                foreach (var entry in Db("featured/rooms").GetValueAsync().Result.Children.Where(e => e.Key == id || e.Value as string == id).ToList())
+                    entry.Reference.RemoveValueAsync().GetAwaiter().GetResult();
                 return "Room deleted";
             }
             // The payload is the user's record with "email" and, to change it, "password".

@@ -10,7 +10,7 @@ public class MenuTests
         + "\"Rooms\":{\"r1\":{\"roomID\":\"r1\",\"roomName\":\"stone garden\",\"authorID\":\"u2\",\"authorName\":\"Other Artist\",\"description\":\"Sculptures\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"0\",\"category\":\"2\",\"country\":\"5\",\"tags\":[\"stone\"],\"creationDate\":1700000000000},"
         + "\"r3\":{\"roomID\":\"r3\",\"roomName\":\"my hall\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"description\":\"Mine\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"0\",\"status\":\"1\",\"category\":\"0\",\"country\":\"3\",\"tags\":[],\"creationDate\":1650000000000},"
         + "\"r4\":{\"roomID\":\"r4\",\"roomName\":\"my other\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"description\":\"Mine2\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"1\",\"category\":\"0\",\"country\":\"3\",\"tags\":[],\"creationDate\":1660000000000}},"
-        + "\"featured\":{\"rooms\":[\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\"],\"users\":[\"u2\"]}}";
+        + "\"featured\":{\"rooms\":[\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r3\",\"r1\"],\"users\":[\"u2\"]}}";
 
     /// <summary>Runs the commands from the main menu as u1 on a fresh copy of the seed; db gets the database file.</summary>
     static string Run(string commands, out string db, bool plus = false)
@@ -261,9 +261,11 @@ public class MenuTests
     [Fact]
     public void A8_DeleteRoom()
     {
-        var output = Run(FirstRoom + "click DeleteButton;click DeleteRoomConfirmation.yes;wait 0.5;show", out var db);
+        // r3 was featured too: it leaves the featured list, which then opens on the rooms that remain
+        var output = Run(FirstRoom + "click DeleteButton;click DeleteRoomConfirmation.yes;wait 0.5;show;click PublicRoomsPanelButton;wait 0.5;show", out var db);
         Assert.Contains("Room deleted", output);
         Assert.DoesNotContain("\"r3\"", File.ReadAllText(db));
+        Assert.DoesNotContain("MY HALL", Start.After(output, "click PublicRoomsPanelButton"));
     }
 
     [Fact]

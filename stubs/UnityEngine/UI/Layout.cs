@@ -1,5 +1,7 @@
 // Stand-in for Unity UI's canvas and layout components (CanvasGroup, CanvasScaler, LayoutElement,
 // HorizontalLayoutGroup, VerticalLayoutGroup): plain state; the row and the column are the only layouts computed.
+using System.Linq;
+
 namespace UnityEngine
 {
     public sealed class CanvasGroup : Behaviour
@@ -17,7 +19,8 @@ namespace UnityEngine.UI
     public class LayoutElement : EventSystems.UIBehaviour { }
 
     /// <summary>Lays its active children out in a line, in their order, after each frame's updates (the
-    /// canvas's rebuild); a child has no size here, so each sits spacing after the last.</summary>
+    /// canvas's rebuild); a child's size is only as far as its active content reaches along the line, so
+    /// each sits spacing after the end of the last.</summary>
     public abstract class HorizontalOrVerticalLayoutGroup : EventSystems.UIBehaviour
     {
         public float spacing;
@@ -25,9 +28,13 @@ namespace UnityEngine.UI
 
         void LateUpdate()
         {
-            int i = 0;
+            float at = 0;
             foreach (Transform child in transform)
-                if (child.gameObject.activeSelf) child.localPosition = Step * (spacing * i++);
+                if (child.gameObject.activeSelf)
+                {
+                    child.localPosition = Step * at;
+                    at += spacing + child.GetComponentsInChildren<Transform>().Max(c => Vector3.Dot(Step, transform.InverseTransformPoint(c.position) - child.localPosition));
+                }
         }
     }
 

@@ -122,10 +122,20 @@ public static partial class Scenes
     {
         var panel = Panel<CategoryPanel>(canvas, type);
         var handler = Make<THandler>("Categories", panel.transform);
-        handler.transform.localPosition = new Vector3(Row, 0, 0); // the category buttons in a row beside the slots, so that a move reaches them from a slot
+        handler.transform.localPosition = new Vector3(Row, -Row, 0); // the category buttons in a row beside the slots, so that a move reaches them from a slot
         handler.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = Row;
         Set(handler, "_categoryButtonPrefab", categoryButton);
+        // the panel opens on its first category button, which the handler makes once the scene has loaded
+        panel.firstSelectedUiElement = Missing(Make<Button>("Missing"));
+        UnityEngine.Events.UnityAction<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> first = null;
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += first = (_, _) =>
+        {
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded -= first;
+            panel.firstSelectedUiElement = handler.GetComponentInChildren<CategoryButton>(true);
+        };
         var slots = Make<TSlots>("Slots", panel.transform);
+        slots.transform.localPosition = new Vector3(0, -Row, 0); // the slots in a column, one a line as the scroller counts them
+        slots.gameObject.AddComponent<VerticalLayoutGroup>().spacing = Row;
         Set(slots, "_slotPrefab", slot);
         var scroller = Make<ScrollRect>("Scroll", panel.transform).gameObject.AddComponent<ScrollRectScroller>(); // the slots' list scrolls back to the top on a category change
         scroller.handler = panel;

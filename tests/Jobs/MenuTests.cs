@@ -142,9 +142,9 @@ public class MenuTests
         Assert.Contains("(0.0, 1.0)", Start.After(catalogue, "call UnityEngine.UI.ScrollRect"));
         Assert.DoesNotContain("NaN", catalogue); // a category of one row stays at the top
 
-        // in a room, by moves and Submit: the author picks a catalogue category beside the slots (Lights, then Artworks), places its first slot's
+        // in a room, by moves and Submit: the author picks a catalogue category beside the slots (Lights, then Artworks; the panel opens on the first), places its first slot's
         // frame, picks the gallery for an upload into the frame's image and applies the edit (saved with the upload)
-        var built = Run(FirstRoom + "click BuildButton;wait 6;action OpenBuildMode joystick;wait 0.5;" + Right + Right + Submit + "show;" + Right + Submit + Selected + Submit
+        var built = Run(FirstRoom + "click BuildButton;wait 6;action OpenBuildMode joystick;wait 0.5;" + Right + Submit + "show;" + Right + Submit + Selected + Submit
             + "axis Vertical_Mouse -2;axis Vertical_Mouse 0;action ConfirmBuildPlacement;wait 0.2;action CancelBuildPlacement;wait 0.5;action SecondInteract joystick;wait 0.3;set NativeGallery.NextPath "
             + Path.Combine(System.AppContext.BaseDirectory, "data", "artwork2.png") + ";click UploadButton.button;" + Down + Submit + "wait 1;" + Down + Up + Submit + "call UIManager.BackPressed;wait 0.3", out var db);
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(built.Split("> show")[1].Split("\n> ")[0], "BuildSlot\\(Clone\\)")); // Lights' one slot
@@ -156,6 +156,10 @@ public class MenuTests
         Assert.Contains("get_IsPlaying\nFalse", player);
         Assert.Contains("get_Volume\n0\n", player);
         Assert.EndsWith("get_Volume\n10\n> quit\n", player);
+        // a Plus author applies the walls' second material (Wood), picked by moves
+        Run(FirstRoom + "click BuildButton;wait 6;action OpenMaterialActions joystick;wait 0.3;" + Submit + Down + Submit + "axis Move_Vertical 1;wait 2.5;axis Move_Vertical 0;wait 0.5;action ApplyMaterial;wait 0.2;"
+            + "action CancelMaterial;wait 0.2;call UIManager.BackPressed;wait 0.3", out db, plus: true);
+        Assert.Matches("WallN.*EditableMaterial.*_selectedMaterial.{1,12}:2", File.ReadAllText(db));
     }
 
     [Fact]

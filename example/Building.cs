@@ -55,14 +55,15 @@ public static partial class Scenes
         materialSlot = Slot<MaterialSlot>("MaterialSlot");
         fieldGroups = new EntityFieldGroup[]
         {
-            Group<EntityStringFieldGroup>("StringGroup", g => { var none = Make<UploadButton>("None", g.transform); Set(g, "_uploadButton", none); UnityEngine.Object.DestroyImmediate(none.gameObject); }), // a text row has no upload button
-            Group<EntityStringFieldGroup>("VideoUrlGroup", g => { var url = Make<TMP_InputField>("_stringInputField", g.transform); Set(g, "_stringInputField", url); Set(g, "_uploadButton", Upload(g.transform, url, MEDIA_TYPE.VIDEO)); }),
-            Group<EntitySliderFieldGroup>("SliderGroup", g => Set(g, "sliderNavigationObject", Make<SliderNavigationObject>("Slider", g.transform))),
-            Group<EntityColorFieldGroup>("ColorGroup", g => Set(g, "_colorButtonPrefab", Engine.Prefab("ColorButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>())),
-            Group<EntityBoolFieldGroup>("BoolGroup", g => { }),
-            Group<EntityMultiStringFieldGroup>("MultiStringGroup", g => Set(g, "_stringRowPrefab", Engine.Prefab("Row", r => Upload(r.transform, r.AddComponent<TMP_InputField>(), MEDIA_TYPE.IMAGE)).GetComponent<TMP_InputField>())),
-            Group<EntityNumberFieldGroup>("NumberGroup", g => { }),
-            Group<SelectionFieldGroup>("SelectionGroup", g => Set(g, "_selectionButtonPrefab", Engine.Prefab("SelectionButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>())),
+            Group<EntityStringFieldGroup>("StringGroup", g => { Placed<TMP_InputField>(g, "_stringInputField"); Set(g, "_uploadButton", Missing(Make<UploadButton>("None", g.transform))); }), // a text row has no upload button
+            Group<EntityStringFieldGroup>("VideoUrlGroup", g => { var url = Placed<TMP_InputField>(g, "_stringInputField"); Set(g, "_uploadButton", Upload(url.transform, url, MEDIA_TYPE.VIDEO)); }),
+            Group<EntitySliderFieldGroup>("SliderGroup", g => { Placed<InputField>(g, "_valueInputField"); Placed<SliderNavigationObject>(g, "sliderNavigationObject", 2); }),
+            Group<EntityColorFieldGroup>("ColorGroup", g => { Placed<HorizontalLayoutGroup>(g, "_colorsRoot"); Set(g, "_colorButtonPrefab", Engine.Prefab("ColorButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>()); }),
+            Group<EntityBoolFieldGroup>("BoolGroup", g => Placed<Toggle>(g, "_toggle")),
+            // the add button beside the field's name, its rows below it
+            Group<EntityMultiStringFieldGroup>("MultiStringGroup", g => { Placed<Button>(g, "_addButton"); Placed<VerticalLayoutGroup>(g, "_rowsRoot", 1, 1); Set(g, "_stringRowPrefab", Engine.Prefab("Row", r => Upload(r.transform, r.AddComponent<TMP_InputField>(), MEDIA_TYPE.IMAGE)).GetComponent<TMP_InputField>()); }),
+            Group<EntityNumberFieldGroup>("NumberGroup", g => Placed<TMP_InputField>(g, "_numberInputField")),
+            Group<SelectionFieldGroup>("SelectionGroup", g => { Placed<HorizontalLayoutGroup>(g, "_selectionsRoot"); Set(g, "_selectionButtonPrefab", Engine.Prefab("SelectionButton", b => { b.AddComponent<Image>(); b.AddComponent<Button>(); }).GetComponent<Button>()); }),
         };
     }
 
@@ -83,10 +84,11 @@ public static partial class Scenes
             build(go);
         }).GetComponent<PlacedEntity>());
 
-    /// <summary>An upload button that puts the stored file's address into the url field.</summary>
+    /// <summary>An upload button beside the url field, that puts the stored file's address into it.</summary>
     static UploadButton Upload(Transform parent, TMP_InputField url, MEDIA_TYPE type)
     {
         var upload = Make<UploadButton>("Upload", parent);
+        upload.transform.localPosition = new Vector3(Row, 0, 0);
         Make<Button>("Button", upload.transform);
         Set(upload, "urlField", url);
         Set(upload, "mediaType", type);
@@ -109,14 +111,29 @@ public static partial class Scenes
             Set(go.AddComponent<T>(), "lockImage", lockImage);
         }).GetComponent<T>();
 
-    /// <summary>A row of the edit panel, under the field's localized name.</summary>
+    /// <summary>A row of the edit panel: the field's localized name, then its controls to the right. A row has
+    /// none of a ButtonGroup's buttons (it steps its slider), and only a slider's row has a slider.</summary>
     static T Group<T>(string name, Action<T> build) where T : EntityFieldGroup
         => Engine.Prefab(name, go =>
         {
             var group = go.AddComponent<T>();
             Set(group, "_fieldNameLocalize", Make<Text>("Name", go.transform).gameObject.AddComponent<Localize>());
+            group.prevButton = group.nextButton = group.actionButton = Missing(Make<Button>("None", go.transform));
+            Set(group, "sliderNavigationObject", Missing(Make<SliderNavigationObject>("None", go.transform)));
             build(group);
         }).GetComponent<T>();
+
+    /// <summary>A control in owner's field (or the row or column where owner's code puts its entries), column
+    /// places to the right of owner's spot and line places below it.</summary>
+    static T Placed<T>(Component owner, string field, int column = 1, int line = 0) where T : Component
+    {
+        var control = Make<T>(field, owner.transform);
+        control.transform.localPosition = new Vector3(Row * column, -Row * line, 0);
+        if (control is HorizontalOrVerticalLayoutGroup layout) layout.spacing = Row;
+        var type = Field(owner, field).FieldType;
+        Set(owner, field, type == typeof(Transform) ? control.transform : type == typeof(GameObject) ? control.gameObject : control);
+        return control;
+    }
 
     static void Category<THandler, TSlots>(Transform canvas, UI_Panels type, UiSlot slot) where THandler : CategoriesHandler where TSlots : SlotsHandler
     {
@@ -156,7 +173,12 @@ public static partial class Scenes
             Set(edit, field, group);
         Set(edit, "_loadingPanel", Make("Loading", edit.transform, false));
         Set(edit, "_canvasGroup", edit.gameObject.AddComponent<CanvasGroup>()); // the panel that the gallery-or-camera choice keeps from use while it asks
-        Column(edit, Wire("Apply", edit.transform, edit.ApplyEdit), Wire("Revert", edit.transform, edit.RevertChanges));
+        // the rows one under another, each in as many lines as it takes, after what sits first (the hidden loading sign) and
+        // before Apply and Revert; the panel opens on Apply
+        edit.gameObject.AddComponent<VerticalLayoutGroup>().spacing = Row;
+        Set(edit, "layoutPanelRoot", edit.transform);
+        edit.firstSelectedUiElement = Wire("Apply", edit.transform, edit.ApplyEdit);
+        Wire("Revert", edit.transform, edit.RevertChanges);
         var choice = Make<GalleryOrCameraPanel>("GalleryOrCameraPanel", t);
         var sources = Make("panel", choice.transform);
         Set(choice, "panel", sources);

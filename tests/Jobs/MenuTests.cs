@@ -143,13 +143,19 @@ public class MenuTests
         Assert.DoesNotContain("NaN", catalogue); // a category of one row stays at the top
 
         // in a room, by moves and Submit: the author picks a catalogue category beside the slots (Lights, then Artworks; the panel opens on the first), places its first slot's
-        // frame, picks the gallery for an upload into the frame's image and applies the edit (saved with the upload)
-        var built = Run(FirstRoom + "click BuildButton;wait 6;action OpenBuildMode joystick;wait 0.5;" + Right + Submit + "show;" + Right + Submit + Selected + Submit
-            + "axis Vertical_Mouse -2;axis Vertical_Mouse 0;action ConfirmBuildPlacement;wait 0.2;action CancelBuildPlacement;wait 0.5;action SecondInteract joystick;wait 0.3;set NativeGallery.NextPath "
-            + Path.Combine(System.AppContext.BaseDirectory, "data", "artwork2.png") + ";click UploadButton.button;" + Down + Submit + "wait 1;" + Down + Up + Submit + "call UIManager.BackPressed;wait 0.3", out var db);
+        // frame; on its edit panel (its rows above Apply) types the title, steps the scale, picks the gallery for an upload into the image row,
+        // and applies the edit (saved with all three)
+        const string Build = FirstRoom + "click BuildButton;wait 6;", Place = "axis Vertical_Mouse -2;axis Vertical_Mouse 0;action ConfirmBuildPlacement;wait 0.2;action CancelBuildPlacement;wait 0.5;action SecondInteract joystick;wait 0.3;";
+        const string Left = "axis MoveX -1 joystick;axis MoveX 0 joystick;wait 0.1;";
+        string Ups(int n) => string.Concat(System.Linq.Enumerable.Repeat(Up, n));
+        var built = Run(Build + "action OpenBuildMode joystick;wait 0.5;" + Right + Submit + "show;" + Right + Submit + Selected + Submit + Place + Ups(5)
+            + "set EntityStringFieldGroup[0]._stringInputField Blue nude;" + Ups(6) + Right + Right + Downs(4) + Right + Submit + Left + Up + Up
+            + "set NativeGallery.NextPath " + Path.Combine(System.AppContext.BaseDirectory, "data", "artwork2.png") + ";" + Submit + "wait 1;" + Down + Up + Submit + "call UIManager.BackPressed;wait 0.3", out var db);
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(built.Split("> show")[1].Split("\n> ")[0], "BuildSlot\\(Clone\\)")); // Lights' one slot
         Assert.Contains("BuildSlot(Clone) (GameObject)", Start.After(built, Selected.TrimEnd(';')));
         Assert.Matches("_imagesUrls[^\\]]*firebasestorage[^\\]]*\\.jpg", File.ReadAllText(db));
+        Assert.Contains("Blue nude", File.ReadAllText(db));
+        Assert.Matches("_scale[^:]*:[^:]*:1\\.5", File.ReadAllText(db));
         // a visitor's full-screen player, from its play button down to mute and the volume slider
         var player = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;call NavigationManager.Teleport Gallery;wait 1;action Interact;wait 0.5;action InteractSecond joystick;wait 0.5;"
             + Submit + "call UniversalMediaPlayer.get_IsPlaying;" + Down + Submit + "call UniversalMediaPlayer.get_Volume;" + Down + Right + "call UniversalMediaPlayer.get_Volume");
@@ -160,6 +166,9 @@ public class MenuTests
         Run(FirstRoom + "click BuildButton;wait 6;action OpenMaterialActions joystick;wait 0.3;" + Submit + Down + Submit + "axis Move_Vertical 1;wait 2.5;axis Move_Vertical 0;wait 0.5;action ApplyMaterial;wait 0.2;"
             + "action CancelMaterial;wait 0.2;call UIManager.BackPressed;wait 0.3", out db, plus: true);
         Assert.Matches("WallN.*EditableMaterial.*_selectedMaterial.{1,12}:2", File.ReadAllText(db));
+        // the author places a Screen (Artworks' second slot), steps its volume down on the edit panel's slider and applies it
+        Run(Build + "action OpenBuildMode joystick;wait 0.5;" + Submit + Down + Submit + Place + Up + Up + Right + Left + Down + Down + Submit + "call UIManager.BackPressed;wait 0.3", out db);
+        Assert.Matches("_volume[^:]*:90", File.ReadAllText(db));
     }
 
     [Fact]

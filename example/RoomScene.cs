@@ -331,7 +331,7 @@ public static partial class Scenes
         volume.value = 1;
         volume.onValueChanged.AddListener(_ => player.OnVolumeSliderChange());
         Set(player, "volumeSlider", volume);
-        Column(player, Wire("PlayButton", player.transform, player.TogglePlay), Wire("MuteButton", player.transform, player.ToggleMute), volume);
+        Column(player, Wire("PlayButton", player.transform, player.TogglePlay), Wire("MuteButton", player.transform, player.ToggleMute), volume, Placed<Slider>(player, "seekSlider"));
         var chat = Panel<ChatUiPanel>(t, UI_Panels.ChatWindow);
         chat.gameObject.AddComponent<CanvasGroup>();
         Set(chat, "_textLogPrefab", textLog);

@@ -298,6 +298,7 @@ public static partial class Scenes
         TouchControls(hud.transform);
         var nav = Panel<NavigationPanel>(t, UI_Panels.NavigationPanel);
         Set(nav, "buttonPrefab", navButton);
+        Placed<VerticalLayoutGroup>(nav, "buttonsArea", 0, 1);
         Set(nav, "panels", new List<NavScreen> { new NavScreen { screenName = "Main", sceneName = scene, buttons = new List<NavPanelButtonProperties> {
             new NavPanelButtonProperties { Title = "Entrance", Action = NavPanelButtonProperties.Actions.Teleport, TeleportHotspotName = "Entrance" },
             new NavPanelButtonProperties { Title = "Gallery", Action = NavPanelButtonProperties.Actions.Teleport, TeleportHotspotName = "Gallery" },
@@ -306,8 +307,10 @@ public static partial class Scenes
         var questions = Panel<QuestionsPanel>(t, UI_Panels.QuestionsPanel);
         Set(questions, "questionButtonPrefab", questionButton);
         Set(questions, "answerTextLocalize", Localized<Text>("Answer", questions.transform));
+        Placed<VerticalLayoutGroup>(questions, "questionsButtonsContainer", 0, 1);
         var buy = Panel<BuyPanel>(t, UI_Panels.BuyPanel);
         Set(buy, "variantImagePrefab", variantImage);
+        Placed<HorizontalLayoutGroup>(buy, "variantsImagesContainer", 1, 1); // the variants' pictures in a row beside their selector
         var variants = Make<TMP_Dropdown>("variantsSelector", buy.transform);
         variants.onValueChanged.AddListener(_ => buy.OnVariantsSelectorValueChanged());
         Set(buy, "variantsSelector", variants);
@@ -320,11 +323,16 @@ public static partial class Scenes
         add.onClick.AddListener(buy.AddToCart);
         add.onClick.AddListener(add.gameObject.AddComponent<AddToCartButton>().Interact);
         Set(buy, "addToCartButton", add);
+        // the variants, the quantity, then add to cart, where the panel opens: the variants' selector hides for a single variant
+        Column(buy.GetComponentsInChildren<Selectable>(true));
+        buy.firstSelectedUiElement = add;
         var cart = Panel<ShoppingCartPanel>(t, UI_Panels.ShoppingCartPanel);
         Set(cart, "checkoutItemPrefab", checkoutItem);
         var checkout = Make<Button>("Checkout", cart.transform);
         checkout.onClick.AddListener(cart.Checkout);
         Set(cart, "checkoutButton", checkout);
+        Column(cart, checkout); // above the items, as the rooms' create button above their rows
+        Placed<VerticalLayoutGroup>(cart, "checkoutItemsContainer", 0, 2);
         BuildPanels(t);
         var player = Panel<VideoPlayerPanel>(t, UI_Panels.VideoPlayePanel);
         var volume = Make<Slider>("volumeSlider", player.transform);
@@ -344,7 +352,8 @@ public static partial class Scenes
         Set(pagesPanel, "DisplayedTitle", Localized<TextMeshProUGUI>("DisplayedTitle", pages.transform).GetComponent<TextMeshProUGUI>());
         Set(pagesPanel, "DisplayedText", Localized<TextMeshProUGUI>("DisplayedText", pages.transform).GetComponent<TextMeshProUGUI>());
         Set(inspection, "infoPanel", pagesPanel);
-        Panel<PlusSubscriptionPanel>(t, UI_Panels.PlusSubscribeDialogPanel);
+        var plus = Panel<PlusSubscriptionPanel>(t, UI_Panels.PlusSubscribeDialogPanel);
+        Column(plus, Placed<TMP_InputField>(plus, "activationCodeInput"), Placed<Button>(plus, "activateButton"), Placed<Button>(plus, "backButton")); // the panel wires its buttons
         Popup(t);
         var infoPanel = Make<InteractableInfoPanel>("ImageDescriptionPanel", t);
         foreach (var part in new[] { "_title", "_date", "_description", "_dimensions" })

@@ -183,6 +183,12 @@ public static partial class Scenes
         var joinSession = Panel<JoinSessionPanel>(multiplayer.transform, "JoinSession", UI_Panels.JoinSession, 1);
         Beside(joinSession);
         Set(joinSession, "sessionStripPrefab", sessionStripPrefab);
+        // the session rows in a column, which a move from the join tab reaches; no first selected, as the rows are rebuilt every 2 s
+        var sessionsArea = Make<VerticalLayoutGroup>("sessionsArea", joinSession.transform);
+        sessionsArea.spacing = Row;
+        sessionsArea.transform.localPosition = new Vector3(0, -Row, 0);
+        Set(joinSession, "sessionsArea", sessionsArea.transform);
+        Set(joinSession, "firstSelectedUiElement", Missing(Make<Button>("Missing")));
 
         var scenes = Panel<UiScenesPanel>(canvas, "SceneSelectionMainPanel", UI_Panels.SceneSelectionMainPanel);
         var levelBack = Make<LevelSelectionBackButton>("BackButton", scenes.transform);

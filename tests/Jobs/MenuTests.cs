@@ -156,6 +156,12 @@ public class MenuTests
         Assert.Contains("get_IsPlaying\nFalse", player);
         Assert.Contains("get_Volume\n0\n", player);
         Assert.EndsWith("get_Volume\n10\n> quit\n", player);
+
+        // M2: a hosted session's row lies beside the join tab, so a move reaches its join button and Submit joins
+        var joined = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;action MoveY joystick;wait 0.1;" + Submit + Down + Submit + Downs(4) + Submit
+            + Down + Submit + "wait 2.5;" + Right + Selected + Submit + "wait 2;" + Scene);
+        Assert.Contains("joinButton (GameObject)", joined);
+        Assert.Contains("Lobby", Start.After(joined, "call UnityEngine.SceneManagement"));
     }
 
     [Fact]

@@ -280,7 +280,13 @@ public static partial class Scenes
         }
         Beside(edit);
         Column(edit, Wire("Edit", edit.transform, edit.Edit));
-        Set(Panel<DeleteRoomConfirmation>(canvas, "DeleteConfirmationPanel", UI_Panels.DeleteConfirmationPanel, 2), "myRoomsPanel", myRooms.gameObject.AddComponent<CanvasGroup>());
+        var delete = Panel<DeleteRoomConfirmation>(canvas, "DeleteConfirmationPanel", UI_Panels.DeleteConfirmationPanel, 2);
+        Set(delete, "myRoomsPanel", myRooms.gameObject.AddComponent<CanvasGroup>());
+        var yesNo = new[] { Make<Button>("yes", delete.transform), Make<Button>("no", delete.transform) }; // the panel wires them
+        Set(delete, "yes", yesNo[0]);
+        Set(delete, "no", yesNo[1]);
+        Beside(delete);
+        Column(delete, yesNo);
         var account = Panel<EditAccountPanel>(canvas, "EditAccountPanel", UI_Panels.EditAccountPanel, 1);
         account.gameObject.AddComponent<CanvasGroup>();
         var fields = Make("InputFields", account.transform).transform;

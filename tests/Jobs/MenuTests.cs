@@ -162,6 +162,15 @@ public class MenuTests
             + Down + Submit + "wait 2.5;" + Right + Selected + Submit + "wait 2;" + Scene);
         Assert.Contains("joinButton (GameObject)", joined);
         Assert.Contains("Lobby", Start.After(joined, "call UnityEngine.SceneManagement"));
+
+        // A8: the delete confirmation's yes and no in a column: from the menu's My Rooms, a room's delete and yes (selected first) delete it,
+        // then the other room's delete and No keep it
+        var deleted = Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(6) + Submit + "wait 0.5;" + Right + Right + Right + Submit + Submit + "wait 0.5;"
+            + Down + Right + Right + Submit + Down + Selected + Submit + "wait 0.5", out var roomsDb);
+        Assert.Contains("no (GameObject)", deleted);
+        var left = File.ReadAllText(roomsDb);
+        Assert.Contains("\"r3\"", left);
+        Assert.DoesNotContain("\"r4\"", left);
     }
 
     [Fact]

@@ -23,7 +23,12 @@ public static partial class Scenes
             Set(strip, "joinButton", join);
         });
         galleryCellPrefab = Engine.Prefab("GalleryCell", go => { go.AddComponent<Button>(); go.AddComponent<GalleryCell>(); });
-        gridPrefab = Engine.Prefab("Grid", go => { });
+        // a page's cells in a column beside its list's (the stand-in lays out rows and columns, not grids)
+        gridPrefab = Engine.Prefab("Grid", go =>
+        {
+            go.AddComponent<VerticalLayoutGroup>().spacing = Row;
+            go.transform.localPosition = new Vector3(Row * 5, -Row, 0);
+        });
         roomStripPrefab = Engine.Prefab("MyRoomStrip", go =>
         {
             var strip = go.AddComponent<MyRoomStrip>();
@@ -71,6 +76,10 @@ public static partial class Scenes
     /// <summary>Buttons held in fields of owner, each wired to its call.</summary>
     static Button[] Wired(Component owner, params (string field, UnityAction call)[] buttons)
         => buttons.Select(b => { var button = Wire(b.field, owner.transform, b.call); Set(owner, b.field, button); return button; }).ToArray();
+
+    /// <summary>Selectables held in fields of owner, each of its field's type on a child named after the field, as the code uses them.</summary>
+    static Selectable[] Held(Component owner, params string[] fields)
+        => fields.Select(field => { var held = (Selectable)Make(field, owner.transform).AddComponent(Field(owner, field).FieldType); Set(owner, field, held); return held; }).ToArray();
 
     /// <summary>A panel opened over another sits beside it, so that moves stay in its column.</summary>
     static void Beside(Component panel) => panel.transform.localPosition = new Vector3(Row * 5, 0, 0);
@@ -211,7 +220,9 @@ public static partial class Scenes
         // the lists' panels: their tabs first, then their own search field, each selectable in their column
         var rooms = Panel<PublicRoomsPanel>(canvas, "PublicRoomsPanel", UI_Panels.PublicRoomsPanel);
         Wired(rooms, ("browseButton", rooms.ShowBrowse), ("featuredButton", rooms.ShowFeatured), ("newButton", rooms.ShowNew), ("popularButton", rooms.ShowPopular));
+        Held(rooms, "artistPanelButton");
         var search = Make<TMP_InputField>("SearchField", rooms.transform);
+        Held(rooms, "searchButton");
         var enter = Grouped<Button>("EnterButton", rooms.transform);
         var authorRooms = Grouped<Button>("ArtistGalleriesButton", rooms.transform);
         var report = Grouped<Button>("ReportButton", rooms.transform);
@@ -223,17 +234,19 @@ public static partial class Scenes
         var roomBrowse = Browse(rooms.transform, UI_Panels.PublicRoomsPanel, search);
         Set(rooms, "browsePanel", roomBrowse.gameObject);
         Set(rooms, "featuredPanel", Featured(rooms.transform, UI_Panels.PublicRoomsPanel));
-        Set(rooms, "filterTab", Filters(rooms.transform, UI_Panels.PublicRoomsPanel, roomBrowse, true));
         var roomInfo = Make<GalleryInfoPanel>("GalleryInfoPanel", rooms.transform, false);
         foreach (var (field, value) in new (string, object)[] { ("enterButton", enter), ("artistGalleriesButton", authorRooms), ("reportButton", report),
                      ("artistProfileButton", profile), ("shareButton", share), ("parentPanel", UI_Panels.PublicRoomsPanel), ("defaultArtistThumbnail", Missing(Blank("None"))) })
             Set(roomInfo, field, value);
         Set(rooms, "galleryInfoPanel", roomInfo.gameObject);
         Column(rooms, rooms.GetComponentsInChildren<Selectable>(true));
+        Set(rooms, "filterTab", Filters(rooms.transform, UI_Panels.PublicRoomsPanel, roomBrowse, true));
 
         var artists = Panel<ArtistsPanel>(canvas, "ArtistsPanel", UI_Panels.ArtistsPanel);
         Wired(artists, ("browseButton", artists.ShowBrowse), ("featuredButton", artists.ShowFeatured));
+        Held(artists, "galleryPanelButton");
         search = Make<TMP_InputField>("SearchField", artists.transform);
+        Held(artists, "searchButton");
         var artistRooms = Grouped<Button>("ArtistGalleriesButton", artists.transform);
         Set(artists, "artistGalleriesButton", artistRooms);
         Set(artists, "enterButton", Missing(Make<Button>("Missing")));
@@ -242,7 +255,6 @@ public static partial class Scenes
         var artistBrowse = Browse(artists.transform, UI_Panels.ArtistsPanel, search);
         Set(artists, "browsePanel", artistBrowse.gameObject);
         Set(artists, "featuredPanel", Featured(artists.transform, UI_Panels.ArtistsPanel));
-        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, true, false));
         var artistInfo = Make<GalleryInfoPanel>("ArtistInfoPanel", artists.transform, false);
         foreach (var field in new[] { "enterButton", "reportButton", "artistProfileButton", "shareButton" }) Set(artistInfo, field, Missing(Make<Button>("Missing")));
         Set(artistInfo, "artistGalleriesButton", artistRooms);
@@ -251,6 +263,7 @@ public static partial class Scenes
         Set(artistInfo, "socialMediaSprites", Enumerable.Range(0, 6).Select(i => Blank("Social" + i)).ToArray());
         Set(artists, "artistInfoPanel", artistInfo.gameObject);
         Column(artists, artists.GetComponentsInChildren<Selectable>(true));
+        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, true, false));
 
         // panels beside the wizard
         var myRooms = Panel<MyRoomsPanel>(canvas, "MyRoomsPanel", UI_Panels.MyRoomsPanel, 1);
@@ -406,14 +419,19 @@ public static partial class Scenes
     static GameObject Filters(Transform parent, UI_Panels owner, MonoBehaviour list, bool countries, bool withCategories = true)
     {
         var bar = Make<FilterBar>("FilterBar", parent);
+        // beside its list and the list's grid: the bar's buttons in a column, an open menu's entries in a column beside them
+        bar.transform.localPosition = new Vector3(Row * 10, 0, 0);
+        var buttons = Held(bar, "categoryButton", "countryButton", "sortByButton");
+        Column(buttons);
         // a list whose entries carry no category (the artists) keeps the category button hidden
-        Set(bar, "categoryButton", Make<Button>("categoryButton", bar.transform, withCategories));
-        var categories = Make<PopulateCategories>("Categories", Make("CategoryFilterMenu", bar.transform).transform);
+        buttons[0].gameObject.SetActive(withCategories);
+        var categories = Entries<PopulateCategories>("Categories", "CategoryFilterMenu", bar.transform);
         Set(categories, "categorizable", list);
         Set(categories, "allTemplate", allTogglePrefab);
         Set(categories, "categoryTemplate", categoryPrefab);
         Set(bar, "categoryFilterMenu", categories.transform.parent.gameObject);
         var sort = Make<SortByMenu>("SortByMenu", bar.transform);
+        sort.transform.localPosition = new Vector3(Row * 5, 0, 0);
         Set(sort, "parentPanel", owner);
         Set(sort, "sortable", list);
         foreach (SortMethod method in System.Enum.GetValues(typeof(SortMethod)))
@@ -421,10 +439,11 @@ public static partial class Scenes
             var option = Make<Toggle>(method.ToString(), sort.transform);
             Set(option.gameObject.AddComponent<SortingOption>(), "sortMethod", method);
         }
+        Column(sort.GetComponentsInChildren<Selectable>(true));
         Set(bar, "sortByMenu", sort.gameObject);
         if (countries)
         {
-            var list2 = Make<PopulateCountriesList>("Countries", Make("CountryFilterMenu", bar.transform).transform);
+            var list2 = Entries<PopulateCountriesList>("Countries", "CountryFilterMenu", bar.transform);
             Set(list2, "browsePanel", list);
             Set(list2, "allTemplate", allTogglePrefab);
             Set(list2, "countryTemplate", countryPrefab);
@@ -432,5 +451,14 @@ public static partial class Scenes
         }
         else Set(bar, "countryFilterMenu", Missing(Make("Missing")));
         return bar.gameObject;
+    }
+
+    /// <summary>A filter menu beside its bar's buttons, the entries that the code makes in a column.</summary>
+    static T Entries<T>(string name, string menu, Transform bar) where T : Component
+    {
+        var entries = Make<VerticalLayoutGroup>(name, Make(menu, bar).transform);
+        entries.spacing = Row;
+        entries.transform.parent.localPosition = new Vector3(Row * 5, -Row, 0);
+        return entries.gameObject.AddComponent<T>();
     }
 }

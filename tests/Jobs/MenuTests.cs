@@ -8,6 +8,7 @@ public class MenuTests
     const string Seed = "{\"users\":{\"u1\":{\"fullName\":\"Me Author\",\"email\":\"me@example.org\",\"title\":\"Painter\",\"bio\":\"I paint\",\"photoURL\":\"\",\"country\":\"3\",\"gender\":\"0\",\"website\":\"\",\"facebook\":\"\",\"twitter\":\"\",\"instagram\":\"\",\"youtube\":\"\",\"snapchat\":\"\",\"shopDomain\":\"%SHOP%\",\"accessToken\":\"%SHOP%\",\"userType\":\"%TYPE%\",\"creationDate\":1500000000000},"
         + "\"u2\":{\"fullName\":\"Other Artist\",\"email\":\"o@example.org\",\"title\":\"Sculptor\",\"bio\":\"Stone works\",\"photoURL\":\"\",\"country\":\"5\",\"gender\":\"1\",\"website\":\"https://example.org\",\"facebook\":\"\",\"twitter\":\"\",\"instagram\":\"\",\"youtube\":\"\",\"snapchat\":\"\",\"creationDate\":1510000000000}},"
         + "\"Rooms\":{\"r1\":{\"roomID\":\"r1\",\"roomName\":\"stone garden\",\"authorID\":\"u2\",\"authorName\":\"Other Artist\",\"description\":\"Sculptures\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"0\",\"category\":\"2\",\"country\":\"5\",\"tags\":[\"stone\"],\"creationDate\":1700000000000},"
+        + "\"r2\":{\"roomID\":\"r2\",\"roomName\":\"wood hall\",\"authorID\":\"u2\",\"authorName\":\"Other Artist\",\"description\":\"Carvings\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"0\",\"category\":\"1\",\"country\":\"5\",\"tags\":[\"wood\"],\"creationDate\":1690000000000},"
         + "\"r3\":{\"roomID\":\"r3\",\"roomName\":\"my hall\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"description\":\"Mine\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"0\",\"status\":\"1\",\"category\":\"0\",\"country\":\"3\",\"tags\":[],\"creationDate\":1650000000000},"
         + "\"r4\":{\"roomID\":\"r4\",\"roomName\":\"my other\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"description\":\"Mine2\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"1\",\"category\":\"0\",\"country\":\"3\",\"tags\":[],\"creationDate\":1660000000000}},"
         + "\"featured\":{\"rooms\":[\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\"],\"users\":[\"u2\"]}}";
@@ -171,6 +172,12 @@ public class MenuTests
         var left = File.ReadAllText(roomsDb);
         Assert.Contains("\"r3\"", left);
         Assert.DoesNotContain("\"r4\"", left);
+
+        // A10: the filter bar's buttons, its open menu's entries and a browse page's cells each in a column beside the list's: a gamepad
+        // browses public rooms, opens the country menu, turns All off and one country on, and opens the page's second room
+        var browsed = Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(5) + Submit + Submit + "wait 0.5;" + Right + Right + Down + Submit + Right + Up + Submit
+            + Downs(6) + Submit + "wait 0.5;" + Right + Down + Submit + "wait 0.3;show");
+        Assert.Contains("description \"Carvings\"", Start.After(browsed, "show"));
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Stand-in for TextMesh Pro (TMPro): texts, font assets, input fields and dropdowns as plain state
-// with their events; nothing is drawn.
+// with their events (a dropdown shows its list of items on a submit); nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -51,7 +51,7 @@ namespace TMPro
         public override void OnDeselect(BaseEventData eventData) => isFocused = false;
     }
 
-    public class TMP_Dropdown : Selectable
+    public class TMP_Dropdown : Selectable, ISubmitHandler
     {
         [Serializable]
         public class OptionData
@@ -83,5 +83,47 @@ namespace TMPro
         public void AddOptions(List<OptionData> options) => list.AddRange(options);
         public void AddOptions(List<string> options) => list.AddRange(options.Select(o => new OptionData(o)));
         public void ClearOptions() { list.Clear(); current = 0; }
+
+        GameObject shown;
+
+        /// <summary>A submit shows the list, as a click does.</summary>
+        public virtual void OnSubmit(BaseEventData eventData) { if (IsActive() && IsInteractable()) Show(); }
+
+        /// <summary>As Unity's: an item toggle for each option under the dropdown, the chosen one on and
+        /// selected, moves going up and down through the items; an item's submit picks its option and hides
+        /// the list.</summary>
+        public void Show()
+        {
+            if (shown != null || list.Count == 0) return;
+            shown = new GameObject("Dropdown List");
+            shown.transform.SetParent(transform, false);
+            Item last = null;
+            for (int i = 0; i < list.Count; i++)
+            {
+                var item = new GameObject("Item " + i + ": " + list[i].text).AddComponent<Item>();
+                item.transform.SetParent(shown.transform, false);
+                item.isOn = i == current;
+                int index = i;
+                item.onValueChanged.AddListener(_ => { value = index; Hide(); });
+                if (last != null) (item.up, last.down) = (last, item);
+                last = item;
+            }
+            shown.GetComponentsInChildren<Item>()[current].Select();
+        }
+
+        /// <summary>Hides the list and selects the dropdown.</summary>
+        public void Hide()
+        {
+            if (shown == null) return;
+            Destroy(shown);
+            shown = null;
+            Select();
+        }
+
+        class Item : Toggle
+        {
+            internal Item up, down;
+            internal override Selectable Move(Vector3 direction) => direction.y > 0 ? up : direction.y < 0 ? down : null;
+        }
     }
 }

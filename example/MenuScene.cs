@@ -63,6 +63,14 @@ public static partial class Scenes
     /// <summary>A button inside its own group object, for code that shows or hides the button's parent.</summary>
     static T Grouped<T>(string name, Transform parent) where T : Component => Make<T>(name, Make(name + "Group", parent).transform);
 
+    /// <summary>A room panel's fields in the code's order (the size in its group, which shows for a theme with sizes), then its button.</summary>
+    static Selectable[] RoomFields(UiPanel panel, Button button)
+    {
+        var size = Grouped<TMP_Dropdown>("size", panel.transform);
+        Set(panel, "size", size);
+        return Held(panel, "roomName", "thumbnailURL", "description", "category").Append(size).Concat(Held(panel, "theme", "status", "tags")).Append(button).ToArray();
+    }
+
     /// <summary>A button on go whose OnClick makes these calls, as a scene's persistent calls.</summary>
     static Button Wire(GameObject go, params UnityAction[] calls)
     {
@@ -279,20 +287,14 @@ public static partial class Scenes
         Filters(myRooms.transform, UI_Panels.MyRoomsPanel, myRooms, false);
         var create = Panel<CreateRoomPanel>(canvas, "CreateRoomPanel", UI_Panels.CreateRoomPanel, 1);
         create.gameObject.AddComponent<CanvasGroup>();
-        Set(create, "size", Grouped<TMP_Dropdown>("size", create.transform));
         Beside(create);
-        Column(create, Wire("Create", create.transform, create.Create));
+        Column(create, RoomFields(create, Wire("Create", create.transform, create.Create)));
         var edit = Panel<EditRoomPanel>(canvas, "EditRoomPanel", UI_Panels.EditRoomPanel, 1);
         edit.gameObject.AddComponent<CanvasGroup>();
-        Set(edit, "size", Grouped<TMP_Dropdown>("size", edit.transform));
-        foreach (var field in new[] { "roomName", "description" })
-        {
-            var input = Make<TMP_InputField>(field, edit.transform);
-            Make<TextMeshProUGUI>("Display", input.transform);
-            Set(edit, field, input);
-        }
+        var editFields = RoomFields(edit, Wire("Edit", edit.transform, edit.Edit));
+        foreach (var field in new[] { "roomName", "description" }) Make<TextMeshProUGUI>("Display", Get<Component>(edit, field).transform);
         Beside(edit);
-        Column(edit, Wire("Edit", edit.transform, edit.Edit));
+        Column(edit, editFields);
         var delete = Panel<DeleteRoomConfirmation>(canvas, "DeleteConfirmationPanel", UI_Panels.DeleteConfirmationPanel, 2);
         Set(delete, "myRoomsPanel", myRooms.gameObject.AddComponent<CanvasGroup>());
         var yesNo = new[] { Make<Button>("yes", delete.transform), Make<Button>("no", delete.transform) }; // the panel wires them
@@ -309,7 +311,7 @@ public static partial class Scenes
         foreach (var (field, names) in new[] { ("Country", GameManager.EnglishCountries), ("Gender", settings.englishGenders) })
             Make<TMP_Dropdown>("Dropdown", Make(field, fields).transform).AddOptions(names.ToList());
         Beside(account);
-        Column(account, Wire("EditData", account.transform, account.EditData));
+        Column(account, fields.GetComponentsInChildren<Selectable>(true).Append(Wire("EditData", account.transform, account.EditData)).ToArray());
         var reportPanel = Panel<ReportPanel>(canvas, "ReportPanel", UI_Panels.ReportPanel, 2);
         var reasons = Make<ToggleGroup>("Reasons", reportPanel.transform);
         foreach (var reason in new[] { "Offensive content", "Copyright", "Spam" })

@@ -178,6 +178,12 @@ public class MenuTests
         var browsed = Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(5) + Submit + Submit + "wait 0.5;" + Right + Right + Down + Submit + Right + Up + Submit
             + Downs(6) + Submit + "wait 0.5;" + Right + Down + Submit + "wait 0.3;show");
         Assert.Contains("description \"Carvings\"", Start.After(browsed, "show"));
+
+        // A5: the room's fields in the create panel's column, the name first: from My Rooms' create button, a gamepad names the room,
+        // opens the category's list and picks the second, and creates it
+        Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(6) + Submit + "wait 0.5;" + Right + Up + Up + Submit + "set CreateRoomPanel.roomName Gamepad Hall;"
+            + Downs(3) + Submit + Down + Submit + Downs(5) + Submit + "wait 1", out var createdDb);
+        Assert.Matches("\"category\": \"1\",[^}]*\"roomName\": \"gamepad hall\"", File.ReadAllText(createdDb));
     }
 
     [Fact]

@@ -321,8 +321,15 @@ public static partial class Scenes
             Make<TextMeshProUGUI>("Label", toggle.transform).text = reason;
         }
         Set(reportPanel, "reportOptions", reasons);
-        Panel<SharePanel>(canvas, "SharePanel", UI_Panels.SharePanel, 2);
-        Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2).gameObject.AddComponent<CanvasGroup>();
+        Beside(reportPanel);
+        Column(reportPanel, reasons.GetComponentsInChildren<Selectable>(true).Concat(Held(reportPanel, "email", "sendButton")).ToArray());
+        var sharePanel = Panel<SharePanel>(canvas, "SharePanel", UI_Panels.SharePanel, 2);
+        Beside(sharePanel);
+        Column(sharePanel, Held(sharePanel, "linkField"));
+        var plus = Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2);
+        plus.gameObject.AddComponent<CanvasGroup>();
+        Beside(plus);
+        Column(plus, Held(plus, "activationCodeInput", "activateButton", "backButton"));
         var unlock = Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
         foreach (var field in new[] { "title", "description" }) Set(unlock, field, Make<Text>(field, unlock.transform).gameObject.AddComponent<I2.Loc.Localize>());
         var pay = new[] { Make<Button>("buyButton", unlock.transform), Make<Button>("backButton", unlock.transform) }; // the panel wires them

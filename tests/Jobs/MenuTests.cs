@@ -184,6 +184,12 @@ public class MenuTests
         Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(6) + Submit + "wait 0.5;" + Right + Up + Up + Submit + "set CreateRoomPanel.roomName Gamepad Hall;"
             + Downs(3) + Submit + Down + Submit + Downs(5) + Submit + "wait 1", out var createdDb);
         Assert.Matches("\"category\": \"1\",[^}]*\"roomName\": \"gamepad hall\"", File.ReadAllText(createdDb));
+
+        // A12: the report panel's reasons, email and send in its column: from a browse page's first room, a gamepad reaches its report
+        // button, ticks the second reason, types the email into its field and sends
+        Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(5) + Submit + Submit + "wait 0.5;" + Right + Submit + "wait 0.3;" + Downs(10) + Submit + Down + Submit
+            + Downs(2) + "set ReportPanel.email pad@example.org;" + Down + Submit + "wait 0.3", out var reportDb);
+        Assert.Matches("\"from\": \"pad@example.org\",\\s+\"reason\": \"Copyright\"", File.ReadAllText(reportDb));
     }
 
     [Fact]

@@ -297,11 +297,8 @@ public static partial class Scenes
         Column(edit, editFields);
         var delete = Panel<DeleteRoomConfirmation>(canvas, "DeleteConfirmationPanel", UI_Panels.DeleteConfirmationPanel, 2);
         Set(delete, "myRoomsPanel", myRooms.gameObject.AddComponent<CanvasGroup>());
-        var yesNo = new[] { Make<Button>("yes", delete.transform), Make<Button>("no", delete.transform) }; // the panel wires them
-        Set(delete, "yes", yesNo[0]);
-        Set(delete, "no", yesNo[1]);
         Beside(delete);
-        Column(delete, yesNo);
+        Column(delete, Held(delete, "yes", "no"));
         var account = Panel<EditAccountPanel>(canvas, "EditAccountPanel", UI_Panels.EditAccountPanel, 1);
         account.gameObject.AddComponent<CanvasGroup>();
         var fields = Make("InputFields", account.transform).transform;

@@ -23,7 +23,12 @@ public static partial class Scenes
             Set(strip, "joinButton", join);
         });
         galleryCellPrefab = Engine.Prefab("GalleryCell", go => { go.AddComponent<Button>(); go.AddComponent<GalleryCell>(); });
-        gridPrefab = Engine.Prefab("Grid", go => { });
+        // a page's cells in a column beside its list's (the stand-in lays out rows and columns, not grids)
+        gridPrefab = Engine.Prefab("Grid", go =>
+        {
+            go.AddComponent<VerticalLayoutGroup>().spacing = Row;
+            go.transform.localPosition = new Vector3(Row * 5, -Row, 0);
+        });
         roomStripPrefab = Engine.Prefab("MyRoomStrip", go =>
         {
             var strip = go.AddComponent<MyRoomStrip>();
@@ -58,6 +63,14 @@ public static partial class Scenes
     /// <summary>A button inside its own group object, for code that shows or hides the button's parent.</summary>
     static T Grouped<T>(string name, Transform parent) where T : Component => Make<T>(name, Make(name + "Group", parent).transform);
 
+    /// <summary>A room panel's fields in the code's order (the size in its group, which shows for a theme with sizes), then its button.</summary>
+    static Selectable[] RoomFields(UiPanel panel, Button button)
+    {
+        var size = Grouped<TMP_Dropdown>("size", panel.transform);
+        Set(panel, "size", size);
+        return Held(panel, "roomName", "thumbnailURL", "description", "category").Append(size).Concat(Held(panel, "theme", "status", "tags")).Append(button).ToArray();
+    }
+
     /// <summary>A button on go whose OnClick makes these calls, as a scene's persistent calls.</summary>
     static Button Wire(GameObject go, params UnityAction[] calls)
     {
@@ -71,6 +84,10 @@ public static partial class Scenes
     /// <summary>Buttons held in fields of owner, each wired to its call.</summary>
     static Button[] Wired(Component owner, params (string field, UnityAction call)[] buttons)
         => buttons.Select(b => { var button = Wire(b.field, owner.transform, b.call); Set(owner, b.field, button); return button; }).ToArray();
+
+    /// <summary>Selectables held in fields of owner, each of its field's type on a child named after the field, as the code uses them.</summary>
+    static Selectable[] Held(Component owner, params string[] fields)
+        => fields.Select(field => { var held = (Selectable)Make(field, owner.transform).AddComponent(Field(owner, field).FieldType); Set(owner, field, held); return held; }).ToArray();
 
     /// <summary>A panel opened over another sits beside it, so that moves stay in its column.</summary>
     static void Beside(Component panel) => panel.transform.localPosition = new Vector3(Row * 5, 0, 0);
@@ -184,6 +201,12 @@ public static partial class Scenes
         var joinSession = Panel<JoinSessionPanel>(multiplayer.transform, "JoinSession", UI_Panels.JoinSession, 1);
         Beside(joinSession);
         Set(joinSession, "sessionStripPrefab", sessionStripPrefab);
+        // the session rows in a column, which a move from the join tab reaches; no first selected, as the rows are rebuilt every 2 s
+        var sessionsArea = Make<VerticalLayoutGroup>("sessionsArea", joinSession.transform);
+        sessionsArea.spacing = Row;
+        sessionsArea.transform.localPosition = new Vector3(0, -Row, 0);
+        Set(joinSession, "sessionsArea", sessionsArea.transform);
+        Set(joinSession, "firstSelectedUiElement", Missing(Make<Button>("Missing")));
 
         var scenes = Panel<UiScenesPanel>(canvas, "SceneSelectionMainPanel", UI_Panels.SceneSelectionMainPanel);
         var levelBack = Make<LevelSelectionBackButton>("BackButton", scenes.transform);
@@ -206,7 +229,9 @@ public static partial class Scenes
         // the lists' panels: their tabs first, then their own search field, each selectable in their column
         var rooms = Panel<PublicRoomsPanel>(canvas, "PublicRoomsPanel", UI_Panels.PublicRoomsPanel);
         Wired(rooms, ("browseButton", rooms.ShowBrowse), ("featuredButton", rooms.ShowFeatured), ("newButton", rooms.ShowNew), ("popularButton", rooms.ShowPopular));
+        Held(rooms, "artistPanelButton");
         var search = Make<TMP_InputField>("SearchField", rooms.transform);
+        Held(rooms, "searchButton");
         var enter = Grouped<Button>("EnterButton", rooms.transform);
         var authorRooms = Grouped<Button>("ArtistGalleriesButton", rooms.transform);
         var report = Grouped<Button>("ReportButton", rooms.transform);
@@ -218,17 +243,19 @@ public static partial class Scenes
         var roomBrowse = Browse(rooms.transform, UI_Panels.PublicRoomsPanel, search);
         Set(rooms, "browsePanel", roomBrowse.gameObject);
         Set(rooms, "featuredPanel", Featured(rooms.transform, UI_Panels.PublicRoomsPanel));
-        Set(rooms, "filterTab", Filters(rooms.transform, UI_Panels.PublicRoomsPanel, roomBrowse, true));
         var roomInfo = Make<GalleryInfoPanel>("GalleryInfoPanel", rooms.transform, false);
         foreach (var (field, value) in new (string, object)[] { ("enterButton", enter), ("artistGalleriesButton", authorRooms), ("reportButton", report),
                      ("artistProfileButton", profile), ("shareButton", share), ("parentPanel", UI_Panels.PublicRoomsPanel), ("defaultArtistThumbnail", Missing(Blank("None"))) })
             Set(roomInfo, field, value);
         Set(rooms, "galleryInfoPanel", roomInfo.gameObject);
         Column(rooms, rooms.GetComponentsInChildren<Selectable>(true));
+        Set(rooms, "filterTab", Filters(rooms.transform, UI_Panels.PublicRoomsPanel, roomBrowse, true));
 
         var artists = Panel<ArtistsPanel>(canvas, "ArtistsPanel", UI_Panels.ArtistsPanel);
         Wired(artists, ("browseButton", artists.ShowBrowse), ("featuredButton", artists.ShowFeatured));
+        Held(artists, "galleryPanelButton");
         search = Make<TMP_InputField>("SearchField", artists.transform);
+        Held(artists, "searchButton");
         var artistRooms = Grouped<Button>("ArtistGalleriesButton", artists.transform);
         Set(artists, "artistGalleriesButton", artistRooms);
         Set(artists, "enterButton", Missing(Make<Button>("Missing")));
@@ -237,7 +264,6 @@ public static partial class Scenes
         var artistBrowse = Browse(artists.transform, UI_Panels.ArtistsPanel, search);
         Set(artists, "browsePanel", artistBrowse.gameObject);
         Set(artists, "featuredPanel", Featured(artists.transform, UI_Panels.ArtistsPanel));
-        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, true, false));
         var artistInfo = Make<GalleryInfoPanel>("ArtistInfoPanel", artists.transform, false);
         foreach (var field in new[] { "enterButton", "reportButton", "artistProfileButton", "shareButton" }) Set(artistInfo, field, Missing(Make<Button>("Missing")));
         Set(artistInfo, "artistGalleriesButton", artistRooms);
@@ -246,6 +272,7 @@ public static partial class Scenes
         Set(artistInfo, "socialMediaSprites", Enumerable.Range(0, 6).Select(i => Blank("Social" + i)).ToArray());
         Set(artists, "artistInfoPanel", artistInfo.gameObject);
         Column(artists, artists.GetComponentsInChildren<Selectable>(true));
+        Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, true, false));
 
         // panels beside the wizard
         var myRooms = Panel<MyRoomsPanel>(canvas, "MyRoomsPanel", UI_Panels.MyRoomsPanel, 1);
@@ -261,21 +288,18 @@ public static partial class Scenes
         Filters(myRooms.transform, UI_Panels.MyRoomsPanel, myRooms, false);
         var create = Panel<CreateRoomPanel>(canvas, "CreateRoomPanel", UI_Panels.CreateRoomPanel, 1);
         create.gameObject.AddComponent<CanvasGroup>();
-        Set(create, "size", Grouped<TMP_Dropdown>("size", create.transform));
         Beside(create);
-        Column(create, Wire("Create", create.transform, create.Create));
+        Column(create, RoomFields(create, Wire("Create", create.transform, create.Create)));
         var edit = Panel<EditRoomPanel>(canvas, "EditRoomPanel", UI_Panels.EditRoomPanel, 1);
         edit.gameObject.AddComponent<CanvasGroup>();
-        Set(edit, "size", Grouped<TMP_Dropdown>("size", edit.transform));
-        foreach (var field in new[] { "roomName", "description" })
-        {
-            var input = Make<TMP_InputField>(field, edit.transform);
-            Make<TextMeshProUGUI>("Display", input.transform);
-            Set(edit, field, input);
-        }
+        var editFields = RoomFields(edit, Wire("Edit", edit.transform, edit.Edit));
+        foreach (var field in new[] { "roomName", "description" }) Make<TextMeshProUGUI>("Display", Get<Component>(edit, field).transform);
         Beside(edit);
-        Column(edit, Wire("Edit", edit.transform, edit.Edit));
-        Set(Panel<DeleteRoomConfirmation>(canvas, "DeleteConfirmationPanel", UI_Panels.DeleteConfirmationPanel, 2), "myRoomsPanel", myRooms.gameObject.AddComponent<CanvasGroup>());
+        Column(edit, editFields);
+        var delete = Panel<DeleteRoomConfirmation>(canvas, "DeleteConfirmationPanel", UI_Panels.DeleteConfirmationPanel, 2);
+        Set(delete, "myRoomsPanel", myRooms.gameObject.AddComponent<CanvasGroup>());
+        Beside(delete);
+        Column(delete, Held(delete, "yes", "no"));
         var account = Panel<EditAccountPanel>(canvas, "EditAccountPanel", UI_Panels.EditAccountPanel, 1);
         account.gameObject.AddComponent<CanvasGroup>();
         var fields = Make("InputFields", account.transform).transform;
@@ -285,7 +309,7 @@ public static partial class Scenes
         foreach (var (field, names) in new[] { ("Country", GameManager.EnglishCountries), ("Gender", settings.englishGenders) })
             Make<TMP_Dropdown>("Dropdown", Make(field, fields).transform).AddOptions(names.ToList());
         Beside(account);
-        Column(account, Wire("EditData", account.transform, account.EditData));
+        Column(account, fields.GetComponentsInChildren<Selectable>(true).Append(Wire("EditData", account.transform, account.EditData)).ToArray());
         var reportPanel = Panel<ReportPanel>(canvas, "ReportPanel", UI_Panels.ReportPanel, 2);
         var reasons = Make<ToggleGroup>("Reasons", reportPanel.transform);
         foreach (var reason in new[] { "Offensive content", "Copyright", "Spam" })
@@ -295,8 +319,15 @@ public static partial class Scenes
             Make<TextMeshProUGUI>("Label", toggle.transform).text = reason;
         }
         Set(reportPanel, "reportOptions", reasons);
-        Panel<SharePanel>(canvas, "SharePanel", UI_Panels.SharePanel, 2);
-        Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2).gameObject.AddComponent<CanvasGroup>();
+        Beside(reportPanel);
+        Column(reportPanel, reasons.GetComponentsInChildren<Selectable>(true).Concat(Held(reportPanel, "email", "sendButton")).ToArray());
+        var sharePanel = Panel<SharePanel>(canvas, "SharePanel", UI_Panels.SharePanel, 2);
+        Beside(sharePanel);
+        Column(sharePanel, Held(sharePanel, "linkField"));
+        var plus = Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2);
+        plus.gameObject.AddComponent<CanvasGroup>();
+        Beside(plus);
+        Column(plus, Held(plus, "activationCodeInput", "activateButton", "backButton"));
         var unlock = Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
         foreach (var field in new[] { "title", "description" }) Set(unlock, field, Make<Text>(field, unlock.transform).gameObject.AddComponent<I2.Loc.Localize>());
         var pay = new[] { Make<Button>("buyButton", unlock.transform), Make<Button>("backButton", unlock.transform) }; // the panel wires them
@@ -395,14 +426,19 @@ public static partial class Scenes
     static GameObject Filters(Transform parent, UI_Panels owner, MonoBehaviour list, bool countries, bool withCategories = true)
     {
         var bar = Make<FilterBar>("FilterBar", parent);
+        // beside its list and the list's grid: the bar's buttons in a column, an open menu's entries in a column beside them
+        bar.transform.localPosition = new Vector3(Row * 10, 0, 0);
+        var buttons = Held(bar, "categoryButton", "countryButton", "sortByButton");
+        Column(buttons);
         // a list whose entries carry no category (the artists) keeps the category button hidden
-        Set(bar, "categoryButton", Make<Button>("categoryButton", bar.transform, withCategories));
-        var categories = Make<PopulateCategories>("Categories", Make("CategoryFilterMenu", bar.transform).transform);
+        buttons[0].gameObject.SetActive(withCategories);
+        var categories = Entries<PopulateCategories>("Categories", "CategoryFilterMenu", bar.transform);
         Set(categories, "categorizable", list);
         Set(categories, "allTemplate", allTogglePrefab);
         Set(categories, "categoryTemplate", categoryPrefab);
         Set(bar, "categoryFilterMenu", categories.transform.parent.gameObject);
         var sort = Make<SortByMenu>("SortByMenu", bar.transform);
+        sort.transform.localPosition = new Vector3(Row * 5, 0, 0);
         Set(sort, "parentPanel", owner);
         Set(sort, "sortable", list);
         foreach (SortMethod method in System.Enum.GetValues(typeof(SortMethod)))
@@ -410,10 +446,11 @@ public static partial class Scenes
             var option = Make<Toggle>(method.ToString(), sort.transform);
             Set(option.gameObject.AddComponent<SortingOption>(), "sortMethod", method);
         }
+        Column(sort.GetComponentsInChildren<Selectable>(true));
         Set(bar, "sortByMenu", sort.gameObject);
         if (countries)
         {
-            var list2 = Make<PopulateCountriesList>("Countries", Make("CountryFilterMenu", bar.transform).transform);
+            var list2 = Entries<PopulateCountriesList>("Countries", "CountryFilterMenu", bar.transform);
             Set(list2, "browsePanel", list);
             Set(list2, "allTemplate", allTogglePrefab);
             Set(list2, "countryTemplate", countryPrefab);
@@ -421,5 +458,14 @@ public static partial class Scenes
         }
         else Set(bar, "countryFilterMenu", Missing(Make("Missing")));
         return bar.gameObject;
+    }
+
+    /// <summary>A filter menu beside its bar's buttons, the entries that the code makes in a column.</summary>
+    static T Entries<T>(string name, string menu, Transform bar) where T : Component
+    {
+        var entries = Make<VerticalLayoutGroup>(name, Make(menu, bar).transform);
+        entries.spacing = Row;
+        entries.transform.parent.localPosition = new Vector3(Row * 5, -Row, 0);
+        return entries.gameObject.AddComponent<T>();
     }
 }

@@ -8,6 +8,7 @@ public class MenuTests
     const string Seed = "{\"users\":{\"u1\":{\"fullName\":\"Me Author\",\"email\":\"me@example.org\",\"title\":\"Painter\",\"bio\":\"I paint\",\"photoURL\":\"\",\"country\":\"3\",\"gender\":\"0\",\"website\":\"\",\"facebook\":\"\",\"twitter\":\"\",\"instagram\":\"\",\"youtube\":\"\",\"snapchat\":\"\",\"shopDomain\":\"%SHOP%\",\"accessToken\":\"%SHOP%\",\"userType\":\"%TYPE%\",\"creationDate\":1500000000000},"
         + "\"u2\":{\"fullName\":\"Other Artist\",\"email\":\"o@example.org\",\"title\":\"Sculptor\",\"bio\":\"Stone works\",\"photoURL\":\"\",\"country\":\"5\",\"gender\":\"1\",\"website\":\"https://example.org\",\"facebook\":\"\",\"twitter\":\"\",\"instagram\":\"\",\"youtube\":\"\",\"snapchat\":\"\",\"creationDate\":1510000000000}},"
         + "\"Rooms\":{\"r1\":{\"roomID\":\"r1\",\"roomName\":\"stone garden\",\"authorID\":\"u2\",\"authorName\":\"Other Artist\",\"description\":\"Sculptures\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"0\",\"category\":\"2\",\"country\":\"5\",\"tags\":[\"stone\"],\"creationDate\":1700000000000},"
+        + "\"r2\":{\"roomID\":\"r2\",\"roomName\":\"wood hall\",\"authorID\":\"u2\",\"authorName\":\"Other Artist\",\"description\":\"Carvings\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"0\",\"category\":\"1\",\"country\":\"5\",\"tags\":[\"wood\"],\"creationDate\":1690000000000},"
         + "\"r3\":{\"roomID\":\"r3\",\"roomName\":\"my hall\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"description\":\"Mine\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"0\",\"status\":\"1\",\"category\":\"0\",\"country\":\"3\",\"tags\":[],\"creationDate\":1650000000000},"
         + "\"r4\":{\"roomID\":\"r4\",\"roomName\":\"my other\",\"authorID\":\"u1\",\"authorName\":\"Me Author\",\"description\":\"Mine2\",\"thumbnailURL\":\"\",\"theme\":\"0\",\"size\":\"1\",\"status\":\"1\",\"category\":\"0\",\"country\":\"3\",\"tags\":[],\"creationDate\":1660000000000}},"
         + "\"featured\":{\"rooms\":[\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r1\",\"r3\",\"r1\"],\"users\":[\"u2\"]}}";
@@ -170,6 +171,39 @@ public class MenuTests
         // the author places a Screen (Artworks' second slot), steps its volume down on the edit panel's slider and applies it
         Run(Build + "action OpenBuildMode joystick;wait 0.5;" + Submit + Down + Submit + Place + Up + Up + Right + Left + Down + Down + Submit + "call UIManager.BackPressed;wait 0.3", out db);
         Assert.Matches("_volume[^:]*:90", File.ReadAllText(db));
+
+        // M2: a hosted session's row lies beside the join tab, so a move reaches its join button and Submit joins
+        var joined = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;action MoveY joystick;wait 0.1;" + Submit + Down + Submit + Downs(4) + Submit
+            + Down + Submit + "wait 2.5;" + Right + Selected + Submit + "wait 2;" + Scene);
+        Assert.Contains("joinButton (GameObject)", joined);
+        Assert.Contains("Lobby", Start.After(joined, "call UnityEngine.SceneManagement"));
+
+        // A8: the delete confirmation's yes and no in a column: from the menu's My Rooms, a room's delete and yes (selected first) delete it,
+        // then the other room's delete and No keep it
+        var deleted = Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(6) + Submit + "wait 0.5;" + Right + Right + Right + Submit + Submit + "wait 0.5;"
+            + Down + Right + Right + Submit + Down + Selected + Submit + "wait 0.5", out var roomsDb);
+        Assert.Contains("no (GameObject)", deleted);
+        var left = File.ReadAllText(roomsDb);
+        Assert.Contains("\"r3\"", left);
+        Assert.DoesNotContain("\"r4\"", left);
+
+        // A10: the filter bar's buttons, its open menu's entries and a browse page's cells each in a column beside the list's: a gamepad
+        // browses public rooms, opens the country menu, turns All off and one country on, and opens the page's second room
+        var browsed = Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(5) + Submit + Submit + "wait 0.5;" + Right + Right + Down + Submit + Right + Up + Submit
+            + Downs(6) + Submit + "wait 0.5;" + Right + Down + Submit + "wait 0.3;show");
+        Assert.Contains("description \"Carvings\"", Start.After(browsed, "show"));
+
+        // A5: the room's fields in the create panel's column, the name first: from My Rooms' create button, a gamepad names the room,
+        // opens the category's list and picks the second, and creates it
+        Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(6) + Submit + "wait 0.5;" + Right + Up + Up + Submit + "set CreateRoomPanel.roomName Gamepad Hall;"
+            + Downs(3) + Submit + Down + Submit + Downs(5) + Submit + "wait 1", out var createdDb);
+        Assert.Matches("\"category\": \"1\",[^}]*\"roomName\": \"gamepad hall\"", File.ReadAllText(createdDb));
+
+        // A12: the report panel's reasons, email and send in its column: from a browse page's first room, a gamepad reaches its report
+        // button, ticks the second reason, types the email into its field and sends
+        Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(5) + Submit + Submit + "wait 0.5;" + Right + Submit + "wait 0.3;" + Downs(10) + Submit + Down + Submit
+            + Downs(2) + "set ReportPanel.email pad@example.org;" + Down + Submit + "wait 0.3", out var reportDb);
+        Assert.Matches("\"from\": \"pad@example.org\",\\s+\"reason\": \"Copyright\"", File.ReadAllText(reportDb));
     }
 
     [Fact]

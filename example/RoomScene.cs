@@ -247,6 +247,10 @@ public static partial class Scenes
     static void TouchControls(Transform hud)
     {
         var builder = Make<TouchControllerBuilder>("TouchControls", hud);
+        // the top buttons in a row above the panels, and the buttons that the builder adds beside it
+        builder.transform.localPosition = new Vector3(0, Row, 0);
+        builder.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = Row;
+        Placed<HorizontalLayoutGroup>(builder, "TopButtonsPlace");
         foreach (var (field, label) in new[] { ("InfoButtonPrefab", "Info"), ("BuildButtonPrefab", "Build"), ("MaterialButtonPrefab", "Materials"), ("BrowseButtonPrefab", "Browse"),
             ("CartButtonPrefab", "Cart"), ("NavigationButtonPrefab", "Navigate"), ("CamButtonPrefab", "Camera"), ("ChatButtonPrefab", "Chat") })
             Set(builder, field, Labelled<Button>(field.Replace("Prefab", ""), label));
@@ -282,6 +286,7 @@ public static partial class Scenes
         }
         Make<CloseApp>("CloseApp", t);
         var hud = Panel<UiPanel>(t, UI_Panels.Interactions, "InteractionsHUD");
+        hud.firstSelectedUiElement = Missing(Make<Button>("Missing")); // the HUD's buttons are made as the room starts
         hud.gameObject.SetActive(true);
         var tips = hud.gameObject.AddComponent<InteractionTipShower>();
         foreach (var field in new[] { "FirstTipField", "SecondTipField", "ThirdTipField" })

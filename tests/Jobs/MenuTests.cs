@@ -158,12 +158,15 @@ public class MenuTests
         Assert.Matches("_imagesUrls[^\\]]*firebasestorage[^\\]]*\\.jpg", File.ReadAllText(db));
         Assert.Contains("Blue nude", File.ReadAllText(db));
         Assert.Matches("_scale[^:]*:[^:]*:1\\.5", File.ReadAllText(db));
-        // a visitor's full-screen player, from its play button down to mute and the volume slider
+        // a visitor's full-screen player, from its play button down to mute and the volume slider, then up to the HUD
         var player = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;call NavigationManager.Teleport Gallery;wait 1;action Interact;wait 0.5;action InteractSecond joystick;wait 0.5;"
-            + Submit + "call UniversalMediaPlayer.get_IsPlaying;" + Down + Submit + "call UniversalMediaPlayer.get_Volume;" + Down + Right + "call UniversalMediaPlayer.get_Volume");
+            + Submit + "call UniversalMediaPlayer.get_IsPlaying;" + Down + Submit + "call UniversalMediaPlayer.get_Volume;" + Down + Right + "call UniversalMediaPlayer.get_Volume;" + Up + Up + Up + Selected + Right + Selected);
         Assert.Contains("get_IsPlaying\nFalse", player);
         Assert.Contains("get_Volume\n0\n", player);
-        Assert.EndsWith("get_Volume\n10\n> quit\n", player);
+        Assert.Contains("get_Volume\n10\n", player);
+        // above the panels, the HUD's top buttons in a row
+        Assert.Contains("CamButton(Clone) (GameObject)", Start.After(player, "axis MoveY 1 joystick"));
+        Assert.EndsWith("NavigationButton(Clone) (GameObject)\n> quit\n", player);
         // a Plus author applies the walls' second material (Wood), picked by moves
         Run(FirstRoom + "click BuildButton;wait 6;action OpenMaterialActions joystick;wait 0.3;" + Submit + Down + Submit + "axis Move_Vertical 1;wait 2.5;axis Move_Vertical 0;wait 0.5;action ApplyMaterial;wait 0.2;"
             + "action CancelMaterial;wait 0.2;call UIManager.BackPressed;wait 0.3", out db, plus: true);

@@ -304,6 +304,7 @@ public static partial class Scenes
         var nav = Panel<NavigationPanel>(t, UI_Panels.NavigationPanel);
         Set(nav, "buttonPrefab", navButton);
         Placed<VerticalLayoutGroup>(nav, "buttonsArea", 0, 1);
+        nav.firstSelectedUiElement = Missing(Make<Button>("Missing")); // its first button, once made
         Set(nav, "panels", new List<NavScreen> { new NavScreen { screenName = "Main", sceneName = scene, buttons = new List<NavPanelButtonProperties> {
             new NavPanelButtonProperties { Title = "Entrance", Action = NavPanelButtonProperties.Actions.Teleport, TeleportHotspotName = "Entrance" },
             new NavPanelButtonProperties { Title = "Gallery", Action = NavPanelButtonProperties.Actions.Teleport, TeleportHotspotName = "Gallery" },
@@ -313,6 +314,7 @@ public static partial class Scenes
         Set(questions, "questionButtonPrefab", questionButton);
         Set(questions, "answerTextLocalize", Localized<Text>("Answer", questions.transform));
         Placed<VerticalLayoutGroup>(questions, "questionsButtonsContainer", 0, 1);
+        questions.firstSelectedUiElement = Missing(Make<Button>("Missing")); // its first question's button, once made
         var buy = Panel<BuyPanel>(t, UI_Panels.BuyPanel);
         Set(buy, "variantImagePrefab", variantImage);
         Placed<HorizontalLayoutGroup>(buy, "variantsImagesContainer", 1, 1); // the variants' pictures in a row beside their selector

@@ -151,7 +151,7 @@ public class RoomTests
         Assert.Contains("Answer \"On Fridays at nine.\"", shown[1]);
         Assert.Contains("Answer\n    questionsButtonsContainer", shown[2]);
         Assert.DoesNotContain("QuestionsPanel", shown[3]);
-        Assert.Contains("Answer\n    questionsButtonsContainer\n      QuestionButton(Clone)\n        Text \"Who painted these?\"\n      QuestionButton(Clone)\n        Text \"When does it close?\"\n    firstSelectedUiElement", shown[4]);
+        Assert.Contains("Answer\n    questionsButtonsContainer\n      QuestionButton(Clone)\n        Text \"Who painted these?\"\n      QuestionButton(Clone)\n        Text \"When does it close?\"\n  GalleryOrCameraPanel", shown[4]);
     }
 
     [Fact]

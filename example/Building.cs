@@ -125,13 +125,15 @@ public static partial class Scenes
 
     /// <summary>A control in owner's field (or the row or column where owner's code puts its entries), column
     /// places to the right of owner's spot and line places below it.</summary>
-    static T Placed<T>(Component owner, string field, int column = 1, int line = 0) where T : Component
+    static T Placed<T>(Component owner, string field, int column = 1, int line = 0) where T : Component => (T)Placed(owner, field, typeof(T), column, line);
+
+    static Component Placed(Component owner, string field, Type type, int column, int line)
     {
-        var control = Make<T>(field, owner.transform);
+        var control = Make(field, owner.transform).AddComponent(type);
         control.transform.localPosition = new Vector3(Row * column, -Row * line, 0);
         if (control is HorizontalOrVerticalLayoutGroup layout) layout.spacing = Row;
-        var type = Field(owner, field).FieldType;
-        Set(owner, field, type == typeof(Transform) ? control.transform : type == typeof(GameObject) ? control.gameObject : control);
+        var held = Field(owner, field).FieldType;
+        Set(owner, field, held == typeof(Transform) ? control.transform : held == typeof(GameObject) ? control.gameObject : control);
         return control;
     }
 

@@ -87,7 +87,7 @@ public static partial class Scenes
 
     /// <summary>Selectables held in fields of owner, each of its field's type on a child named after the field, as the code uses them.</summary>
     static Selectable[] Held(Component owner, params string[] fields)
-        => fields.Select(field => { var held = (Selectable)Make(field, owner.transform).AddComponent(Field(owner, field).FieldType); Set(owner, field, held); return held; }).ToArray();
+        => fields.Select(field => (Selectable)Placed(owner, field, Field(owner, field).FieldType, 0, 0)).ToArray();
 
     /// <summary>A panel opened over another sits beside it, so that moves stay in its column.</summary>
     static void Beside(Component panel) => panel.transform.localPosition = new Vector3(Row * 5, 0, 0);
@@ -202,10 +202,7 @@ public static partial class Scenes
         Beside(joinSession);
         Set(joinSession, "sessionStripPrefab", sessionStripPrefab);
         // the session rows in a column, which a move from the join tab reaches; no first selected, as the rows are rebuilt every 2 s
-        var sessionsArea = Make<VerticalLayoutGroup>("sessionsArea", joinSession.transform);
-        sessionsArea.spacing = Row;
-        sessionsArea.transform.localPosition = new Vector3(0, -Row, 0);
-        Set(joinSession, "sessionsArea", sessionsArea.transform);
+        Placed<VerticalLayoutGroup>(joinSession, "sessionsArea", 0, 1);
         Set(joinSession, "firstSelectedUiElement", Missing(Make<Button>("Missing")));
 
         var scenes = Panel<UiScenesPanel>(canvas, "SceneSelectionMainPanel", UI_Panels.SceneSelectionMainPanel);
@@ -279,10 +276,7 @@ public static partial class Scenes
         Beside(myRooms);
         // the button that opens the room's creation, above the rooms' rows
         Column(new Selectable[] { Switch(UI_Panels.CreateRoomPanel, myRooms.transform) });
-        var roomsArea = Make<VerticalLayoutGroup>("roomsArea", myRooms.transform);
-        roomsArea.spacing = Row;
-        roomsArea.transform.localPosition = new Vector3(0, -Row * 2, 0);
-        Set(myRooms, "roomsArea", roomsArea.transform);
+        Placed<VerticalLayoutGroup>(myRooms, "roomsArea", 0, 2);
         Set(myRooms, "roomStripPrefab", roomStripPrefab);
         Set(myRooms, "firstSelectedUiElement", Missing(Make<Button>("Missing"))); // the first strip's button, once listed
         Filters(myRooms.transform, UI_Panels.MyRoomsPanel, myRooms, false);
@@ -330,11 +324,8 @@ public static partial class Scenes
         Column(plus, Held(plus, "activationCodeInput", "activateButton", "backButton"));
         var unlock = Panel<SceneUnlockPaymentPanel>(canvas, "SceneUnlockPaymentPanel", UI_Panels.SceneUnlockPaymentPanel, 1);
         foreach (var field in new[] { "title", "description" }) Set(unlock, field, Make<Text>(field, unlock.transform).gameObject.AddComponent<I2.Loc.Localize>());
-        var pay = new[] { Make<Button>("buyButton", unlock.transform), Make<Button>("backButton", unlock.transform) }; // the panel wires them
-        Set(unlock, "buyButton", pay[0]);
-        Set(unlock, "backButton", pay[1]);
         Beside(unlock);
-        Column(unlock, pay);
+        Column(unlock, Held(unlock, "buyButton", "backButton")); // the panel wires them
 
         var options = Panel<UiPanelOptions>(canvas, "Options", UI_Panels.Options, 3); // Options and Help: a channel of their own, over the main menu
         foreach (var (field, set) in new (string, UnityEngine.Events.UnityAction<float>)[] { ("_masterVolumeSlider", options.SetMasterVolume),

@@ -15,7 +15,7 @@ public class SessionStrip : MonoBehaviour
 	private RoomProtocolToken token;
 
 	/// <summary>
-	/// The list entry shows the host name; joining uses the stored session and takes its room.
+	/// The list entry shows the host name; joining uses the stored session and takes its room and scene.
 	/// </summary>
 	public void UpdateSession(KeyValuePair<System.Guid, UdpSession> s)
 	{
@@ -30,6 +30,7 @@ public class SessionStrip : MonoBehaviour
 		// Joined sessions are never in author mode.
 		GameManager.IsAuthorMode = false;
 		GameManager.RoomID = token.RoomID;
+		GameManager.SelectedScene = token.SceneName;
 		BoltNetwork.Connect (session.Value);
 	}
 }

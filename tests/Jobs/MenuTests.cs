@@ -44,11 +44,12 @@ public class MenuTests
         Assert.Contains("Lobby", Start.After(output, "call UnityEngine.SceneManagement"));
         // the typed name is the character's and the voice's
         Assert.Contains("get_CurrentCharacterName\nAnn\n> call Dissonance.DissonanceComms.get_LocalPlayerName\nAnn", output.Replace("\r", ""));
-        // with scene selection off, single player starts the project's game scene; the Guest name is the voice's
-        var off = Run("set ProjectScenes.enableSceneSelection False;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;" + ToScenes
-            + "call AvatarNextMenuButton.ShowNextPanelCheck;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call Dissonance.DissonanceComms.get_LocalPlayerName");
+        // with scene selection off, single player starts the project's game scene; the Guest name is the voice's; in Arabic the group's name is too
+        var off = Run("set ProjectScenes.enableSceneSelection False;call UIManager.OpenPanel Options;call UiPanelOptions.SelectNextLanguage;call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;" + ToScenes
+            + "show;call AvatarNextMenuButton.ShowNextPanelCheck;wait 6;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call Dissonance.DissonanceComms.get_LocalPlayerName");
         Assert.Contains("Gallery_Hall_Small", Start.After(off, "call UnityEngine.SceneManagement"));
         Assert.Contains("Guest_", Start.After(off, "call Dissonance"));
+        Assert.Contains("GroupName \"ذكر\"", off);
     }
 
     [Fact]
@@ -372,12 +373,12 @@ public class MenuTests
     [Fact]
     public void M2_ListAndJoinTheHostedSession()
     {
-        // the host is in room r3; the joiner, in another room before, takes the session's room
+        // the host is in room r3; the joiner, in another room and scene before, takes the session's room and scene
         var output = Run("set GameManager.RoomID r3;" + Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;click StartMenuButton;click MultiPlayerButton;click AvatarNextMenuButton;"
-            + "click JoinSessionButton;wait 2.5;show;set GameManager.RoomID other;click SessionStrip.joinButton;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity[1].get_isOwner;call GameManager.get_RoomID");
+            + "click JoinSessionButton;wait 2.5;show;set GameManager.RoomID other;set GameManager.SelectedScene Gallery_Hall_Small;click SessionStrip.joinButton;wait 2;call BoltNetwork.get_isConnected;call UnityEngine.SceneManagement.SceneManager.GetActiveScene;call BoltEntity[1].get_isOwner;call GameManager.get_RoomID;call GameManager.get_SelectedScene");
         Assert.Matches("SessionStrip\\(Clone\\)\\s+joinButton\\s+sessionName \"Evening show\"", Start.After(output, "wait 2.5"));
         // the client loads the session's scene, where it spawns its own avatar
         Assert.Contains("True\n> call UnityEngine.SceneManagement.SceneManager.GetActiveScene\nLobby\n> call BoltEntity[1].get_isOwner\nTrue", Start.After(output, "call BoltNetwork.get_isConnected").Replace("\r", ""));
-        Assert.Contains("get_RoomID\nr3", output.Replace("\r", ""));
+        Assert.Contains("get_RoomID\nr3\n> call GameManager.get_SelectedScene\nLobby", output.Replace("\r", ""));
     }
 }

@@ -189,7 +189,8 @@ public static partial class Scenes
         var multiplayer = Panel<MultiplayerPanel>(canvas, "MultiplayerSession", UI_Panels.MultiplayerSession);
         // its tabs open the create and join panels beside them
         var multiplayerBack = Make<MultiplayerSessionBackButton>("BackButton", multiplayer.transform);
-        Column(multiplayer, Switch(UI_Panels.CreateSession, multiplayer.transform), Switch(UI_Panels.JoinSession, multiplayer.transform), Wire(multiplayerBack.gameObject, multiplayerBack.ShowPanel));
+        var tabs = new Selectable[] { Switch(UI_Panels.CreateSession, multiplayer.transform), Switch(UI_Panels.JoinSession, multiplayer.transform), Wire(multiplayerBack.gameObject, multiplayerBack.ShowPanel) };
+        Column(multiplayer, tabs);
         var createSession = Panel<CreateSessionPanel>(multiplayer.transform, "CreateSession", UI_Panels.CreateSession, 1);
         Beside(createSession);
         var sessionNameField = Make<InputField>("CreatedSessoinName", createSession.transform);
@@ -201,9 +202,9 @@ public static partial class Scenes
         var joinSession = Panel<JoinSessionPanel>(multiplayer.transform, "JoinSession", UI_Panels.JoinSession, 1);
         Beside(joinSession);
         Set(joinSession, "sessionStripPrefab", sessionStripPrefab);
-        // the session rows in a column, which a move from the join tab reaches; no first selected, as the rows are rebuilt every 2 s
+        // the session rows in a column, which a move from the join tab reaches; the tab is the first selected, which lasts when the rows are rebuilt every 2 s
         Placed<VerticalLayoutGroup>(joinSession, "sessionsArea", 0, 1);
-        Set(joinSession, "firstSelectedUiElement", Missing(Make<Button>("Missing")));
+        joinSession.firstSelectedUiElement = tabs[1];
 
         var scenes = Panel<UiScenesPanel>(canvas, "SceneSelectionMainPanel", UI_Panels.SceneSelectionMainPanel);
         var levelBack = Make<LevelSelectionBackButton>("BackButton", scenes.transform);

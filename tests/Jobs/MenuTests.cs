@@ -176,10 +176,12 @@ public class MenuTests
         Run(Build + "action OpenBuildMode joystick;wait 0.5;" + Submit + Down + Submit + Place + Up + Up + Right + Left + Down + Down + Submit + "call UIManager.BackPressed;wait 0.3", out db);
         Assert.Matches("_volume[^:]*:90", File.ReadAllText(db));
 
-        // M2: a hosted session's row lies beside the join tab, so a move reaches its join button and Submit joins
+        // M2: a hosted session's row lies beside the join tab, so a move reaches its join button; when the rows are rebuilt under it,
+        // a move brings the focus back to the tab, the next reaches the new row, and Submit joins
         var joined = Run(Host + "call UnityEngine.SceneManagement.SceneManager.LoadScene 03_MainMenu;wait 1;action MoveY joystick;wait 0.1;" + Submit + Down + Submit + Downs(4) + Submit
-            + Down + Submit + "wait 2.5;" + Right + Selected + Submit + "wait 2;" + Scene);
-        Assert.Contains("joinButton (GameObject)", joined);
+            + Down + Submit + "wait 2.5;" + Right + Selected + "wait 2;" + Right + Selected + Right + Submit + "wait 2;" + Scene);
+        Assert.Contains("joinButton (GameObject)\n> wait 2", joined.Replace("\r", ""));
+        Assert.Contains("JoinSessionButton (GameObject)", joined);
         Assert.Contains("Lobby", Start.After(joined, "call UnityEngine.SceneManagement"));
 
         // A8: the delete confirmation's yes and no in a column: from the menu's My Rooms, a room's delete and yes (selected first) delete it,

@@ -271,6 +271,9 @@ public static partial class Scenes
         Set(artists, "artistInfoPanel", artistInfo.gameObject);
         Column(artists, artists.GetComponentsInChildren<Selectable>(true));
         Set(artists, "filterTab", Filters(artists.transform, UI_Panels.ArtistsPanel, artistBrowse, true, false));
+        // right of all that opens beside the main menu and stays open behind them (My rooms with its filter bar and menus, the forms),
+        // so that each of their selectables keeps a place of its own
+        rooms.transform.localPosition = artists.transform.localPosition = new Vector3(Row * 30, 0, 0);
 
         // panels beside the wizard
         var myRooms = Panel<MyRoomsPanel>(canvas, "MyRoomsPanel", UI_Panels.MyRoomsPanel, 1);
@@ -314,10 +317,11 @@ public static partial class Scenes
             Make<TextMeshProUGUI>("Label", toggle.transform).text = reason;
         }
         Set(reportPanel, "reportOptions", reasons);
-        Beside(reportPanel);
+        // the report and share panels open over the lists' panels: beside those, right of their filter bars' menus
+        var besideLists = reportPanel.transform.localPosition = new Vector3(Row * 50, 0, 0);
         Column(reportPanel, reasons.GetComponentsInChildren<Selectable>(true).Concat(Held(reportPanel, "email", "sendButton")).ToArray());
         var sharePanel = Panel<SharePanel>(canvas, "SharePanel", UI_Panels.SharePanel, 2);
-        Beside(sharePanel);
+        sharePanel.transform.localPosition = besideLists;
         Column(sharePanel, Held(sharePanel, "linkField"));
         var plus = Panel<PlusSubscriptionPanel>(canvas, "PlusSubscribeDialogPanel", UI_Panels.PlusSubscribeDialogPanel, 2);
         plus.gameObject.AddComponent<CanvasGroup>();

@@ -205,11 +205,13 @@ public class MenuTests
             + Downs(3) + Submit + Down + Submit + Downs(5) + Submit + "wait 1", out var createdDb);
         Assert.Matches("\"category\": \"1\",[^}]*\"roomName\": \"gamepad hall\"", File.ReadAllText(createdDb));
 
-        // A12: the report panel's reasons, email and send in its column: from a browse page's first room, a gamepad reaches its report
-        // button, ticks the second reason, types the email into its field and sends
-        Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(5) + Submit + Submit + "wait 0.5;" + Right + Submit + "wait 0.3;" + Downs(10) + Submit + Down + Submit
-            + Downs(2) + "set ReportPanel.email pad@example.org;" + Down + Submit + "wait 0.3", out var reportDb);
-        Assert.Matches("\"from\": \"pad@example.org\",\\s+\"reason\": \"Copyright\"", File.ReadAllText(reportDb));
+        // A10, A12: with My Rooms open behind, public rooms' browse page keeps its places: Right from the Browse tab reaches the first cell
+        // and Right from it the filter bar; the report panel's reasons, email and send in its column: from that first room, a gamepad reaches
+        // its report button, ticks the second reason, types the email into its field and sends
+        var reported = Run("wait 0.5;action MoveY joystick;wait 0.1;" + Downs(6) + Submit + "wait 0.5;" + Up + Submit + Submit + "wait 0.5;" + Right + Selected + Right + Selected + Left
+            + Submit + "wait 0.3;" + Downs(10) + Submit + Down + Submit + Downs(2) + "set ReportPanel.email pad@example.org;" + Down + Submit + "wait 0.3", out var reportDb);
+        Assert.Contains("GalleryCell(Clone) (GameObject)\n> axis MoveX 1 joystick\n> axis MoveX 0 joystick\n> wait 0.1\n> call UnityEngine.EventSystems.EventSystem.get_currentSelectedGameObject\ncategoryButton", reported.Replace("\r", ""));
+        Assert.Matches("\"from\": \"pad@example.org\",\\s+\"reason\": \"Copyright\",\\s+\"roomID\": \"r1\"", File.ReadAllText(reportDb));
     }
 
     [Fact]

@@ -46,7 +46,7 @@ public class ControllerIconSwitcher : MonoBehaviour
         }
         Initialize();
         EventManager.StartListening (Events.ControllerChanged, OnControllerChange);   
-        _controllerIconimage.sprite = InputManager.Instance.GetActionSprite(buttonInput, axisContribution);
+        OnControllerChange();
     }
 
 	public void OnDisable() {
@@ -78,7 +78,8 @@ public class ControllerIconSwitcher : MonoBehaviour
             return;
         
         Sprite icon = InputManager.Instance.GetActionSprite(buttonInput, axisContribution);
-        // A missing sprite hides the image by zeroing its alpha while keeping the old sprite.
+        // A missing sprite hides the image by zeroing its alpha while keeping the old sprite; a
+        // found one shows it again.
         if(icon == null)
         {
             _controllerIconimage.color = new Color(1f,1f,1f,0f);
@@ -86,6 +87,7 @@ public class ControllerIconSwitcher : MonoBehaviour
         else
         {
             _controllerIconimage.sprite = icon;
+            _controllerIconimage.color = Color.white;
         }
     }
 

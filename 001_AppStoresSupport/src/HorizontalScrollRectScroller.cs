@@ -37,12 +37,13 @@ public class HorizontalScrollRectScroller : MonoBehaviour
             return;
         }
 
-        // Maps index to 0..1, e.g. item 2 of 5 gives 0.5. A single item gives 0/0, which is NaN.
-        _normalizedDesiredTarget = Mathf.Clamp01((currentItemIndex) / (float)(_totalItems - 1));
+        // Maps index to 0..1, e.g. item 2 of 5 gives 0.5. A single item gives 0.
+        _normalizedDesiredTarget = Mathf.Clamp01((currentItemIndex) / (float)Mathf.Max(1, _totalItems - 1));
 
         if (instant)
         {
             _normalizedDesired.x = _normalizedDesiredTarget;
+            _sr.normalizedPosition = _normalizedDesired;
         }
     }
 

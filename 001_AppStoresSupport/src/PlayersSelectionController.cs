@@ -51,6 +51,7 @@ public class PlayersSelectionController : VirtualController
 
     private void ReadAxis()
     {
+        SetAxisToUnpressed();
         // Only a full raw deflection of exactly 1 or -1 counts; a half-pushed stick selects
         // nothing.
         if (input.GetAxisRaw(RewiredConsts.Action.Move_Horizontal, (int)Controller) == 1)

@@ -59,7 +59,7 @@ public class ScrollRectScroller : MonoBehaviour
         else
         {
             // Item-based with no line grouping; index 0 maps to 1, the top.
-            _t = _normalizedDesired.y = _normalizedDesiredTarget = 1f - Mathf.Clamp01((currentItemIndex) / (float)(totalItems - 1));
+            _t = _normalizedDesired.y = _normalizedDesiredTarget = 1f - Mathf.Clamp01((currentItemIndex) / (float)Mathf.Max(1, totalItems - 1));
             _sr.normalizedPosition = _normalizedDesired;
         }
     }

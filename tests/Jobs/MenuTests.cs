@@ -136,14 +136,17 @@ public class MenuTests
         Assert.DoesNotContain("TitleScreenPanel", Start.After(title, "action UI_InGamePause"));
         Assert.Contains("MainMenuPanel", Start.After(title, "action UI_InGamePause"));
         // scene selection starts on the first shown scene's button, and a move right reaches the next (Studio, locked): its payment panel, on buy
-        var scenes = Run("action MoveY joystick;wait 0.1;" + ToScenes + "click AvatarNextMenuButton;wait 0.5;" + Selected + Right + "show;" + Selected);
+        var scenes = Run("action MoveY joystick;wait 0.1;" + ToScenes + "click AvatarNextMenuButton;wait 0.5;"
+            + "call HorizontalScrollRectScroller.Initialize 1;call HorizontalScrollRectScroller.UpdateScroll 0 true;call UnityEngine.UI.ScrollRect.get_normalizedPosition;" + Selected + Right + "show;" + Selected);
+        Assert.DoesNotContain("NaN", scenes); // a row of one scene stays at its start
         Assert.Contains("SceneSelectionButton(Clone) (GameObject)\n> axis MoveX 1 joystick", scenes.Replace("\r", ""));
         Assert.Contains("SceneUnlockPaymentPanel", Start.After(scenes, "axis MoveX 0"));
         Assert.Contains("buyButton (GameObject)", Start.After(scenes, Selected.TrimEnd(';')));
         // the author's catalogue scrolls back to the top on a category change
-        var catalogue = Run(FirstRoom + "click BuildButton;wait 6;action OpenBuildMode joystick;wait 0.5;click CategoryButton[0];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition;click CategoryButton[1];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition");
+        var catalogue = Run(FirstRoom + "click BuildButton;wait 6;action OpenBuildMode joystick;wait 0.5;click CategoryButton[0];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition;click CategoryButton[1];wait 1;call UnityEngine.UI.ScrollRect.get_normalizedPosition;"
+            + "call ScrollRectScroller.UpdateScroll 0;call UnityEngine.UI.ScrollRect.get_normalizedPosition");
         Assert.Contains("(0.0, 1.0)", Start.After(catalogue, "call UnityEngine.UI.ScrollRect"));
-        Assert.DoesNotContain("NaN", catalogue); // a category of one row stays at the top
+        Assert.DoesNotContain("NaN", catalogue); // a category of one row stays at the top, also when the scroller jumps to its item
 
         // in a room, by moves and Submit: the author picks a catalogue category beside the slots (Lights, then Artworks; the panel opens on the first), places its first slot's
         // frame; on its edit panel (its rows above Apply) types the title, steps the scale, picks the gallery for an upload into the image row,

@@ -139,6 +139,11 @@ public class UIManager : MonoBehaviour {
 
     public void CloseChannel(int channelNum) {
         ClosePanelInTargetChannel(channelNum);
+        AfterAnyPanelCloses();
+
+        if (!AnyPanelIsOpen()) {
+            AfterAllPanelsClose();
+        }
     }
 
     public void OpenClosePanel(UI_Panels panel) {

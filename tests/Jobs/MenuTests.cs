@@ -88,8 +88,10 @@ public class MenuTests
         Assert.Contains("CharacterSelection", Start.After(output, "call UIManager.BackPressed"));
         Assert.Contains("Application.Quit", Start.After(output, "click Yes"));
         // in a room the pause menu opens the exit confirmation, and the other one leads back to the main menu
-        var room = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;action UI_InGamePause;wait 0.5;click ExitConfirmationButton;wait 0.1;show;"
+        var room = Run("set GameManager.SelectedScene Gallery_Hall_Small;call GameManager.StartGame;wait 6;action OpenNavigationTab;wait 0.5;call UIManager.CloseChannel 0;wait 0.2;call InputTransmitter.get_ActiveScheme;"
+            + "action UI_InGamePause;wait 0.5;click ExitConfirmationButton;wait 0.1;show;"
             + "call UIManager.BackPressed;click BackToMainMenuConfirmationButton;wait 0.1;click Yes;wait 1;call UnityEngine.SceneManagement.SceneManager.GetActiveScene");
+        Assert.Contains("get_ActiveScheme\nCharacter", room.Replace("\r", "")); // closing the navigation panel's channel gives the character its controls back
         Assert.Matches("\n  ExitConfirmation\r?\n", Start.After(room, "click ExitConfirmationButton"));
         Assert.Contains("03_MainMenu", Start.After(room, "call UnityEngine.SceneManagement"));
     }

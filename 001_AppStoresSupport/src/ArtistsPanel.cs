@@ -170,7 +170,7 @@ public class ArtistsPanel : MenuScenePanel
 
         DisableAllInnerPanels();
 
-		enterButton.transform.parent.gameObject.SetActive(false);
+		if(enterButton) enterButton.transform.parent.gameObject.SetActive(false);
 		artistGalleriesButton.transform.parent.gameObject.SetActive(false);
 
 		browseButton.Select();

@@ -41,9 +41,8 @@ public class FeaturedPanel : MonoBehaviour
 
     private void OnFeaturedSuccess(List<string> results)
     {
-        // Any panel other than PublicRoomsPanel is treated as users here, but PopulateGridCells
-        // checks for ArtistsPanel instead.
-        bool isRoom = parentPanel == UI_Panels.PublicRoomsPanel;
+        // As in PopulateGridCells, only the ArtistsPanel's cells are users.
+        bool isRoom = parentPanel != UI_Panels.ArtistsPanel;
         if(results.Count > 0)
         {
             GetFeaturedData(isRoom, results);

@@ -193,7 +193,7 @@ public class GalleryCell : MonoBehaviour
         {
             yield return www;
             // A failed download falls back to the local image instead of leaving the cell black.
-            if (www.texture != null)
+            if (www.error == null && www.texture != null)
             {
                 Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
 

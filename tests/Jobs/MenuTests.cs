@@ -339,7 +339,7 @@ public class MenuTests
     public void A10_BrowsePublicRoomsAndArtists()
     {
         var output = Run("click PublicRoomsPanelButton;wait 0.5;click PublicRoomsPanel.browseButton;wait 0.5;show;call UIManager.OpenPanel ArtistsPanel;click ArtistsPanel.browseButton;wait 0.5;show;"
-            + "click FilterBar[1].countryButton;click AllSelector;click Country[3];wait 0.5;show");
+            + "click FilterBar[1].countryButton;click AllSelector;click Country[3];wait 0.5;show;call ArtistsPanel.ShowSearch"); // the artists' search view, without an enter button
         Assert.Contains("\"STONE GARDEN\"", Start.After(output, "click PublicRoomsPanel.browseButton"));
         Assert.DoesNotContain("MY HALL", Start.After(output, "click PublicRoomsPanel.browseButton"));
         Assert.Contains("\"OTHER ARTIST\"", Start.After(output, "click ArtistsPanel.browseButton"));

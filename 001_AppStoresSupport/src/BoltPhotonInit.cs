@@ -32,5 +32,6 @@ public class BoltPhotonInit : GlobalEventListener {
         if (www.text.Trim().ToUpper().Length == 2) {
             currentCountry = www.text.Trim().ToUpper();
         }
+        www.Dispose();
     }
 }

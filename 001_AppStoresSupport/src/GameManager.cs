@@ -641,6 +641,7 @@ public class GameManager : MonoBehaviour
             else {
                 action(true);
             }
+            www.Dispose();
             // Checks repeat with a 3 second pause after each response.
             yield return StartCoroutine(InputManager.WaitForRealSeconds(3f));
         }

@@ -44,6 +44,7 @@ public class SingleLevelLoader : MonoBehaviour
 
         SceneTransition.Instance.HideTransitionScene();
         yield return null;
+        Destroy(gameObject);
     }
 
     IEnumerator ProgressBarUpdate()

@@ -300,6 +300,8 @@ public class EntityPlacementHelper
     /// </summary>
     public PlacementParameters GetRaycastPosition()
     {
+        // The raycast fills only the slots it hits; the others would keep earlier frames' hits.
+        Array.Clear(_raycastHits, 0, _raycastHits.Length);
         if (Physics.RaycastNonAlloc(PlayerManager.Instance.PlayerCameraTransform.position,
                                       PlayerManager.Instance.PlayerCameraTransform.forward,
                                       _raycastHits,

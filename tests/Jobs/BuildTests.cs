@@ -45,6 +45,9 @@ public class BuildTests
         Assert.Contains("False", Start.After(output, "action ConfirmBuildPlacement"));
         Assert.Contains("ThirdTipField\n      Text \"Delete\"", Start.After(output, "call PlayerManager.get_IsBuilding"));
         Assert.DoesNotContain("Frame(Clone)", Start.After(output, "action ThirdInteract"));
+        // A look at the floor, then round and up past the author at nothing: the floor, no longer aimed at, takes no frame.
+        output = Run(PlaceFrame.Replace("Mouse 0;", "Mouse 0;axis Horizontal_Mouse 180;axis Horizontal_Mouse 0;axis Vertical_Mouse 2;axis Vertical_Mouse 0;") + "show", Db());
+        Assert.DoesNotContain("Frame(Clone)", Start.After(output, "show"));
     }
 
     [Fact]

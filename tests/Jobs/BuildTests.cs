@@ -97,10 +97,12 @@ public class BuildTests
         var urls = Regex.Matches(output, "Row\\(Clone\\) \"(file://[^\"]+\\.jpg)\"").Select(m => m.Groups[1].Value).Distinct();
         Assert.Equal(2, urls.Count());
         Assert.All(urls, u => Assert.True(File.Exists(new System.Uri(u).LocalPath)));
-        // A video uploaded into a screen's VideoUrl row is applied and saved.
+        // A video upload into a screen's VideoUrl row fails and takes the loading panel down; the next is applied and saved.
         var db = Db();
-        Run(PlaceFrame.Replace("BuildSlot[0]", "BuildSlot[1]") + "action SecondInteract;wait 0.3;set NativeGallery.NextPath " + Path.Combine(System.AppContext.BaseDirectory, "StreamingAssets", "intro.mp4") +
-            ";click UploadButton.button;wait 0.1;call GalleryOrCameraPanel.ChooseGallery;wait 1;call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3", db);
+        var video = "set NativeGallery.NextPath " + Path.Combine(System.AppContext.BaseDirectory, "StreamingAssets", "intro.mp4") + ";click UploadButton.button;wait 0.1;call GalleryOrCameraPanel.ChooseGallery;wait 1;";
+        output = Run(PlaceFrame.Replace("BuildSlot[0]", "BuildSlot[1]") + "action SecondInteract;wait 0.3;set FirebaseStorage.StorageFolder " + image + ";" + video + "show;set FirebaseStorage.StorageFolder " + folder + ";" + video +
+            "call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3", db);
+        Assert.DoesNotContain("\n    Loading\n", Start.After(output, "show"));
         Assert.Matches("_videoUrl[^:]*:[^:]*file://[^\\\\]+\\.mp4", File.ReadAllText(db));
     }
 

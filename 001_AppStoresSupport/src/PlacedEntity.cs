@@ -260,12 +260,14 @@ public class PlacedEntity : MonoBehaviour, ISaveable
 
     /// <summary>
     /// Writes to materials, not sharedMaterials, so the tint stays on this entity's own material
-    /// instances.
+    /// instances; only mesh and skinned renderers, whose colors RestoreOriginalMaterialColors restores.
     /// </summary>
     private void SetPlacementColor(Color color)
     {
         for (int i = 0; i < entityRenderers.Length; i++)
         {
+            if (!(entityRenderers[i] is MeshRenderer || entityRenderers[i] is SkinnedMeshRenderer))
+                continue;
             for (int j = 0; j < entityRenderers[i].materials.Length; j++)
             {
                 entityRenderers[i].materials[j].color = color;

@@ -39,10 +39,10 @@ public class EntitySliderFieldGroup : EntityFieldGroup
         {
             _InputFieldPreviousText = _valueInputField.text;
             float newValue;
-            // Unparsable text, including empty, yields 0, which the slider then clamps into its
-            // range.
-            float.TryParse(_valueInputField.text, out newValue);
-            sliderNavigationObject.value = newValue;
+            // Unparsable text, such as empty or a lone minus, leaves the slider as it is while the
+            // user types.
+            if (float.TryParse(_valueInputField.text, out newValue))
+                sliderNavigationObject.value = newValue;
         }
 
         if (sliderNavigationObject.value != _SliderPrevValue)

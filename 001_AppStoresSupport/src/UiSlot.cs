@@ -8,13 +8,11 @@ public class UiSlot : FButton
   protected bool isLocked;  
 
     /// <summary>
-    /// Passing false clears the flag but leaves the lock icon shown.
+    /// The lock icon shows while the slot is locked.
     /// </summary>
     public void SetLocked(bool isLocked) {
         this.isLocked = isLocked;
-        if (isLocked) {
-            lockImage.enabled = true;
-        }
+        lockImage.enabled = isLocked;
     }
 
     private void ShowLockedDialog() {

@@ -176,10 +176,11 @@ public class EditRoomPanel : UiPanel
     public void Edit()
     {
         error.text = string.Empty;
-        CollectInput();
         string validationMsg = ValidateInput();
         if (validationMsg.IsNullOrEmpty())
         {
+            // Only accepted input goes into the room, which the caller's strip shares.
+            CollectInput();
             DatabaseManager.Instance.EditRoom(room);
             Close();
             UIManager.Instance.OpenPanel(UI_Panels.MyRoomsPanel);
@@ -225,10 +226,10 @@ public class EditRoomPanel : UiPanel
     /// <returns></returns>
     string ValidateInput()
     {
-        string name = (string) room["roomName"];
-        string description = (string)room["description"];
+        string name = roomName.text.ToLower();
+        string description = this.description.text;
 
-        if (((string)room["roomName"]).IsNullOrEmpty())
+        if (name.IsNullOrEmpty())
             return "Please enter room name";
         if (LanguageUtils.IsBilingual(name) || LanguageUtils.IsBilingual(description))
             return "Fields can either be in english, or arabic but not both";

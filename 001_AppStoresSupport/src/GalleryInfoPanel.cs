@@ -336,15 +336,19 @@ public class GalleryInfoPanel : MonoBehaviour
         }
         else
         {
+            loadingIndicator.SetActive(false);
             LoadLocalThumbnail();
         }
     }
 
     IEnumerator LoadThumbnail(string url)
     {
-        WWW www = new WWW(url);
+        // A gallery shown while this one's image downloads keeps its own thumbnail.
+        var gallery = result;
+        using WWW www = new WWW(url);
         yield return www;
 
+        if (gallery != result) yield break;
         if (www.texture != null)
         {
             thumbnail.color = Color.white;

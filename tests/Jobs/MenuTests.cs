@@ -366,6 +366,10 @@ public class MenuTests
         // with none ticked, the first reason is
         Assert.Matches("\"reason\": \"Offensive content\",\\s+\"roomID\": \"r1\"", File.ReadAllText(db));
         Assert.Matches("\"reason\": \"Copyright\",\\s+\"roomID\": \"r1\"", File.ReadAllText(db));
+        // a room viewed after another is entered once, as itself: its print for sale starts once
+        var entered = Run("call UIManager.OpenPanel PublicRoomsPanel;wait 0.5;click GalleryCell;wait 0.3;click BackButton;click GalleryCell[7];wait 0.3;click GalleryInfoPanel.enterButton;wait 6;call GameManager.get_RoomID");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(entered, "product ID is there"));
+        Assert.Contains("get_RoomID\nr3", entered.Replace("\r", ""));
     }
 
     const string Host = "click StartMenuButton;click MultiPlayerButton;click AvatarNextMenuButton;"

@@ -27,7 +27,8 @@ namespace udpkit.plataform.photon.puncher
         internal override UdpPlatformSocket CreateBroadcastSocket(UdpEndPoint endpoint, bool bind = true)
         {
             UdpPlatformSocket socket = base.CreateSocket(endpoint.IPv6);
-            socket.Bind(endpoint);
+            if (bind)
+                socket.Bind(endpoint);
             socket.Broadcast = true;
             return socket;
         }

@@ -235,6 +235,7 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
             WWW www = new WWW(variant.image().transformedSrc());
             yield return www;
             Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+            www.Dispose();
 
             buyableProduct.Variants.Add(new BuyableVariant(buyableProduct, variant, sprite));
         }

@@ -111,8 +111,12 @@ public class HTMLToRichTextParser
             else if (att.Value.IndexOf("color") != -1)
             {
                 // Takes seven characters from the first "#", e.g. "color: #ff0000;" gives
-                // "#ff0000"; short or three-digit colors are not handled.
-                return "<color=" + att.Value.Substring(att.Value.IndexOf("#"), 7) + "> </color>";
+                // "#ff0000"; short or three-digit colors are not handled. With no "#" (rgb() or a
+                // name), or fewer than seven characters from it, the text is left unformatted.
+                int colorIndex = att.Value.IndexOf("#");
+                if (colorIndex == -1 || colorIndex + 7 > att.Value.Length)
+                    return string.Empty;
+                return "<color=" + att.Value.Substring(colorIndex, 7) + "> </color>";
             }
             else
             {
@@ -159,7 +163,7 @@ public class HTMLToRichTextParser
                 int valueStartIndex = att.Value.IndexOf("padding-left: ") + "padding-left: ".Length;
                 // Ends the slice after "px", e.g. "padding-left: 40px;" gives "40px", so the tag
                 // becomes <pos=40px>.
-                int valueEndIndex = att.Value.IndexOf("px;") + 2;
+                int valueEndIndex = att.Value.IndexOf("px", valueStartIndex) + 2;
                 return "<pos=" + att.Value.Substring(valueStartIndex, valueEndIndex - valueStartIndex) + "> </pos>";
             }
             return string.Empty;

@@ -161,13 +161,16 @@ public class RoomTests
         var db = System.IO.Path.Combine(data, "db.json");
         System.IO.File.WriteAllText(db, "{\"Rooms\":{\"r5\":{\"roomID\":\"r5\",\"theme\":\"0\",\"size\":\"0\",\"accessToken\":\"token5\",\"shopDomain\":\"gallery-shop.example.org\"}}}");
         // Entered by the room's id; the camera turned west, walked up to the print; Buy, the large one, two of them.
-        var output = Start.Output("set ShopifyBuy.TestCheckoutPaid True;set LanguageSelectionScene.RoomID r5;call LanguageSelectionScene.SelectLanguage;wait 6;call NavigationManager.Teleport Entrance;" +
+        // A description's span colored by rgb() and a paragraph indented after another px value parse (unformatted, indented).
+        var output = Start.Output("call HTMLToRichTextParser.Parse \"<span style='color: rgb(255, 0, 0)'>red</span>\";call HTMLToRichTextParser.Parse \"<p style='margin-left: 5px; text-align: center; padding-left: 40px'>Paper</p>\";" +
+            "set ShopifyBuy.TestCheckoutPaid True;set LanguageSelectionScene.RoomID r5;call LanguageSelectionScene.SelectLanguage;wait 6;call NavigationManager.Teleport Entrance;" +
             "axis Horizontal_Mouse -8;axis Horizontal_Mouse 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;action InteractThird;wait 1;click VariantImage[1];call QuantityValue.Increase;click BuyPanel.addToCartButton;show;" +
             "action UI_InGamePause;wait 0.5;action InteractThird;wait 1;call BuyPanel.IsVariantsLoaded;action UI_InGamePause;wait 0.5;action OpenShoppingCart;wait 0.5;show;click ShoppingCartPanel.checkoutButton;wait 0.5;call BuyableCart.get_Total", data, "--db", db);
         // The start refuses the checkout's paid switch, and only that command fails.
         Assert.Contains("> set ShopifyBuy.TestCheckoutPaid True\nerror: no field ShopifyBuy.TestCheckoutPaid\n", output);
         Assert.Equal(2, output.Split("\nerror:").Length);
         Assert.DoesNotContain("Exception", output);
+        Assert.Equal("red,<align=\"center\"><pos=40px>Paper</pos> </align>", Printed(output, "call HTMLToRichTextParser"));
         Assert.Contains("Quantity \"2\"\n    More\n    Less\n    AddToCart\n      Text \"Added to your cart\"\n    productTitle \"Print of the red study\"\n" +
             "    productDescription \"<align=\"center\">A <b>signed</b> print, <i>numbered</i>.</align><indent=10%>1.<indent=15%>Paper</indent></indent><indent=10%>2.<indent=15%>Ink</indent></indent>\"\n    productPrice \"Price: 45 SR\"", output);
         // Buying again shows the product again (its variants are not added twice).

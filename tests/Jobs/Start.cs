@@ -4,7 +4,7 @@ using System.IO;
 
 /// <summary>Runs the start (example/) as its own process: the commands go to its standard input and
 /// what it prints comes back. A command that fails prints "error:", and a script that throws logs
-/// "Exception"; either fails the test.</summary>
+/// "Exception"; either fails the test. A ";" ends a command, except inside quotes.</summary>
 static class Start
 {
     public static string Run(string commands, string data = null, params string[] options)
@@ -30,7 +30,7 @@ static class Start
         info.ArgumentList.Add(data ?? NewFolder());
         foreach (var option in options) info.ArgumentList.Add(option);
         using var process = Process.Start(info);
-        process.StandardInput.Write(commands.Replace(";", "\n") + "\nquit\n");
+        process.StandardInput.Write(System.Text.RegularExpressions.Regex.Replace(commands, ";(?=([^\"]*\"[^\"]*\")*[^\"]*$)", "\n") + "\nquit\n");
         process.StandardInput.Close();
         var errors = process.StandardError.ReadToEndAsync();
         var output = process.StandardOutput.ReadToEnd();

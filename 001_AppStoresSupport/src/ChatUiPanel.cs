@@ -269,7 +269,11 @@ public class ChatUiPanel : UiPanel
 
     private void OnInputEndEdit(string msg)
 	{
-		SubmitNewMsg(msg);
+		// An edit ended with no text sends nothing and only leaves typing mode.
+		if (StringUtilities.IsNullOrEmpty(msg))
+			ExitTypingMode();
+		else
+			SubmitNewMsg(msg);
 	}
 
 	private class ChatLogEntry

@@ -205,7 +205,9 @@ public class RoomTests
         var output = Room(Enter + "show;call TextChat.Receive Ann Global hi;wait 0.5;show;wait 23;call InputTransmitter.get_ActiveScheme;"
             + "action GlobalChatEnter;wait 0.5;show;set ChatUiPanel.inputField hello all;action Return;wait 0.5;show;wait 23;show;call InputTransmitter.get_ActiveScheme;"
             // Pause opened over a message and closed once it has faded returns to walking.
-            + "call TextChat.Receive Ann Global hi;wait 0.5;action Back;wait 24;action UI_InGamePause;wait 0.5;call InputTransmitter.get_ActiveScheme");
+            + "call TextChat.Receive Ann Global hi;wait 0.5;action Back;wait 24;action UI_InGamePause;wait 0.5;call InputTransmitter.get_ActiveScheme;"
+            // Typing mode left with nothing typed (the field's end of edit in a build) sends nothing.
+            + "action GlobalChatEnter;wait 0.5;call ChatUiPanel.OnInputEndEdit \"\";wait 0.5;show");
         var shown = output.Split("> show").Skip(1).ToArray();
         Assert.Contains("TextChatButton(Clone)", shown[0]);
         Assert.Contains("_chatBoxTr\n      TextLog(Clone) \"<color=#0000ffff>Ann</color> (Global): hi\"", shown[1]);
@@ -213,6 +215,7 @@ public class RoomTests
         Assert.Contains("ChatWindow\n    inputField\n", shown[2]);
         Assert.Contains("TextLog(Clone) \"<color=#FFCE00FF>Me</color> (Global): hello all\"", shown[3]);
         Assert.DoesNotContain("ChatWindow", shown[4]);
+        Assert.DoesNotContain("(Global): \"", shown[5]);
     }
 
     [Fact]

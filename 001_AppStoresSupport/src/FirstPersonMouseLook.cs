@@ -124,8 +124,8 @@ public class FirstPersonMouseLook : CamMode
 
             motionBob.Setup(desiredPosition, thisCamera, StrideInterval);
 
-            // if player is still, apply head bob
-            if (PlayerManager.Instance.playerIsStill)
+            // if player is moving, apply head bob
+            if (!PlayerManager.Instance.playerIsStill)
             {
                 // here we apply the head bob offset
                 Vector2 headBobOffset = motionBob.DoHeadBob(desiredPosition, mag * strideLength, StrideInterval);
@@ -134,7 +134,7 @@ public class FirstPersonMouseLook : CamMode
                 newCameraPosition = new Vector3(headBobOffset.x, headBobOffset.y, desiredPosition.z);
             }
 
-            // if player is moving, set the new camera position to the desiredPosition.
+            // if player is still, set the new camera position to the desiredPosition.
             else {
                 newCameraPosition = desiredPosition;
             }

@@ -42,6 +42,12 @@ public class RoomTests
         Assert.Contains("DroneRiseFall(Clone)", Start.After(output, "call CamManager.get_CurrentMode\nMain Camera (DroneCam)").Split("> action")[0]);
         Assert.Contains("(ShooterGameCamera)", Start.After(output, "action Switch_Cam"));
         Assert.DoesNotContain("DroneRiseFall(Clone)", Start.After(output, "action Switch_Cam"));
+        // First person, the head bobs while walking and rests while standing (the camera found by its name among the transforms).
+        var camera = Printed(Room(Enter + "action Switch_Cam;" + string.Concat(Enumerable.Range(0, 40).Select(i => $"call Transform[{i}].get_name;"))), "call Transform").Split(',').ToList().IndexOf("Main Camera");
+        output = Room(Enter + $"action Switch_Cam;wait 3;axis Move_Vertical -0.5;wait 1.5;call Transform[{camera}].get_localPosition;axis Move_Vertical 0;wait 3;call Transform[{camera}].get_localPosition");
+        var positions = Printed(output, "call Transform").Replace("-0.0", "0.0");
+        Assert.DoesNotContain("(0.0, 0.0, 0.4),", positions);
+        Assert.EndsWith(",(0.0, 0.0, 0.4)", positions);
     }
 
     [Fact]

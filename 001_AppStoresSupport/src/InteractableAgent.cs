@@ -18,7 +18,8 @@ public abstract class InteractableAgent : MonoBehaviour
     public abstract void InitializeInteractions();
 
     /// <summary>
-    /// Interactions must exist before registering; null OnLook or OnLookAway values are skipped.
+    /// Interactions must exist before registering; null interactions, OnLook or OnLookAway values
+    /// are skipped, so the Interactable keeps what it holds in those slots.
     /// </summary>
     private void Awake()
     {
@@ -28,6 +29,10 @@ public abstract class InteractableAgent : MonoBehaviour
     }
     protected void RegisterInteractions()
     {
+        if (interaction1 != null) usedInteractable.Interaction1 = interaction1;
+        if (interaction2 != null) usedInteractable.Interaction2 = interaction2;
+        if (interaction3 != null) usedInteractable.Interaction3 = interaction3;
+
         if(OnLook != null)
         {
             usedInteractable.OnLookInteractions.Add(OnLook);

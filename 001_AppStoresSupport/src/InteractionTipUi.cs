@@ -12,9 +12,10 @@ public class InteractionTipUi : MonoBehaviour
 
 	public virtual void Show(string tip, Sprite interactionIcon = null)
 	{
-		// An empty tip leaves the panel shown or hidden as it was.
+		// An empty tip hides the panel, so an action that became inactive leaves no stale tip.
 		if (StringUtilities.IsNullOrEmpty(tip))
 		{
+			Hide();
 			return;
 		}
 

@@ -48,7 +48,7 @@ public class MobileInteractButton : MonoBehaviour
     }
 
     /// <summary>
-    /// Each button shows only the slot matching InteractionNumber, and only when that slot's tip is
+    /// Each button shows only the slot matching InteractionNumber, and only while that slot's tip is
     /// non-empty. A missing Localize throws before the button is activated.
     /// </summary>
     private void OnLookingToInteractable()
@@ -98,6 +98,10 @@ public class MobileInteractButton : MonoBehaviour
 
             gameObject.SetActive(true);
         }
+
+        // A slot whose tip is now empty hides the button.
+        if (string.IsNullOrEmpty(InteractionNumber == 1 ? LookedAt().FirstInteractTip : InteractionNumber == 2 ? LookedAt().SecondInteractTip : LookedAt().ThirdInteractTip))
+            gameObject.SetActive(false);
     }
 
     private Interactable LookedAt()

@@ -150,7 +150,8 @@ public class InputTransmitter : MonoBehaviour
     {
         foreach (VirtualController c in GetActiveControllers())
         {
-            c.ShutOffController();
+            if(c != null)
+                c.ShutOffController();
         }
     }
 

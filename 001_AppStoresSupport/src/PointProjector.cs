@@ -5,7 +5,7 @@ public class PointProjector : MonoBehaviour
 {
 
     Vector3 projectedPoint;
-    GameObject teleportedObject;
+    [SerializeField] GameObject teleportedObject = default;
     /// <summary>
     /// Only stores the point; nothing moves until CommitTeleport is called.
     /// </summary>

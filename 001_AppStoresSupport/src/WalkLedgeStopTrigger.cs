@@ -20,7 +20,7 @@ public class WalkLedgeStopTrigger : MonoBehaviour
 		
 		// Walking speeds only: strictly between 0 and 2.25, so standing still or exactly 2.25
 		// gives no stop.
-		if(animator != null && 0f < animator.GetFloat(hash.SpeedFloat) && animator.GetFloat(hash.SpeedFloat) < 2.25f)
+		if(other.tag == "Player" && animator != null && 0f < animator.GetFloat(hash.SpeedFloat) && animator.GetFloat(hash.SpeedFloat) < 2.25f)
 		{
 			animator.SetBool(hash.LedgeStopBool, true);
 		}

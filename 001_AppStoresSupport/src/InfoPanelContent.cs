@@ -72,8 +72,9 @@ public class InfoPanelContent : PanelContent
 
         WWW www = new WWW(innerTextUrl);
         yield return www;
-        // Text from the URL replaces DisplayedText and updates any panel already shown.
-        if (www.text != null)
+        // Text from the URL replaces DisplayedText and updates any panel already shown; a failed
+        // load keeps the configured text.
+        if (www.error == null)
         {
             DisplayedText = www.text;
             if (panel != null)
@@ -81,6 +82,7 @@ public class InfoPanelContent : PanelContent
                 panel.DisplayedText.text = www.text;
             }
         }
+        www.Dispose();
 
     }
 

@@ -285,7 +285,14 @@ public class ImagesContent : PanelContent, IEditable, ISaveable, IInteractable
 
     public void FirstInteraction()
     {
-        Play();
+        if (IsPlaying)
+        {
+            Pause();
+        }
+        else
+        {
+            Play();
+        }
     }
 
 

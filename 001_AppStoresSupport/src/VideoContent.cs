@@ -279,7 +279,11 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
     }
 
     public void FirstInteraction() {
-        Play();
+        if (IsPlaying) {
+            Pause();
+        } else {
+            Play();
+        }
     }
 
     public void SecondInteraction()

@@ -35,6 +35,7 @@ public static partial class Scenes
             var images = go.AddComponent<ImagesContent>();
             images.controlOptions = new ContentControlsOptions { PlayByInteracting = true }; // a visitor plays the slideshow by use
             Set(images, "_renderer", go.GetComponent<MeshRenderer>());
+            Set(images, "images", new System.Collections.Generic.List<Texture2D> { new Texture2D(2, 2) { name = "Sample" } }); // a picture it comes with
             go.AddComponent<EditableInfo>();
             go.AddComponent<Buyable>();
         });

@@ -123,8 +123,10 @@ public class ImagesContent : PanelContent, IEditable, ISaveable, IInteractable
     {
         ImagesUrls = (editableFields[0] as EntityMultiStringField).FieldStrings;
 
-        // The list is cleared before re-registering so the loader can refill it from the new URLs.
+        // The list is cleared and given the inspector images again, as in Initialize, before
+        // re-registering so the loader can add the images of the new URLs.
         combinedImages.Clear();
+        combinedImages.AddRange(images);
         ImageContentLoader.Instance.RegisterImageContent(this);
     }
 

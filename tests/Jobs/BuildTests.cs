@@ -54,13 +54,15 @@ public class BuildTests
     public void B3_EditAnEntitysFields()
     {
         var output = Run(PlaceFrame + "action SecondInteract;wait 0.3;show;set EntityStringFieldGroup[0]._stringInputField Blue nude;set EntitySliderFieldGroup._valueInputField 2;call SelectionFieldGroup.Select 1;wait 0.2;call EditEntityPanel.ApplyEdit;wait 0.2;" +
-            "call EditableInfo[1].get_Title;call EditableScale.get_CurrentScale;call EditableImageFrame.get_FrameType", Db());
+            "call EditableInfo[1].get_Title;call EditableScale.get_CurrentScale;call EditableImageFrame.get_FrameType;call ImagesContent[1].get_CurrentTexture", Db());
         var panel = Start.After(output, "action SecondInteract");
         foreach (var field in new[] { "Scale", "FrameType", "FrameColor", "ImageUrl", "ImageDuration", "Title", "Date", "Description", "Dimensions" })
             Assert.Contains("Name \"" + field + "\"", panel);
         Assert.Contains("Blue nude", Start.After(output, "call EditableInfo[1].get_Title"));
         Assert.Contains("(2.0, 2.0, 2.0)", Start.After(output, "call EditableScale.get_CurrentScale"));
         Assert.Contains("1", Start.After(output, "call EditableImageFrame.get_FrameType"));
+        // The frame's own picture stays first in its slideshow after its addresses are applied.
+        Assert.Contains("get_CurrentTexture\nSample (Texture2D)", output);
         // A new screen's volume slider starts full, and an Apply of only its address keeps the volume at 100 through a save and a reload.
         var db = Db();
         output = Run("call NavigationManager.Teleport Entrance;" + PlaceFrame.Replace("Slot[0]", "Slot[1]") + "action SecondInteract;wait 0.3;show;" +

@@ -40,13 +40,13 @@ public class ImagesContent : PanelContent, IEditable, ISaveable, IInteractable
     private bool initialized = false;
 
     /// <summary>
-    /// Falls back to the renderer's main texture while no images have been added.
+    /// Falls back to the renderer's main texture while the current index has no image (yet).
     /// </summary>
     public Texture CurrentTexture
     {
         get
         {
-            if (combinedImages.Count > 0)
+            if (combinedImages.Count > currentImageIndex)
             {
                 return combinedImages[currentImageIndex];
             }

@@ -129,16 +129,15 @@ public class InfoPanel3D : MonoBehaviour
         input = gameObject.AddComponent<MultiInfoPanelController>();
         audioLocalize = GetComponent<I2.Loc.Localize>();
 		audioSource = GetComponent<AudioSource>();
-        // Sets up the transform before LoadPage and before the controls are taken, so subclasses
-        // position the panel first.
-        SetInitialTransform();
-
-        // Only a closed panel starts opening; reopening in any other state keeps the current
-        // animation.
+        // Only a closed panel is set up and starts opening; reopening in any other state keeps the
+        // current transform and animation. The transform is set up before LoadPage and before the
+        // controls are taken, so subclasses position the panel first.
         if (state == State.Closed)
         {
+            SetInitialTransform();
             state = State.Openning;
         }
+        currentPageIndex = 0;
         LoadPage(0);
 
 

@@ -98,7 +98,12 @@ public class AudioContent : PanelContent, IEditable, ISaveable
     {
         WWW www = new WWW(audioUrl);
         yield return www;
-        audioSource.clip = www.GetAudioClip();
+        // A failed load keeps the current clip.
+        if (www.error == null)
+        {
+            audioSource.clip = www.GetAudioClip();
+        }
+        www.Dispose();
     }
 
     public override void Initialize()

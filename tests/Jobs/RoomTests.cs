@@ -66,12 +66,12 @@ public class RoomTests
     [Fact]
     public void P4_MediaStandPlaysOnEntering_VideoByUse_PanelOpensAndCloses()
     {
-        var output = Room(AtMedia + "set InfoPanelContent.innerTextUrl " + Url("missing.txt") + ";call InfoPanelContent.LoadContentFromUrl;call AudioContent.get_IsPlaying;action Interact;wait 1;call VideoContent.get_IsPlaying;call VideoContent.FirstInteraction;call VideoContent.get_IsPlaying;call VideoContent.FirstInteraction;action InteractSecond;wait 1;show;set VideoPlayerPanel.volumeSlider 0.35;call UniversalMediaPlayer.get_Volume;" +
+        var output = Room(AtMedia + "set InfoPanelContent.innerTextUrl " + Url("missing.txt") + ";call InfoPanelContent.LoadContentFromUrl;set AudioContent.audioUrl " + Url("missing.wav") + ";call AudioContent.LoadAudioFromUrl;wait 0.1;call AudioContent.get_IsPlaying;action Interact;wait 1;call VideoContent.get_IsPlaying;call VideoContent.FirstInteraction;call VideoContent.get_IsPlaying;call VideoContent.FirstInteraction;action InteractSecond;wait 1;show;set VideoPlayerPanel.volumeSlider 0.35;call UniversalMediaPlayer.get_Volume;" +
             "call VideoPlayerPanel.ToggleMute;call UniversalMediaPlayer.get_Volume;call VideoPlayerPanel.ToggleMute;call UniversalMediaPlayer.get_Volume;action UI_InGamePause;wait 0.5;show;wait 2;call ScaleContent.get_IsPlaying;call AudioContent.get_IsPlaying;axis Move_Vertical -1;wait 2;show;call AudioContent.get_IsPlaying");
         Assert.Contains("get_IsPlaying\nTrue\n> action Interact\n> wait 1\n> call VideoContent.get_IsPlaying\nTrue", output);
         // The video's own first interaction pauses it while it plays.
         Assert.Contains("> call VideoContent.FirstInteraction\n> call VideoContent.get_IsPlaying\nFalse", output);
-        // A text address that fails to load keeps the text shown.
+        // A text or sound address that fails to load keeps the text shown and the sound playing.
         Assert.Contains("DisplayedText \"This hall shows the work of young painters.", Start.After(output, "call InfoPanelContent.LoadContentFromUrl"));
         Assert.Contains("VideoPlayePanel", Start.After(output, "action InteractSecond").Split("> action")[1]);
         // The full-screen volume follows the slider, mute and unmute.

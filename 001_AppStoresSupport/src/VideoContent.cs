@@ -205,11 +205,12 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
         WWW www = new WWW(urlToLoad);
         yield return www;
 
-        // When the download fails and yields no texture, the current cover stays.
-        if (www.texture != null) {
+        // When the download fails or yields no texture, the current cover stays.
+        if (www.error == null && www.texture != null) {
             cover = www.texture;
             DisplayCover();
         }
+        www.Dispose();
     }
 
     void DisplayCover() {

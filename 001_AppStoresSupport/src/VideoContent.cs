@@ -331,8 +331,8 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
             url = url.Replace("://m.", "://www.");
         }
 
-        // The comparison ignores case, so a change in case alone does not restart the video.
-        if (videoUrl.ToLower().Equals(url.ToLower())) {
+        // An unchanged URL does not restart the video; case counts, as in a video key.
+        if (videoUrl.Equals(url)) {
             return;
         }
 

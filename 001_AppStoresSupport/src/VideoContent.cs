@@ -316,7 +316,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
         // Field order is relied on by index: 0 URL, 1 loop, 2 3D sound, 3 autoplay, 4 volume.
         editableFields = new List<EntityField> {
             new EntityStringField(urlText, UpdateUrlFiledTarget, false, videoUrl, false, StringFieldType.VideoURL),
-            new EntityBoolField("Loop", UpdateVideoLoop, true, Loop),
+            new EntityBoolField("Loop", UpdateVideoLoop, true, loop),
             new EntityBoolField("3DSOUND", Update3DBool, true, soundIs3D),
             new EntityBoolField("AUTOPLAY", UpdateAutoPlay, false, controlOptions.AutoPlay),
             new EntitySliderField("AUDIO VOLUME", UpdateVolume, true, false, 0f, 1f, Volume / 100f)

@@ -17,9 +17,8 @@ public class ScaleContent : PanelContent
     {
         get
         {
-            // Scaling down still counts as playing only once it has finished, when the state is
-            // Scaled.
-            return state == State.Scaled || state == State.ScalingUp;
+            // Scaling up or down, and the scaled state it ends in, count as playing.
+            return state == State.Scaled || state == State.ScalingUp || state == State.ScalingDown;
         }
     }
 

@@ -112,11 +112,12 @@ public class ScaleContent : PanelContent
 
     private void ScaleToOriginal()
     {
-        // Shrinks only, so returning from a scaled-down size snaps back to the original within one
-        // frame.
-        transform.localScale -= new Vector3(0.01f, 0.01f, 0.01f) * scaleSpeed;
+        // Shrinks from a scaled-up size and grows from a scaled-down one, until it passes the
+        // original.
+        bool shrinking = transform.localScale.x > originalScale.x;
+        transform.localScale += new Vector3(0.01f, 0.01f, 0.01f) * scaleSpeed * (shrinking ? -1f : 1f);
 
-        if (transform.localScale.x < originalScale.x)
+        if (shrinking == transform.localScale.x < originalScale.x)
         {
             transform.localScale = originalScale;
             state = State.Original;

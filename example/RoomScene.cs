@@ -69,6 +69,7 @@ public static partial class Scenes
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v1", Title = "Small", Price = 20, Image = product.Images[0] });
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v2", Title = "Large", Price = 45, Image = product.Images[0] });
         product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v3", Title = "Framed", Price = 90, Image = product.Images[0], AvailableForSale = false });
+        product.Variants.Add(new Shopify.Unity.ProductVariant { Id = "v4", Title = "Unsigned", Price = 15 }); // no image of its own
         Shopify.Unity.ShopifyBuy.AddProduct(ShopDomain, product);
     }
 

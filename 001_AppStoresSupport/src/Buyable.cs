@@ -229,10 +229,11 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
     }
     IEnumerator CreateBuyableVariant(ProductVariant variant)
     {
-        // Only variants for sale get their image downloaded and join buyableProduct.Variants.
+        // Only variants for sale get their image downloaded and join buyableProduct.Variants; one
+        // without an image of its own shows the product's cover.
         if (variant.availableForSale())
         {
-            WWW www = new WWW(variant.image().transformedSrc());
+            WWW www = new WWW((variant.image() ?? ((List<Shopify.Unity.Image>)product.images("compact"))[0]).transformedSrc());
             yield return www;
             Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
             www.Dispose();

@@ -176,6 +176,7 @@ public static class Program
     {
         if (type == typeof(string)) return text;
         if (type.IsEnum) return Enum.Parse(type, text);
+        if (type == typeof(Vector3)) { var v = text.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray(); return new Vector3(v[0], v[1], v[2]); }
         return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 

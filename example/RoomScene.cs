@@ -40,6 +40,7 @@ public static partial class Scenes
                 go.AddComponent<PlayerBehaviour>();
                 go.AddComponent<ChatEnabler>();
                 go.AddComponent<Dissonance.Integrations.PhotonBolt.Demo.Scripts.VoiceChatPlayerTracking>();
+                Set(go.AddComponent<PointProjector>(), "teleportedObject", go); // the player teleports itself to a projected point
             }));
         Resources.Add("NameTag", Engine.Prefab("NameTag", go => Set(go.AddComponent<NameTag>(), "nametag", Make<TextMeshPro>("Name", go.transform))).GetComponent<NameTag>());
         MakeBuildPrefabs();
@@ -101,6 +102,7 @@ public static partial class Scenes
         Make<SpawnManager>("SpawnManager");
         Make<SpawnPoint>("SpawnPoint");
         Make<BlotNavigationManager>("NavigationManager");
+        Make<LocalTeleporter>("LocalTeleporter");
         Make<HotspotPosition>("Entrance").Name = "Entrance";
         var gallery = Make<HotspotPosition>("GalleryHotspot");
         gallery.Name = "Gallery";
@@ -175,6 +177,13 @@ public static partial class Scenes
         trigger.size = new Vector3(4, 3, 4);
         trigger.center = new Vector3(0, 0, 2);
         Set(media, "multiMediaTrigger", trigger.gameObject.AddComponent<MultiMediaTrigger>());
+
+        // A film on the wall, in the far corner, that plays by itself.
+        var film = Thing<MultiMediaPanel>("Film", new Vector3(8, 1.5f, 8), 180, 3.2f).gameObject.AddComponent<VideoContent>();
+        film.controlOptions = new ContentControlsOptions { AutoPlay = true };
+        Set(film, "_renderer", film.gameObject.AddComponent<MeshRenderer>());
+        Set(film, "mediaPlayer", film.gameObject.AddComponent<UniversalMediaPlayer>());
+        Set(film, "videoUrl", Get<string>(video, "videoUrl"));
 
         // An always-visible sign, the first hotspot to start: the info toggle leaves it shown.
         var sign = Thing<MultiMediaPanel>("Sign", new Vector3(-8, 1.5f, 8)).gameObject.AddComponent<MultiInfoTrigger>();

@@ -5,6 +5,11 @@ public class LocalTeleporter : MonoBehaviour
 {
     public static LocalTeleporter Instance;
 
+    void Awake()
+    {
+        Instance = this;
+    }
+
     /// <summary>
     /// Sets the position directly and leaves rotation untouched.
     /// </summary>

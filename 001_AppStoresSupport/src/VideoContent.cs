@@ -223,7 +223,8 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
 
     //Interaction
     public void InitializeInteractions() {
-        playInteraction = new Interaction(GetPlayInteractionTip, GetPlayInteractionSprite, () => { }, InteractCheck); // the panel toggles play
+        // A content played by interacting is toggled by its panel; any other toggles itself here.
+        playInteraction = new Interaction(GetPlayInteractionTip, GetPlayInteractionSprite, () => { if (!controlOptions.PlayByInteracting) FirstInteraction(); }, InteractCheck);
         fullscreenInteraction = new Interaction(GetFullscreenTip, InteractionIconName.Default, SecondInteraction, InteractCheck);
         muteInteraction = new Interaction(GetMuteTip, InteractionIconName.Default, Mute, InteractCheck);
     }

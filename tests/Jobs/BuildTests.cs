@@ -68,7 +68,7 @@ public class BuildTests
         output = Run("call NavigationManager.Teleport Entrance;" + PlaceFrame.Replace("Slot[0]", "Slot[1]") + "action SecondInteract;wait 0.3;show;" +
             "set EntityStringFieldGroup._stringInputField https://stream.example.com/film.mp4;call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3", db);
         Assert.Contains("_valueInputField \"1\"", Start.After(output, "action SecondInteract"));
-        Assert.Contains("get_Volume\n100\n", Run("call VideoContent[1].get_Volume", db));
+        Assert.Contains("get_Volume\n100\n", Run("call VideoContent[2].get_Volume", db));
     }
 
     [Fact]
@@ -121,10 +121,10 @@ public class BuildTests
         // A screen keeps its address as typed, its loop and its volume, also through an unchanged Apply once loaded.
         db = Db();
         var atScreen = "call NavigationManager.Teleport Entrance;" + PlaceFrame.Replace("Slot[0]", "Slot[1]") + "action SecondInteract;wait 0.3;";
-        const string apply = "call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3;call VideoContent[1].get_Volume";
+        const string apply = "call EditEntityPanel.ApplyEdit;wait 0.2;call UIManager.BackPressed;wait 0.3;call VideoContent[2].get_Volume";
         Run(atScreen + "set EntityStringFieldGroup._stringInputField https://stream.example.com/film.mp4;set EntityBoolFieldGroup._toggle True;set EntitySliderFieldGroup._valueInputField 0.4;wait 0.1;" + apply, db, data);
         Assert.Contains("https://stream.example.com/film.mp4", File.ReadAllText(db));
-        output = Run("call VideoContent[1].get_Loop;" + atScreen.Replace("action ConfirmBuildPlacement;wait 0.2;", "") + apply, db, data);
+        output = Run("call VideoContent[2].get_Loop;" + atScreen.Replace("action ConfirmBuildPlacement;wait 0.2;", "") + apply, db, data);
         Assert.Contains("get_Loop\nTrue", output);
         Assert.Contains("get_Volume\n40\n", output);
     }

@@ -14,6 +14,9 @@ public class RoomTests
     // Third person: the camera turned west by the mouse (one frame at -8, 11 degrees a unit), walked south and west up to the guide.
     const string AtGuide = Enter + "axis Horizontal_Mouse -8;axis Horizontal_Mouse 0;axis Move_Horizontal -0.5;wait 5.3;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;";
 
+    // Third person, put by the point projector before the film in the far corner (north-east).
+    const string ToFilm = "call PointProjector.ProjectOn 8,0,5;call PointProjector.CommitTeleport;wait 1;call InteractablesSystem.get_CurrentlyLookedAtInteractable;";
+
     static string Room(string commands, params string[] options) => Start.Run(commands, null, options);
     /// <summary>The lines printed after each command that starts so, joined with commas.</summary>
     static string Printed(string output, string command)
@@ -66,11 +69,13 @@ public class RoomTests
     [Fact]
     public void P4_MediaStandPlaysOnEntering_VideoByUse_PanelOpensAndCloses()
     {
-        var output = Room(AtMedia + "set InfoPanelContent.innerTextUrl " + Url("missing.txt") + ";call InfoPanelContent.LoadContentFromUrl;set AudioContent.audioUrl " + Url("missing.wav") + ";call AudioContent.LoadAudioFromUrl;wait 0.1;call AudioContent.get_IsPlaying;action Interact;wait 1;call VideoContent.get_IsPlaying;call VideoContent.FirstInteraction;call VideoContent.get_IsPlaying;call VideoContent.FirstInteraction;action InteractSecond;wait 1;show;set VideoPlayerPanel.volumeSlider 0.35;call UniversalMediaPlayer.get_Volume;" +
+        // First, before the film in the far corner, which plays by itself: its use pauses it.
+        var output = Room(Enter + ToFilm + "action Interact;wait 0.5;call VideoContent[1].get_IsPlaying;call NavigationManager.Teleport Entrance;" + AtMedia.Substring(Enter.Length) +
+            "set InfoPanelContent.innerTextUrl " + Url("missing.txt") + ";call InfoPanelContent.LoadContentFromUrl;set AudioContent.audioUrl " + Url("missing.wav") + ";call AudioContent.LoadAudioFromUrl;wait 0.1;call AudioContent.get_IsPlaying;action Interact;wait 1;call VideoContent.get_IsPlaying;action InteractSecond;wait 1;show;set VideoPlayerPanel.volumeSlider 0.35;call UniversalMediaPlayer.get_Volume;" +
             "call VideoPlayerPanel.ToggleMute;call UniversalMediaPlayer.get_Volume;call VideoPlayerPanel.ToggleMute;call UniversalMediaPlayer.get_Volume;action UI_InGamePause;wait 0.5;show;wait 2;call ScaleContent.get_IsPlaying;call AudioContent.get_IsPlaying;axis Move_Vertical -1;wait 2;show;call AudioContent.get_IsPlaying");
         Assert.Contains("get_IsPlaying\nTrue\n> action Interact\n> wait 1\n> call VideoContent.get_IsPlaying\nTrue", output);
-        // The video's own first interaction pauses it while it plays.
-        Assert.Contains("> call VideoContent.FirstInteraction\n> call VideoContent.get_IsPlaying\nFalse", output);
+        Assert.Contains("Film (MultiMediaPanel)", output);
+        Assert.Contains("> call VideoContent[1].get_IsPlaying\nFalse", output);
         // A text or sound address that fails to load keeps the text shown and the sound playing.
         Assert.Contains("DisplayedText \"This hall shows the work of young painters.", Start.After(output, "call InfoPanelContent.LoadContentFromUrl"));
         Assert.Contains("VideoPlayePanel", Start.After(output, "action InteractSecond").Split("> action")[1]);
@@ -92,12 +97,12 @@ public class RoomTests
         var data = Start.NewFolder();
         var db = System.IO.Path.Combine(data, "db.json");
         System.IO.File.WriteAllText(db, "{\"Rooms\":{\"r5\":{\"roomID\":\"r5\",\"theme\":\"0\",\"size\":\"0\",\"save\":" + System.Text.Json.JsonSerializer.Serialize(save) + "}}}");
-        output = Start.Run("set LanguageSelectionScene.RoomID r5;call LanguageSelectionScene.SelectLanguage;wait 6;call NavigationManager.Teleport Entrance;axis Vertical_Mouse -1.5;axis Vertical_Mouse 0;wait 0.5;show;action Interact;wait 0.1;call AudioContent[1].get_IsPlaying;wait 0.9;call VideoContent[1].get_IsPlaying;" +
+        output = Start.Run("set LanguageSelectionScene.RoomID r5;call LanguageSelectionScene.SelectLanguage;wait 6;call NavigationManager.Teleport Entrance;axis Vertical_Mouse -1.5;axis Vertical_Mouse 0;wait 0.5;show;action Interact;wait 0.1;call AudioContent[1].get_IsPlaying;wait 0.9;call VideoContent[2].get_IsPlaying;" +
             "action InteractSecond;wait 1;show;action UI_InGamePause;wait 0.5;axis Vertical_Mouse 2;axis Vertical_Mouse 0;wait 0.5;show;action Interact;wait 1;call ImagesContent[1].get_IsPlaying", data, "--db", db);
         var shown = output.Split("> show").Skip(1).ToArray();
         Assert.Contains("FirstTipField\n      Text \"Play\"\n      icon\n    SecondTipField\n      Text \"FULLSCREEN\"", shown[0]);
         Assert.Contains("AudioContent[1].get_IsPlaying\nTrue", output); // the screen's sound (a short chime) too
-        Assert.Contains("VideoContent[1].get_IsPlaying\nTrue", output);
+        Assert.Contains("VideoContent[2].get_IsPlaying\nTrue", output);
         Assert.Contains("VideoPlayePanel", shown[1]);
         Assert.Contains("FirstTipField\n      Text \"Play\"", shown[2]);
         Assert.Contains("ImagesContent[1].get_IsPlaying\nTrue", output);
@@ -139,8 +144,10 @@ public class RoomTests
     public void P7_NavigationPanelTeleportsThePlayer()
     {
         // Then back at the entrance, the camera turned east, walked south and east up to the door to the large hall's gallery hotspot.
-        var output = Room(Enter + "wait 1;call InteractablesSystem.get_CurrentlyLookedAtInteractable;action OpenNavigationTab;wait 0.5;show;click NavPanelButton[1];wait 2;show;call InteractablesSystem.get_CurrentlyLookedAtInteractable;" +
+        var output = Room(Enter + ToFilm + "call NavigationManager.Teleport Entrance;wait 1;call InteractablesSystem.get_CurrentlyLookedAtInteractable;action OpenNavigationTab;wait 0.5;show;click NavPanelButton[1];wait 2;show;call InteractablesSystem.get_CurrentlyLookedAtInteractable;" +
             "call NavigationManager.Teleport Entrance;axis Horizontal_Mouse 8;axis Horizontal_Mouse 0;axis Move_Horizontal 0.5;wait 5.3;axis Move_Horizontal 0;axis Move_Vertical 0.5;wait 3;axis Move_Vertical 0;wait 0.5;action Interact;wait 3;call SceneManager.GetActiveScene;call InteractablesSystem.get_CurrentlyLookedAtInteractable");
+        // The point projector puts the player where it projected.
+        Assert.Contains("get_CurrentlyLookedAtInteractable\nFilm (MultiMediaPanel)", output);
         Assert.Contains("NavButton(Clone)\n        Text \"Entrance\"\n      NavButton(Clone)\n        Text \"Gallery\"\n      NavButton(Clone)\n        Text \"Large hall\"", output);
         Assert.DoesNotContain("MediaStand (MultiMediaPanel)", output.Split("> click")[0]);
         Assert.DoesNotContain("NavigationPanel", Start.After(output, "click NavPanelButton[1]"));

@@ -101,7 +101,7 @@ public static partial class Scenes
         Make<HashIDs>("GameController").tag = "GameController";
         Make<SpawnManager>("SpawnManager");
         Make<SpawnPoint>("SpawnPoint");
-        Make<BlotNavigationManager>("NavigationManager");
+        Make<BoltNavigationManager>("NavigationManager");
         Make<LocalTeleporter>("LocalTeleporter");
         Make<HotspotPosition>("Entrance").Name = "Entrance";
         var gallery = Make<HotspotPosition>("GalleryHotspot");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class BlotNavigationManager : NavigationManager {
+public class BoltNavigationManager : NavigationManager {
     
     public override void ChangeScene(string sceneName) {
         // During a running Bolt session the network loads the scene; otherwise the load is local.

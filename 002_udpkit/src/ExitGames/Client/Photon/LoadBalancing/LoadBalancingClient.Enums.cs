@@ -35,61 +35,61 @@ namespace ExitGames.Client.Photon.LoadBalancing
         /// <summary>
         /// Don't cache the event. Send it to players currently in the room.
         /// </summary>
-        DoNotCache = (byte)0,        // (0) = DoNotCache <-- default
+        DoNotCache = 0,        // (0) = DoNotCache <-- default
         /// <summary>
         /// Likely unused. Cache the event and merge this data with any existing cached events. Cache merging uses the event's code.
         /// </summary>
         [System.Obsolete]
-        MergeCache = (byte)1,       // (1) = MergeCache
+        MergeCache = 1,       // (1) = MergeCache
         /// <summary>
         /// Likely unused. Replace any existing cached event(s) by this event. Removes all previous events that used the same event code.
         /// </summary>
         [System.Obsolete]
-        ReplaceCache = (byte)2,     // (2) = ReplaceCache
+        ReplaceCache = 2,     // (2) = ReplaceCache
         /// <summary>
         /// Likely unused. Removes any cached events that use the same event code. Don't cache this new event.
         /// </summary>
         [System.Obsolete]
-        RemoveCache = (byte)3,      // (3) = RemoveCache
+        RemoveCache = 3,      // (3) = RemoveCache
         /// <summary>
         /// Cache this event for players that join the room later. Events are cached using the room's PropertiesListedInLobby.
         /// </summary>
-        AddToRoomCache = (byte)4,    // (4) = AddToRoomCache
+        AddToRoomCache = 4,    // (4) = AddToRoomCache
 
         /// <summary>
         /// Cache this event for players that join the room later. Events are cached using the room's PropertiesListedInLobby.
         /// </summary>
-        AddToRoomCacheGlobal = (byte)5,    // (5) = AddToRoomCacheGlobal
+        AddToRoomCacheGlobal = 5,    // (5) = AddToRoomCacheGlobal
         
         /// <summary>
         /// Remove the player's events that use the same event code.
         /// </summary>
-        RemoveFromRoomCache = (byte)6,    // (6) = RemoveFromRoomCache
+        RemoveFromRoomCache = 6,    // (6) = RemoveFromRoomCache
         
         /// <summary>
         /// Remove events of players who already left the room (cached events).
         /// </summary>
-        RemoveFromRoomCacheForActorsLeft = (byte)7,    // (7) = RemoveFromRoomCacheForActorsLeft
+        RemoveFromRoomCacheForActorsLeft = 7,    // (7) = RemoveFromRoomCacheForActorsLeft
         
         /// <summary>
         /// Use SliceIncreaseIndex to purge events in part. Casts to EventCaching.
         /// </summary>
-        SliceIncreaseIndex = (byte)10,   // (0x0A) = SliceIncreaseIndex
+        SliceIncreaseIndex = 10,   // (0x0A) = SliceIncreaseIndex
        
         /// <summary>
         /// Use SliceSetIndex to purge events in part. Casts to EventCaching.
         /// </summary>
-        SliceSetIndex = (byte)11,   // (0x0B) = SliceSetIndex
+        SliceSetIndex = 11,   // (0x0B) = SliceSetIndex
 
         /// <summary>
         /// Use SlicePurgeIndex to purge events in part. Casts to EventCaching.
         /// </summary>
-        SlicePurgeIndex = (byte)12,   // (0x0C) = SlicePurgeIndex
+        SlicePurgeIndex = 12,   // (0x0C) = SlicePurgeIndex
 
         /// <summary>
         /// Use SlicePurgeUpToIndex to purge events in part. Casts to EventCaching.
         /// </summary>
-        SlicePurgeUpToIndex = (byte)13    // (0x0D) = SlicePurgeUpToIndex
+        SlicePurgeUpToIndex = 13    // (0x0D) = SlicePurgeUpToIndex
     }
 
     /// <summary>
@@ -98,16 +98,16 @@ namespace ExitGames.Client.Photon.LoadBalancing
     public enum JoinMode : byte
     {
         /// <summary>Regular join.</summary>
-        Default = (byte)0,
+        Default = 0,
 
         /// <summary>Creates the room if it does not exist yet.</summary>
-        CreateIfNotExists = (byte)1,
+        CreateIfNotExists = 1,
 
         /// <summary>Joins the room or rejoins it.</summary>
-        JoinOrRejoin = (byte)2,
+        JoinOrRejoin = 2,
 
         /// <summary>Only rejoins the room.</summary>
-        RejoinOnly = (byte)3,
+        RejoinOnly = 3,
     }
 
     /// <summary>
@@ -136,7 +136,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
         /// <remarks>
         /// Makes most sense with MaxPlayers > 0 and games that can only start with more players.
         /// </remarks>
-        FillRoom = (byte)0,
+        FillRoom = 0,
 
         /// <summary>
         /// Distributes players across available rooms sequentially but takes filtering into account.
@@ -145,7 +145,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
         /// Details: Using this option, the matchmaking will first look up a fitting room for the new player. With MaxPlayers > 0, 
         /// rooms already at capacity are not joined. Filters are also taken into account. If no open room can be found, the server creates a new one.
         /// </remarks>
-        SerialMatching = (byte)1,
+        SerialMatching = 1,
 
         /// <summary>
         /// Joins a (fitting) room randomly which can be useful in matchmaking.
@@ -155,7 +155,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
         /// matchmaking in general, nor is it useful for large player counts overall. Though, in specific cases this helps
         /// to get players into a room more randomly / not ordered by join order.
         /// </remarks>
-        RandomMatching = (byte)2,
+        RandomMatching = 2,
     }
 
     /// <summary>
@@ -182,13 +182,13 @@ namespace ExitGames.Client.Photon.LoadBalancing
     {
         /// <summary>Standard lobby.</summary>
         /// <remarks>Room list updates on this lobby are based on a list of names and don't include properties.</remarks>
-        Default = (byte)0,
+        Default = 0,
 
         /// <summary>Should not be used wit the new/upgraded server.</summary>
-        SqlLobby = (byte)2,
+        SqlLobby = 2,
         
         /// <summary>Use for matchmaking. Updates room lists while clients are in a lobby.</summary>
-        AsyncRandomLobby = (byte)3,
+        AsyncRandomLobby = 3,
     }
 
     /// <summary>Options for authentication modes. Affects how CustomAthenticationValues are send. </summary>
@@ -233,11 +233,11 @@ namespace ExitGames.Client.Photon.LoadBalancing
     public enum PropertyTypeFlag : byte
     {
         /// <summary>No properties.</summary>
-        None = (byte)0,
+        None = 0,
         /// <summary>Used to get (only) game properties.</summary>
-        Game = (byte)1,
+        Game = 1,
         /// <summary>Used to get (only) player (actor) properties.</summary>
-        Actor = (byte)2,
+        Actor = 2,
         /// <summary>Used to get room and player properties.</summary>
         GameAndActor = Game | Actor,
     }
@@ -248,13 +248,13 @@ namespace ExitGames.Client.Photon.LoadBalancing
     public enum ReceiverGroup : byte
     {
         /// <summary>All other players in the room.</summary>
-        Others = (byte)0,
+        Others = 0,
 
         /// <summary>All players in the room, including the sender.</summary>
-        All = (byte)1,
+        All = 1,
 
         /// <summary>Only the master client.</summary>
-        MasterClient = (byte)2,
+        MasterClient = 2,
     }
 
     /// <summary>

@@ -63,7 +63,7 @@ namespace udpkit.plataform.photon.puncher
         /// Every level is written through UdpLog.Info with the same prefix, so all punch output can
         /// be found by searching for that prefix.
         /// </summary>
-        private static void Log(FilterLevel type, string format, params object[] args)
+        private static void Log(FilterLevel level, string format, params object[] args)
         {
             UdpKit.UdpLog.Info(">>>> [PUNCH] >>>> Logger >>>> " + format, args);
         }

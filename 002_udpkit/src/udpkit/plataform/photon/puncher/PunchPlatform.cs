@@ -1,5 +1,4 @@
 using UdpKit;
-using System.Net.Sockets;
 
 namespace udpkit.plataform.photon.puncher
 {

@@ -1,5 +1,4 @@
 using UdpKit;
-using SystemSocket = System.Net.Sockets.Socket;
 
 namespace udpkit.plataform.photon.puncher
 {

@@ -1,5 +1,3 @@
-using System.Net.Sockets;
-
 namespace udpkit.plataform.photon.puncher
 {
 	/// <summary>

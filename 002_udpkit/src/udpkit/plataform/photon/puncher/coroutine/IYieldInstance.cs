@@ -1,8 +1,3 @@
-using System.Collections;
-using UnityEngine;
-using udpkit.platform.dotnet;
-using PhotonHashtable = ExitGames.Client.Photon.Hashtable;
-
 namespace udpkit.plataform.photon.puncher.coroutine
 {
 	/// <summary>

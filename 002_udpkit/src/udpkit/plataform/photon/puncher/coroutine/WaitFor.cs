@@ -7,13 +7,13 @@ namespace udpkit.plataform.photon.puncher.coroutine
     /// </summary>
     internal class WaitFor : IYieldInstance
     {
-        private System.Diagnostics.Stopwatch stopwatch;
+        private Stopwatch stopwatch;
         private long waitTime;
 
         public WaitFor(long waitMillis)
         {
             this.waitTime = waitMillis;
-            this.stopwatch = new System.Diagnostics.Stopwatch();
+            this.stopwatch = new Stopwatch();
             this.stopwatch.Start();
         }
 

@@ -24,7 +24,6 @@ public class AllSelector : MonoBehaviour
                 }
             }
         });
-        TextMeshProUGUI TempText = GetComponentInChildren<TextMeshProUGUI>();
-        TempText.alignment = TextAlignmentOptions.Center;
+        GetComponentInChildren<TextMeshProUGUI>().alignment = TextAlignmentOptions.Center;
     }
 }

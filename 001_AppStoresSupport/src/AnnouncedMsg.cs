@@ -13,7 +13,7 @@ public class AnnouncedMsg : MonoBehaviour
     /// fade.
     /// </summary>
     float life;
-    bool isDaying;
+    bool isDying;
     /// <summary>
     /// Stays infinite until Show is called, so a message that is never shown never expires.
     /// </summary>
@@ -21,7 +21,7 @@ public class AnnouncedMsg : MonoBehaviour
 
     void Update()
     {
-        if (isDaying == true)
+        if (isDying == true)
         {
             FadeToDestroy();
         }
@@ -45,7 +45,7 @@ public class AnnouncedMsg : MonoBehaviour
         life += Time.deltaTime;
         if (life >= lifeSpan)
         {
-            isDaying = true;
+            isDying = true;
             life = 0;
         }
 

@@ -97,8 +97,8 @@ public class ArtistsPanel : MenuScenePanel
 		backButton.onClick.RemoveAllListeners();
 		backButton.onClick.AddListener(() => BackToCharacterSelection());
 		// backButton must be an FButton. Otherwise the cast yields null and the next line throws.
-		var f = backButton as FButton;
-		f.AddHandleSubmitListener();
+		var backFButton = backButton as FButton;
+		backFButton.AddHandleSubmitListener();
 
 		DisableAllInnerPanels();
 
@@ -118,8 +118,8 @@ public class ArtistsPanel : MenuScenePanel
 
 		backButton.onClick.RemoveAllListeners();
 		backButton.onClick.AddListener(() => BackToCharacterSelection());
-		var f = backButton as FButton;
-		f.AddHandleSubmitListener();
+		var backFButton = backButton as FButton;
+		backFButton.AddHandleSubmitListener();
 
         DisableAllInnerPanels();
         
@@ -144,8 +144,8 @@ public class ArtistsPanel : MenuScenePanel
 				backButton.onClick.AddListener(() => ShowFeatured());
 				break;
 		}
-		var f = backButton as FButton;
-		f.AddHandleSubmitListener();
+		var backFButton = backButton as FButton;
+		backFButton.AddHandleSubmitListener();
 
         DisableAllInnerPanels();
 
@@ -165,8 +165,8 @@ public class ArtistsPanel : MenuScenePanel
 
 		backButton.onClick.RemoveAllListeners();
 		backButton.onClick.AddListener(() => BackToCharacterSelection());
-		var f = backButton as FButton;
-		f.AddHandleSubmitListener();
+		var backFButton = backButton as FButton;
+		backFButton.AddHandleSubmitListener();
 
         DisableAllInnerPanels();
 

@@ -41,7 +41,7 @@ public class AudioContent : PanelContent, IEditable, ISaveable
         }
         editableFields = new List<EntityField>()
         {
-            new EntityStringField("AudioUrl", UpdateUrlFiledTarget,false, audioUrl,
+            new EntityStringField("AudioUrl", UpdateUrlFieldTarget,false, audioUrl,
             false, StringFieldType.Text)
         };
 
@@ -54,7 +54,7 @@ public class AudioContent : PanelContent, IEditable, ISaveable
     }
 
 
-    private void UpdateUrlFiledTarget()
+    private void UpdateUrlFieldTarget()
     {
         // Field 0 is the AudioUrl field built in Start.
         audioUrl = (editableFields[0] as EntityStringField).FieldString;
@@ -113,14 +113,12 @@ public class AudioContent : PanelContent, IEditable, ISaveable
 
     public DataModel SaveToDataModel()
     {
-        var dataModel = new AudioContentDataModel(this);
-        return dataModel;
+        return new AudioContentDataModel(this);
     }
 
     public void LoadFromDataModel(string data)
     {
-        AudioContentDataModel dataModel = JsonUtility.FromJson<AudioContentDataModel>(data);
-        dataModel.LoadFromDataModel(this);
+        JsonUtility.FromJson<AudioContentDataModel>(data).LoadFromDataModel(this);
     }
 
 
@@ -129,15 +127,15 @@ public class AudioContent : PanelContent, IEditable, ISaveable
         [SerializeField]
         public string AudioUrl;
 
-        public AudioContentDataModel(AudioContent obj)
+        public AudioContentDataModel(AudioContent content)
         {
-            AudioUrl = obj.audioUrl;
+            AudioUrl = content.audioUrl;
         }
 
-        public void LoadFromDataModel(AudioContent obj)
+        public void LoadFromDataModel(AudioContent content)
         {
-            // This only sets the URL; nothing loads until UpdateUrlFiledTarget or Start runs.
-            obj.audioUrl = AudioUrl;
+            // This only sets the URL; nothing loads until UpdateUrlFieldTarget or Start runs.
+            content.audioUrl = AudioUrl;
         }
     }
 }

@@ -107,38 +107,32 @@ public class AudioManager : MonoBehaviour
     }
     public static void SetMasterVolume(float volume)
     {
-        float val = GetRemappedVolume(volume);
         // The name must match an exposed mixer parameter; Unity's SetFloat does nothing and
         // returns false otherwise.
-        Instance.masterMixer.SetFloat("Master", val);
+        Instance.masterMixer.SetFloat("Master", GetRemappedVolume(volume));
     }
     public static void SetMusicVolume(float volume)
     {
-        float val = GetRemappedVolume(volume);
-        Instance.masterMixer.SetFloat("Music", val);
+        Instance.masterMixer.SetFloat("Music", GetRemappedVolume(volume));
     }
     public static void SetSfxVolume(float volume)
     {
-        float val = GetRemappedVolume(volume);
-        Instance.masterMixer.SetFloat("SFX", val);
+        Instance.masterMixer.SetFloat("SFX", GetRemappedVolume(volume));
     }
     public static void SetAmbientVolume(float volume)
     {
-        float val = GetRemappedVolume(volume);
-        Instance.masterMixer.SetFloat("Ambient", val);
+        Instance.masterMixer.SetFloat("Ambient", GetRemappedVolume(volume));
     }
     public static void SetSpeechVolume(float volume)
     {
-        float val = GetRemappedVolume(volume);
-        Instance.masterMixer.SetFloat("Speech", val);
+        Instance.masterMixer.SetFloat("Speech", GetRemappedVolume(volume));
     }
     public static float GetRemappedVolume(float volume)
     {
         // The lower bound avoids Log10(0), which is negative infinity. The floor maps to about
         // -106 dB, 0.5 to about -6 dB and 1 to 0 dB.
         volume = Mathf.Clamp(volume, 0.000005f, 1f);
-        float dB = 20 * Mathf.Log10(Mathf.Abs(volume));
-        return dB;
+        return 20 * Mathf.Log10(Mathf.Abs(volume));
     }
     #endregion
 }

@@ -165,9 +165,9 @@ public class BrowsePanel : MonoBehaviour, ISortable, ICategorizable
 
         // Name sorting uses roomName for rooms and fullName for artists. Each result must have
         // that key with a string value.
-        string filterKey = parentPanel == UI_Panels.PublicRoomsPanel ? "roomName" : "fullName";
+        string sortKey = parentPanel == UI_Panels.PublicRoomsPanel ? "roomName" : "fullName";
 
-        Sort(filterKey);
+        Sort(sortKey);
 
         // Create the necessary grids to display this number of results.
         int resultLength = this.results.Count;
@@ -189,8 +189,8 @@ public class BrowsePanel : MonoBehaviour, ISortable, ICategorizable
 
             for (int j = resultIndex; j < resultIndex + numOfChildren; j++)
             {
-                GalleryCell go = Instantiate(gridCellTemplate, grid.transform).GetComponent<GalleryCell>();
-                go.SetGalleryCellData(this.results[j]);
+                GalleryCell cell = Instantiate(gridCellTemplate, grid.transform).GetComponent<GalleryCell>();
+                cell.SetGalleryCellData(this.results[j]);
             }
 
             resultIndex += numOfChildren;

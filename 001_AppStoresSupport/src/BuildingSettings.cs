@@ -55,13 +55,13 @@ public class BuildingSettings : ScriptableObject
     }
 
     private EntityResource _entityToReturn;
-    private EntityResource CheckForItemName(EntityResource[] entitis, string name)
+    private EntityResource CheckForItemName(EntityResource[] entities, string name)
     {
-        for (int i = 0; i < entitis.Length; i++)
+        for (int i = 0; i < entities.Length; i++)
         {
-            if (string.Compare(entitis[i].entityName, name) == 0)
+            if (string.Compare(entities[i].entityName, name) == 0)
             {
-                return entitis[i];
+                return entities[i];
             }
         }
         return null;

@@ -58,7 +58,7 @@ public class BuyPanel : UiPanel
 	private void DisplayProductData ()
 	{
 		productTitle.text			= product.Title;
-		productDescription.text		= product.Desctiption;
+		productDescription.text		= product.Description;
 		coverPhoto.sprite			= product.Variants[0].Image;
 		SetPrice (product.Variants[0].Price);
 	}
@@ -131,8 +131,7 @@ public class BuyPanel : UiPanel
 
 		foreach (BuyableVariant item in product.Variants)
 		{
-			TMP_Dropdown.OptionData optionData = new TMP_Dropdown.OptionData (item.Title, item.Image);
-            optionsData.Add (optionData);
+            optionsData.Add (new TMP_Dropdown.OptionData (item.Title, item.Image));
 		}
 		variantsSelector.options		= optionsData;
 	}

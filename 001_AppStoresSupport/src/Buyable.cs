@@ -49,14 +49,14 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
     {
         [SerializeField] string _productID;
 
-        public BuyableDataModel(Buyable obj)
+        public BuyableDataModel(Buyable buyable)
         {
-            _productID = obj.productID;
+            _productID = buyable.productID;
         }
 
-        public void LoadFromDataModel(Buyable obj)
+        public void LoadFromDataModel(Buyable buyable)
         {
-            obj.productID = _productID;
+            buyable.productID = _productID;
         }
     }
 
@@ -187,7 +187,7 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
     void ReadProductData()
     {
         LoadCoverPhoto();
-        LoadTextDate();
+        LoadTextData();
         SetupVariantsData();
     }
 
@@ -205,10 +205,10 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
         StartCoroutine(CreateTextureFromUrl(coverPhoto.transformedSrc()));
     }
 
-    void LoadTextDate()
+    void LoadTextData()
     {
         buyableProduct.Title = product.title();
-        buyableProduct.Desctiption = HTMLToRichTextParser.Parse(product.descriptionHtml(), string.Empty);
+        buyableProduct.Description = HTMLToRichTextParser.Parse(product.descriptionHtml(), string.Empty);
         buyableProduct.Vendor = product.vendor();
         buyableProduct.ProductType = product.productType();
         buyableProduct.Tags = product.tags();
@@ -269,14 +269,12 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
 
     public DataModel SaveToDataModel()
     {
-        BuyableDataModel data = new BuyableDataModel(this);
-        return data;
+        return new BuyableDataModel(this);
     }
 
     public void LoadFromDataModel(string data)
     {
-        var recoveredData = JsonUtility.FromJson<BuyableDataModel>(data);
-        recoveredData.LoadFromDataModel(this);
+        JsonUtility.FromJson<BuyableDataModel>(data).LoadFromDataModel(this);
     }
     #endregion
 

@@ -13,7 +13,7 @@ public class BuyableProduct : MonoBehaviour
 	}
 	public List<BuyableVariant> Variants		{ get; set; }
 	public string Title							{ get; set; }
-	public string Desctiption					{ get; set; }
+	public string Description					{ get; set; }
 	public string Vendor						{ get; set; }
 	public string ProductType					{ get; set; }
 	public List<string> Tags					{ get; set; }

@@ -15,7 +15,7 @@ public class CamController : VirtualController
     internal override void ReadInput()
     {
         // Rewired action 14 is taken as the switch button; true only on the frame it is pressed.
-        CamSwitchPressed = input.GetButtonDown(14);
+        CamSwitchPressed = input.GetButtonDown(RewiredConsts.Action.Switch_Cam);
     }
     internal override void ShutOffController()
     {

@@ -90,15 +90,15 @@ public class CamManager : MonoBehaviour
         }
     }
 
-    void SwitchToMode(CamMode m)
+    void SwitchToMode(CamMode mode)
     {
         // The old mode is disabled before the new one is enabled, so their colliders and schemes
         // never overlap.
         currentMode.Disable();
-        currentMode = m;
+        currentMode = mode;
         currentMode.Enable();
         if (ModeChanged != null)
-            ModeChanged(m);
+            ModeChanged(mode);
     }
 
     public List<CamMode> GetModes()

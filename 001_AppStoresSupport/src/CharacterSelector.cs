@@ -130,9 +130,9 @@ public class CharacterSelector : MonoBehaviour
         SwitchCharacter(currentGroup.GetPreviousCharacterPrefab());
     }
 
-    public void SetCharacterName(string n)
+    public void SetCharacterName(string characterName)
     {
-        GameManager.CurrentCharacterName = n;
+        GameManager.CurrentCharacterName = characterName;
         // Also sets the name voice chat gives the local player at start.
         DissonanceComms.LocalPlayerNameAtStart = GameManager.CurrentCharacterName;
     }

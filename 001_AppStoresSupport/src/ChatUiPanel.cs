@@ -30,7 +30,7 @@ public class ChatUiPanel : UiPanel
 	private readonly Queue<ChatLogEntry> _entries = new Queue<ChatLogEntry>();
 	private string _targetChannel;
 	private float _heightLimit;
-	private Color placeHoledrColor;
+	private Color placeholderColor;
 	private bool isTyping = false;
 	private ChatUiController input;
 	[SerializeField]
@@ -45,7 +45,7 @@ public class ChatUiPanel : UiPanel
 	public override void Initialize()
 	{
 		input = gameObject.AddComponent<ChatUiController>();
-        placeHoledrColor = inputField.placeholder.color;
+        placeholderColor = inputField.placeholder.color;
         
 
 		// Keeps an already assigned instance. With no DissonanceComms in the scene, messages are
@@ -204,9 +204,9 @@ public class ChatUiPanel : UiPanel
 
 		// Sender names are cut to at most 10 characters, so a 14-character name shows only its
 		// first 10.
-		var sub = message.Sender.Substring(0, Mathf.Min(10, message.Sender.Length));
+		var senderName = message.Sender.Substring(0, Mathf.Min(10, message.Sender.Length));
 		// Room messages show their room. Others are labelled "Whisper".
-		var msgFormat = $"<color=#0000ffff>{sub}</color> ({(message.RecipientType == ChannelType.Room ? message.Recipient : "Whisper")}): {message.Message}";
+		var msgFormat = $"<color=#0000ffff>{senderName}</color> ({(message.RecipientType == ChannelType.Room ? message.Recipient : "Whisper")}): {message.Message}";
 		AddMessage(msgFormat, Color.white);
 		if (!isVisible)
 		{
@@ -264,7 +264,7 @@ public class ChatUiPanel : UiPanel
 	{
 		inputField.text = string.Empty;
 		arabicFixerTextField.text = string.Empty;
-		inputField.placeholder.color = placeHoledrColor;
+		inputField.placeholder.color = placeholderColor;
     }
 
     private void OnInputEndEdit(string msg)

@@ -125,12 +125,12 @@ public class ControlledInspectionPanel : InspectionPanel
 
     private void PerformInputs()
     {
-        PerfotmKeyboardButtons();
+        PerformKeyboardButtons();
         PerformMouseRotation();
         PerformButtonRotation();
     }
 
-    private void PerfotmKeyboardButtons()
+    private void PerformKeyboardButtons()
     {
         if (_input.ClosePressed)
         {

@@ -17,20 +17,20 @@ public class Country : MonoBehaviour
     {
         this.browsePanel = browsePanel;
         country = countryValue;
-        TextMeshProUGUI tempText = GetComponentInChildren<TextMeshProUGUI>();
+        TextMeshProUGUI label = GetComponentInChildren<TextMeshProUGUI>();
         // Names that contain Arabic characters get the Arabic font and right alignment. All other
         // names use the English font, left-aligned.
         if (LanguageUtils.HasArabicCharacter(countryName))
         {
-            tempText.font = GameManager.ProjectSettings.arabicFont;
-            tempText.alignment = TextAlignmentOptions.Right;
+            label.font = GameManager.ProjectSettings.arabicFont;
+            label.alignment = TextAlignmentOptions.Right;
         }
         else
         {
-            tempText.font = GameManager.ProjectSettings.englishFont;
-            tempText.alignment = TextAlignmentOptions.Left;
+            label.font = GameManager.ProjectSettings.englishFont;
+            label.alignment = TextAlignmentOptions.Left;
         }
-        tempText.text = countryName.ToUpper();
+        label.text = countryName.ToUpper();
     }
 
     private void Start()

@@ -164,8 +164,7 @@ public class CreateRoomPanel : UiPanel
         roomData.Add("size", size.gameObject.activeSelf ? size.value + string.Empty : "0");
         roomData.Add("theme", shownScenes[theme.value] + string.Empty);
         roomData.Add("status", status.value + string.Empty);
-        string[] tags = GetTagsList();
-        roomData.Add("tags", tags);
+        roomData.Add("tags", GetTagsList());
     }
 
 

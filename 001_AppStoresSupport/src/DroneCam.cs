@@ -76,38 +76,38 @@ public class DroneCam : CamMode
         thisCamera.localEulerAngles = new Vector3(-camXRotation, camYRotation, 0);
 
         //keyboard movement
-        Vector3 p = GetBaseInput();
+        Vector3 move = GetBaseInput();
         if (_input.Run)
         {
             // Running speed grows with hold time, e.g. after 2 s totalRun is 3 and 0.05 input
             // gives 0.05*3*250 = 37.5 per axis.
             totalRun += Time.deltaTime;
-            p = p * totalRun * shiftAdd;
-            p.x = Mathf.Clamp(p.x, -maxShift, maxShift);
-            p.y = Mathf.Clamp(p.y, -maxShift, maxShift);
-            p.z = Mathf.Clamp(p.z, -maxShift, maxShift);
+            move = move * totalRun * shiftAdd;
+            move.x = Mathf.Clamp(move.x, -maxShift, maxShift);
+            move.y = Mathf.Clamp(move.y, -maxShift, maxShift);
+            move.z = Mathf.Clamp(move.z, -maxShift, maxShift);
         }
         else
         {
             // Halving each step brings the boost back quickly when run is released, never below 1.
             totalRun = Mathf.Clamp(totalRun * 0.5f, 1f, 1000f);
-            p = p * mainSpeed;
+            move = move * mainSpeed;
         }
 
         // Scaled by frame time so speed is per second rather than per step.
-        p = p * Time.deltaTime;
+        move = move * Time.deltaTime;
         Vector3 newPosition = transform.position;
         // Holding Space keeps height fixed: the move is applied, then the old Y is restored.
         if (Input.GetKey(KeyCode.Space))
         { //If player wants to move on X and Z axis only
-            transform.Translate(p);
+            transform.Translate(move);
             newPosition.x = transform.position.x;
             newPosition.z = transform.position.z;
             transform.position = newPosition;
         }
         else
         {
-            transform.Translate(p);
+            transform.Translate(move);
         }
     }
 }

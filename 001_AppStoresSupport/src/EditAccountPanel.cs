@@ -134,8 +134,7 @@ public class EditAccountPanel : UiPanel
             return;
         }
 
-        FirebaseFunctions functions = FirebaseFunctions.DefaultInstance;
-        HttpsCallableReference editUser = functions.GetHttpsCallable("editUser");
+        HttpsCallableReference editUser = FirebaseFunctions.DefaultInstance.GetHttpsCallable("editUser");
 
         editUser.CallAsync(savedData)
         .ContinueWithOnMainThread(task =>
@@ -147,8 +146,7 @@ public class EditAccountPanel : UiPanel
                 return;
             }
 
-            HttpsCallableResult result = task.Result;
-            var response = (string)result.Data;
+            var response = (string)task.Result.Data;
             // The function reports failures as a normal string result that contains "ERROR", not
             // as a faulted task.
             if (response.Contains("ERROR"))

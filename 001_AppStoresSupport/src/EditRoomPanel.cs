@@ -202,8 +202,7 @@ public class EditRoomPanel : UiPanel
         room["theme"] = theme.value + string.Empty;
         room["status"] =  status.value + string.Empty;
 
-        string[] tags = GetTagsList();
-        room["tags"] = tags;
+        room["tags"] = GetTagsList();
     }
 
     string[] GetTagsList()

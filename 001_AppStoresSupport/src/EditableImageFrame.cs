@@ -44,16 +44,16 @@ public class EditableImageFrame : MonoBehaviour, ISaveable, IEditable
         [SerializeField] private Color _frameColor;
         [SerializeField] private int _frameType;
 
-        public EditableImageFrameDataModel(EditableImageFrame obj)
+        public EditableImageFrameDataModel(EditableImageFrame editable)
         {
-            _frameType = obj._frameType;
-            _frameColor = obj._currentFrameColor;
+            _frameType = editable._frameType;
+            _frameColor = editable._currentFrameColor;
         }
 
-        public void LoadFromDataModel(EditableImageFrame obj)
+        public void LoadFromDataModel(EditableImageFrame editable)
         {
-            obj._frameType = _frameType;
-            obj._currentFrameColor = _frameColor;
+            editable._frameType = _frameType;
+            editable._currentFrameColor = _frameColor;
         }
     }
 
@@ -73,21 +73,21 @@ public class EditableImageFrame : MonoBehaviour, ISaveable, IEditable
     {
         Initialize();
     }
-    private EditableImageFrame refernceEditableFrame;
+    private EditableImageFrame referenceEditableFrame;
     /// <summary>
     /// When several registered entries are frames, the last one is used. The reference stays null
     /// when nothing is registered under this name.
     /// </summary>
     private void LookForSavedEditable()
     {
-        var refernceEditableList = RoomManager.GetSavedList(GetComponent<PlacedEntity>().EntityName);
-        if (refernceEditableList != null)
+        var referenceEditableList = RoomManager.GetSavedList(GetComponent<PlacedEntity>().EntityName);
+        if (referenceEditableList != null)
         {
-            for (int i = 0; i < refernceEditableList.fields.Count; i++)
+            for (int i = 0; i < referenceEditableList.fields.Count; i++)
             {
-                if (refernceEditableList.fields[i] is EditableImageFrame)
+                if (referenceEditableList.fields[i] is EditableImageFrame)
                 {
-                    refernceEditableFrame = (refernceEditableList.fields[i] as EditableImageFrame);
+                    referenceEditableFrame = (referenceEditableList.fields[i] as EditableImageFrame);
                 }
             }
         }
@@ -100,8 +100,8 @@ public class EditableImageFrame : MonoBehaviour, ISaveable, IEditable
         LookForSavedEditable();
         // A registered frame overrides the current values; without one, the serialized or loaded
         // values are kept.
-        _frameType = refernceEditableFrame == null ? _frameType : refernceEditableFrame.FrameType;
-        _currentFrameColor = refernceEditableFrame == null ? _currentFrameColor : refernceEditableFrame.CurrentFrameColor;
+        _frameType = referenceEditableFrame == null ? _frameType : referenceEditableFrame.FrameType;
+        _currentFrameColor = referenceEditableFrame == null ? _currentFrameColor : referenceEditableFrame.CurrentFrameColor;
         // Order matters: UpdateFrameType reads index 0 and UpdateFrameColor reads index 1.
         _fields = new List<EntityField>()
         {
@@ -123,21 +123,21 @@ public class EditableImageFrame : MonoBehaviour, ISaveable, IEditable
         _frameRenderer.material.color = _currentFrameColor;
         // _frameType indexes imageFrames directly and must be between 0 and Count - 1. A null
         // texture leaves the current main texture in place.
-        t2d = selectableElementList.imageFrames[_frameType].texture;
-        if (t2d != null)
+        frameTexture = selectableElementList.imageFrames[_frameType].texture;
+        if (frameTexture != null)
         {
-            _frameRenderer.material.mainTexture = t2d;
+            _frameRenderer.material.mainTexture = frameTexture;
         }
     }
 
-    Texture2D t2d;
+    Texture2D frameTexture;
     private void UpdateFrameType()
     {
         _frameType = (_fields[0] as SelectionField).FieldValue;
-        t2d = selectableElementList.imageFrames[_frameType].texture;
-        if (t2d != null)
+        frameTexture = selectableElementList.imageFrames[_frameType].texture;
+        if (frameTexture != null)
         {
-            _frameRenderer.material.mainTexture = t2d;
+            _frameRenderer.material.mainTexture = frameTexture;
         }
     }
     private void UpdateFrameColor()
@@ -152,9 +152,7 @@ public class EditableImageFrame : MonoBehaviour, ISaveable, IEditable
 
     public DataModel SaveToDataModel()
     {
-        EditableImageFrameDataModel model = new EditableImageFrameDataModel(this);
-
-        return model;
+        return new EditableImageFrameDataModel(this);
     }
 
     /// <summary>
@@ -162,7 +160,6 @@ public class EditableImageFrame : MonoBehaviour, ISaveable, IEditable
     /// </summary>
     public void LoadFromDataModel(string data)
     {
-        var model = JsonUtility.FromJson<EditableImageFrameDataModel>(data);
-        model.LoadFromDataModel(this);
+        JsonUtility.FromJson<EditableImageFrameDataModel>(data).LoadFromDataModel(this);
     }
 }

@@ -13,20 +13,20 @@ public class EditableInfo : InteractableAgent, ISaveable, IEditable
         [SerializeField] private string _description;
         [SerializeField] private string _dimensions;
 
-        public EditableInfoDataModel(EditableInfo obj)
+        public EditableInfoDataModel(EditableInfo editable)
         {
-            _title = obj._title;
-            _date = obj._date;
-            _description = obj._description;
-            _dimensions = obj._dimensions;
+            _title = editable._title;
+            _date = editable._date;
+            _description = editable._description;
+            _dimensions = editable._dimensions;
         }
 
-        public void LoadFromDataModel(EditableInfo obj)
+        public void LoadFromDataModel(EditableInfo editable)
         {
-            obj._title = _title;
-            obj._date = _date;
-            obj._description = _description;
-            obj._dimensions = _dimensions;
+            editable._title = _title;
+            editable._date = _date;
+            editable._description = _description;
+            editable._dimensions = _dimensions;
         }
     }
 
@@ -145,14 +145,12 @@ public class EditableInfo : InteractableAgent, ISaveable, IEditable
     #region Saving
     public DataModel SaveToDataModel()
     {
-        EditableInfoDataModel model = new EditableInfoDataModel(this);
-        return model;
+        return new EditableInfoDataModel(this);
     }
 
     public void LoadFromDataModel(string data)
     {
-        var model = JsonUtility.FromJson<EditableInfoDataModel>(data);
-        model.LoadFromDataModel(this);
+        JsonUtility.FromJson<EditableInfoDataModel>(data).LoadFromDataModel(this);
     }
 
     #endregion

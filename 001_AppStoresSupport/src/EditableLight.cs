@@ -19,22 +19,22 @@ public class EditableLight : MonoBehaviour, ISaveable, IEditable
         [SerializeField] private float _lightIntenstiy;
         [SerializeField] private float _lightAngle;
         [SerializeField] private float _lightRange;
-        public EditableLightDataModel(EditableLight obj)
+        public EditableLightDataModel(EditableLight editable)
         {
-            _lightColor = obj._lights[0].color;
-            _lightIntenstiy = obj._lights[0].intensity;
-            _lightAngle = obj._lights[0].spotAngle;
-            _lightRange = obj._lights[0].range;
+            _lightColor = editable._lights[0].color;
+            _lightIntenstiy = editable._lights[0].intensity;
+            _lightAngle = editable._lights[0].spotAngle;
+            _lightRange = editable._lights[0].range;
         }
 
-        public void LoadFromDataModel(EditableLight obj)
+        public void LoadFromDataModel(EditableLight editable)
         {
-            for (int i = 0; i < obj._lights.Length; i++)
+            for (int i = 0; i < editable._lights.Length; i++)
             {
-                obj._lights[i].color = _lightColor;
-                obj._lights[i].intensity = _lightIntenstiy;
-                obj._lights[i].spotAngle = _lightAngle;
-                obj._lights[i].range = _lightRange;
+                editable._lights[i].color = _lightColor;
+                editable._lights[i].intensity = _lightIntenstiy;
+                editable._lights[i].spotAngle = _lightAngle;
+                editable._lights[i].range = _lightRange;
             }
         }
     }
@@ -112,15 +112,12 @@ public class EditableLight : MonoBehaviour, ISaveable, IEditable
 
     public DataModel SaveToDataModel()
     {
-        EditableLightDataModel model = new EditableLightDataModel(this);
-
-        return model;
+        return new EditableLightDataModel(this);
     }
 
     public void LoadFromDataModel(string data)
     {
-        var model = JsonUtility.FromJson<EditableLightDataModel>(data);
-        model.LoadFromDataModel(this);
+        JsonUtility.FromJson<EditableLightDataModel>(data).LoadFromDataModel(this);
     }
 
     #endregion

@@ -124,16 +124,16 @@ public class EditableMaterial : Interactable,   IInteractable, ISaveable
         [SerializeField] private int _selectedMaterial;
         [SerializeField] private bool _isEdited;
 
-        public EditableMaterialDataModel(EditableMaterial obj)
+        public EditableMaterialDataModel(EditableMaterial editable)
         {
-            _selectedMaterial = obj._selectedMaterial;
-            _isEdited = obj._isEdited;
+            _selectedMaterial = editable._selectedMaterial;
+            _isEdited = editable._isEdited;
         }
 
-        public void LoadFromDataModel(EditableMaterial obj)
+        public void LoadFromDataModel(EditableMaterial editable)
         {
-            obj._selectedMaterial = _selectedMaterial;
-            obj._isEdited = _isEdited;
+            editable._selectedMaterial = _selectedMaterial;
+            editable._isEdited = _isEdited;
         }
     }
 
@@ -215,9 +215,7 @@ public class EditableMaterial : Interactable,   IInteractable, ISaveable
     #region Saving
     public DataModel SaveToDataModel()
     {
-        EditableMaterialDataModel model = new EditableMaterialDataModel(this);
-
-        return model;
+        return new EditableMaterialDataModel(this);
     }
     #endregion
     #region Interactables System
@@ -246,8 +244,7 @@ public class EditableMaterial : Interactable,   IInteractable, ISaveable
 
     public void LoadFromDataModel(string data)
     {
-        var model = JsonUtility.FromJson<EditableMaterialDataModel>(data);
-        model.LoadFromDataModel(this);
+        JsonUtility.FromJson<EditableMaterialDataModel>(data).LoadFromDataModel(this);
     }
 
     Interaction applyInteraction;

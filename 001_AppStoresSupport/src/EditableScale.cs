@@ -81,7 +81,7 @@ public class EditableScale : MonoBehaviour, ISaveable, IEditable
         }
     }
     bool initialized = false;
-    EditableScale refernceEditableScale;
+    EditableScale referenceEditableScale;
 
     /// <summary>
     /// Takes the last EditableScale found in the saved list for this entity name, so a later entry
@@ -96,7 +96,7 @@ public class EditableScale : MonoBehaviour, ISaveable, IEditable
             {
                 if (list.fields[i] is EditableScale)
                 {
-                    refernceEditableScale = (list.fields[i] as EditableScale);
+                    referenceEditableScale = (list.fields[i] as EditableScale);
                 }
             }
         }
@@ -115,9 +115,9 @@ public class EditableScale : MonoBehaviour, ISaveable, IEditable
         if (initialized)
             return;
         LookForSavedEditable();
-        if (refernceEditableScale != null)
+        if (referenceEditableScale != null)
         {
-            currentScale = refernceEditableScale.CurrentScale;
+            currentScale = referenceEditableScale.CurrentScale;
         }
         _tr = transform;
 
@@ -221,8 +221,7 @@ public class EditableScale : MonoBehaviour, ISaveable, IEditable
 
     public DataModel SaveToDataModel()
     {
-        EditableScaleDataModel editableScaleDataModel = new EditableScaleDataModel(this);
-        return editableScaleDataModel;
+        return new EditableScaleDataModel(this);
     }
 
     /// <summary>
@@ -230,8 +229,7 @@ public class EditableScale : MonoBehaviour, ISaveable, IEditable
     /// </summary>
     public void LoadFromDataModel(string data)
     {
-        EditableScaleDataModel editableScaleDataModel = JsonUtility.FromJson<EditableScaleDataModel>(data);
-        editableScaleDataModel.LoadFromDataModel(this);
+        JsonUtility.FromJson<EditableScaleDataModel>(data).LoadFromDataModel(this);
     }
 
     class EditableScaleDataModel : DataModel
@@ -239,14 +237,14 @@ public class EditableScale : MonoBehaviour, ISaveable, IEditable
         [SerializeField]
         private Vector3 _scale;
 
-        public EditableScaleDataModel(EditableScale obj)
+        public EditableScaleDataModel(EditableScale editable)
         {
-            _scale = obj.currentScale;
+            _scale = editable.currentScale;
         }
 
-        public void LoadFromDataModel(EditableScale obj)
+        public void LoadFromDataModel(EditableScale editable)
         {
-            obj.currentScale = _scale;
+            editable.currentScale = _scale;
         }
     }
 }

@@ -43,9 +43,9 @@ public class EntityPlacementHelper
         }
     }
 
-    public void SetController(OnFootBuildController bc)
+    public void SetController(OnFootBuildController controller)
     {
-        _input = bc;
+        _input = controller;
     }
     public void Initialize()
     {
@@ -363,9 +363,9 @@ public class EntityPlacementHelper
         for (int i = 0; i < _raycastHits.Length; i++)
         {
             // One sort is enough; the repeat inside the loop does not change the result.
-            Array.Sort<RaycastHit>(_raycastHits, (RaycastHit user1, RaycastHit user2) =>
+            Array.Sort<RaycastHit>(_raycastHits, (RaycastHit hit1, RaycastHit hit2) =>
             {
-                return user1.distance.CompareTo(user2.distance);
+                return hit1.distance.CompareTo(hit2.distance);
             });
         }
     }
@@ -376,20 +376,20 @@ public class EntityPlacementHelper
     /// </summary>
     private Vector3 GetGridSnappedPosition(Vector3 position)
     {
-        float dotForward = Vector3.Dot(_placementNormal, Vector3.right);
+        float dotRight = Vector3.Dot(_placementNormal, Vector3.right);
         float dotUp = Vector3.Dot(_placementNormal, Vector3.up);
-        float dotRight = Vector3.Dot(_placementNormal, Vector3.forward);
+        float dotForward = Vector3.Dot(_placementNormal, Vector3.forward);
 
-        bool forwardCloseToNormal = dotForward > -0.3f && dotForward < 0.3f;
-        bool upCloseToNormal = dotUp > -0.3f && dotUp < 0.3f;
         bool rightCloseToNormal = dotRight > -0.3f && dotRight < 0.3f;
+        bool upCloseToNormal = dotUp > -0.3f && dotUp < 0.3f;
+        bool forwardCloseToNormal = dotForward > -0.3f && dotForward < 0.3f;
 
         float placementGridSize = GameManager.ProjectSettings.BuildingSettings.PlacementGridSize;
 
         // Example: grid 0.5 and x 1.3 snaps to 1.5.
-        return new Vector3(!forwardCloseToNormal ? position.x : Mathf.Round(position.x / placementGridSize) * placementGridSize,
+        return new Vector3(!rightCloseToNormal ? position.x : Mathf.Round(position.x / placementGridSize) * placementGridSize,
             !upCloseToNormal ? position.y : Mathf.Round(position.y / placementGridSize) * placementGridSize,
-            !rightCloseToNormal ? position.z : Mathf.Round(position.z / placementGridSize) * placementGridSize);
+            !forwardCloseToNormal ? position.z : Mathf.Round(position.z / placementGridSize) * placementGridSize);
     }
 
     private void ShowFailedBuildingWarningMessage()

@@ -13,18 +13,18 @@ public class EntitySliderFieldGroup : EntityFieldGroup
     /// Configures the slider from the field and then subscribes, so setting the initial value here
     /// does not write back to the field.
     /// </summary>
-    public void Initialize(EntitySliderField filed)
+    public void Initialize(EntitySliderField field)
     {
-        base.Initialize(filed);
+        base.Initialize(field);
 
-        sliderNavigationObject.wholeNumbers = filed.IsIntSlider;
-        sliderNavigationObject.minValue = filed.MinValue;
-        sliderNavigationObject.maxValue = filed.MaxValue;
-        sliderNavigationObject.value = filed.FieldValue;
+        sliderNavigationObject.wholeNumbers = field.IsIntSlider;
+        sliderNavigationObject.minValue = field.MinValue;
+        sliderNavigationObject.maxValue = field.MaxValue;
+        sliderNavigationObject.value = field.FieldValue;
         // Float sliders step in twentieths of the range, e.g. 0 to 10 steps by 0.5; int sliders
         // step by 1.
-        sliderNavigationObject.incrementValue = !filed.IsIntSlider ? ((filed.MaxValue - filed.MinValue) / 20) : 1;
-        this.valueChangeType = !filed.IsIntSlider ? ValueChangeType.Float : ValueChangeType.Int;
+        sliderNavigationObject.incrementValue = !field.IsIntSlider ? ((field.MaxValue - field.MinValue) / 20) : 1;
+        this.valueChangeType = !field.IsIntSlider ? ValueChangeType.Float : ValueChangeType.Int;
         _valueInputField.text = sliderNavigationObject.value.ToString();
         sliderNavigationObject.onValueChanged.AddListener(UpdateValue);
     }

@@ -28,16 +28,16 @@ public class EntityStringFieldGroup : EntityFieldGroup
     /// SupportArabic must be set before this call, because the right-to-left component is added
     /// only here.
     /// </summary>
-    public void Initialize(EntityStringField filed, EditEntityPanel panel)
+    public void Initialize(EntityStringField field, EditEntityPanel panel)
     {
-        Initialize(filed);
+        Initialize(field);
         // The upload button is optional on the prefab; the video link prefab may carry it.
         if (_uploadButton)
         {
             _uploadButton.SetLoadingPanel(panel.LoadingPanel);
             _uploadButton.SetParentPanel(panel.CanvasGroup);
         }
-        _stringInputField.text = filed.FieldString;
+        _stringInputField.text = field.FieldString;
         _stringInputField.ActivateInputField();
         // Subscribed after the initial text is set, so filling the field does not count as an
         // edit.

@@ -64,9 +64,9 @@ public class FileUploader : Singleton<FileUploader>
                 onUploaded(null);
                 return;
             }
-            file.GetDownloadUrlAsync().ContinueWithOnMainThread(url =>
+            file.GetDownloadUrlAsync().ContinueWithOnMainThread(urlTask =>
             {
-                onUploaded(url.IsFaulted ? null : url.Result.AbsoluteUri);
+                onUploaded(urlTask.IsFaulted ? null : urlTask.Result.AbsoluteUri);
             });
         });
     }

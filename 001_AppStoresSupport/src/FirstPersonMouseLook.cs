@@ -43,7 +43,7 @@ public class FirstPersonMouseLook : CamMode
     private Quaternion desiredRotation;
 
     private Vector3 newCameraPosition;
-    private Vector3 smoothTime;
+    private Vector3 smoothVelocity;
 
     /// <summary>
     /// Gap between the current and desired local positions, divided by lerpSpeed to give the
@@ -141,7 +141,7 @@ public class FirstPersonMouseLook : CamMode
 
             // here we use the distance to change the speed of the interpolation, this means the closer the two points get together, the slower it gets and visa versa.
             // this fixes a bug that I was having where the camera would I glitch back and forth when the distance between the two points were really close.
-            thisCamera.localPosition = Vector3.SmoothDamp(thisCamera.localPosition, newCameraPosition, ref smoothTime, distance / lerpSpeed);
+            thisCamera.localPosition = Vector3.SmoothDamp(thisCamera.localPosition, newCameraPosition, ref smoothVelocity, distance / lerpSpeed);
 
         }
 
@@ -157,7 +157,7 @@ public class FirstPersonMouseLook : CamMode
             else if (thisCamera.localPosition != desiredPosition)
             {
                 // here we will use Vector3.SmoothDamp, so there will be a small delay when searching for the desired position!
-                thisCamera.localPosition = Vector3.SmoothDamp(thisCamera.localPosition, desiredPosition, ref smoothTime, distance / lerpSpeed);
+                thisCamera.localPosition = Vector3.SmoothDamp(thisCamera.localPosition, desiredPosition, ref smoothVelocity, distance / lerpSpeed);
             }
         }
     }

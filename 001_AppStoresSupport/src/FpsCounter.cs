@@ -59,8 +59,7 @@ public class FpsCounter : MonoBehaviour {
 	    {
 	        // display a whole number (F0 format)
 	        float fps = accum/frames;
-	        string format = System.String.Format("{0:F0} FPS",fps);
-	        text.text = format;
+	        text.text = System.String.Format("{0:F0} FPS",fps);
 	        
 	        // Below 10 is red, 10 up to 30 is yellow, and 30 or more is white.
 	        if (fps < 10) {

@@ -149,8 +149,7 @@ public class GalleryCell : MonoBehaviour
         string thumbnailURL = (string)(result.GetValueOrDefault("thumbnailURL")
             ?? result.GetValueOrDefault("photoURL"));
 
-        bool isValidUrl = ValidateThumbnailURL(thumbnailURL);  
-        if (isValidUrl)
+        if (ValidateThumbnailURL(thumbnailURL))
         {
             galleryThumbnail.color = Color.black;
             loadingIndicator.SetActive(true);

@@ -118,9 +118,7 @@ public class GalleryInfoPanel : MonoBehaviour
         }
 
         // The stored country is an index into the current language's list; a missing key throws.
-        string tagCountry = Countries[int.Parse((string)result["country"])];
-
-        country.text = tagCountry.ToUpper();
+        country.text = Countries[int.Parse((string)result["country"])].ToUpper();
     }
 
     private void SetSubtitle(Dictionary<string, System.Object> result)
@@ -326,9 +324,8 @@ public class GalleryInfoPanel : MonoBehaviour
     {
         // The old sprite is cleared so the last gallery's image doesn't show while loading.
         thumbnail.sprite = null;
-        bool isValidURL = ValidateThumbnailURL(thumbnailURL);
 
-        if (isValidURL)
+        if (ValidateThumbnailURL(thumbnailURL))
         {
             thumbnail.color = Color.black;
             loadingIndicator.SetActive(true);

@@ -28,8 +28,7 @@ public class GalleryUser : MonoBehaviour {
     /// </summary>
     public void UpdateUser(string uid)
     {
-        var dbinstance = FirebaseDatabase.DefaultInstance;
-        var dbreference = dbinstance.RootReference;
+        var dbreference = FirebaseDatabase.DefaultInstance.RootReference;
 
         var auth = FirebaseAuth.DefaultInstance;
         var query = dbreference.Child("users").Child(uid);

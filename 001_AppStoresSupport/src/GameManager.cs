@@ -643,7 +643,7 @@ public class GameManager : MonoBehaviour
             }
             www.Dispose();
             // Checks repeat with a 3 second pause after each response.
-            yield return StartCoroutine(InputManager.WaitForRealSeconds(3f));
+            yield return StartCoroutine(InputManager.WaitForRealSeconds(connectionCheckTime));
         }
     }
 }

@@ -29,14 +29,12 @@ public class HTMLToRichTextParser
             string rtTags = GetRichTextTags(nodes[i].Name, nodes[i].Attributes, listNum);
             if (nodes[i].HasChildNodes)
             {
-                string n = nodes[i].Name;
-
                 // Tag strings hold the open part, a single space, then the close part; the content
                 // is spliced in at that first space, so no open part may contain a space.
                 if (!StringUtilities.IsNullOrEmpty(rtTags))
-                    parsedText += rtTags.Substring(0, rtTags.IndexOf(" ")) + Parse(nodes[i].InnerHtml, n) + rtTags.Substring(rtTags.IndexOf(" ") + 1);
+                    parsedText += rtTags.Substring(0, rtTags.IndexOf(" ")) + Parse(nodes[i].InnerHtml, nodes[i].Name) + rtTags.Substring(rtTags.IndexOf(" ") + 1);
                 else
-                    parsedText += Parse(nodes[i].InnerHtml, n);
+                    parsedText += Parse(nodes[i].InnerHtml, nodes[i].Name);
             }
             else
             {

@@ -70,7 +70,7 @@ public class HorizontalLayoutAlignmentSwitcher : MonoBehaviour
     {
         // Ensures childElements exists if the event fires before Start.
         Initialize();
-        int indx = 0;
+        int siblingIndex = 0;
         // English places the children at sibling indices 0 to n-1 in collected order. Arabic
         // places them reversed, so A,B,C become C,B,A. Other languages leave the current order.
         switch(LocalizeHandler.Instance.CurrentLanguage)
@@ -78,15 +78,15 @@ public class HorizontalLayoutAlignmentSwitcher : MonoBehaviour
             case GameLanguages.English:
                 for(int i = 0; i < childElements.Length;i++)
                 {
-                    childElements[i].transform.SetSiblingIndex(indx);
-                    indx++;
+                    childElements[i].transform.SetSiblingIndex(siblingIndex);
+                    siblingIndex++;
                 }
                 break;
             case GameLanguages.Arabic:
                 for(int i = childElements.Length -1; i >= 0 ;i--)
                 {
-                    childElements[i].transform.SetSiblingIndex(indx);
-                    indx++;
+                    childElements[i].transform.SetSiblingIndex(siblingIndex);
+                    siblingIndex++;
                 }
                 break;
         }

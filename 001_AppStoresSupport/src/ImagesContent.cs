@@ -10,7 +10,7 @@ using I2.Loc;
 public class ImagesContent : PanelContent, IEditable, ISaveable, IInteractable
 {
     // Constant Variables
-    private const int maxImageResoulution = 512;
+    private const int maxImageResolution = 512;
 
     [SerializeField]
     private int _editPanelOrder;
@@ -119,7 +119,7 @@ public class ImagesContent : PanelContent, IEditable, ISaveable, IInteractable
         switchImageTime = (editableFields[1] as EntityNumberField).FieldValue;
     }
 
-    private void UpdateUrlFiledTarget()
+    private void UpdateUrlFieldTarget()
     {
         ImagesUrls = (editableFields[0] as EntityMultiStringField).FieldStrings;
 
@@ -184,7 +184,7 @@ public class ImagesContent : PanelContent, IEditable, ISaveable, IInteractable
         {
             // Accessing materials gives per-renderer material instances, so other renderers
             // sharing the material are not affected.
-            _renderer.materials[imageMaterialIndex].mainTexture = combinedImages[currentImageIndex] as Texture;
+            _renderer.materials[imageMaterialIndex].mainTexture = combinedImages[currentImageIndex];
             if (isEmissionMateial == true)
             {
                 _renderer.materials[imageMaterialIndex].SetTexture("_EmissionMap", combinedImages[currentImageIndex]);
@@ -221,7 +221,7 @@ public class ImagesContent : PanelContent, IEditable, ISaveable, IInteractable
 
         editableFields = new List<EntityField>()
         {
-            new EntityMultiStringField("ImageUrl", UpdateUrlFiledTarget,
+            new EntityMultiStringField("ImageUrl", UpdateUrlFieldTarget,
                 false, ImagesUrls),
 
             new EntityNumberField ("ImageDuration", UpdateImageDuration,
@@ -306,8 +306,7 @@ public class ImagesContent : PanelContent, IEditable, ISaveable, IInteractable
 
     public DataModel SaveToDataModel()
     {
-        var dataModel = new ImagesContentDataModel(this);
-        return dataModel;
+        return new ImagesContentDataModel(this);
     }
 
     public void LoadFromDataModel(string data)
@@ -332,17 +331,17 @@ public class ImagesContent : PanelContent, IEditable, ISaveable, IInteractable
         [SerializeField]
         private float _switchImageTime;
 
-        public ImagesContentDataModel(ImagesContent obj)
+        public ImagesContentDataModel(ImagesContent content)
         {
             // Holds the same list reference rather than a copy.
-            _imagesUrls = obj.ImagesUrls;
-            _switchImageTime = obj.switchImageTime;
+            _imagesUrls = content.ImagesUrls;
+            _switchImageTime = content.switchImageTime;
         }
 
-        public void LoadFromDataModel(ImagesContent obj)
+        public void LoadFromDataModel(ImagesContent content)
         {
-            obj.ImagesUrls = _imagesUrls;
-            obj.switchImageTime = _switchImageTime;
+            content.ImagesUrls = _imagesUrls;
+            content.switchImageTime = _switchImageTime;
         }
     }
 }

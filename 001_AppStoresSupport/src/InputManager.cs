@@ -163,7 +163,7 @@ public class InputManager : MonoBehaviour
 
     private void HandleInput()
     {
-        if (IsRecievingUiKeyboardCalls())
+        if (IsReceivingUiKeyboardCalls())
         {
             ReadKeyBoardInput();
         }
@@ -182,7 +182,7 @@ public class InputManager : MonoBehaviour
         }
     }
 
-    public bool IsRecievingUiKeyboardCalls()
+    public bool IsReceivingUiKeyboardCalls()
     {
         return !isInTypingMode;
     }
@@ -336,18 +336,18 @@ public class InputManager : MonoBehaviour
         return null;
     }
 
-    private IEnumerable<ActionElementMap> _tempAems;
+    private IEnumerable<ActionElementMap> _actionElementMaps;
     private Sprite _controllerSprite;
 
     private Sprite GetKeyboardSprite(int actionId, Pole pole)
     {
-        _tempAems = InputTransmitter.Controllers.maps.ElementMapsWithAction(ControllerType.Keyboard, actionId, false);
+        _actionElementMaps = InputTransmitter.Controllers.maps.ElementMapsWithAction(ControllerType.Keyboard, actionId, false);
 
-        foreach (var t in _tempAems)
+        foreach (var aem in _actionElementMaps)
         {
-            if (t.axisContribution == pole)
+            if (aem.axisContribution == pole)
             {
-                return GetKeyboardIcon(t.keyCode);
+                return GetKeyboardIcon(aem.keyCode);
             }
         }
 
@@ -356,11 +356,11 @@ public class InputManager : MonoBehaviour
 
     private Sprite GetMouseSprite(int actionId)
     {
-        _tempAems = InputTransmitter.Controllers.maps.ElementMapsWithAction(ControllerType.Mouse, actionId, false);
+        _actionElementMaps = InputTransmitter.Controllers.maps.ElementMapsWithAction(ControllerType.Mouse, actionId, false);
 
         // Only the first mouse element map is used, because every branch returns. The pole is not
         // checked, so both halves of a mouse axis show the same icon.
-        foreach (var aem in _tempAems)
+        foreach (var aem in _actionElementMaps)
         {
             if (aem.elementIdentifierName == "Left Mouse Button")
             {

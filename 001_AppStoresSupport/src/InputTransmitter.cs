@@ -76,12 +76,12 @@ public class InputTransmitter : MonoBehaviour
         ShutOffCurrentlyActiveControllers();
         activeScheme = newScheme;
 		//set the mouse to visible or not, depending on the new controller
-		SetMouseVisibilty(newScheme);
+		SetMouseVisibility(newScheme);
         if(OnSchemeChanged!=null) OnSchemeChanged(newScheme);
         
     }
 	
-	void SetMouseVisibilty(ControllerScheme newScheme)
+	void SetMouseVisibility(ControllerScheme newScheme)
 	{
 		if (GameManager.ProjectSettings.inputSettings.SchemesThatHidesTheMouse.Contains(newScheme))
 		{

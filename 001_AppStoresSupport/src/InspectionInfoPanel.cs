@@ -46,8 +46,8 @@ public class InspectionInfoPanel : MonoBehaviour
         audioSource = GetComponent<AudioSource>();
         input = controller;
     }
-    public void SetTitle(string t){
-        DisplayedTitle.gameObject.GetComponent<Localize>().SetTerm(t);
+    public void SetTitle(string titleTerm){
+        DisplayedTitle.gameObject.GetComponent<Localize>().SetTerm(titleTerm);
     }
     protected virtual void Update() {
         HandleInput();

@@ -3,7 +3,7 @@ using UnityEngine;
 public class InteractablesSystem : MonoBehaviour
 {
     public delegate void InteractEvent();
-    public static event InteractEvent OnInteractionOccured;
+    public static event InteractEvent OnInteractionOccurred;
 
     public enum InteractableMode
     {
@@ -55,9 +55,7 @@ public class InteractablesSystem : MonoBehaviour
     {
         get
         {
-            InteractionMode currentInteractionMode = InteractionMode;
-
-            switch (currentInteractionMode)
+            switch (InteractionMode)
             {
                 case InteractionMode.Normal:
                     return normalHitLayers;
@@ -119,7 +117,7 @@ public class InteractablesSystem : MonoBehaviour
         }
 
         // Keys do nothing when the object is faced from beyond its acceptance angle.
-        if(!IsInteractionAngleAccpeted())
+        if(!IsInteractionAngleAccepted())
         {
             return;
         }
@@ -127,19 +125,19 @@ public class InteractablesSystem : MonoBehaviour
         if (input.FirstInteractPressed)
         {
             CurrentlyLookedAtInteractable.FirstInteraction();
-            InvokeEvent(OnInteractionOccured);
+            InvokeEvent(OnInteractionOccurred);
         }
 
         if (input.SecondInteractPressed)
         {
             CurrentlyLookedAtInteractable.SecondInteraction();
-            InvokeEvent(OnInteractionOccured);
+            InvokeEvent(OnInteractionOccurred);
         }
 
         if (input.ThirdInteractPressed)
         {
             CurrentlyLookedAtInteractable.ThirdInteraction();
-            InvokeEvent(OnInteractionOccured);
+            InvokeEvent(OnInteractionOccurred);
         }
     }
 
@@ -203,9 +201,9 @@ public class InteractablesSystem : MonoBehaviour
         return null;
     }
 
-    private void SetHitAsCurrentlyLookedAt(Interactable[] interactable)
+    private void SetHitAsCurrentlyLookedAt(Interactable[] interactables)
     {
-        lookedAtInteractables = interactable;
+        lookedAtInteractables = interactables;
         CurrentlyLookedAtInteractable = GetCurrentActiveInteractable();
         if (CurrentlyLookedAtInteractable == null)
         {
@@ -214,7 +212,7 @@ public class InteractablesSystem : MonoBehaviour
         // Look enter runs regardless of angle; only the tip event depends on it.
         CurrentlyLookedAtInteractable.OnLookEnter();
 
-        if (IsInteractionAngleAccpeted())
+        if (IsInteractionAngleAccepted())
         {
             EventManager.Trigger(Events.LookedAtInteractable);
         }
@@ -226,7 +224,7 @@ public class InteractablesSystem : MonoBehaviour
         RemoveCurrentInteractable();
     }
 
-    private bool IsInteractionAngleAccpeted()
+    private bool IsInteractionAngleAccepted()
     {
         Vector3 interactableForwardVector = CurrentlyLookedAtInteractable.transform.forward;
         // Zero when the camera looks straight against the object's forward, facing its front.

@@ -51,14 +51,11 @@ public class InteractionTipShower : MonoBehaviour
             return;
         }
 
-        string ft = InteractablesSystem.CurrentlyLookedAtInteractable.FirstInteractTip;
-        FirstTipField.Show(ft, InteractablesSystem.CurrentlyLookedAtInteractable.FirstInteractIcon);
+        FirstTipField.Show(InteractablesSystem.CurrentlyLookedAtInteractable.FirstInteractTip, InteractablesSystem.CurrentlyLookedAtInteractable.FirstInteractIcon);
 
-        string st = InteractablesSystem.CurrentlyLookedAtInteractable.SecondInteractTip;
-        SecondTipField.Show(st, InteractablesSystem.CurrentlyLookedAtInteractable.SecondInteractIcon);
+        SecondTipField.Show(InteractablesSystem.CurrentlyLookedAtInteractable.SecondInteractTip, InteractablesSystem.CurrentlyLookedAtInteractable.SecondInteractIcon);
 
-        string tt = InteractablesSystem.CurrentlyLookedAtInteractable.ThirdInteractTip;
-        ThirdTipField.Show(tt, InteractablesSystem.CurrentlyLookedAtInteractable.ThirdInteractIcon);
+        ThirdTipField.Show(InteractablesSystem.CurrentlyLookedAtInteractable.ThirdInteractTip, InteractablesSystem.CurrentlyLookedAtInteractable.ThirdInteractIcon);
     }
 
     private void HideTip()

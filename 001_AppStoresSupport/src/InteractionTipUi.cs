@@ -26,9 +26,8 @@ public class InteractionTipUi : MonoBehaviour
 		}
 
 		tipTextField.text = tip;
-		var localise = tipTextField.GetComponent<Localize>();
 		// The tip string doubles as the localisation term.
-		localise.SetTerm(tip);
+		tipTextField.GetComponent<Localize>().SetTerm(tip);
 
 		gameObject.SetActive(true);
 	}

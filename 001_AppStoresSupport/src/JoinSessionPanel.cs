@@ -45,7 +45,7 @@ public class JoinSessionPanel : UiPanel {
         {
             foreach (var session in BoltNetwork.SessionList)
             {
-                GameObject newStrip = Instantiate(sessionStripPrefab) as GameObject;
+                GameObject newStrip = Instantiate(sessionStripPrefab);
                 strips.Add(newStrip);
 
                 newStrip.transform.SetParent(sessionsArea.transform);

@@ -13,8 +13,8 @@ public class LocalTeleporter : MonoBehaviour
     /// <summary>
     /// Sets the position directly and leaves rotation untouched.
     /// </summary>
-    public void Teleport(GameObject obj, Vector3 point)
+    public void Teleport(GameObject teleportedObject, Vector3 point)
     {
-        obj.transform.position = point;
+        teleportedObject.transform.position = point;
     }
 }

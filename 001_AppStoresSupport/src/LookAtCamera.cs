@@ -12,11 +12,11 @@ public class LookAtCamera : MonoBehaviour
     void Update()
     {
         // Vector from camera to this object, so the object's forward points away from the camera.
-        Vector3 ray = gameObject.transform.position - Camera.main.transform.position;
+        Vector3 directionFromCamera = gameObject.transform.position - Camera.main.transform.position;
         // Zeroing Y keeps the rotation upright; a zero vector when directly above or below gives
         // LookRotation nothing to face.
-        ray.y = 0; //IMPORTANT!!! Can't roll on z axis. 
-        gameObject.transform.rotation = Quaternion.LookRotation(ray);
+        directionFromCamera.y = 0; //IMPORTANT!!! Can't roll on z axis. 
+        gameObject.transform.rotation = Quaternion.LookRotation(directionFromCamera);
         //^^ This will make text face the camera without any tilting. 
     }
 

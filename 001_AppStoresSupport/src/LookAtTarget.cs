@@ -11,7 +11,7 @@ public class LookAtTarget : CamMode
     int speed = 5;
     Quaternion lastRotationStep;
 
-    Vector3 stateBeforeLooking;
+    Vector3 forwardBeforeLooking;
 
     Type typeBeforeOpen;
     Type TypeBeforeOpen
@@ -33,7 +33,7 @@ public class LookAtTarget : CamMode
         isEnding = SwitchBackToPrevModeOnSeekDone;
         TypeBeforeOpen = CamManager.Instance.CurrentMode.GetType();
         // Stored but not read anywhere in this class.
-        stateBeforeLooking = this.transform.forward;
+        forwardBeforeLooking = this.transform.forward;
         this.target = target;
         isSeeking = true;
         // Fields are set before switching so the first physics step already has a target.

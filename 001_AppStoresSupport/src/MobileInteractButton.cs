@@ -34,7 +34,7 @@ public class MobileInteractButton : MonoBehaviour
         
         // Also refreshes on any interaction, so the icon and term follow tips that change after an
         // interaction.
-        InteractablesSystem.OnInteractionOccured += OnLookingToInteractable;
+        InteractablesSystem.OnInteractionOccurred += OnLookingToInteractable;
 
     }
 
@@ -44,7 +44,7 @@ public class MobileInteractButton : MonoBehaviour
         EventManager.StopListening(Events.LookedAtInteractable, OnLookingToInteractable);
         EventManager.StopListening(Events.LookedAwayFromInteractables, OnLookingAwayFromInteractable);
 
-        InteractablesSystem.OnInteractionOccured -= OnLookingToInteractable;
+        InteractablesSystem.OnInteractionOccurred -= OnLookingToInteractable;
     }
 
     /// <summary>

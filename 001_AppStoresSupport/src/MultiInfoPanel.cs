@@ -45,10 +45,10 @@ public class MultiInfoPanel : InfoPanel3D {
         RotateTowardCam();
     }
 
-    private void CameraLookAtPanel(GameObject trgt)
+    private void CameraLookAtPanel(GameObject target)
     {
         var lookAtComponent = Camera.main.gameObject.GetComponent<LookAtTarget>();
-        lookAtComponent.LookAt(trgt.transform.position,false);
+        lookAtComponent.LookAt(target.transform.position,false);
     }
 
     private void RotateTowardCam()

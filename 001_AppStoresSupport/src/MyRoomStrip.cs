@@ -32,8 +32,7 @@ public class MyRoomStrip : MonoBehaviour
     /// </summary>
     private void Start() {
         isPublicToggle.onValueChanged.AddListener((isOn) => {
-            var status = isOn?"0": "1";
-            room["status"] = status;
+            room["status"] = isOn?"0": "1";
             UIManager.Instance.GetPanel<MyRoomsPanel>().SetRoomStatus(room);
         });
     }

@@ -47,7 +47,7 @@ public class MyRoomsPanel : UiPanel, ISortable, ICategorizable
     /// Any addition, change or removal under the Rooms node reloads the whole list, not just the affected
     /// room.
     /// </summary>
-    private void ChildUpdated(object obj, ChildChangedEventArgs args)
+    private void ChildUpdated(object sender, ChildChangedEventArgs args)
     {
         loadingPanel.SetActive(true);
         GetListOfRooms();
@@ -124,8 +124,7 @@ public class MyRoomsPanel : UiPanel, ISortable, ICategorizable
         {
             // Category is stored as a string and must parse as an int, or this throws.
             var resultCategory = int.Parse((string)results[i]["category"]);
-            var takeThis = categoriesFilter.Any(category => category == resultCategory);
-            if(!takeThis) {
+            if(!categoriesFilter.Any(category => category == resultCategory)) {
                 results.Remove(results[i]);
             }
         }

@@ -8,15 +8,15 @@ public class NavPanelButton : MonoBehaviour
 
     [SerializeField]
     protected Text buttonText;
-    Button mySelf;
+    Button button;
     NavPanelButtonProperties navProperties;
 
     void Start()
     {
-        mySelf = GetComponent<Button>();
+        button = GetComponent<Button>();
         // Wired in Start, so SetNavProperties, called right after Instantiate, has already run
         // before any click.
-        mySelf.onClick.AddListener(() => ButtonClicked());
+        button.onClick.AddListener(() => ButtonClicked());
     }
 
     public virtual void SetNavProperties(NavPanelButtonProperties props)

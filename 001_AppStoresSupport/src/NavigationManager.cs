@@ -3,18 +3,18 @@ using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
 public class NavigationManager : MonoBehaviour {
-    private static NavigationManager eventManager;
+    private static NavigationManager instance;
     /// <summary>
     /// Found once with FindObjectOfType and cached; gives null if no NavigationManager is in the
     /// scene.
     /// </summary>
     public static NavigationManager Instance {
         get {
-            if (eventManager == null)
+            if (instance == null)
             {
-                eventManager = FindObjectOfType(typeof(NavigationManager)) as NavigationManager;
+                instance = FindObjectOfType(typeof(NavigationManager)) as NavigationManager;
             }
-            return eventManager;
+            return instance;
         }
     }
     public GameObject TeleportedPlayer;

@@ -96,10 +96,10 @@ public class NavigationPanel : UiPanel {
     private void LoadScreen(string screenName) {
         currentScreen = screenName;
         NavScreen newScreen = GetScreen(screenName);
-        foreach (var newButton in newScreen.buttons)
+        foreach (var buttonProperties in newScreen.buttons)
         {
             var newButtonObject = GameObject.Instantiate(buttonPrefab);
-            newButtonObject.GetComponent<NavPanelButton>().SetNavProperties(newButton);
+            newButtonObject.GetComponent<NavPanelButton>().SetNavProperties(buttonProperties);
             // worldPositionStays false keeps the prefab's local layout values under buttonsArea.
             newButtonObject.transform.SetParent(buttonsArea, false);
             buttonsOnScreen.Add(newButtonObject);

@@ -154,7 +154,7 @@ public class PlacedEntity : MonoBehaviour, ISaveable
         }
     }
 
-    protected bool _initialzied = false;
+    protected bool _initialized = false;
 
 
     /// <summary>
@@ -162,9 +162,9 @@ public class PlacedEntity : MonoBehaviour, ISaveable
     /// </summary>
     public void Initialize()
     {
-        if (_initialzied)
+        if (_initialized)
             return;
-        _initialzied = true;
+        _initialized = true;
         InitializeUnityComponents();
         InitializeEntityPointersScripts();
         SaveMaterialColors();
@@ -195,12 +195,12 @@ public class PlacedEntity : MonoBehaviour, ISaveable
         {
             if (entityRenderers[i] is MeshRenderer || entityRenderers[i] is SkinnedMeshRenderer)
             {
-                List<Color> tempColor = new List<Color>();
+                List<Color> materialColors = new List<Color>();
                 for (int k = 0; k < entityRenderers[i].sharedMaterials.Length; k++)
                 {
-                    tempColor.Add(entityRenderers[i].sharedMaterials[k].color);
+                    materialColors.Add(entityRenderers[i].sharedMaterials[k].color);
                 }
-                _originalColors.Add(new ColorList(tempColor.ToArray()));
+                _originalColors.Add(new ColorList(materialColors.ToArray()));
             }
         }
     }
@@ -357,8 +357,7 @@ public class PlacedEntity : MonoBehaviour, ISaveable
     /// </summary>
     public DataModel SaveToDataModel()
     {
-        PlacedEntityDataModel editableScaleDataModel = new PlacedEntityDataModel(this);
-        return editableScaleDataModel;
+        return new PlacedEntityDataModel(this);
     }
 
     public void LoadFromDataModel(string data)
@@ -375,18 +374,18 @@ public class PlacedEntity : MonoBehaviour, ISaveable
         [SerializeField]
         private Quaternion _lastRootRotation;
 
-        public PlacedEntityDataModel(PlacedEntity obj)
+        public PlacedEntityDataModel(PlacedEntity entity)
         {
-            _entityPlaced = obj.EntityPlaced;
-            _entityBuilt = obj.EntityBuilt;
-            _lastRootRotation = obj.LastRootRotation;
+            _entityPlaced = entity.EntityPlaced;
+            _entityBuilt = entity.EntityBuilt;
+            _lastRootRotation = entity.LastRootRotation;
         }
 
-        public void LoadFromDataModel(PlacedEntity obj)
+        public void LoadFromDataModel(PlacedEntity entity)
         {
-            obj.EntityPlaced = _entityPlaced;
-            obj.EntityBuilt = _entityBuilt;
-            obj.LastRootRotation = _lastRootRotation;
+            entity.EntityPlaced = _entityPlaced;
+            entity.EntityBuilt = _entityBuilt;
+            entity.LastRootRotation = _lastRootRotation;
         }
     }
 }

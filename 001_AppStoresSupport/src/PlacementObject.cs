@@ -28,25 +28,25 @@ public class PlacementObject : MonoBehaviour
         this._entityPlacementHelper = entityPlacementHelper;
     }
 
-    public void StartPlacement(PlacedEntity placabEntity)
+    public void StartPlacement(PlacedEntity placedEntity)
     {
-        if (placabEntity == null)
+        if (placedEntity == null)
         {
             return;
         }
-        placabEntity.Initialize();
+        placedEntity.Initialize();
         // The world position and rotation are stored before reparenting, so RevertPlacement can
         // restore them after the root has carried the entity elsewhere.
-        initialPlacement.position = placabEntity.EntityTransform.position;
-        initialPlacement.rotation = placabEntity.EntityTransform.rotation;
+        initialPlacement.position = placedEntity.EntityTransform.position;
+        initialPlacement.rotation = placedEntity.EntityTransform.rotation;
 
-        _currentPlacedEntity = placabEntity;
+        _currentPlacedEntity = placedEntity;
         _currentPlacedEntity.transform.SetParent(RootTrasform);
         // Only an entity placed before resumes its last root rotation; a new one keeps whatever
         // rotation the root already has.
-        if (placabEntity.EntityPlaced)
+        if (placedEntity.EntityPlaced)
         {
-            _rootTrasform.localRotation = placabEntity.LastRootRotation;
+            _rootTrasform.localRotation = placedEntity.LastRootRotation;
         }
 
         

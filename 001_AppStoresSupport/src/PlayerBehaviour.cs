@@ -13,8 +13,8 @@ public class PlayerBehaviour : Bolt.EntityBehaviour<IPlayerState> {
         GetComponent<LookAtIK>().enabled = entity.isOwner;
         GetComponent<FullBodyBipedIK>().enabled = entity.isOwner;
         if (!entity.isOwner) {
-            foreach (var item in GetComponents<VirtualController>()) {
-                Destroy(item);
+            foreach (var controller in GetComponents<VirtualController>()) {
+                Destroy(controller);
             }
         }
 

@@ -23,26 +23,26 @@ public class PopulateCountriesList : MonoBehaviour
 
     private void Populate()
     {
-        string[] cCounriesArr;
+        string[] cCountriesArr;
         TextAlignmentOptions cAlignment;
 
         if (LocalizationManager.CurrentLanguage == "English")
         {
-            cCounriesArr = GameManager.EnglishCountries;
+            cCountriesArr = GameManager.EnglishCountries;
             cAlignment = TextAlignmentOptions.Left;
         }
         else
         {
-            cCounriesArr = GameManager.ArabicCountries;
+            cCountriesArr = GameManager.ArabicCountries;
             cAlignment = TextAlignmentOptions.Right;
         }
 
         Toggle allCountriesToggle = Instantiate(allTemplate, transform).GetComponent<Toggle>();
-        for (int i = 0; i < cCounriesArr.Length; i++)
+        for (int i = 0; i < cCountriesArr.Length; i++)
         {
             Country country = Instantiate(countryTemplate, transform).GetComponent<Country>();
             // Unlike categories, names are passed without Arabic shaping.
-            country.SetCountryName(browsePanel, i, cCounriesArr[i]);            
+            country.SetCountryName(browsePanel, i, cCountriesArr[i]);            
         }
         // Only the "All" label is aligned here.
         allCountriesToggle.GetComponentInChildren<TextMeshProUGUI>().alignment = cAlignment;

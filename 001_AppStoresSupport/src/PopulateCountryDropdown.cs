@@ -13,18 +13,18 @@ public class PopulateCountryDropdown : MonoBehaviour
         TMP_Dropdown dropdown = GetComponent<TMP_Dropdown>();
         dropdown.ClearOptions();
 
-        string[] cArr;
+        string[] countries;
 
         if (LocalizationManager.CurrentLanguage == "English")
         {
-            cArr = GameManager.EnglishCountries;
+            countries = GameManager.EnglishCountries;
         }
         else
         {
-            cArr = GameManager.ArabicCountries;
+            countries = GameManager.ArabicCountries;
         }
 
-        dropdown.AddOptions(new List<string>(cArr));
+        dropdown.AddOptions(new List<string>(countries));
     }
 
 }

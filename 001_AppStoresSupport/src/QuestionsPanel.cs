@@ -58,13 +58,12 @@ public class QuestionsPanel : UiPanel
 
         // Waits for the audio clip length, or for the authored delay when there is no clip (length
         // 0). For example, a 3.2 s clip waits 3.2 s.
-        float delay = SetAnswerDelay();
-        yield return new WaitForSeconds(delay);
+        yield return new WaitForSeconds(GetAnswerDelay());
 
         GoToNextSentence();
     }
 
-    float SetAnswerDelay()
+    float GetAnswerDelay()
     {
         float clipLength = currentQuestionable.CurrentAudioLength;
         return clipLength == 0 ? currentlyAnsweredQuestion.answers[currentAnswerSentenceIndex].sentenceDelayInSeconds : clipLength;
@@ -143,7 +142,7 @@ public class QuestionsPanel : UiPanel
 
     bool IsInteractPressed()
     {
-        return InputTransmitter.Instance.GetButtonDown(20);
+        return InputTransmitter.Instance.GetButtonDown(RewiredConsts.Action.Interact);
     }
 
     /// <summary>

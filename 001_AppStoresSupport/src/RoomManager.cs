@@ -98,16 +98,16 @@ public class RoomManager : MonoBehaviour
         }
         for (int i = 0; i < save.objects.Count; i++)
         {
-            GameObject obj;
-            if (sceneObjects.TryGetValue(save.objects[i].name, out obj))
+            GameObject sceneObject;
+            if (sceneObjects.TryGetValue(save.objects[i].name, out sceneObject))
             {
-                SaveableMonoBehaviour saveable = obj.GetComponent<SaveableMonoBehaviour>();
+                SaveableMonoBehaviour saveable = sceneObject.GetComponent<SaveableMonoBehaviour>();
                 if (saveable == null)
                 {
-                    saveable = obj.AddComponent<SaveableMonoBehaviour>();
+                    saveable = sceneObject.AddComponent<SaveableMonoBehaviour>();
                 }
                 saveable.isUserGenerated = true;
-                LoadComponents(obj, save.objects[i]);
+                LoadComponents(sceneObject, save.objects[i]);
             }
         }
     }

@@ -22,12 +22,12 @@ public class RoomUtils {
         int themeInt = int.Parse(theme);
         int sizeInt = int.Parse(size);
 
-        string sizeName = GameManager.ProjectSettings.projectScenes.scenes[themeInt].sceneName;
-        if (!GameManager.ProjectSettings.projectScenes.scenes[themeInt].hasVariations) return sizeName;
+        string sceneName = GameManager.ProjectSettings.projectScenes.scenes[themeInt].sceneName;
+        if (!GameManager.ProjectSettings.projectScenes.scenes[themeInt].hasVariations) return sceneName;
         string varName = GameManager.ProjectSettings.projectScenes.scenes[themeInt].sceneVariations[sizeInt].variationName;
 
         // The theme index picks the scene and the size index picks its variation; prefix "P",
         // scene "Loft" and variation "Small" give "P_Loft_Small".
-        return GameManager.ProjectSettings.projectScenes.ProjectNamePrefix + "_" + sizeName + "_" + varName;
+        return GameManager.ProjectSettings.projectScenes.ProjectNamePrefix + "_" + sceneName + "_" + varName;
     }
 }

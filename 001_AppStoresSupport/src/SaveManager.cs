@@ -96,16 +96,16 @@ public static class SaveManager
         return save;
     }
 
-    private static SavedObject SaveObject(GameObject obj, string name)
+    private static SavedObject SaveObject(GameObject go, string name)
     {
         SavedObject saved = new SavedObject
         {
             name = name,
-            position = obj.transform.position,
-            rotation = obj.transform.rotation,
-            scale = obj.transform.localScale
+            position = go.transform.position,
+            rotation = go.transform.rotation,
+            scale = go.transform.localScale
         };
-        foreach (ISaveable saveable in obj.GetComponents<ISaveable>())
+        foreach (ISaveable saveable in go.GetComponents<ISaveable>())
         {
             saved.components.Add(new SavedComponent { type = saveable.GetType().Name, data = JsonUtility.ToJson(saveable.SaveToDataModel()) });
         }

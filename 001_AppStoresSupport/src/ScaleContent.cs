@@ -87,9 +87,8 @@ public class ScaleContent : PanelContent
         // times scaleSpeed each frame.
         transform.localScale += new Vector3(0.01f, 0.01f, 0.01f) * scaleSpeed;
 
-        Vector3 newScale = transform.localScale;
         // Only x is checked, which assumes uniform scaling.
-        if (newScale.x > ScaledTo.x)
+        if (transform.localScale.x > ScaledTo.x)
         {
             transform.localScale = ScaledTo;
             state = State.Scaled;
@@ -101,8 +100,7 @@ public class ScaleContent : PanelContent
     {
         transform.localScale -= new Vector3(0.01f, 0.01f, 0.01f) * scaleSpeed;
 
-        Vector3 newScale = transform.localScale;
-        if (newScale.x < ScaledTo.x)
+        if (transform.localScale.x < ScaledTo.x)
         {
             transform.localScale = ScaledTo;
             state = State.Scaled;

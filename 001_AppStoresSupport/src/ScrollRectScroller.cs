@@ -87,17 +87,17 @@ public class ScrollRectScroller : MonoBehaviour
     private void AddDirectScrollingVerticalInput()
     {
         // Axis values between -0.3 and 0.3 are ignored as stick deadzone.
-        if (InputTransmitter.Instance.GetAxis((int)RewiredConsts.Action.Scroll) > 0.3f) // 0.3 most of the joysttickcs have a deadzone ranging from 0.1-0.3
+        if (InputTransmitter.Instance.GetAxis(RewiredConsts.Action.Scroll) > 0.3f) // 0.3 most of the joysttickcs have a deadzone ranging from 0.1-0.3
         {
             // Speed scales with stick tilt, e.g. full tilt moves by directScrollDelta per frame.
-            _t = Mathf.Clamp01(_t + InputTransmitter.Instance.GetAxis((int)RewiredConsts.Action.Scroll) * directScrollDelta);
+            _t = Mathf.Clamp01(_t + InputTransmitter.Instance.GetAxis(RewiredConsts.Action.Scroll) * directScrollDelta);
             _normalizedDesired.y = _t;
             _sr.normalizedPosition = _normalizedDesired;
         }
 
-        if (InputTransmitter.Instance.GetAxis((int)RewiredConsts.Action.Scroll) < -0.3f) // 0.3 most of the joysttickcs have a deadzone ranging from 0.1-0.3
+        if (InputTransmitter.Instance.GetAxis(RewiredConsts.Action.Scroll) < -0.3f) // 0.3 most of the joysttickcs have a deadzone ranging from 0.1-0.3
         {
-            _t = Mathf.Clamp01(_t - InputTransmitter.Instance.GetAxis((int)RewiredConsts.Action.Scroll) * -1 * directScrollDelta);
+            _t = Mathf.Clamp01(_t - InputTransmitter.Instance.GetAxis(RewiredConsts.Action.Scroll) * -1 * directScrollDelta);
             _normalizedDesired.y = _t;
             _sr.normalizedPosition = _normalizedDesired;
         }
@@ -105,7 +105,7 @@ public class ScrollRectScroller : MonoBehaviour
 
     private void AddMouseScrollInput()
     {
-        if (InputTransmitter.Instance.GetAxis((int)RewiredConsts.Action.Drag_Scroll_d_Wallet) > 0.1f)
+        if (InputTransmitter.Instance.GetAxis(RewiredConsts.Action.Drag_Scroll_d_Wallet) > 0.1f)
         {
             // Moves by one line per wheel tick, e.g. 20 items at 4 per line moves by 0.2.
             _t = Mathf.Clamp01(_t + (1 / ((float)totalItems / (float)itemsPerLine)));
@@ -115,7 +115,7 @@ public class ScrollRectScroller : MonoBehaviour
             _sr.normalizedPosition = _normalizedDesired;
         }
 
-        if (InputTransmitter.Instance.GetAxis((int)RewiredConsts.Action.Drag_Scroll_u_Wallet) > 0.1f)
+        if (InputTransmitter.Instance.GetAxis(RewiredConsts.Action.Drag_Scroll_u_Wallet) > 0.1f)
         {
             _t = Mathf.Clamp01(_t - (1 / ((float)totalItems / (float)itemsPerLine)));
             _normalizedDesired.y = _t * (!_sr.vertical ? 0 : 1);

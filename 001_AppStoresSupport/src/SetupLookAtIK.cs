@@ -48,13 +48,13 @@ public class SetupLookAtIK : MonoBehaviour
     {
         // Rescans the whole hierarchy, including the parent itself, on each call, and returns the
         // first match found.
-        Transform[] a = parent.GetComponentsInChildren<Transform>();
+        Transform[] transforms = parent.GetComponentsInChildren<Transform>();
 
-        foreach (Transform aa in a)
+        foreach (Transform child in transforms)
         {
-            if(aa.name == name)
+            if(child.name == name)
             {
-                return aa;
+                return child;
             }
         }
         return null;

@@ -11,10 +11,10 @@ public class SpawnPoint : MonoBehaviour
         SpawnManager.Instance.RegisterPoint(this);
     }
 
-    public void MoveGameObjectHere(GameObject obj)
+    public void MoveGameObjectHere(GameObject go)
     {
-        obj.transform.position = transform.position + GetRandomExtraPosition();
-        obj.transform.rotation = transform.rotation;
+        go.transform.position = transform.position + GetRandomExtraPosition();
+        go.transform.rotation = transform.rotation;
     }
 
     Vector3 GetRandomExtraPosition()
@@ -27,7 +27,6 @@ public class SpawnPoint : MonoBehaviour
         if (Random.Range(0, 2) == 0) xPos *= -1;
         if (Random.Range(0, 2) == 0) zPos *= -1;
 
-        Vector3 extra = new Vector3(xPos, 0f, zPos);
-        return extra;
+        return new Vector3(xPos, 0f, zPos);
     }
 }

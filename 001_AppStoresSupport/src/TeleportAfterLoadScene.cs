@@ -11,7 +11,7 @@ public class TeleportAfterLoadScene : MonoBehaviour {
         SceneManager.sceneLoaded += OnSceneLoaded;
     }
 
-    void OnSceneLoaded(Scene scene, LoadSceneMode mod) {
+    void OnSceneLoaded(Scene scene, LoadSceneMode mode) {
         StartCoroutine(TeleportAfterLoad());
 	}
 

@@ -6,7 +6,7 @@ public class TitleScreenPanel : UiPanel {
     void Update() {
         if (!buttonPressed) {
             if (InputTransmitter.Instance.GetAnyKey()) {
-                if (InputTransmitter.Instance.GetAxis((int)PlayerInput.MouseX) == 0 && InputTransmitter.Instance.GetAxis((int)PlayerInput.MouseY) == 0) {
+                if (InputTransmitter.Instance.GetAxis(PlayerInput.MouseX) == 0 && InputTransmitter.Instance.GetAxis(PlayerInput.MouseY) == 0) {
                     buttonPressed = true;
                     EventManager.Trigger(Events.KeyPressedInTitleSceren);
                 }

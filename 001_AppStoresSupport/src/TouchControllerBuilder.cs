@@ -80,7 +80,7 @@ public class TouchControllerBuilder : MonoBehaviour
 
     void AddTopButton(GameObject prefab)
     {
-        GameObject button = Instantiate(prefab, TopButtonsPlace);
+        Instantiate(prefab, TopButtonsPlace);
     }
 
     void AddInfoButton()

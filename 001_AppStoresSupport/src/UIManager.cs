@@ -74,26 +74,25 @@ public class UIManager : MonoBehaviour {
     }
 
     public UiPanel GetPanel(UI_Panels panel) {
-        UiPanel p = null;
+        UiPanel found = null;
         foreach (UiPanel item in panels) {
             if (item.GetComponent<UiPanel>().PanelType == panel) {
-                p = item;
+                found = item;
             }
         }
-        return p;
+        return found;
     }
     public T GetPanel<T>() where T : UiPanel {
-        UiPanel p = null;
+        UiPanel found = null;
         foreach (UiPanel item in panels) {
             if (item.GetComponent<T>()) {
-                p = item;
+                found = item;
             }
         }
-        return p as T;
+        return found as T;
     }
     public void OpenPanel(UI_Panels panel) {
-        UiPanel p = GetPanel(panel);
-        OpenPanel(p);
+        OpenPanel(GetPanel(panel));
     }
 
 
@@ -115,8 +114,7 @@ public class UIManager : MonoBehaviour {
     }
 
     public void ClosePanel(UI_Panels panel) {
-        UiPanel targetPanel = GetPanel(panel);
-        ClosePanel(targetPanel);
+        ClosePanel(GetPanel(panel));
     }
 
 
@@ -234,7 +232,7 @@ public class UIManager : MonoBehaviour {
         return openPanels.Count != 0;
     }
     bool ControlsOnUiExists() {
-        return InputTransmitter.Instance.GetAxis((int)PlayerInput.MoveX) > 0.1f || InputTransmitter.Instance.GetAxis((int)PlayerInput.MoveX) < -0.1f || InputTransmitter.Instance.GetAxis((int)PlayerInput.MoveY) > 0.1f || InputTransmitter.Instance.GetAxis((int)PlayerInput.MoveY) < -0.1f;
+        return InputTransmitter.Instance.GetAxis(PlayerInput.MoveX) > 0.1f || InputTransmitter.Instance.GetAxis(PlayerInput.MoveX) < -0.1f || InputTransmitter.Instance.GetAxis(PlayerInput.MoveY) > 0.1f || InputTransmitter.Instance.GetAxis(PlayerInput.MoveY) < -0.1f;
     }
     bool NoUiElementSelected() {
         return EventSystem.current.currentSelectedGameObject == null ||
@@ -250,8 +248,8 @@ public class UIManager : MonoBehaviour {
             return openPanels[openPanels.Count - 1];
         }
     }
-    public void SetSelectedObject(GameObject obj) {
-        EventSystem.current.SetSelectedGameObject(obj);
+    public void SetSelectedObject(GameObject go) {
+        EventSystem.current.SetSelectedGameObject(go);
     }
 
     void PassInputToSelectedButtonGroup() {
@@ -268,7 +266,7 @@ public class UIManager : MonoBehaviour {
     }
 
     void PassNegativeValueChangeToSelectedGroup() {
-        if (InputTransmitter.Instance.GetAxis((int)PlayerInput.MoveX) < -0.5f) {
+        if (InputTransmitter.Instance.GetAxis(PlayerInput.MoveX) < -0.5f) {
             if (!_inputPrevHorizontalPressed) {
                 _inputPrevHorizontalPressed = valueChangeType == ValueChangeType.Increments;
                 if (LocalizeHandler.Instance.CurrentLanguage == Language.English) {
@@ -278,13 +276,13 @@ public class UIManager : MonoBehaviour {
                 }
             }
         }
-        if (InputTransmitter.Instance.GetAxis((int)PlayerInput.MoveX) > -0.1f) {
+        if (InputTransmitter.Instance.GetAxis(PlayerInput.MoveX) > -0.1f) {
             _inputPrevHorizontalPressed = false;
         }
     }
 
     void PassPositiveValueChangeToSelectedGroup() {
-        if (InputTransmitter.Instance.GetAxis((int)PlayerInput.MoveX) > 0.5f) {
+        if (InputTransmitter.Instance.GetAxis(PlayerInput.MoveX) > 0.5f) {
             if (!_inputNextHorizontalPressed) {
                 _inputNextHorizontalPressed = valueChangeType == ValueChangeType.Increments;
                 if (LocalizeHandler.Instance.CurrentLanguage == Language.English) {
@@ -294,13 +292,13 @@ public class UIManager : MonoBehaviour {
                 }
             }
         }
-        if (InputTransmitter.Instance.GetAxis((int)PlayerInput.MoveX) < 0.1f) {
+        if (InputTransmitter.Instance.GetAxis(PlayerInput.MoveX) < 0.1f) {
             _inputNextHorizontalPressed = false;
         }
     }
 
     void PassInputActionToSelectedGroup() {
-        if (InputTransmitter.Instance.GetButtonDown((int)PlayerInput.Submit)) {
+        if (InputTransmitter.Instance.GetButtonDown(PlayerInput.Submit)) {
             selectedButtonGroup.SelectAction();
         }
     }

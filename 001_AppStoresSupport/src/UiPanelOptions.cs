@@ -102,12 +102,12 @@ public class UiPanelOptions : UiPanel {
         GameSettings.AmbientVolume = volume;
     }
 
-    public void SetMouseSensitivity(float volume) {
+    public void SetMouseSensitivity(float sensitivity) {
         if (!isVisible)
             return;
 
-        InputManager.SetMouseSensitivity(volume);
-        GameSettings.MouseSensitivity = volume;
+        InputManager.SetMouseSensitivity(sensitivity);
+        GameSettings.MouseSensitivity = sensitivity;
     }
 
 

@@ -4,24 +4,22 @@ using Object = UnityEngine.Object;
 using System.Text.RegularExpressions;
 
 public static class ImageUtilities {
-    public static void SetAlpha(this Image image, float a) {
-        var tempColor = image.color;
-        tempColor.a = a;
-        image.color = tempColor;
+    public static void SetAlpha(this Image image, float alpha) {
+        var color = image.color;
+        color.a = alpha;
+        image.color = color;
     }
 }
 public class LanguageUtils : MonoBehaviour {
 
     public static bool HasArabicCharacter(string input) {
         Regex regex = new Regex("[\u0600-\u06FF]|[\u0750-\u077F]|[\uFB50-\uFC3F]|[\uFE70-\uFEFC]");
-        bool match = regex.IsMatch(input);
-        return match;
+        return regex.IsMatch(input);
     }
 
     public static bool HasEnglishCharacter(string input) {
         Regex regex = new Regex("[A-Z]|[a-z]");
-        bool match = regex.IsMatch(input);
-        return match;
+        return regex.IsMatch(input);
     }
 
     public static bool IsBilingual(string input) {

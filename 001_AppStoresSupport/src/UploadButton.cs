@@ -21,7 +21,7 @@ public class UploadButton : MonoBehaviour
 
     private Button button;
 
-    private string fileExtention;
+    private string fileExtension;
 
     // A cancelled pick raises no event, so the button pressed before still listens until another
     // button is pressed.
@@ -82,7 +82,7 @@ public class UploadButton : MonoBehaviour
         }
         // Takes the text after the last dot, so "clip.mp4" gives "mp4"; a path with no dot gives
         // the whole path.
-        fileExtention = path.Substring(path.LastIndexOf('.') + 1);
+        fileExtension = path.Substring(path.LastIndexOf('.') + 1);
         Singleton<ImagePipeline>.Instance.StartImagePipeline(path);
     }
 
@@ -160,8 +160,8 @@ public class UploadButton : MonoBehaviour
         {
             loadingPanel.SetActive(true);
         }
-        fileExtention = path.Substring(path.LastIndexOf('.') + 1);
-        Singleton<FileUploader>.Instance.Upload(path, fileExtention, (url) =>
+        fileExtension = path.Substring(path.LastIndexOf('.') + 1);
+        Singleton<FileUploader>.Instance.Upload(path, fileExtension, (url) =>
         {
             if (url != null)
             {

@@ -18,7 +18,7 @@ public class UserInfoController : VirtualController {
 
     internal override void ReadInput() {
         // True only on the frame the button goes down, so holding it toggles once.
-        InfoTogglePressed = input.GetButtonDown(51);         
+        InfoTogglePressed = input.GetButtonDown(RewiredConsts.Action.ToggleInfoView);         
     }
 
     internal override void ShutOffController() {

@@ -175,8 +175,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
     void CreateMediaPlayerPlugin() {
         this.mediaPlayer.Path = videoUrl;
         
-        // The local array shadows the mediaPlayer field; the field is reached through this.
-        GameObject[] mediaPlayer = new GameObject[] { _playbackGameObject };
+        GameObject[] renderingObjects = new GameObject[] { _playbackGameObject };
         // The renderer's current texture becomes the cover, and is also copied into the emission
         // map when emission is used.
         cover = _renderer.materials[imageMaterialIndex].mainTexture;
@@ -187,7 +186,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
         // Audio-only content keeps its material untouched because no rendering objects are
         // assigned.
         if (!audioOnly) {
-            this.mediaPlayer.RenderingObjects = mediaPlayer;
+            this.mediaPlayer.RenderingObjects = renderingObjects;
         }
 
 
@@ -236,21 +235,21 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
     void Mute() {
         print("muting");
         // Mute and GetMuteTip expect an AudioSource on this GameObject.
-        AudioSource pic = GetComponent<AudioSource>();
-        if (pic.volume > 0f) {
-            unmutedVolume = pic.volume;
-            pic.volume = 0f;
+        AudioSource audioSource = GetComponent<AudioSource>();
+        if (audioSource.volume > 0f) {
+            unmutedVolume = audioSource.volume;
+            audioSource.volume = 0f;
             print("muted");
         } else {
             // Unmuting restores the level from before the mute.
-            pic.volume = unmutedVolume;
+            audioSource.volume = unmutedVolume;
             print("unmuted");
         }
     }
 
     string GetMuteTip() {
-        AudioSource pic = GetComponent<AudioSource>();
-        if (pic.volume > 0f) {
+        AudioSource audioSource = GetComponent<AudioSource>();
+        if (audioSource.volume > 0f) {
             return "Mute";
         }
         return "Unmute";
@@ -316,7 +315,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
 
         // Field order is relied on by index: 0 URL, 1 loop, 2 3D sound, 3 autoplay, 4 volume.
         editableFields = new List<EntityField> {
-            new EntityStringField(urlText, UpdateUrlFiledTarget, false, videoUrl, false, StringFieldType.VideoURL),
+            new EntityStringField(urlText, UpdateUrlFieldTarget, false, videoUrl, false, StringFieldType.VideoURL),
             new EntityBoolField("Loop", UpdateVideoLoop, true, loop),
             new EntityBoolField("3DSOUND", Update3DBool, true, soundIs3D),
             new EntityBoolField("AUTOPLAY", UpdateAutoPlay, false, controlOptions.AutoPlay),
@@ -324,7 +323,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
         };
     }
 
-    void UpdateUrlFiledTarget() {
+    void UpdateUrlFieldTarget() {
         EntityStringField entityStringField = (EntityStringField)editableFields[0];
         string url = entityStringField.FieldString;
         // Only a leading mobile host ("://m.") becomes "://www.".
@@ -420,8 +419,7 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
     }
 
     public DataModel SaveToDataModel() {
-        VideoContentDataModel model = new VideoContentDataModel(this);
-        return model;
+        return new VideoContentDataModel(this);
     }
 
     public void LoadFromDataModel(string data) {
@@ -453,23 +451,23 @@ public class VideoContent : PanelContent, IEditable, ISaveable, IInteractable {
         [SerializeField]
         float _volume;
 
-        public VideoContentDataModel(VideoContent obj) {
-            _videoUrl = obj.videoUrl;
-            _loop = obj.Loop;
-            _soundIs3D = obj.soundIs3D;
-            _autoPlay = obj.controlOptions.AutoPlay;
-            _volume = obj.Volume;
+        public VideoContentDataModel(VideoContent content) {
+            _videoUrl = content.videoUrl;
+            _loop = content.Loop;
+            _soundIs3D = content.soundIs3D;
+            _autoPlay = content.controlOptions.AutoPlay;
+            _volume = content.Volume;
         }
 
-        public void LoadFromDataModel(VideoContent obj) {
-            obj.videoUrl = _videoUrl;
+        public void LoadFromDataModel(VideoContent content) {
+            content.videoUrl = _videoUrl;
             // Load goes through the properties, so the player loop and volume are applied at once.
-            obj.Loop = _loop;
-            obj.soundIs3D = _soundIs3D;
+            content.Loop = _loop;
+            content.soundIs3D = _soundIs3D;
             // Only the autoplay flag changes here; the panel's autoPlayed list, filled at Awake,
             // does not change.
-            obj.controlOptions.AutoPlay = _autoPlay;
-            obj.Volume = _volume;
+            content.controlOptions.AutoPlay = _autoPlay;
+            content.Volume = _volume;
         }
     }
 }

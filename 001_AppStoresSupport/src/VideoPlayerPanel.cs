@@ -76,11 +76,11 @@ public class VideoPlayerPanel : UiPanel {
             videoTime = currentlyLookedAt.Time;
 
             // control the time in the video with keyboard arrows
-            if (InputTransmitter.Instance.GetAxisRaw(12) == 1) {
+            if (InputTransmitter.Instance.GetAxisRaw(RewiredConsts.Action.UIHorizontal) == 1) {
                 Seek(1000 * 1); // Rewired has fixed gravity of 3, which is not enough for a short key press
             }
 
-            if (InputTransmitter.Instance.GetAxisRaw(12) == -1) {
+            if (InputTransmitter.Instance.GetAxisRaw(RewiredConsts.Action.UIHorizontal) == -1) {
                 Seek(1000 * -1);
             }
 

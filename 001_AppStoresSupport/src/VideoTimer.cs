@@ -26,10 +26,10 @@ public class VideoTimer : MonoBehaviour {
     /// </summary>
     string ConvertMillisecondsToClockTime(long time) {
         // Integer division drops the milliseconds before any rounding, so 1999 ms shows as 00:01.
-        float tempTime = time / 1000;
+        float totalSeconds = time / 1000;
 
-        float minutes = Mathf.Floor(tempTime / 60);
-        float seconds = Mathf.RoundToInt(tempTime % 60);
+        float minutes = Mathf.Floor(totalSeconds / 60);
+        float seconds = Mathf.RoundToInt(totalSeconds % 60);
 
         string minutesStr = minutes.ToString();
         string secondsStr = seconds.ToString();

@@ -104,9 +104,9 @@ public class VisualOptionSwitcher : MonoBehaviour
         currentOption = null;
     }
 
-    void SetOption(int indx)
+    void SetOption(int index)
     {
-        currentOption = selectPanel.Characters[indx];
+        currentOption = selectPanel.Characters[index];
         Screen.sprite = currentOption.Cover;
         Title.text = currentOption.Title;
     }
@@ -116,10 +116,10 @@ public class VisualOptionSwitcher : MonoBehaviour
         // IndexOf finds the first equal entry, so a duplicate option moves on from its first
         // occurrence. With 3 characters at index 2, the next option is 0 only if AllowLooping is
         // set; otherwise it stays at 2.
-        int currentIndx = selectPanel.Characters.IndexOf(currentOption);
-        if (currentIndx != selectPanel.Characters.Count - 1)
+        int currentIndex = selectPanel.Characters.IndexOf(currentOption);
+        if (currentIndex != selectPanel.Characters.Count - 1)
         {
-            SetOption(currentIndx + 1);
+            SetOption(currentIndex + 1);
         }
         else if (selectPanel.AllowLooping == true)
         {
@@ -129,10 +129,10 @@ public class VisualOptionSwitcher : MonoBehaviour
 
     void GoPrevOption()
     {
-        int currentIndx = selectPanel.Characters.IndexOf(currentOption);
-        if (currentIndx != 0)
+        int currentIndex = selectPanel.Characters.IndexOf(currentOption);
+        if (currentIndex != 0)
         {
-            SetOption(currentIndx - 1);
+            SetOption(currentIndex - 1);
         }
         else if (selectPanel.AllowLooping == true)
         {

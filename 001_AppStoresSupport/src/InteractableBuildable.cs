@@ -24,7 +24,7 @@ public class InteractableBuildable : Interactable
 
     public void Delete()
     {
-        SaveManager.DestryoAndSave(gameObject);
+        SaveManager.DestroyAndSave(gameObject);
     }
 
     public override void InitializeInteractions()

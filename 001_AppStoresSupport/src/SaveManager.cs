@@ -54,7 +54,7 @@ public static class SaveManager
     /// <summary>
     /// Destroy takes effect at the end of the frame, so the snapshot leaves the object out itself.
     /// </summary>
-    public static void DestryoAndSave(GameObject entity)
+    public static void DestroyAndSave(GameObject entity)
     {
         Object.Destroy(entity);
         _pendingSave = CollectSaveData(entity);

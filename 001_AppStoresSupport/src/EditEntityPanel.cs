@@ -159,7 +159,7 @@ public class EditEntityPanel : UiPanel
             for (int j = 0; j < _fields.Count; j++)
             {
                 _fields[j].UpdateFieldTarget();
-                _fields[j].UpdateDefautValues();
+                _fields[j].UpdateDefaultValues();
             }
         }
 

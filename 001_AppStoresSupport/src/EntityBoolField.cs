@@ -8,7 +8,7 @@ public class EntityBoolField : EntityField
     public EntityBoolField(string _fieldName, Action updateFunction, bool updateTargetWithValueChange, bool fieldValue) : base(_fieldName, updateFunction, updateTargetWithValueChange)
     {
         _fieldValue = fieldValue;
-        UpdateDefautValues();
+        UpdateDefaultValues();
     }
 
     public bool FieldValue => _fieldValue;
@@ -18,7 +18,7 @@ public class EntityBoolField : EntityField
         _fieldValue = value;
     }
 
-    public override void UpdateDefautValues()
+    public override void UpdateDefaultValues()
     {
         _defaultValue = _fieldValue;
     }

@@ -14,7 +14,7 @@ public class EntityColorField : EntityField
     {
         _fieldColor = fieldColor;
         _colorGroup = colorGroup;
-        UpdateDefautValues();
+        UpdateDefaultValues();
     }
 
     public Color FieldColor => _fieldColor;
@@ -26,7 +26,7 @@ public class EntityColorField : EntityField
         _fieldColor = color;
     }
 
-    public override void UpdateDefautValues()
+    public override void UpdateDefaultValues()
     {
         _defaultColor = _fieldColor;
     }

@@ -32,7 +32,7 @@ public abstract class EntityField
         _updateFunction();
     }
 
-    public abstract void UpdateDefautValues();
+    public abstract void UpdateDefaultValues();
 
     public abstract void RevertValues();
 

@@ -15,7 +15,7 @@ public class EntityMultiStringField : EntityField
     public EntityMultiStringField(string _fieldName, Action updateFunction, bool updateTargetWithValueChange, List<string> fieldStrings) : base(_fieldName, updateFunction, updateTargetWithValueChange)
     {
         _fieldStrings = new List<string>(fieldStrings);
-        UpdateDefautValues();
+        UpdateDefaultValues();
     }
 
     public List<string> FieldStrings => _fieldStrings;
@@ -30,7 +30,7 @@ public class EntityMultiStringField : EntityField
         _fieldStrings.Add(string.Empty);
     }
 
-    public override void UpdateDefautValues()
+    public override void UpdateDefaultValues()
     {
         _defaultStrings = new List<string>(_fieldStrings);
     }

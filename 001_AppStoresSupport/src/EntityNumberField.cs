@@ -14,7 +14,7 @@ public class EntityNumberField : EntityField
     {
         _fieldValue = fieldValue;
         _isInt = isInt;
-        UpdateDefautValues();
+        UpdateDefaultValues();
     }
 
     public float FieldValue => _fieldValue;
@@ -26,7 +26,7 @@ public class EntityNumberField : EntityField
         _fieldValue = _isInt ? Mathf.Round(value) : value;
     }
 
-    public override void UpdateDefautValues()
+    public override void UpdateDefaultValues()
     {
         _defaultValue = _fieldValue;
     }

@@ -17,7 +17,7 @@ public class EntitySliderField : EntityField
     public EntitySliderField(string _fieldName, Action updateFunction, bool updateTargetWithValueChange, bool isIntSlider, float minValue, float maxValue, float fieldValue) : base(_fieldName, updateFunction, updateTargetWithValueChange)
     {
         _fieldValue = fieldValue;
-        UpdateDefautValues();
+        UpdateDefaultValues();
         _minValue = minValue;
         _maxValue = maxValue;
         _isIntSlider = isIntSlider;
@@ -31,7 +31,7 @@ public class EntitySliderField : EntityField
 
     public bool IsIntSlider => _isIntSlider;
 
-    public override void UpdateDefautValues()
+    public override void UpdateDefaultValues()
     {
         _defaultValue = _fieldValue;
     }
@@ -45,7 +45,7 @@ public class EntitySliderField : EntityField
     }
 
     /// <summary>
-    /// Restores the value captured by the last UpdateDefautValues call.
+    /// Restores the value captured by the last UpdateDefaultValues call.
     /// </summary>
     public override void RevertValues()
     {

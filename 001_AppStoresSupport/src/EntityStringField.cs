@@ -13,14 +13,14 @@ public class EntityStringField : EntityField
 
     /// <summary>
     /// The default string is captured after all fields are set, so Revert restores the constructor
-    /// value until UpdateDefautValues runs again.
+    /// value until UpdateDefaultValues runs again.
     /// </summary>
     public EntityStringField(string _fieldName, Action updateFunction, bool updateTargetWithValueChange, string fieldString, bool supportArabic = false, StringFieldType stringFieldType = StringFieldType.Text) : base(_fieldName, updateFunction, updateTargetWithValueChange)
     {
         _fieldString = fieldString;
         _supportArabic = supportArabic;
         _stringFieldType = stringFieldType; 
-        UpdateDefautValues();
+        UpdateDefaultValues();
     }
 
     public string FieldString => _fieldString;
@@ -29,13 +29,13 @@ public class EntityStringField : EntityField
 
     public bool SupportArabic => _supportArabic;
 
-    public override void UpdateDefautValues()
+    public override void UpdateDefaultValues()
     {
         _defaultString = _fieldString;
     }
 
     /// <summary>
-    /// Replaces the working string; the saved default is untouched until UpdateDefautValues.
+    /// Replaces the working string; the saved default is untouched until UpdateDefaultValues.
     /// </summary>
     public void SelectString(string stringValue)
     {

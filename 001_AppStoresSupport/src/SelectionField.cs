@@ -15,7 +15,7 @@ public class SelectionField : EntityField
     {
         _fieldValue = fieldValue;
         _icons = icons;
-        UpdateDefautValues();
+        UpdateDefaultValues();
     }
 
     public int FieldValue => _fieldValue;
@@ -27,7 +27,7 @@ public class SelectionField : EntityField
         _fieldValue = index;
     }
 
-    public override void UpdateDefautValues()
+    public override void UpdateDefaultValues()
     {
         _defaultValue = _fieldValue;
     }

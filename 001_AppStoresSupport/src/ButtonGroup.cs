@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A menu row, such as "&lt; English &gt;", that takes the left/right and submit input while it is
-/// selected: UIManager then calls SelectPrevValue/SeletNextValue, or SelectAction when
+/// selected: UIManager then calls SelectPrevValue/SelectNextValue, or SelectAction when
 /// valueChangeType is Action, which press the row's buttons.
 /// </summary>
 public class ButtonGroup : MonoBehaviour, ISelectHandler, IDeselectHandler
@@ -33,7 +33,7 @@ public class ButtonGroup : MonoBehaviour, ISelectHandler, IDeselectHandler
         prevButton.onClick.Invoke();
     }
 
-    public virtual void SeletNextValue()
+    public virtual void SelectNextValue()
     {
         nextButton.onClick.Invoke();
     }

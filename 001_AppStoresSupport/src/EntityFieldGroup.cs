@@ -18,7 +18,7 @@ public class EntityFieldGroup : ButtonGroup
         _fieldNameLocalize.SetTerm(field.FieldName);
     }
 
-    public override void SeletNextValue()
+    public override void SelectNextValue()
     {
         sliderNavigationObject.Increase();
     }

@@ -272,7 +272,7 @@ public class UIManager : MonoBehaviour {
                 if (LocalizeHandler.Instance.CurrentLanguage == Language.English) {
                     selectedButtonGroup.SelectPrevValue();
                 } else {
-                    selectedButtonGroup.SeletNextValue();
+                    selectedButtonGroup.SelectNextValue();
                 }
             }
         }
@@ -286,7 +286,7 @@ public class UIManager : MonoBehaviour {
             if (!_inputNextHorizontalPressed) {
                 _inputNextHorizontalPressed = valueChangeType == ValueChangeType.Increments;
                 if (LocalizeHandler.Instance.CurrentLanguage == Language.English) {
-                    selectedButtonGroup.SeletNextValue();
+                    selectedButtonGroup.SelectNextValue();
                 } else {
                     selectedButtonGroup.SelectPrevValue();
                 }

@@ -107,14 +107,14 @@ public class EntityPlacementHelper
         {
             // Rotates about the root's local z, which LookRotation points along the surface
             // normal.
-            _placementObject.RootTrasform.Rotate(new Vector3(0, 0,
+            _placementObject.RootTransform.Rotate(new Vector3(0, 0,
                 GameManager.ProjectSettings.BuildingSettings.EntityPlacementRotationIncrements),
                 Space.Self);
         }
 
         if (_input.NegativeRotate)
         {
-            _placementObject.RootTrasform.Rotate(new Vector3(0, 0,
+            _placementObject.RootTransform.Rotate(new Vector3(0, 0,
                 -GameManager.ProjectSettings.BuildingSettings.EntityPlacementRotationIncrements),
                 Space.Self);
         }

@@ -16,7 +16,7 @@ public class PlacementObject : MonoBehaviour
     private Transform _placedObjectsParent;
 
     #region Properties
-    public Transform RootTrasform { get => _rootTrasform; }
+    public Transform RootTransform { get => _rootTrasform; }
     public BoxCollider PlacementCollider { get => _placementCollider; }
     public PlacedEntity CurrentPlacedEntity { get => _currentPlacedEntity; }
     #endregion
@@ -41,7 +41,7 @@ public class PlacementObject : MonoBehaviour
         initialPlacement.rotation = placedEntity.EntityTransform.rotation;
 
         _currentPlacedEntity = placedEntity;
-        _currentPlacedEntity.transform.SetParent(RootTrasform);
+        _currentPlacedEntity.transform.SetParent(RootTransform);
         // Only an entity placed before resumes its last root rotation; a new one keeps whatever
         // rotation the root already has.
         if (placedEntity.EntityPlaced)
@@ -83,7 +83,7 @@ public class PlacementObject : MonoBehaviour
         DestroyCurrentPlacedObject();
         PlacementCollider.enabled = false;
         // The root returns to zero rotation, so the next new entity starts unrotated.
-        RootTrasform.localRotation = Quaternion.Euler(0, 0, 0);
+        RootTransform.localRotation = Quaternion.Euler(0, 0, 0);
     }
     public void RevertPlacement()
     {
@@ -97,7 +97,7 @@ public class PlacementObject : MonoBehaviour
         CurrentPlacedEntity.EntityTransform.SetParent(null);
         CurrentPlacedEntity.BuildEntity();
         ResetCurrentPlacement();
-        RootTrasform.localRotation = Quaternion.Euler(0, 0, 0);
+        RootTransform.localRotation = Quaternion.Euler(0, 0, 0);
     }
     public void ResetCurrentPlacement()
     {
@@ -128,7 +128,7 @@ public class PlacementObject : MonoBehaviour
         CurrentPlacedEntity.EntityTransform.SetParent(parent);
         CurrentPlacedEntity.BuildEntity();
         // This root rotation is restored by the next StartPlacement of this entity.
-        CurrentPlacedEntity.SetLastRootRotation(RootTrasform.localRotation);
+        CurrentPlacedEntity.SetLastRootRotation(RootTransform.localRotation);
     }
 
     #endregion

@@ -12,19 +12,19 @@ public class Announcer : MonoBehaviour // many classes will be using this to sta
     /// </summary>
     void OnEnable()
     {
-        StartListiningToEvents();
+        StartListeningToEvents();
     }
 
     void OnDisable()
     {
-        StopListiningToEvents();
+        StopListeningToEvents();
     }
-    internal virtual void StartListiningToEvents()
+    internal virtual void StartListeningToEvents()
     {
 
     }
 
-    internal virtual void StopListiningToEvents()
+    internal virtual void StopListeningToEvents()
     {
 
     }

@@ -3,17 +3,17 @@ public class NetworkingAnnouncer : Announcer // manages all announcements relate
     // those will be localization keys and not actual messages
     const string I2KEY_nameIsMissing = "PleaseEnterCharName";
     const string I2KEY_sessionNameIsMissing = "PleaseEnterSessionName";
-    internal override void StartListiningToEvents()
+    internal override void StartListeningToEvents()
     {
         EventManager.StartListening(Events.NameIsMissing, NameIsMissing);
         EventManager.StartListening(Events.SessionNameIsMissing, SessionNameIsMissing);
     }
 
     /// <summary>
-    /// Mirrors StartListiningToEvents handler for handler, so no subscription outlives the enabled
+    /// Mirrors StartListeningToEvents handler for handler, so no subscription outlives the enabled
     /// period.
     /// </summary>
-    internal override void StopListiningToEvents()
+    internal override void StopListeningToEvents()
     {
         EventManager.StopListening(Events.NameIsMissing, NameIsMissing);
         EventManager.StopListening(Events.SessionNameIsMissing, SessionNameIsMissing);

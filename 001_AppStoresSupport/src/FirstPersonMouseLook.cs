@@ -92,7 +92,7 @@ public class FirstPersonMouseLook : CamMode
     {
         // Switches input to the character scheme before the camera is placed.
         InputTransmitter.Instance.ChangeActiveScheme(ControllerScheme.Character); 
-        PlayerManager.Instance.SetCameraToFirsPerson();
+        PlayerManager.Instance.SetCameraToFirstPerson();
         thisCamera = transform;
         HandleDesiredPosition();
         // this is the second "Head reset + bob" to fix a bug where the headbob doesn't reset on scene start.

@@ -162,7 +162,7 @@ public class PlayerManager : MonoBehaviour
     /// <summary>
     /// The camera keeps its world place, so first-person mode eases it into the eye point.
     /// </summary>
-    public void SetCameraToFirsPerson()
+    public void SetCameraToFirstPerson()
     {
         _cameraTransform.SetParent(_cameraPivot);
     }

@@ -121,11 +121,7 @@ public class UIManager : MonoBehaviour {
 
     public void ClosePanel(UiPanel panelToClose) {
         HidePanel(panelToClose);
-        AfterAnyPanelCloses();
-        
-        if (!AnyPanelIsOpen()) {
-            AfterAllPanelsClose();
-        }
+        EndClosing();
     }
 
     public void CloseFloatingPanel(UiPanel panel) {
@@ -137,6 +133,14 @@ public class UIManager : MonoBehaviour {
 
     public void CloseChannel(int channelNum) {
         ClosePanelInTargetChannel(channelNum);
+        EndClosing();
+    }
+
+    /// <summary>
+    /// What follows a close, by panel or by channel: the close hooks, and the all-closed ones once
+    /// no panel is left open.
+    /// </summary>
+    void EndClosing() {
         AfterAnyPanelCloses();
 
         if (!AnyPanelIsOpen()) {

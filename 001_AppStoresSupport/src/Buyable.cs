@@ -199,10 +199,15 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
 
     void LoadCoverPhoto()
     {
-        // Expects the product to have at least one image; the first one is used as the cover.
-        var coverPhoto = ((List<Shopify.Unity.Image>)product.images("compact"))[0];
+        var coverPhoto = CoverImage();
         Debug.Log(coverPhoto.transformedSrc());
         StartCoroutine(CreateTextureFromUrl(coverPhoto.transformedSrc()));
+    }
+
+    Shopify.Unity.Image CoverImage()
+    {
+        // Expects the product to have at least one image; the first one is used as the cover.
+        return ((List<Shopify.Unity.Image>)product.images("compact"))[0];
     }
 
     void LoadTextData()
@@ -233,7 +238,7 @@ public class Buyable : MonoBehaviour, IEditable, ISaveable, IInteractable
         // without an image of its own shows the product's cover.
         if (variant.availableForSale())
         {
-            WWW www = new WWW((variant.image() ?? ((List<Shopify.Unity.Image>)product.images("compact"))[0]).transformedSrc());
+            WWW www = new WWW((variant.image() ?? CoverImage()).transformedSrc());
             yield return www;
             Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
             www.Dispose();

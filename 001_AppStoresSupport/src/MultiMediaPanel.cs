@@ -132,6 +132,7 @@ public class MultiMediaPanel : Interactable
     }
 
     public override void SecondInteraction() {
+        if (PlayedByInteracting.Count == 0) { base.SecondInteraction(); } // else the loop runs the same interaction
         foreach (PanelContent content in PlayedByInteracting) {
             // Only contents that are IInteractable and provide a second interaction are invoked.
             if (content is IInteractable && ((IInteractable)content).GetInteraction2 != null) {

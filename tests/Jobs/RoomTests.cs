@@ -70,12 +70,15 @@ public class RoomTests
     public void P4_MediaStandPlaysOnEntering_VideoByUse_PanelOpensAndCloses()
     {
         // First, before the film in the far corner, which plays by itself: its use pauses it.
-        var output = Room(Enter + ToFilm + "action Interact;wait 0.5;call VideoContent[1].get_IsPlaying;call NavigationManager.Teleport Entrance;" + AtMedia.Substring(Enter.Length) +
+        var output = Room(Enter + ToFilm + "action Interact;wait 0.5;call VideoContent[1].get_IsPlaying;action InteractSecond;wait 0.5;call UIManager.LastOpenPanel;action UI_InGamePause;wait 0.5;call UIManager.LastOpenPanel;call NavigationManager.Teleport Entrance;" + AtMedia.Substring(Enter.Length) +
             "set InfoPanelContent.innerTextUrl " + Url("missing.txt") + ";call InfoPanelContent.LoadContentFromUrl;set AudioContent.audioUrl " + Url("missing.wav") + ";call AudioContent.LoadAudioFromUrl;wait 0.1;call AudioContent.get_IsPlaying;action Interact;wait 1;call VideoContent.get_IsPlaying;action InteractSecond;wait 1;show;set VideoPlayerPanel.volumeSlider 0.35;call UniversalMediaPlayer.get_Volume;" +
             "call VideoPlayerPanel.ToggleMute;call UniversalMediaPlayer.get_Volume;call VideoPlayerPanel.ToggleMute;call UniversalMediaPlayer.get_Volume;action UI_InGamePause;wait 0.5;show;wait 2;call ScaleContent.get_IsPlaying;call AudioContent.get_IsPlaying;axis Move_Vertical -1;wait 2;show;call AudioContent.get_IsPlaying");
         Assert.Contains("get_IsPlaying\nTrue\n> action Interact\n> wait 1\n> call VideoContent.get_IsPlaying\nTrue", output);
         Assert.Contains("Film (MultiMediaPanel)", output);
         Assert.Contains("> call VideoContent[1].get_IsPlaying\nFalse", output);
+        // Its second use opens its full-screen player, and one Back closes it.
+        Assert.StartsWith("VideoPlayePanel", Printed(output, "call UIManager.LastOpenPanel"));
+        Assert.DoesNotContain("VideoPlayePanel", Printed(output, "call UIManager.LastOpenPanel").Split(',')[1]);
         // A text or sound address that fails to load keeps the text shown and the sound playing.
         Assert.Contains("DisplayedText \"This hall shows the work of young painters.", Start.After(output, "call InfoPanelContent.LoadContentFromUrl"));
         Assert.Contains("VideoPlayePanel", Start.After(output, "action InteractSecond").Split("> action")[1]);
